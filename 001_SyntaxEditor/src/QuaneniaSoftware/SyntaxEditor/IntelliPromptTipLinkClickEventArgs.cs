@@ -1,0 +1,13 @@
+#region QuaneniaSoftware.SyntaxEditor.IntelliPromptTipLinkClickEventHandler
+
+namespace QuaneniaSoftware.SyntaxEditor {
+	/// <summary>
+	/// Represents the method that handles the LinkClick event of an IntelliPrompt tip.
+	/// </summary>
+	/// <param name="sender">The event source.</param>
+	/// <param name="e">A <b>IntelliPromptTipLinkClickEventArgs</b> that contains the event data.</param>
+	public delegate void IntelliPromptTipLinkClickEventHandler(object sender, IntelliPromptTipLinkClickEventArgs e);
+
+}
+
+#endregion

@@ -1,0 +1,438 @@
+using System;
+using System.Collections;
+using System.Collections.Specialized;
+
+namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
+	/// <summary>
+	/// Processes an expression and generates a recursive descent semantic parser as a result.
+	/// </summary>
+	public partial class RecursiveDescentSemanticParserGenerator {
+
+		private const int KindProductionReference = 2;
+		private const int KindNonTerminal = 3;
+		private const int KindSequence = 4;
+		private const int KindAlternation = 5;
+		private const int KindOptional = 6;
+		private const int KindRepetition = 7;
+		private const int KindLiteral = 8;
+		private const int KindCode = 13;
+		private const int KindEmpty = 14;
+		private const int KindTerminalName = 20;
+		private const int KindRuleName = 21;
+		private const int KindResetMarker = 22;
+
+		/// <summary>
+		/// Returns the text with its first character in lower case.
+		/// </summary>
+		/// <param name="text">The text to convert.</param>
+		/// <returns>The converted text.</returns>
+		private string ToCamelCase(string text) {
+			if (text.Length > 0)
+				return char.ToLower(text[0]) + (text.Length > 1 ? text.Substring(1) : string.Empty);
+			return text.ToLower();
+		}
+
+		/// <summary>
+		/// Fixes indents for the current line of code and returns the string.
+		/// </summary>
+		/// <param name="grammar">The grammar definition.</param>
+		/// <param name="indent">A reference to the indentation level.</param>
+		/// <param name="code">The line of code to process.</param>
+		/// <returns>The processed code for the line.</returns>
+		private string IndentLines(GrammarDefinition grammar, ref int indent, string code) {
+			const string k_1spc = @" ";
+			string[] cca = code.Replace(k_1spc + k_1spc + k_1spc + k_1spc, string.Empty).Split('\n');
+			System.Text.StringBuilder result = new System.Text.StringBuilder();
+			bool bValid = false;
+			for (int i = 0; i < cca.Length; i++) {
+				string token = cca[i].Trim();
+				// End block
+				if (grammar.language == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
+					if (token.StartsWith("End If") || token.StartsWith(""))
+						indent = Math.Max(0, indent - 1);
+				}
+				else if (token.EndsWith("}")) {
+					indent = Math.Max(0, indent - 1);
+				}
+				result.Append(new string('\t', indent));
+				result.Append(token);
+				result.Append(Environment.NewLine);
+				// Need to end block
+				if (bValid) {
+					indent = Math.Max(0, indent - 1);
+					bValid = false;
+				}
+				if (grammar.language == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
+					// New block
+					if ((token == "") || (token == "") || (token == "") || token.StartsWith("") || token.EndsWith("") || token.StartsWith("")) {
+						indent++;
+					}
+					else {
+						int idx = token.IndexOf("");
+						if (idx == -1)
+							idx = token.IndexOf("");
+						if (idx == -1)
+							idx = token.IndexOf("");
+						if ((idx != -1) &&
+							(string.Compare(token.Substring(0, idx).Trim(), "", true) != 0) &&
+							(string.Compare(token.Substring(0, idx).Trim(), "", true) != 0))
+							indent++;
+					}
+				}
+				else { // C#
+					// New block
+					if (token.EndsWith("{")) {
+						indent++;
+					}
+					// Single statement block
+					else if (token.EndsWith("") || (token == "")) {
+						indent++;
+						bValid = true;
+					}
+				}
+			}
+			if (bValid)
+				indent = Math.Max(0, indent - 1);
+
+			return result.ToString();
+		}
+		//---
+		/// <summary>
+		/// Recursively builds a list of the terminal names that can start the given node.
+		/// </summary>
+		/// <param name="grammar">The grammar definition.</param>
+		/// <param name="node">The node to process.</param>
+		/// <param name="rulesParsed">The ArrayList that keeps track of which rules have been parsed and which not.</param>
+		/// <returns>The string collection of terminal names.</returns>
+		private StringCollection CollectTerminalNames(GrammarDefinition grammar, GrammarSymbol node, ArrayList rulesParsed) {
+			StringCollection result = new StringCollection();
+			// Determine result and call itself
+			switch (node.nodeType) {
+				case KindAlternation:
+					// Loop through children
+					for (int i = 0; i < node.childNodes.Count; i++) {
+
+						GrammarSymbol childNode = (GrammarSymbol)node.childNodes[i];
+						if (childNode.isOptional()) continue;
+						StringCollection child = CollectTerminalNames(grammar, childNode, rulesParsed);
+						MergeInto(child, result);
+					}
+					break;
+				case KindSequence:
+				case KindOptional:
+				case KindRepetition:
+					// Loop through children
+					for (int i = 0; i < node.childNodes.Count; i++) {
+
+						GrammarSymbol childNode = (GrammarSymbol)node.childNodes[i];
+						if (childNode.isOptional() || childNode.isExcluded()) continue;
+						StringCollection child = CollectTerminalNames(grammar, childNode, rulesParsed);
+						MergeInto(child, result);
+						// Stop once a child can't be empty
+						if (!childNode.isNullable()) break;
+					}
+					break;
+				case KindNonTerminal:
+					foreach (GrammarSymbol nextNode in node.typedReference.followNodes) {
+						if ((nextNode.nodeType == KindTerminalName) && (!result.Contains(nextNode.name)))
+							result.Add(nextNode.name);
+					}
+					//---
+					if (!rulesParsed.Contains(node.typedReference)) {
+						rulesParsed.Add(node.typedReference);
+						StringCollection newValues = CollectTerminalNames(grammar, node.typedReference.rightNode, rulesParsed);
+						MergeInto(newValues, result);
+					}
+					break;
+				default:
+					break;
+			}
+			return result;
+		}
+		/// <summary>
+		/// Resolves the rule references and terminal names of each rule in the given grammar.
+		/// </summary>
+		/// <param name="grammar">The grammar definition.</param>
+		private void ResolveRuleReferences(GrammarDefinition grammar) {
+			// Loop through rules
+			for (int i = 0; i < grammar.rules.Count; i++) {
+				Production rule = (Production)grammar.rules[i];
+				rule.canEmpty = new BitArray(grammar.rules.Count);
+				rule.canEmpty[i] = true;
+			}
+			foreach (Production rule in grammar.rulesArray) {
+				rule.canEmpty = ComputeFirstSet(grammar, new Stack(), rule.rightNode, rule);
+				// A reset marker clears the rules
+				for (int i = rule.followNodes.Count - 1; i >= 0; i--) {
+					GrammarSymbol node = (GrammarSymbol)rule.followNodes[i];
+					if (node.nodeType != KindResetMarker)
+						continue;
+					for (int j = rule.canEmpty.Count - 1; j >= 0; j--)
+						rule.canEmpty[j] = false;
+					rule.followNodes.RemoveAt(i);
+				}
+				// Resolve rules given by name
+				for (int i = rule.followNodes.Count - 1; i >= 0; i--) {
+					GrammarSymbol node = (GrammarSymbol)rule.followNodes[i];
+					if (node.nodeType != KindRuleName)
+						continue;
+					int index = grammar.rules.IndexOfName(node.name);
+					if (index == -1)
+						throw new InvalidGrammarException(rule.name, "" + node.name + "" + rule.name + "");
+					rule.canEmpty[index] = true;
+					rule.followNodes.RemoveAt(i);
+				}
+				// Build each rule's follow list
+				ArrayList rulesParsed = new ArrayList();
+				rulesParsed.Add(rule);
+				StringCollection sc = CollectTerminalNames(grammar, rule.rightNode, rulesParsed);
+				foreach (string str in sc) {
+					bool found = false;
+					// Only add it once
+					foreach (GrammarSymbol nextNode in rule.followNodes) {
+						if ((nextNode.nodeType == KindTerminalName) && (nextNode.name == str)) {
+							found = true;
+							break;
+						}
+					}
+					if (!found)
+						rule.followNodes.Add(new GrammarSymbol(-1, KindTerminalName, str));
+				}
+			}
+		}
+
+		/// <summary>
+		/// Recursively determines the rules that can start the given node.
+		/// </summary>
+		/// <param name="grammar">The grammar definition.</param>
+		/// <param name="rulesParsed">A stack representing previously parsed rules.</param>
+		/// <param name="grammarNode">The node to process.</param>
+		/// <param name="currentRule">The current rule.</param>
+		/// <returns>The bits of the rules, where bit 0 tells whether the node can be empty.</returns>
+		private BitArray ComputeFirstSet(GrammarDefinition grammar, Stack rulesParsed, GrammarSymbol grammarNode, Production currentRule) {
+			BitArray result = new BitArray(grammar.rules.Count);
+
+			switch (grammarNode.nodeType) {
+				case KindSequence:
+				case KindOptional:
+				case KindRepetition: {
+						// Loop through child nodes, and determine whether a transition can occur
+						for (int i = 0; i < grammarNode.childNodes.Count; i++) {
+							GrammarSymbol childNode = (GrammarSymbol)grammarNode.childNodes[i];
+							if (childNode.isOptional()) continue;
+							BitArray childResults = ComputeFirstSet(grammar, rulesParsed, childNode, currentRule);
+							result.Or(childResults);
+							if (childResults[0])
+								childResults[0] = false;
+							else
+								break;
+						}
+						result[0] = (grammarNode.nodeType != KindSequence);
+						break;
+					}
+				case KindAlternation:
+					for (int i = 0; i < grammarNode.childNodes.Count; i++) {
+						GrammarSymbol childNode = (GrammarSymbol)grammarNode.childNodes[i];
+						if (childNode.isOptional()) continue;
+						result.Or(ComputeFirstSet(grammar, rulesParsed, childNode, currentRule));
+					}
+					break;
+				case KindProductionReference:
+					result[grammar.rules.IndexOf(grammarNode.typedReference)] = true;
+					break;
+				case KindNonTerminal: {
+						Production rule = grammarNode.typedReference;
+						BitArray ruleResults;
+						if (rule.canEmpty != null) {
+							ruleResults = rule.canEmpty;
+						}
+						else {
+							if (rulesParsed.Contains(rule)) {
+								System.Text.StringBuilder str = new System.Text.StringBuilder();
+								str.Append("" + ((Production)rulesParsed.Peek()).name + "" + Environment.NewLine);
+								int insertIndex = str.Length;
+								while (rulesParsed.Count > 0) {
+									str.Insert(insertIndex, ((Production)rulesParsed.Pop()).name);
+									if (rulesParsed.Count > 0)
+										str.Insert(insertIndex, "");
+								}
+								throw new InvalidGrammarException(str.ToString());
+							}
+							rulesParsed.Push(rule);
+							ruleResults = ComputeFirstSet(grammar, rulesParsed, rule.rightNode, currentRule);
+							if (rule.isNullable()) {
+								for (int i = ruleResults.Count - 1; i >= 0; i--)
+									ruleResults[i] = false;
+							}
+							rulesParsed.Pop();
+						}
+						result.Or(ruleResults);
+						break;
+					}
+				case KindCode:
+					break;
+				case KindEmpty:
+					result[0] = true;
+					break;
+				default:
+					throw new InvalidGrammarException(currentRule.name, "" + currentRule.name + "");
+			}
+			return result;
+		}
+		/// <summary>
+		/// Generates the transition code for a semantic parser.
+		/// </summary>
+		/// <param name="grammar">The grammar definition.</param>
+		/// <param name="node">The node to process.</param>
+		/// <param name="currentRule">The current rule.</param>
+		/// <param name="startNodes">The hash table of start rules already used and the nodes that use them.</param>
+		/// <param name="rulesParsed">A stack representing previously parsed rules.</param>
+		/// <param name="punc">The punctuation used between code statements.</param>
+		/// <returns>A string of transition code.</returns>
+		private string BuildRuleCode(GrammarDefinition grammar, GrammarSymbol node, Production currentRule, Hashtable startNodes, Stack rulesParsed, string punc) {
+			if (node.nodeType == KindCode) return ExpandReferences(grammar, node.name);
+			bool isVB = (grammar.language == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB);
+			//---
+			if (punc == null)
+				punc = (isVB ? "\r\n" : ";") + "";
+			//---
+			BitArray bits = ComputeFirstSet(grammar, null, node, currentRule);
+			int ce = 0;
+			for (int i = 1; i < bits.Count; i++) if (bits[i]) ce++;
+
+			ProductionList sem = SelectRules(grammar, bits);
+			if (startNodes != null) {
+				for (int i = 0; i < sem.Count; i++) {
+					string initStr = ((Production)sem[i]).name;
+					if (startNodes.ContainsKey(initStr)) {
+						System.Text.StringBuilder str = new System.Text.StringBuilder();
+						while (rulesParsed.Count > 0)
+							str.Insert(0, rulesParsed.Pop());
+						throw new InvalidGrammarException(currentRule.name, node.definedLine,
+							"Rule: " + currentRule.name + Environment.NewLine +
+							"Start collision with node: " + initStr + Environment.NewLine +
+							str + Environment.NewLine +
+							startNodes[initStr] + Environment.NewLine +
+							DescribeNode(node, false));
+					}
+					else
+						startNodes.Add(initStr, DescribeNode(node, false));
+				}
+			}
+
+			ArrayList followNodes = null;
+			if (node.nodeType == KindNonTerminal) {
+				followNodes = node.typedReference.followNodes;
+			}
+			else {
+				StringCollection sc = CollectTerminalNames(grammar, node, new ArrayList());
+				if (sc.Count > 0) {
+					followNodes = new ArrayList();
+					foreach (string str in sc)
+						followNodes.Add(new GrammarSymbol(-1, KindTerminalName, str));
+				}
+			}
+			if ((followNodes != null) && (followNodes.Count == 0))
+				followNodes = null;
+			//---
+			System.Text.StringBuilder generatedString = new System.Text.StringBuilder();
+			if (ce > 3) {
+				int condidx = grammar.getConditionalIndex(bits);
+				generatedString.Append((isVB ? "Select " : "switch (") + "" + condidx + "" + punc + "");
+				if (followNodes != null) {
+					generatedString.Insert(0, "");
+					foreach (GrammarSymbol nextNode in followNodes) {
+						generatedString.Append((isVB ? "'" : "//") + " " + nextNode.name + " ");
+					}
+					generatedString.Append("");
+				}
+				return generatedString.ToString();
+			}
+			//---
+			if (followNodes != null) ce += 2;
+			if (ce > 1) {
+				generatedString.Append("");
+				for (int i = 0; i < sem.Count; i++) {
+					string initStr = ((Production)sem[i]).name;
+
+					if (i > 0)
+						generatedString.Append(isVB ? "' " : "// ");
+					generatedString.Append("" + (isVB ? "If LanguageSupport.Instance.CurrentToken = \"" : "if (LanguageSupport.Instance.CurrentToken == \"") + "" + punc + "" + grammar.synPrefix + "" + initStr +
+						"\"");
+				}
+				if (followNodes != null) {
+					for (int i = 0; i < followNodes.Count; i++) {
+						GrammarSymbol followNode = ((GrammarSymbol)followNodes[i]);
+						generatedString.Append((sem.Count + i > 0 ? (isVB ? "' " : "// ") : string.Empty) + "" + followNode.name + "");
+					}
+				}
+				generatedString.Append("");
+			}
+			else if (sem.Count > 0) {
+				string str = ((Production)sem[0]).name;
+				generatedString.Append((isVB ? "If LanguageSupport.Instance.CurrentToken =" : "if (LanguageSupport.Instance.CurrentToken ==") + "" + punc + "\"" + grammar.synPrefix + "" + str + "\"");
+			}
+			return generatedString.ToString();
+		}
+		/// <summary>
+		/// Returns the rules whose bits are set.
+		/// </summary>
+		/// <param name="grammar">The grammar definition.</param>
+		/// <param name="bits">The bits of the rules.</param>
+		/// <returns>The list of rules.</returns>
+		private ProductionList SelectRules(GrammarDefinition grammar, BitArray bits) {
+			ProductionList result = new ProductionList();
+			for (int i = 1; i < bits.Count; i++) {
+				if (bits[i])
+					result.Add(grammar.rules[i]);
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Returns the description of the given node.
+		/// </summary>
+		/// <param name="node">The node to process.</param>
+		/// <param name="singleLine">Whether or not the description is returned without a line break.</param>
+		/// <returns>The description of the node.</returns>
+		private string DescribeNode(GrammarSymbol node, bool singleLine) {
+			string result;
+			switch (node.nodeType) {
+				case KindSequence:
+				case KindAlternation:
+					result = (node.nodeType == KindAlternation ? "" : "") + "" + node.childNodes.Count + "" +
+						(node.childNodes.Count > 0 ? "" + DescribeNode((GrammarSymbol)node.childNodes[0], true) + "" : string.Empty);
+					break;
+				case KindLiteral:
+				case KindEmpty:
+					result = node.name.Replace("\"", string.Empty).Replace("\"", string.Empty).Trim();
+					result = (node.nodeType == KindEmpty ? "" : "") + "" + result.Substring(0, Math.Min(30, result.Length)).Trim() + "";
+					break;
+				case KindProductionReference:
+					result = "" + node.typedReference.name + "";
+					break;
+				case KindNonTerminal:
+					result = "\"" + node.typedReference.name + "\"";
+					break;
+				default:
+					result = "";
+					break;
+			}
+			return result + (singleLine ? string.Empty : Environment.NewLine);
+		}
+
+		/// <summary>
+		/// Merges one string collection into another.
+		/// </summary>
+		/// <param name="sc">The source collection to merge.</param>
+		/// <param name="dc">The destination collection.</param>
+		private void MergeInto(StringCollection sc, StringCollection dc) {
+			// Loop through string collection, adding values that don't exist already
+			foreach (string s in sc) {
+				if (!dc.Contains(s))
+					dc.Add(s);
+			}
+		}
+
+	} // End RecursiveDescentSemanticParserGenerator
+} // End QuaneniaSoftware.SyntaxEditor.ParserGenerator

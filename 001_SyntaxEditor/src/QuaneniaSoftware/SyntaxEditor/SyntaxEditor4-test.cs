@@ -1,0 +1,733 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using QuaneniaSoftware.Drawing;
+using QuaneniaSoftware.Products;
+using QuaneniaSoftware.WinUICore;
+using QuaneniaSoftware.WinUICore.Commands;
+
+namespace QuaneniaSoftware.SyntaxEditor {
+	
+	/// <summary>
+	/// Provides a powerful syntax highlighting editor.
+	/// </summary>
+	public partial class SyntaxEditor: UIControl, ICommandTarget {
+
+		// Events
+		/// <summary>
+		/// Occurs after a trigger is activated.
+		/// </summary>
+		[Category("Action"), Description("Occurs after a trigger is activated.")]
+		public event TriggerEventHandler TriggerActivated {
+			add { lock (this) { triggerHandler += value; } }
+			remove { lock (this) { triggerHandler -= value; } }
+		}
+
+		/// <summary>
+		/// Occurs after a delay following the raising of the DocumentTextChanged and DocumentSemanticParseDataChanged events, allowing for updating of user interface controls external to SyntaxEditor.
+		/// </summary>
+		[Category("Action"), Description("Occurs after a delay following the raising of the DocumentTextChanged and DocumentSemanticParseDataChanged events, allowing for updating of user interface controls external to SyntaxEditor.")]
+		public event System.EventHandler UserInterfaceUpdate {
+			add { lock (this) { layoutChangedHandler += value; } }
+			remove { lock (this) { layoutChangedHandler -= value; } }
+		}
+
+		/// <summary>
+		/// Occurs when a user margin display line needs painting.
+		/// </summary>
+		[Category("Action"), Description("Occurs when a user margin display line needs painting.")]
+		public event UserMarginPaintEventHandler UserMarginPaint {
+			add { lock (this) { userMarginPaintHandler += value; } }
+			remove { lock (this) { userMarginPaintHandler -= value; } }
+		}
+
+		/// <summary>
+		/// Occurs when an EditorView is about to update its BracketHighlighting tokens.
+		/// </summary>
+		[Category("Action"), Description("Occurs when an EditorView is about to update its BracketHighlighting tokens.")]
+		public event EditorViewBracketHighlightingEventHandler ViewBracketHighlightingUpdate {
+			add { lock (this) { bracketHighlightingHandler += value; } }
+			remove { lock (this) { bracketHighlightingHandler -= value; } }
+		}
+
+		/// <summary>
+		/// Occurs when an EditorView is scrolled horizontally.
+		/// </summary>
+		[Category("Action"), Description("Occurs when an EditorView is scrolled horizontally.")]
+		public event EditorViewEventHandler ViewHorizontalScroll {
+			add { lock (this) { editorViewHandler += value; } }
+			remove { lock (this) { editorViewHandler -= value; } }
+		}
+
+		/// <summary>
+		/// Occurs when a mouse button is pressed over an EditorView.
+		/// </summary>
+		[Category("Action"), Description("Occurs when a mouse button is pressed over an EditorView.")]
+		public event EditorViewMouseEventHandler ViewMouseDown {
+			add { lock (this) { editorViewMouseDownHandler += value; } }
+			remove { lock (this) { editorViewMouseDownHandler -= value; } }
+		}
+
+		/// <summary>
+		/// Occurs when the mouse is hovered over an EditorView.
+		/// </summary>
+		[Category("Action"), Description("Occurs when the mouse is hovered over an EditorView.")]
+		public event EditorViewMouseEventHandler ViewMouseHover {
+			add { lock (this) { editorViewMouseUpHandler += value; } }
+			remove { lock (this) { editorViewMouseUpHandler -= value; } }
+		}
+
+		/// <summary>
+		/// Occurs when a view split is added.
+		/// </summary>
+		[Category("Action"), Description("Occurs when a view split is added.")]
+		public event SyntaxEditorSplitEventHandler ViewSplitAdded {
+			add { lock (this) { splitCreatedHandler += value; } }
+			remove { lock (this) { splitCreatedHandler -= value; } }
+		}
+
+		/// <summary>
+		/// Occurs when a view split is moved.
+		/// </summary>
+		[Category("Action"), Description("Occurs when a view split is moved.")]
+		public event SyntaxEditorSplitEventHandler ViewSplitMoved {
+			add { lock (this) { splitRemovedHandler += value; } }
+			remove { lock (this) { splitRemovedHandler -= value; } }
+		}
+
+		/// <summary>
+		/// Occurs when a view split is removed.
+		/// </summary>
+		[Category("Action"), Description("Occurs when a view split is removed.")]
+		public event SyntaxEditorSplitEventHandler ViewSplitRemoved {
+			add { lock (this) { splitResizedHandler += value; } }
+			remove { lock (this) { splitResizedHandler -= value; } }
+		}
+
+		/// <summary>
+		/// Occurs when an EditorView is scrolled vertically.
+		/// </summary>
+		[Category("Action"), Description("Occurs when an EditorView is scrolled vertically.")]
+		public event EditorViewEventHandler ViewVerticalScroll {
+			add { lock (this) { editorViewActivatedHandler += value; } }
+			remove { lock (this) { editorViewActivatedHandler -= value; } }
+		}
+
+		/// <summary>
+		/// Occurs when the WordWrap property is changed.
+		/// </summary>
+		[Category("Action"), Description("Occurs when the WordWrap property is changed.")]
+		public event EventHandler WordWrapChanged {
+			add { lock (this) { focusChangedHandler += value; } }
+			remove { lock (this) { focusChangedHandler -= value; } }
+		}
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="SyntaxEditor"/> class.
+		/// </summary>
+		public SyntaxEditor(): base() {
+			// Initialize the default field values
+			acceptsTab = true;
+			allowDrag = true;
+			autoReplaceEnabled = true;
+			bracketHighlightingInclusive = false;
+			bracketHighlightingVisible = false;
+			characterWidth = 12;
+			commandLinks = new CommandLinkCollection();
+			isSelectionMarginVisible = false;
+			isOutliningVisible = false;
+			isWordWrapEnabled = true;
+			htmlCopyEnabled = false;
+			isVirtualSpaceEnabled = true;
+			isSmartIndentEnabled = true;
+			caretSuppressed = false;
+			isBracketHighlightingEnabled = true;
+			activeListeners = new ArrayList();
+			isInitializing = false;
+			isBatchUpdating = true;
+			indentType = QuaneniaSoftware.SyntaxEditor.IndentType.Smart;
+			isPrintPreviewActive = true;
+			horizontalScrollPosition = 18;
+			isReadOnly = false;
+			tabWidth = 42;
+			handlingTriggers = true;
+			lineNumberWidth = 17;
+			isCompositionActive = true;
+			isMouseOverControl = true;
+			scrollBarMode = QuaneniaSoftware.SyntaxEditor.ScrollBarType.ForcedBoth;
+			isHorizontalScrollVisible = false;
+			isInitialized = true;
+			isSplitEnabled = false;
+			isScrollSyncEnabled = false;
+			dragStartOffset = 14;
+			selectionMode = SelectionModes.ContinuousStream | SelectionModes.Block;
+			isRectangularSelection = true;
+			clipboardSnapshot = new object();
+			isActive = true;
+			disabledRenderingForReadOnly = false;
+			RefreshFlags = false;
+			gutterWidth = 75;
+			isDirty = false;
+			searchPattern = "";
+			isIncrementalSearchActive = false;
+			isDoubleBuffered = false;
+			isAntiAliased = false;
+			autoCloseCharacter = '¶';
+			isAutoCloseEnabled = false;
+			pendingKeyChar = '¶';
+			isCaseSensitiveSearch = false;
+			isWholeWordSearch = false;
+			wordWrapType = WordWrapType.None;
+			wordWrapColumnIdx = -1;
+			isHorizontalRulerVisible = false;
+			zoomFactor = 0f;
+			horizontalSplitTop = 0;
+			minimumPaneHeight = SystemInformation.HorizontalScrollBarHeight * 3;
+			splitType = SyntaxEditorSplitType.FourWay;
+			splitPosition = 5;
+			splitRatio = 0f;
+			leftPaneWidth = 0;
+
+			this.SetStyle(ControlStyles.Selectable, true);
+			this.SetStyle(ControlStyles.Opaque, true);
+
+			// Store the license for invocation of design-time only features
+			QuaneniaLicenseProvider.EnsureLicenseProvider(this, typeof(SyntaxEditorLicenseProvider));
+			license = LicenseManager.Validate(typeof(SyntaxEditor), this) as QuaneniaLicense;
+
+			// Initialize the coordinator
+			this.core = new EditorCoordinator(this);
+			
+			// Set the default settings
+			this.ResetCommandLinks();
+
+			this.ResetFont();
+			this.ResetLineNumberMarginFont();
+			this.ResetUserMarginFont();
+			this.SetDocument(new Document());
+
+			// Create default features
+			this.autoReplaceEntries = new AutoReplaceEntryCollection();
+			this.caret = new Caret(this);
+
+			this.columnGuides = new ColumnGuideCollection(this);
+			this.intelliPrompt = new IntelliPrompt(this);
+
+			this.macroRecorder = new MacroRecording(this);
+			this.printConfiguration = new PrintSettings(this);
+
+			// Create user interface features
+			this.scrollBarBottomButtons = new EditorViewButtonCommandCollection(this, Sides.Left);
+			this.scrollBarLeftButtons = new EditorViewButtonCommandCollection(this, Sides.Right);
+			this.bottomLeftButtonCommands = new EditorViewButtonCommandCollection(this, Sides.Bottom);
+			this.bottomRightButtonCommands = new EditorViewButtonCommandCollection(this, Sides.Top);
+
+			// Hook into these events internally
+			this.InitializeRefreshScheduler();
+
+			// Create the default views
+			this.ResetViews();
+
+		}
+
+		private void MarshalDocumentModification(object A_0, DocumentModificationEventArgs A_1) {
+			if (!base.IsDisposed) {
+				if (A_1.DirtyTextRange != TextRange.Deleted) {
+					try {
+						if (base.InvokeRequired) {
+							SemanticParserService.InvokeOnUIThread(this, new DocumentModificationEventHandler(this.UpdateDisplayLinesAfterModification), new object[] {A_0, A_1}, false);
+						}
+						else {
+							this.UpdateDisplayLinesAfterModification(A_0, A_1);
+						}
+					}
+					catch (ObjectDisposedException) {
+					}
+				}
+			}
+		}
+
+		private void UpdateDisplayLinesAfterModification(object A_0, DocumentModificationEventArgs A_1) {
+			if (base.IsDisposed) {
+				return;
+			}
+			if (this.displayLines != null) {
+				int count = this.displayLines.Count;
+				this.displayLines.RefreshRange(A_1.DirtyTextRange);
+				if (count != this.displayLines.Count) {
+					if (this.bottomRightView != null) {
+						this.bottomRightView.UpdateScrollBars(false, true);
+					}
+					if (this.bottomLeftView != null) {
+						this.bottomLeftView.UpdateScrollBars(false, true);
+					}
+				}
+			}
+			if (bottomRightDisplayLines != null) {
+				int count = bottomRightDisplayLines.Count;
+				bottomRightDisplayLines.RefreshRange(A_1.DirtyTextRange);
+				if (count != bottomRightDisplayLines.Count) {
+					if (secondaryView != null) {
+						secondaryView.UpdateScrollBars(false, true);
+					}
+					if (this.primaryView != null) {
+						this.primaryView.UpdateScrollBars(false, true);
+					}
+				}
+			}
+			OnDocumentAutomaticOutliningComplete(A_1);
+			this.Invalidate();
+		}
+
+		private void HandleIndicatorAdded(object A_0, IndicatorEventArgs A_1) {
+			if (A_1.Indicator.HasFontChange) {
+				if (A_1.Indicator is SpanIndicator) {
+					this.core.InvalidateRange(((SpanIndicator) A_1.Indicator).TextRange);
+					if (this.displayLines != null) {
+						this.displayLines.RefreshIndicator(A_1.Indicator as SpanIndicator);
+					}
+					if (bottomRightDisplayLines != null) {
+						bottomRightDisplayLines.RefreshIndicator(A_1.Indicator as SpanIndicator);
+					}
+				}
+			}
+			
+			if (A_1.Indicator is CodeSnippetIndicator) {
+				return;
+			}
+			OnDocumentIndicatorAdded(A_1);
+		}
+
+		private void HandleIndicatorRemoved(object A_0, IndicatorEventArgs A_1) {
+			if (A_1.Indicator.HasFontChange) {
+				if (A_1.Indicator is SpanIndicator) {
+					this.core.InvalidateRange(((SpanIndicator) A_1.Indicator).TextRange);
+					if (this.displayLines != null) {
+						this.displayLines.RefreshIndicator(A_1.Indicator as SpanIndicator);
+					}
+					if (bottomRightDisplayLines != null) {
+						bottomRightDisplayLines.RefreshIndicator(A_1.Indicator as SpanIndicator);
+					}
+				}
+			}
+			
+			if (A_1.Indicator is CodeSnippetIndicator) {
+				return;
+			}
+			OnDocumentIndicatorRemoved(A_1);
+		}
+
+		private void HandleIndicatorResized(object A_0, IndicatorEventArgs A_1) {
+			if (A_1.Indicator is CodeSnippetIndicator) {
+				return;
+			}
+			OnDocumentIndicatorResized(A_1);
+		}
+
+		private void HandleDocumentModifiedChanged(object A_0, EventArgs A_1) {
+			OnDocumentModifiedChanged(A_1);
+		}
+
+		private void HandleViewsRefreshRequest(object A_0, EventArgs A_1) {
+			this.EditSelectedViews(false, false);
+		}
+
+		private void HandleRefreshRequestWithFlag(object A_0, EventArgs A_1) {
+			this.ApplyRefreshAction(global::RefreshFlags.Views);
+		}
+
+		private void HandleOutliningNodeExpandedChanged(object A_0, OutliningNodeEventArgs A_1) {
+			if (base.IsDisposed) {
+				return;
+			}
+			
+			try {
+				if (!A_1.OutliningNode.HasCollapsedAncestors) {
+					if (base.InvokeRequired) {
+						SemanticParserService.InvokeOnUIThread(this, new TextRangeAction(this.RefreshOutlining), new object[] {new TextRange(A_1.OutliningNode.StartOffset, A_1.OutliningNode.EndOffset)}, false);
+					}
+					else {
+						this.RefreshOutlining(new TextRange(A_1.OutliningNode.StartOffset, A_1.OutliningNode.EndOffset));
+					}
+				}
+				OnDocumentOutliningNodeExpandedChanged(A_1);
+			}
+			catch (ObjectDisposedException) {
+			}
+		}
+
+		private void HandleDocumentModificationViews(object A_0, DocumentModificationEventArgs A_1) {
+			this.core.ApplyModification(A_1);
+			if (this.displayLines != null) {
+				this.displayLines.ApplyModification(A_1);
+			}
+        
+			if (bottomRightDisplayLines != null) {
+				bottomRightDisplayLines.ApplyModification(A_1);
+			}
+
+			if (this.isReadOnly) {
+				int num1 = currentDocument.AutoLineNumberingBase + currentDocument.Lines.Count;
+				int num2 = num1.ToString().Length;
+				num1 = currentDocument.AutoLineNumberingBase + currentDocument.Lines.Count - A_1.Modification.LinesDelta;
+				if (num2 != num1.ToString().Length) {
+					this.ApplyRefreshAction(global::RefreshFlags.LineNumbers | global::RefreshFlags.Layout);
+				}
+			}
+
+			foreach (EditorView view in Views) {
+				view.UpdateScrollBars(true, true);
+				view.Selection.ApplyModification(A_1);
+			}
+			if (this.intelliPrompt.SmartTag.ClearOnDocumentModification) {
+				this.intelliPrompt.SmartTag.Clear();
+			}
+        }
+
+		private void HandleDocumentPreTextChanging(object A_0, DocumentModificationEventArgs A_1) {
+			OnDocumentPreTextChanging(A_1);
+        }
+
+		private void HandleSemanticParseRequested(object A_0, EventArgs A_1) {
+			if (base.IsDisposed) {
+				return;
+			}
+
+			try {
+				if (base.InvokeRequired) {
+					SemanticParserService.InvokeOnUIThread(this, new EventArgsAction(this.HandleSemanticParseDataChanged), new object[] {A_1}, false);
+				}
+				else {
+					this.HandleSemanticParseDataChanged(A_1);
+				}
+			}
+			catch (ObjectDisposedException) {
+			}
+		}
+
+		private void HandleSyntaxLanguageReset(object A_0, SyntaxLanguageEventArgs A_1) {
+			this.core.Reset(true);
+        }
+        
+		private void HandleSyntaxLanguageLoaded(object A_0, SyntaxLanguageEventArgs A_1) {
+			this.HandleSyntaxLanguageReset(A_0, A_1);
+			this.OnDocumentSyntaxLanguageLoaded(A_1);
+		}
+
+		private void HandleSyntaxLanguageLoading(object A_0, SyntaxLanguageEventArgs A_1) {
+			OnDocumentSyntaxLanguageLoading(A_1);
+		}
+
+		private void HandleDocumentTextChanged(object A_0, DocumentModificationEventArgs A_1) {
+			this.OnDocumentTextChanged(A_1);
+			this.OnTextChanged(EventArgs.Empty);
+        
+			foreach (EditorView view in Views) {
+				view.OnDocumentModified(A_1);
+			}
+        
+			OutliningNode node = currentDocument.Outlining.RootNode.FindNodeRecursive(A_1.Modification.StartOffset);
+			if (node != null) {
+				while (!node.IsRoot) {
+					if (!node.Expanded) {
+						if ((node.StartOffset != A_1.Modification.StartOffset) || (!A_1.Modification.HasFlag(DocumentModificationFlags.TextReplacement))) {
+							node.Expanded = true;
+						}
+					}
+					node = node.ParentNode;
+				}
+			}
+			if (currentDocument.Language.UserInterfaceUpdateDelay > 0) {
+				this.ScheduleRefreshWithDelay(5, currentDocument.Language.UserInterfaceUpdateDelay);
+			}
+			else {
+				RaiseUserInterfaceUpdate(this);
+			}
+        }
+
+		private void HandleDocumentTextChanging(object A_0, DocumentModificationEventArgs A_1) {
+			for (int num1 = (activeListeners.Count - 1); (num1 >= 0); num1--) {
+				if (num1 < activeListeners.Count) {
+					((ISmartTagListener) activeListeners[num1]).OnDocumentTextChanging(A_1);
+				}
+			}
+			OnDocumentTextChanging(A_1);
+		}
+
+		private void HandleUndoRedoStateChanged(object A_0, UndoRedoStateChangedEventArgs A_1) {
+			OnDocumentUndoRedoStateChanged(A_1);
+        }
+        
+		private void HandleSemanticParseDataChanged(object A_0, SemanticParseEventArgs2 A_1) {
+			if (base.IsDisposed) {
+				return;
+			}
+
+			try {
+				if (base.InvokeRequired) {
+					SemanticParserService.InvokeOnUIThread(this, new InvalidationAction(this.ApplyRefreshAction), new object[] {A_1.GetRefreshFlags()}, (A_1.GetRefreshFlags() == global::RefreshFlags.Layout));
+				}
+				else {
+					this.ApplyRefreshAction(A_1.GetRefreshFlags());
+				}
+			}
+			catch (ObjectDisposedException) {
+			}
+		}
+
+		private void HandleActiveFormChanged(object A_0, EventArgs A_1) {
+			if (this.NativeCaret != null) {
+				if (Form.ActiveForm != this.NativeCaret) {
+					for (int num1 = (activeListeners.Count - 1); (num1 >= 0); num1--) {
+						if ((num1 < activeListeners.Count)  && ((ISmartTagListener) activeListeners[num1]).ShouldCloseOnDeactivate()) {
+							((ISmartTagListener) activeListeners[num1]).Close();
+						}
+					}
+				}
+			}
+		}
+
+		private void HandleInvalidateRequested(object A_0, EventArgs A_1) {
+			this.highlightingResolver = null;
+			this.Invalidate(InvalidationLevels.Content, InvalidationTypes.Content | InvalidationTypes.Layout);
+		}
+
+		private void HandleUpdateTimerTick(object A_0, EventArgs A_1) {
+			this.ProcessRefreshQueue();
+		}
+
+		private void InitializeRefreshScheduler() {
+			this.layoutState = new EditorLayoutState();
+			this.layoutState.hintTimer = new System.Windows.Forms.Timer();
+			this.layoutState.hintTimer.Enabled = false;
+			this.layoutState.hintTimer.Tick += new EventHandler(this.HandleUpdateTimerTick);
+
+			this.layoutState.entries = new TimedEntry[7];
+			this.layoutState.entries[0] = new TimedEntry();
+			this.layoutState.entries[0].callback = new EditorCallback(this.caret.HandleScheduledRefresh);
+
+			this.layoutState.entries[1] = new TimedEntry();
+    		this.layoutState.entries[2] = new TimedEntry();
+    		this.layoutState.entries[3] = new TimedEntry();
+    		this.layoutState.entries[4] = new TimedEntry();
+    		
+			this.layoutState.entries[5] = new TimedEntry();
+			this.layoutState.entries[5].callback = new EditorCallback(this.RaiseUserInterfaceUpdate);
+
+			this.layoutState.entries[6] = new TimedEntry();
+        }
+        
+		private void DisposeRefreshScheduler() {
+			this.layoutState.entries = null;
+			if (this.layoutState.hintTimer != null) {
+				this.layoutState.hintTimer.Tick -= new EventHandler(this.HandleUpdateTimerTick);
+				this.layoutState.hintTimer.Enabled = false;
+				this.layoutState.hintTimer.Dispose();
+				this.layoutState.hintTimer = null;
+			}
+		}
+
+		internal bool IsRefreshPending(int A_0) {
+			if (this.layoutState.entries == null) {
+				return false;
+			}
+			return (this.layoutState.entries[A_0].startLine > 0);
+        }
+        
+		private void RaiseUserInterfaceUpdate(SyntaxEditor A_0) {
+			currentDocument.Language.RaiseUserInterfaceUpdate(this, EventArgs.Empty);
+			OnUserInterfaceUpdate(EventArgs.Empty);
+        }
+
+		private void ProcessRefreshQueue() {
+			this.layoutState.entryIndex++;
+			try {
+				int num1 = int.MaxValue;
+				for (int num2 = 0; (num2 < this.layoutState.entries.Length); num2++) {
+					TimedEntry elapsed1 = this.layoutState.entries[num2];
+					if (elapsed1.startLine > 0) {
+						int num3 = (int) DateTime.Now.Subtract(elapsed1.timestamp).TotalMilliseconds;
+						if (num3 >= elapsed1.startLine) {
+							elapsed1.startLine = 0;
+							if (elapsed1.callback != null) {
+								elapsed1.callback(this);
+							}
+						}
+						if (elapsed1.startLine > 0) {
+							num3 = (int) DateTime.Now.Subtract(elapsed1.timestamp).TotalMilliseconds;
+							num1 = Math.Min(num1, Math.Max(50, elapsed1.startLine - num3));
+						}
+					}
+				}
+
+				if ((num1 > 0) && (num1 != int.MaxValue)) {
+					this.layoutState.hintTimer.Interval = num1;
+				}
+
+				try {
+					if ((num1 > 0) && (num1 != int.MaxValue)) {
+						if (!this.layoutState.hintTimer.Enabled) {
+							this.layoutState.hintTimer.Start();
+						}
+					}
+					else if (this.layoutState.hintTimer.Enabled) {
+						this.layoutState.hintTimer.Stop();
+					}
+				}
+				catch {
+				}
+			}
+			finally {
+				this.layoutState.entryIndex--;
+			}
+		}
+
+		internal void SetRefreshCallback(int A_0, EditorCallback A_1) {
+			if (this.layoutState != null && this.layoutState.entries != null) {
+				this.layoutState.entries[A_0].callback = A_1;
+			}
+		}
+
+		internal void ScheduleRefresh(int A_0) {
+			this.ScheduleRefreshWithDelay(A_0, this.layoutState.entries[A_0].endLine);
+		}
+
+		internal void ScheduleRefreshWithDelay(int A_0, int A_1) {
+			this.CancelRefresh(A_0);
+			this.layoutState.entries[A_0].startLine = (short) Math.Min(short.MaxValue, A_1);
+			this.layoutState.entries[A_0].endLine = this.layoutState.entries[A_0].startLine;
+			this.layoutState.entries[A_0].timestamp = DateTime.Now;
+			if (this.layoutState.entryIndex == 0) this.ProcessRefreshQueue();
+		}
+	
+		internal void CancelRefresh(int A_0) {
+			if (this.IsRefreshPending(A_0)) {
+				this.layoutState.entries[A_0].startLine = 0;
+				if (this.layoutState.entryIndex == 0) {
+			        this.ProcessRefreshQueue();
+		        }
+	        }
+		}
+		
+		private void HandleCopyRequested(object A_0, EventArgs A_1) {
+			this.SelectedView.CopyToClipboard();
+		}
+
+		private void HandleCutRequested(object A_0, EventArgs A_1) {
+			this.SelectedView.CutToClipboard();
+		}
+
+		private void HandleDeleteRequested(object A_0, EventArgs A_1) {
+			this.SelectedView.Delete();
+		}
+
+		private void HandlePasteRequested(object A_0, EventArgs A_1) {
+			this.SelectedView.PasteFromClipboard();
+		}
+
+		private void HandleRedoRequested(object A_0, EventArgs A_1) {
+			this.currentDocument.UndoRedo.Redo();
+		}
+
+		private void HandleSelectAllRequested(object A_0, EventArgs A_1) {
+			this.SelectedView.Selection.SelectAll();
+		}
+
+		private void HandleUndoRequested(object A_0, EventArgs A_1) {
+			this.currentDocument.UndoRedo.Undo();
+		}
+
+		private bool ShowContextMenu(bool A_0) {
+			Point point1 = base.PointToClient(Control.MousePosition);
+			Point point2 = point1;
+			if (!A_0) {
+				Rectangle rectangle1 = this.SelectedView.GetCharacterBounds(this.SelectedView.Selection.EndEditPosition);
+				point2 = new Point(Math.Max(base.ClientRectangle.Left, Math.Min(base.ClientRectangle.Right - 1, rectangle1.Left)), Math.Max(base.ClientRectangle.Top, Math.Min(base.ClientRectangle.Bottom - 1, rectangle1.Bottom)));
+			}
+			this.OnContextMenuRequested(new ContextMenuRequestEventArgs(point2, point1, A_0));
+			bool hasContextMenu = (this.ContextMenu != null);
+			if (!this.isSmartIndentEnabled) {
+				return false;
+			}
+			if (hasContextMenu) {
+				return false;
+			}
+			ContextMenu menu1 = this.GetDefaultContextMenu();
+			menu1.Show(this, point2);
+			return true;
+		}
+
+		internal void SetSelectedView(EditorView A_0) {
+			if (A_0 == null) {
+				return;
+			}
+			if (this.selectedView != A_0) {
+				EditorView view1 = this.selectedView;
+				this.selectedView = A_0;
+				if (view1 != null) {
+					view1.EndFocus();
+				}
+				this.SelectedView.BeginFocus();
+				EventArgs args1 = EventArgs.Empty;
+				for (int num1 = (this.activeListeners.Count - 1); (num1 >= 0); num1--) {
+					if (num1 < activeListeners.Count) {
+						((ISmartTagListener) this.activeListeners[num1]).OnSelectedViewChanged(args1);
+					}
+				}
+				if (!this.caretSuppressed) {
+					this.OnSelectedViewChanged(args1);
+					this.intelliPrompt.OnSelectedViewChanged();
+				}
+			}
+		}
+
+		private void AddEditorView(EditorViewDefaults A_0) {
+			if (this.HasViewAt(A_0)) {
+				return;
+			}
+
+			EditorView view = new EditorView(this, A_0);
+			DisplayLineCollection lines;
+			if ((A_0 == EditorViewDefaults.BottomLeft) || (A_0 == EditorViewDefaults.BottomRight)) {
+				if (this.displayLines == null) {
+					this.displayLines = new DisplayLineCollection(this, false);
+				}
+				lines = this.displayLines;
+			}
+			else {
+				if (bottomRightDisplayLines == null) {
+					bottomRightDisplayLines = new DisplayLineCollection(this, false);
+				}
+				lines = bottomRightDisplayLines;
+			}
+			view.SetDisplayLines(lines);
+			view.UpdateScrollBarType();
+			Views.AddInternal(view);
+
+			switch (A_0) {
+			case EditorViewDefaults.TopLeft:
+				this.primaryView = view;
+				break;
+
+			case EditorViewDefaults.BottomRight:
+				this.bottomRightView = view;
+				break;
+
+			case EditorViewDefaults.TopRight:
+				secondaryView = view;
+				break;
+
+			case EditorViewDefaults.BottomLeft:
+				this.bottomLeftView = view;
+				break;
+			}
+
+			if (this.selectedView != null) {
+				view.Selection.SelectRange(this.selectedView.Selection.StartEditPosition, this.selectedView.Selection.EndEditPosition, this.selectedView.Selection.Mode);
+			}
+		}
+
+	}
+}

@@ -1,0 +1,724 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using System.ComponentModel;
+using QuaneniaSoftware.Products.SyntaxEditor;
+using QuaneniaSoftware.WinUICore;
+using QuaneniaSoftware.WinUICore.Commands;
+
+namespace QuaneniaSoftware.SyntaxEditor
+{
+
+	public partial class SyntaxEditor : UIControl, ICommandTarget
+	{
+		private void ClearView(EditorViewDefaults position) 
+		{
+			if (! HasViewAt(position)) 
+				return;
+
+			EditorView view = GetViewAt(position);
+			switch (position) 
+			{
+				case EditorViewDefaults.TopLeft:
+					primaryView = null;
+					break;
+				case EditorViewDefaults.TopRight:
+					secondaryView = null;
+					break;
+				case EditorViewDefaults.BottomLeft:
+					bottomLeftView = null;
+					break;
+				case EditorViewDefaults.BottomRight:
+					bottomRightView = null;
+					break;
+				default:
+					break;
+			}
+
+			// This runs while the view is still in Views. If it is the first view, the selection
+			// is cleared; otherwise selection moves to the first view.
+			if (Views.IndexOf(view) == 0) 
+				selectedView = null;
+			else
+				SetSelectedView(Views[0]);
+
+			Views.a(view);
+			view.Dispose();
+			view = null;
+			// Each display line set is released once no view that uses it remains. displayLines
+			// serves the bottom views and bottomRightDisplayLines serves the top views, as in
+			// ApplyRefreshAction.
+			if (displayLines != null && bottomLeftView == null && bottomRightView == null)
+				displayLines = null;
+			if (bottomRightDisplayLines != null && primaryView == null && secondaryView == null)
+				bottomRightDisplayLines = null;
+		}
+
+		private EditorView GetViewAt(EditorViewDefaults position) 
+		{
+			switch (position) 
+			{
+				case EditorViewDefaults.BottomLeft:
+					return this.bottomLeftView;
+				case EditorViewDefaults.TopRight:
+					return secondaryView;
+				case EditorViewDefaults.BottomRight:
+					return this.bottomRightView;
+				case EditorViewDefaults.TopLeft:
+					return this.primaryView;
+				default:
+					return null;
+			}
+		}
+
+		private bool HasViews 
+		{ 
+			get 
+			{
+				if (this.primaryView == null && secondaryView == null && bottomLeftView == null)
+					return this.bottomRightView != null;
+				else
+					return true;
+			} 
+		}
+
+		/// <summary>
+		/// The splitter band is centred on horizontalSplitTop. With splitPosition 5 and a split at
+		/// 200, it covers rows 198 to 202.
+		/// </summary>
+		private Rectangle HorizontalSplitterBounds 
+		{ 
+			get 
+			{
+				if (HasHorizontalSplit)
+					return new Rectangle(ClientRectangle.Left, ClientRectangle.Top + horizontalSplitTop - this.splitPosition/2, ClientRectangle.Width, this.splitPosition);
+				else
+					return Rectangle.Empty;
+			} 
+		}
+
+		/// <summary>
+		/// Begins a splitter drag and returns whether it started. Offsets are measured in screen
+		/// pixels from the press point. The low end keeps half the splitter inside the client area,
+		/// and the high end leaves minimumPaneHeight below or to the right. For example, with
+		/// client top 100, press Y 300, splitPosition 5, bottom 500 and minimumPaneHeight 40, the
+		/// range is -197 to 160.
+		/// </summary>
+		internal bool BeginSplitterDrag(bool horizontal, bool vertical, int x, int y) 
+		{
+			this.isDraggingHorizontal = horizontal;
+			this.dragAllowsVertical = vertical;
+			this.dragOrigin = PointToScreen(new Point(x, y));
+			this.dragOffset = 0;
+			Rectangle bounds = RectangleToScreen(this.ClientRectangle);
+			if (this.isDraggingHorizontal)
+				this.selectedRange = new QuaneniaSoftware.Drawing.Range(bounds.Top - this.dragOrigin.Y + (int)System.Math.Ceiling((double)this.splitPosition/2), bounds.Bottom - this.dragOrigin.Y - this.minimumPaneHeight);
+			if (this.dragAllowsVertical)
+				this.selectedRange = new QuaneniaSoftware.Drawing.Range(bounds.Left - this.dragOrigin.X + (int)System.Math.Ceiling((double)this.splitPosition/2), bounds.Right - this.dragOrigin.X - this.minimumPaneHeight);
+
+			// A drag starts only when the allowed range is non-empty. A control too small to hold
+			// a minimum pane gives an empty range.
+			if (selectedRange.Min < this.selectedRange.Max)
+				this.isResizingSplitter = true;
+			return this.isResizingSplitter;
+		}
+
+		internal void UpdateSplitterPosition(int x, int y) 
+		{
+			if (this.isResizingSplitter) 
+			{
+				// Painting stays suspended while both split positions change, so the layout is
+				// drawn once. The finally block resumes painting even if a position setter throws.
+				SuspendPainting();
+				try 
+				{
+					if (this.isDraggingHorizontal) 
+					{
+						// Clamps the mouse movement to the range fixed when the drag began. The
+						// new split is then the press point converted back to client coordinates
+						// plus that offset.
+						this.dragOffset = System.Math.Max(this.selectedRange.Min, System.Math.Min(this.selectedRange.Max, y - this.dragOrigin.Y));
+						HorizontalSplitPosition = PointToClient(new Point(0, this.dragOrigin.Y)).Y + this.dragOffset;
+					}
+					if (this.dragAllowsVertical) 
+					{
+						this.dragOffset = System.Math.Max(this.selectedRange.Min, System.Math.Min(this.selectedRange.Max, x - this.dragOrigin.X));
+						VerticalSplitPosition = PointToClient(new Point(this.dragOrigin.X, 0)).X + this.dragOffset;
+					}
+				}
+				finally
+				{
+					ResumePainting();
+				}
+				// Each scroll bar is its own child control, so each is painted synchronously here
+				// as well. Without this, the bars lag behind the splitter while the mouse moves.
+				Update();
+				if (this.horizontalScrollBar != null)
+					this.horizontalScrollBar.Update();
+				if (this.leftScrollBar != null)
+					this.leftScrollBar.Update();
+				if (rightScrollBar != null)
+					this.rightScrollBar.Update();
+				if (this.bottomHorizontalScrollBar != null)
+					this.bottomHorizontalScrollBar.Update();
+				if (this.verticalScrollBar != null)
+					this.verticalScrollBar.Update();
+				if (this.bottomScrollBar != null)
+					this.bottomScrollBar.Update();
+				if (this.tertiaryVerticalScrollBar != null)
+					this.tertiaryVerticalScrollBar.Update();
+				if (this.bottomVerticalScrollBar != null)
+					this.bottomVerticalScrollBar.Update();
+			}
+		}
+
+
+		internal void EndSplitterDrag(bool canceled) 
+		{
+			if (this.isResizingSplitter) 
+			{
+				this.isResizingSplitter = false;
+				if (this.isDraggingHorizontal) 
+				{
+					// On release, a split closer to the edge than a sixth of minimumPaneHeight
+					// closes the pane. With minimumPaneHeight 60, any position below 10 becomes 0.
+					if (HorizontalSplitPosition < this.minimumPaneHeight/6)
+						HorizontalSplitPosition = 0;
+				}
+				if (this.dragAllowsVertical) 
+				{
+					if (VerticalSplitPosition < this.minimumPaneHeight/6)
+						VerticalSplitPosition = 0;
+				}
+			}
+		}
+
+		internal bool SplitterResizing 
+		{ 
+			get 
+			{
+				return this.isResizingSplitter;
+			} 
+		}
+
+		/// <summary>
+		/// Same centring as the horizontal band, measured from leftPaneWidth.
+		/// </summary>
+		private Rectangle VerticalSplitterBounds 
+		{ 
+			get 
+			{
+				if (HasVerticalSplit)
+					return new Rectangle(ClientRectangle.Left + this.leftPaneWidth - this.splitPosition/2, ClientRectangle.Top, this.splitPosition, ClientRectangle.Height);
+				else
+					return Rectangle.Empty;
+			} 
+		}
+
+		private bool HasViewAt(EditorViewDefaults position) 
+		{
+			return GetViewAt(position) != null;
+		}
+
+		private void CreateScreenReaderCaret() 
+		{
+			if (ScreenReaderSupportEnabled && !this.caretCreated && !caretSuppressed && this.selectedView != null)
+			{
+				// The caret is one pixel wide and one display line tall. caretCreated pairs every
+				// CreateCaret with exactly one DestroyCaret.
+				GdiNative.CreateCaret(Handle, IntPtr.Zero, 1, this.selectedView.DisplayLineHeight);
+				this.caretCreated = true;
+			}
+		}
+
+		private void DestroyScreenReaderCaret() 
+		{
+			if (this.caretCreated)
+			{
+				// The flag is cleared first, so a repeated call never destroys the caret twice.
+				this.caretCreated = false;
+				GdiNative.DestroyCaret();
+			}
+		}
+
+		/// <summary>
+		/// Always false, so the screen reader caret is never created.
+		/// </summary>
+		private bool ScreenReaderSupportEnabled { get { return false; } }
+
+		internal void UpdateCaretPosition() 
+		{
+			if (this.caretCreated && this.caret != null) 
+				GdiNative.SetCaretPos(this.caret.Bounds.X, this.caret.Bounds.Y);
+		}
+
+		[DefaultValue(true), Category("Behavior"), Description("Indicates if ENTER keypresses are accepted as input.")]
+		internal bool AcceptsReturn { get { return this.currentDocument.Multiline; } }
+
+		/// <summary>
+		/// Returns true when a performed replacement asks to swallow the typed character. Every
+		/// auto-replace trigger that accepts the character in the token's lexical state is tried.
+		/// </summary>
+		private bool TryAutoReplace(char character) 
+		{
+			bool cancelKeyPress = false;
+			if (this.autoReplaceEnabled && !currentDocument.ReadOnly)
+			{
+				int offset = SelectedView.Selection.FirstOffset;
+				int tokenIndex = this.currentDocument.Tokens.IndexOf(offset);
+				IToken token = currentDocument.Tokens[tokenIndex];
+				if (!currentDocument.IsTextRangeReadOnly(currentDocument.Tokens.GetTokenTextRange(tokenIndex))) 
+				{
+					// A token with no language of its own falls back to the document language.
+					SyntaxLanguage language = token.Language != null ? token.Language : currentDocument.Language;
+					ILexicalState lexicalState = token.LexicalState;
+					foreach (Trigger trigger in language.Triggers)
+					{
+						if (trigger is AutoReplaceTrigger)
+						{
+							AutoReplaceTrigger autoReplaceTrigger = (AutoReplaceTrigger)trigger;
+							if (autoReplaceTrigger.Characters.Contains(character) && autoReplaceTrigger.ValidLexicalStates.Contains(lexicalState))
+							{
+								AutoReplaceEventArgs args = language.AutoReplace.a(currentDocument, language, offset, character);
+								// The global entries are consulted only when the trigger allows it
+								// and the language found no match.
+								if (autoReplaceTrigger.AllowGlobalLookup && args == null)
+									args = this.autoReplaceEntries.a(currentDocument, language, offset, character);
+
+								if (args != null)
+								{
+									HandleTriggerActivated(new TriggerEventArgs(autoReplaceTrigger));
+									this.OnAutoReplacePerforming(args);
+									Selection selection = SelectedView.Selection;
+									try 
+									{
+										// Selection events are suspended so the select and the
+										// replace reach listeners as one change. The finally block
+										// resumes them even if the replace fails.
+										selection.SuspendEvents();
+										SelectedView.Selection.SelectRange(args.Offset, args.Length);
+										SelectedView.ReplaceSelectedText(DocumentModificationType.AutoReplace, args.AutoReplaceEntry.ReplaceText, DocumentModificationOptions.CheckReadOnly);
+									}
+									finally {selection.ResumeEvents();}
+									this.OnAutoReplacePerformed(args);
+									// With several matching triggers, the last performed
+									// replacement decides whether the key is cancelled.
+									cancelKeyPress = args.CancelKeyPress;
+								}
+							}
+						}
+					}
+				}
+			}
+			return cancelKeyPress;
+		}
+
+		/// <summary>
+		/// Registration is idempotent in both directions, so the renderer usage count stays
+		/// balanced. The lock keeps the flag and the count consistent across threads.
+		/// </summary>
+		private void SetRendererRegistration(bool register) 
+		{
+			lock (this)
+			{
+				if (register)
+				{
+					if (isRendererInitialized)
+						return;
+					isRendererInitialized = true;
+					UIRendererManager.IncrementUsageCount(typeof(ISyntaxEditorRenderer), new SyntaxEditorRendererFactory());
+					UIRendererManager.RendererData data = UIRendererManager.GetRendererData(typeof(ISyntaxEditorRenderer));
+					if (data != null)
+						data.RendererPropertyChanged += new EventHandler(this.HandleInvalidateRequested);
+				}
+				else
+				{
+					if (!isRendererInitialized)
+						return;
+					isRendererInitialized = false;
+					UIRendererManager.RendererData data = UIRendererManager.GetRendererData(typeof(ISyntaxEditorRenderer));
+					// The handler is detached before the usage count is dropped, while the
+					// renderer data can still be found.
+					if (data != null)
+						data.RendererPropertyChanged -= new EventHandler(this.HandleInvalidateRequested);
+					UIRendererManager.DecrementUsageCount(typeof(ISyntaxEditorRenderer));
+				}
+			}
+		}
+
+		internal void StartCutCopyDrag(EditorView view) 
+		{
+			this.dragSourceView = view;
+			this.dragEditRange = dragSourceView.Selection.EditPositionRange.NormalizedEditPositionRange;
+			IDataObject data = new DataObject();
+			// A block selection carries only a marker plus plain text. HTML and RTF copies are
+			// added only for stream selections.
+			if (this.dragSourceView.Selection.Mode == SelectionModes.Block)
+				data.SetData(typeof(BlockSelectionMarker).FullName, false, new BlockSelectionMarker(false, true));
+			else
+			{
+				if (htmlCopyEnabled)
+					data.SetData(DataFormats.Html, true, currentDocument.GetSubstringAsStyledHtml(dragSourceView.Selection.FirstOffset, dragSourceView.Selection.Length, view.SyntaxEditor.Font));
+				if (isVirtualSpaceEnabled)
+					data.SetData(DataFormats.Rtf, true, currentDocument.GetSubstringAsRtf(Font, dragSourceView.Selection.FirstOffset, dragSourceView.Selection.Length, LineTerminator.CarriageReturnNewline));
+			}
+			// Both text formats are always offered so that any drop target can accept the text.
+			data.SetData(DataFormats.UnicodeText, true, this.dragSourceView.SelectedText);
+			data.SetData(DataFormats.Text, true, dragSourceView.SelectedText);
+			CutCopyDragEventArgs args = new CutCopyDragEventArgs(CutCopyDragSource.Drag, data);
+			// Handlers may replace the data object, so from here on only args.DataObject is used.
+			OnCutCopyDrag(args);
+			string guid = currentDocument.Guid;
+			EditPositionRange editRange = this.dragEditRange;
+			TextRange textRange = dragSourceView.Selection.TextRange;
+			// Records the source document and range, so a drop back into this document can be
+			// recognised.
+			DragDataObject dragData = new DragDataObject(guid, editRange, textRange.NormalizedTextRange);
+			args.DataObject.SetData(typeof(DragDataObject).FullName, false, dragData);
+			// DoDragDrop blocks until the drop ends, so painting must be running during it.
+			ResumePainting();
+			DragDropEffects effect;
+			// Move is offered only when the selection can be edited. A Move result deletes the
+			// source text after the drop.
+			if (!this.dragSourceView.Selection.IsReadOnly)
+				effect = DoDragDrop(args.DataObject, DragDropEffects.Copy | DragDropEffects.Move);
+			else
+				effect = DoDragDrop(args.DataObject, DragDropEffects.Copy);
+			switch (effect)
+			{
+				case DragDropEffects.Move:
+					this.dragSourceView.DeleteSelectedText(DocumentModificationType.DragAndDrop);
+					break;
+				// A cancelled drag scrolls the view back to the caret.
+				case DragDropEffects.None:
+					this.dragSourceView.ScrollToCaret();
+					break;
+			}
+			// The drag state is reset, so no later drop is mistaken for one from this view.
+			this.dragSourceView = null;
+			this.dragEditRange = EditPositionRange.Empty;
+		}
+
+		/// <summary>
+		/// Duplicate listeners are ignored. The Deactivate handler is attached only once, to the
+		/// top-level form, or to its MDI parent for an MDI child.
+		/// </summary>
+		internal void RegisterActivationListener(ActivationListener listener) 
+		{
+			if (activeListeners.Contains(listener))
+				return;
+
+			activeListeners.Add(listener);
+			if (hookedActivation)
+				return;
+			if (!listener.b())
+				return;
+
+			NativeCaret = FindForm();
+			while (NativeCaret != null && !NativeCaret.TopLevel)
+				if (NativeCaret.Parent != null)
+					NativeCaret = NativeCaret.Parent.FindForm();
+				else
+					break;
+
+			if (NativeCaret == null)
+				return;
+
+			if (NativeCaret.IsMdiChild && NativeCaret.MdiParent != null)
+				NativeCaret = NativeCaret.MdiParent;
+
+			NativeCaret.Deactivate += new EventHandler(this.HandleActiveFormChanged);
+			hookedActivation = true;
+		}
+
+		internal void UnregisterActivationListener(ActivationListener listener) 
+		{
+			if (activeListeners.Contains(listener)) 
+				activeListeners.Remove(listener);
+
+			// The form handler is detached only when the last listener leaves.
+			if (activeListeners.Count == 0 && hookedActivation)
+			{
+				hookedActivation = false;
+				try
+				{
+					if (NativeCaret != null)
+						NativeCaret.Deactivate -= new EventHandler(this.HandleActiveFormChanged);
+				}
+				catch {}
+				NativeCaret = null;
+			}
+		}
+
+		/// <summary>
+		/// Returns false when it had to change the height. A single-line editor is sized to the
+		/// font: a 15-pixel font gives a height of 21.
+		/// </summary>
+		private bool UpdateHeightToFont() 
+		{
+			if (currentDocument != null && !currentDocument.Multiline)
+			{
+				int height = Font.Height + 6;
+				if (Height != height)
+				{
+					Height = height;
+					return false;
+				}
+			}
+			return true;
+		}
+
+		internal void ApplyRefreshAction(RefreshFlags flags) 
+		{
+			// A single action flag matches a case exactly. Any combination falls to the default
+			// branch, which applies the bits in this order: wrap invalidation, renderer, wrap
+			// processing, then view layout.
+			switch (flags)
+			{
+				case global::RefreshFlags.SuspendPainting:
+					SuspendPainting();
+					break;
+				case global::RefreshFlags.ResumePainting:
+					ResumePainting();
+					break;
+				case global::RefreshFlags.SuspendSelectionEvents:
+					foreach (EditorView view in Views)
+						view.Selection.SuspendEvents();
+					break;
+				case global::RefreshFlags.ResumeSelectionEvents:
+					foreach (EditorView view in Views)
+						view.Selection.ResumeEvents();
+					break;
+				case global::RefreshFlags.ActivateCaret:
+					foreach (EditorView view in Views)
+						view.Selection.b(true);
+					break;
+				default:
+					if ((flags & global::RefreshFlags.InvalidateWordWrapFlags) == global::RefreshFlags.InvalidateWordWrapFlags)
+						core.h();
+
+					if ((flags & global::RefreshFlags.InvalidateRenderer) == global::RefreshFlags.InvalidateRenderer)
+						Invalidate((QuaneniaSoftware.WinUICore.InvalidationLevels)24, (QuaneniaSoftware.WinUICore.InvalidationTypes)7);
+
+					if ((flags & global::RefreshFlags.ProcessWordWrap) == global::RefreshFlags.ProcessWordWrap) 
+					{
+						// Wrap width in pixels. With a wrap column of 80 and characterWidth 8, it
+						// is max(641, 40) - 8 = 633. Without a wrap column, the text area width is
+						// used. With no word wrap, it is int.MaxValue minus one character.
+						if (primaryView != null)
+							this.bottomRightDisplayLines.c(Math.Max(wordWrapType != WordWrapType.None ? bottomRightDisplayLines.WordWrapColumnIndex > 0 ? bottomRightDisplayLines.WordWrapColumnIndex * characterWidth + 1 : primaryView.TextAreaBounds.Width : int.MaxValue, characterWidth * 5) - characterWidth);
+						if (this.bottomLeftView != null)
+							displayLines.c(Math.Max(wordWrapType != WordWrapType.None ? displayLines.WordWrapColumnIndex > 0 ? displayLines.WordWrapColumnIndex * characterWidth + 1 : this.bottomLeftView.TextAreaBounds.Width : int.MaxValue, characterWidth * 5) - characterWidth);
+						if (displayLines != null && !displayLines.b())
+							displayLines.c();
+						if (bottomRightDisplayLines != null && !this.bottomRightDisplayLines.b())
+							this.bottomRightDisplayLines.c();
+					}
+					if ((flags & global::RefreshFlags.InvalidateViewLayout) == global::RefreshFlags.InvalidateViewLayout) 
+					{
+						foreach (EditorView view in Views)
+							view.InvalidateArea(view.Bounds);
+					}
+					break;
+			}
+		}
+
+		internal HighlightingStyleResolver HighlightingStyleResolver 
+		{
+			get
+			{
+				if (highlightingResolver == null)
+					highlightingResolver = new HighlightingStyleResolver(Font, this.RendererResolved.TextAreaBackColor);
+				return highlightingResolver;
+			}
+		}
+
+		/// <summary>
+		/// Scroll bars are created lazily, one per pane and orientation. Each is added to Controls
+		/// only once.
+		/// </summary>
+		internal QuaneniaSoftware.WinUICore.ScrollBar GetScrollBar(EditorViewDefaults position, System.Windows.Forms.Orientation orientation) 
+		{
+			if (orientation == System.Windows.Forms.Orientation.Horizontal)
+			{
+				switch (position)
+				{
+					case EditorViewDefaults.TopLeft:
+						if (horizontalScrollBar == null)
+						{
+							horizontalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
+							horizontalScrollBar.Orientation = System.Windows.Forms.Orientation.Horizontal;
+							horizontalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
+							Controls.Add(this.horizontalScrollBar);
+						}
+						return this.horizontalScrollBar;
+					case EditorViewDefaults.TopRight:
+						if (leftScrollBar == null)
+						{
+							leftScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
+							leftScrollBar.Orientation = System.Windows.Forms.Orientation.Horizontal;
+							leftScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
+							Controls.Add(this.leftScrollBar);
+						}
+						return this.leftScrollBar;
+					case EditorViewDefaults.BottomLeft:
+						if (rightScrollBar == null)
+						{
+							rightScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
+							rightScrollBar.Orientation = System.Windows.Forms.Orientation.Horizontal;
+							rightScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
+							Controls.Add(this.rightScrollBar);
+						}
+						return this.rightScrollBar;
+					case EditorViewDefaults.BottomRight:
+						if (bottomHorizontalScrollBar == null)
+						{
+							bottomHorizontalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
+							bottomHorizontalScrollBar.Orientation = System.Windows.Forms.Orientation.Horizontal;
+							bottomHorizontalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
+							Controls.Add(this.bottomHorizontalScrollBar);
+						}
+						return this.bottomHorizontalScrollBar;
+					default:
+						return null;
+				}
+			}
+			else
+			{
+				switch (position)
+				{
+					case EditorViewDefaults.TopLeft:
+						if (verticalScrollBar == null)
+						{
+							this.verticalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
+							this.verticalScrollBar.Orientation = System.Windows.Forms.Orientation.Vertical;
+							this.verticalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
+							Controls.Add(this.verticalScrollBar);
+						}
+						return this.verticalScrollBar;
+					case EditorViewDefaults.TopRight:
+						if (bottomScrollBar == null)
+						{
+							this.bottomScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
+							this.bottomScrollBar.Orientation = System.Windows.Forms.Orientation.Vertical;
+							this.bottomScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
+							Controls.Add(this.bottomScrollBar);
+						}
+						return this.bottomScrollBar;
+					case EditorViewDefaults.BottomLeft:
+						if (tertiaryVerticalScrollBar == null)
+						{
+							this.tertiaryVerticalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
+							this.tertiaryVerticalScrollBar.Orientation = System.Windows.Forms.Orientation.Vertical;
+							this.tertiaryVerticalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
+							Controls.Add(this.tertiaryVerticalScrollBar);
+						}
+						return this.tertiaryVerticalScrollBar;
+					case EditorViewDefaults.BottomRight:
+						if (bottomVerticalScrollBar == null)
+						{
+							this.bottomVerticalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
+							this.bottomVerticalScrollBar.Orientation = System.Windows.Forms.Orientation.Vertical;
+							this.bottomVerticalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
+							Controls.Add(this.bottomVerticalScrollBar);
+						}
+						return this.bottomVerticalScrollBar;
+					default:
+						return null;
+				}
+			}
+		}
+
+		internal System.Windows.Forms.Cursor IncrementalSearchBackwardCursor 
+		{ 
+			get 
+			{
+				if (this.backwardSearchCursor == null)
+					this.backwardSearchCursor = AssemblyInfo.Instance.Resources.GetCursor(CursorResource.IncrementalSearchBackward);
+				return this.backwardSearchCursor;
+			} 
+		}
+
+		internal System.Windows.Forms.Cursor IncrementalSearchForwardCursor
+		{ 
+			get 
+			{
+				if (this.dragCursor == null)
+					this.dragCursor = AssemblyInfo.Instance.Resources.GetCursor(CursorResource.IncrementalSearchForward);
+				return this.dragCursor;
+			} 
+		}
+
+		private void EditSelectedViews(bool invalidateWordWrap, bool notifySelections) 
+		{
+			foreach (EditorView view in Views)
+				view.UpdateScrollBarType();
+
+			// Scroll bar types are refreshed before wrapping, and the view layout is invalidated
+			// only after every view has updated its scroll bars.
+			ApplyRefreshAction((invalidateWordWrap ? global::RefreshFlags.InvalidateWordWrapFlags : 0) | global::RefreshFlags.InvalidateRenderer | global::RefreshFlags.ProcessWordWrap);
+			foreach (EditorView view in Views)
+			{
+				// A selection in a mode that is no longer enabled collapses to the caret.
+				if (!view.Selection.IsZeroLength && !IsSelectionModeEnabled(view.Selection.Mode))
+					view.Selection.Collapse();
+				view.UpdateScrollBars(true, true);
+				if (notifySelections)
+					view.Selection.a(new DocumentModificationEventArgs(currentDocument, new DocumentModification(currentDocument, DocumentModificationType.Typing, 0, string.Empty, string.Empty, DocumentModificationFlags.TextReplacement | DocumentModificationFlags.ProgrammaticTextReplacement)));
+			}
+
+			ApplyRefreshAction(global::RefreshFlags.InvalidateViewLayout);
+			UpdateHeightToFont();
+			if (selectedView == null)
+				return;
+
+			selectedView.EnsureCaretVisibleNow();
+		}
+
+		private void ReloadViewSettings() 
+		{
+			core.a(true);
+			characterWidth = this.core.sk().b;
+			// The cached resolver holds the old font, so clearing it makes the next access rebuild
+			// it.
+			highlightingResolver = null;
+			ApplyRefreshAction(global::RefreshFlags.SyntaxEditorFontChanged);
+			UpdateHeightToFont();
+			GdiNative.a(Handle, Font);
+			if (this.selectedView != null)
+				selectedView.ScrollToCaret();
+		}
+
+		internal void RefreshTextRange(TextRange range) 
+		{
+			this.core.a(range);
+			if (displayLines != null)
+				this.displayLines.a(range);
+			if (this.bottomRightDisplayLines != null)
+				bottomRightDisplayLines.a(range);
+		}
+
+		/// <summary>
+		/// Built once from the cursor image on a transparent bitmap that matches the control's
+		/// graphics, then cached.
+		/// </summary>
+		internal Bitmap PanVerticalImage 
+		{ 
+			get 
+			{
+				if (this.collapsedOutliningImage == null)
+				{
+					Graphics graphics = CreateGraphics();
+					this.collapsedOutliningImage = new Bitmap(Cursors.NoMoveVert.Size.Width, Cursors.NoMoveVert.Size.Height, graphics);
+					graphics.Dispose();
+					graphics = System.Drawing.Graphics.FromImage(this.collapsedOutliningImage);
+					graphics.Clear(Color.Transparent);
+					Cursors.NoMoveVert.Draw(graphics, new Rectangle(0, 0, this.collapsedOutliningImage.Width, this.collapsedOutliningImage.Height));
+					graphics.Dispose();
+				}
+
+				return this.collapsedOutliningImage;
+			} 
+		}
+	}
+}
