@@ -1,0 +1,24 @@
+namespace QuaneniaSoftware.Properties {
+
+	/// <summary>
+	/// Provides the settings that depend on the user interface language.
+	/// </summary>
+	internal class Localized {
+
+		/// <summary>
+		/// Gets the font family the editor is reset to.
+		/// </summary>
+		internal static string BackColor {
+			get { return "Courier New"; }
+		}
+
+		/// <summary>
+		/// Gets the font family the editor's font is compared with to decide whether it is persisted.
+		/// </summary>
+		internal static string Background {
+			get { return "Courier New"; }
+		}
+
+	}
+
+}
