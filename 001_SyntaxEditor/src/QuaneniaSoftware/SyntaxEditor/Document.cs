@@ -16,7 +16,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 	/// <summary>
 	/// Manages a document that can be edited by a SyntaxEditor.
 	/// </summary>
-	[TypeConverter(typeof(GenericExpandableNullableObjectConverter))]
+	[TypeConverter(typeof(ExpandableNullableObjectConverter))]
 	public partial class Document : DisposableObject, ISemanticParseDataTarget {
 
 		#region Variables

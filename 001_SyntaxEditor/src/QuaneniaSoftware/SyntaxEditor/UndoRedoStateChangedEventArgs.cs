@@ -1,5 +1,6 @@
 #region Imports
 
+using System;
 
 #endregion
 
@@ -12,6 +13,32 @@ namespace QuaneniaSoftware.SyntaxEditor {
 	/// <param name="sender">The event source.</param>
 	/// <param name="e">A <see cref="UndoRedoStateChangedEventArgs">UndoRedoStateChangedEventArgs</see> that contains the event data.</param>
 	public delegate void UndoRedoStateChangedEventHandler(object sender, UndoRedoStateChangedEventArgs e);
+
+	/// <summary>
+	/// Provides data for the <see cref="Document.UndoRedoStateChanged"/> event.
+	/// </summary>
+	public class UndoRedoStateChangedEventArgs : EventArgs {
+
+		private UndoRedoStateChangeType changeType;
+		private UndoableModificationChangeType modificationChangeType;
+
+		/// <summary>
+		/// Initializes a new instance of the <c>UndoRedoStateChangedEventArgs</c> class.
+		/// </summary>
+		/// <param name="changeType">The change of the undo history.</param>
+		/// <param name="modificationChangeType">The change of the unsaved state.</param>
+		public UndoRedoStateChangedEventArgs(UndoRedoStateChangeType changeType, UndoableModificationChangeType modificationChangeType) {
+			this.changeType = changeType;
+			this.modificationChangeType = modificationChangeType;
+		}
+
+		/// <summary>Gets the change of the undo history.</summary>
+		public UndoRedoStateChangeType ChangeType => changeType;
+
+		/// <summary>Gets the change of the unsaved state.</summary>
+		public UndoableModificationChangeType ModificationChangeType => modificationChangeType;
+
+	}
 
 }
 
