@@ -27,7 +27,7 @@ internal class LexicalStateTokenData : ITokenLexicalParseData {
 	/// <param name="obj">The object to compare.</param>
 	/// <returns><c>true</c> if both refer to the same lexical state; otherwise, <c>false</c>.</returns>
 	public override bool Equals(object obj) {
-		if ((obj == null) || !(obj is LexicalStateTokenData))
+		if ((obj == null) || (obj.GetType() != this.GetType()))
 			return false;
 		LexicalStateTokenData data = (LexicalStateTokenData)obj;
 		return ((object)lexicalState == (object)data.lexicalState);

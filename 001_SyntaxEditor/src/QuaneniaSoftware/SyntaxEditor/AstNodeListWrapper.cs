@@ -132,7 +132,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// (thread safe); otherwise, <c>false</c>.</returns>
 		public bool IsSynchronized {
 			get { 
-				if (this.parentNode.ChildNodes.Count > 0)
+				if (this.parentNode.ChildNodeCount > 0)
 					return this.parentNode.ChildNodes.IsSynchronized;
 
 				return false;
@@ -204,12 +204,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			
 				IAstNode[] nodes = this.parentNode.ChildNodes.ToArray(this.contextID);
 				for (int i = 0; i < nodes.Length; i++) {
-					if (i > 0)
-						builder.Append(", ");
 					if (i > 3) {
 						builder.Append(", ...");
 						break;
 					}
+					if (i > 0)
+						builder.Append(", ");
 					builder.Append(nodes[i].ToString());
 				}
 

@@ -581,7 +581,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			}
 
 			// Build the groups
-			if (startsAndLengths != null) {
+			if ((foundStart != -1) && (startsAndLengths != null)) {
 				for (int i = 0; i < startsAndLengths.Length; i += 2) {
 					if (startsAndLengths[i] == -1)
 						continue;
@@ -620,7 +620,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			}
 
 			// Build the groups
-			if (startsAndLengths != null) {
+			if ((foundStart != -1) && (startsAndLengths != null)) {
 				for (int i = 0; i < startsAndLengths.Length; i += 2) {
 					if (startsAndLengths[i] == -1)
 						continue;
@@ -1180,10 +1180,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 			HighlightingStyle lastHighlightingStyle = null;
 			TextStream textEnumerator = this.GetTextStream(offset);
-			while (textEnumerator.Offset < offset + length) {
+			while ((textEnumerator.Offset < offset + length) && (!textEnumerator.IsAtDocumentEnd)) {
 				IToken token = textEnumerator.Token;
 				char ch = textEnumerator.ReadCharacter();
-				if (token.StartOffset == textEnumerator.Offset - 1) {
+				if ((lastHighlightingStyle == null) || (token.StartOffset == textEnumerator.Offset - 1)) {
 					SyntaxLanguage language = token.Language;
 					if (language == null) language = this.language;
 
@@ -1268,7 +1268,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				IToken token = textEnumerator.Token;
 				char ch = textEnumerator.ReadCharacter();
 				if ((lastScheme == null) || (token.StartOffset == textEnumerator.Offset - 1)) {
-					HighlightingStyle scheme = this.Language.GetHighlightingStyle(token);
+					HighlightingStyle scheme = (token.Language ?? this.Language).GetHighlightingStyle(token);
 					if (!scheme.Equals(lastScheme))	{
 						// End the formatting of the previous style
 						if ((lastScheme != null) && ((lastScheme.Bold == DefaultableBoolean.True) || (lastScheme.Italic == DefaultableBoolean.True) ||
@@ -1301,7 +1301,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 				switch (ch) {
 					case '\n': {
-						builder.Append(@"\par");
+						builder.Append(@"\par ");
 						break;
 					}
 					case '\\' : {
@@ -1637,7 +1637,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 						tokenCollection.Clear();
 						
 						// Clear any automatic outlining
-						this.outlining.Clear();
+						if (this.outlining.Mode == OutliningMode.Automatic)
+							this.outlining.Clear();
 						this.RaiseViewUpdate(new SemanticParseEventArgs2(RefreshFlags.Layout));
 					}
 				}

@@ -147,7 +147,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if ((last.Type != DocumentModificationType.Typing) || (modification.Type != DocumentModificationType.Typing))
 				return false;
 			if ((last.DeletedText.Length == 0) && (modification.DeletedText.Length == 0))
-				return (modification.StartOffset == last.InsertedEndOffset) && (modification.InsertedText.Length == 1) && (modification.InsertedText != "\n");
+				return (modification.StartOffset == last.InsertedEndOffset) && (modification.InsertedText.Length == 1) && (modification.InsertedText != "\n") && (last.InsertedText != "\n");
 			if ((last.InsertedText.Length == 0) && (modification.InsertedText.Length == 0) && (modification.DeletedText.Length == 1))
 				return (modification.DeletedEndOffset == last.StartOffset) || (modification.StartOffset == last.StartOffset);
 			return false;
