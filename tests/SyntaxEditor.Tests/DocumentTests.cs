@@ -300,10 +300,10 @@ namespace QuaneniaSoftware.SyntaxEditor.Tests {
 
 		[Fact]
 		public void HtmlExportWritesTheTextInStyledRuns() {
-			Document document = Doc("x < y\nz");
+			Document document = Doc("xx < y\nz");
 
-			string fragment = document.GetSubstringAsHtml(HtmlExportType.InlineFragment, 2, 99, LineTerminator.Newline);
-			Assert.Equal("x'StyleBegin'&lt; y" + Environment.NewLine + "zx'StyleEnd'", fragment);
+			string fragment = document.GetSubstringAsHtml(HtmlExportType.InlineFragment, 1, 99, LineTerminator.Newline);
+			Assert.Equal("x'StyleBegin'x &lt; y" + Environment.NewLine + "zx'StyleEnd'", fragment);
 
 			string path = Path.GetTempFileName();
 			document.SaveFileAsHtml(path, HtmlExportType.ClassBased, LineTerminator.Newline, "T");
@@ -312,7 +312,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Tests {
 			Assert.Equal(document.GetTextAsHtml(HtmlExportType.ClassBased, LineTerminator.Newline, "T"), page);
 			Assert.Contains("<x'TitleBegin'>T</x'TitleBegin'>", page);
 			Assert.Contains("PlainText95DefaultStylecolor: #000000;", page);
-			Assert.Contains("x'StyleBegin'x &lt; y" + Environment.NewLine + "zx'StyleEnd'", page);
+			Assert.Contains("x'StyleBegin'xx &lt; y" + Environment.NewLine + "zx'StyleEnd'", page);
 		}
 
 		#endregion
