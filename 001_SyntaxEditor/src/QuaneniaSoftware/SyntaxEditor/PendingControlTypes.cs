@@ -36,24 +36,3 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 	}
 }
-
-namespace QuaneniaSoftware.Drawing {
-	/// <summary>
-	/// Represents a color (placeholder).
-	/// </summary>
-	public class UIColor {
-
-		private Color color;
-
-		private UIColor(Color color) {
-			this.color = color;
-		}
-
-		/// <summary>Returns the mix of two colors (placeholder).</summary>
-		public static UIColor FromMix(Color first, Color second, float amount) => new UIColor(first);
-
-		/// <summary>Returns the color (placeholder).</summary>
-		public Color ToColor() => color;
-
-	}
-}
