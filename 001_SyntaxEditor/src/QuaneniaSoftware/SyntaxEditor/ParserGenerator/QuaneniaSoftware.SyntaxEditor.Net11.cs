@@ -12,7 +12,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 		/// <param name="value">The value to format.</param>
 		/// <returns>The formatted output.</returns>
 		private string ConvertForVisualBasic(GrammarDefinition info, string value) {
-			switch (info.Language) {
+			switch (info.OutputLanguage) {
 				case RecursiveDescentSemanticParserGeneratorOutputLanguage.VB:
 					return value.Replace("\"", "\"\"");
 				default:

@@ -26,10 +26,10 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 				ruleName = match.Groups["RuleName"].Value;
 				
 				string beforeText = (match.Groups["1"].Success ? match.Groups["1"].Value : null);
-				if (context.RuleNames[ruleName] == null) throw new InvalidGrammarException(string.Format(SyntaxEditorResources.GetString("RuleNotFoundFormat"), ruleName));
+				if (context.Terminals.GetProduction(ruleName) == null) throw new InvalidGrammarException(string.Format(SyntaxEditorResources.GetString("RuleNotFoundFormat"), ruleName));
 				code = code.Substring(0, match.Index) +
-					BuildRuleCode(context, new GrammarSymbol(-1, GrammarNodeType.Terminal, context.RuleNames[ruleName]), null, null, null, beforeText) +
-					code.Substring(match.Index + match.Length);
+					BuildRuleCode(context, new GrammarSymbol(-1, GrammarNodeType.Terminal, context.Terminals.GetProduction(ruleName)), null, null, null, beforeText) +
+					match.Groups[2].Value + code.Substring(match.Index + match.Length);
 			}
 			return code.Trim();
 		}
@@ -44,12 +44,12 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 		/// <param name="node">The <see cref="GrammarSymbol"/> for which to generate code.</param>
 		/// <param name="stateStack">The state stack at this point.</param>
 		private void AppendGrammarNode(StringBuilder code, ref int indent, GrammarDefinition context, Production rule, GrammarSymbol node, Stack stateStack) {
-			switch (node.Type) {
+			switch ((GrammarNodeType)node.nodeType) {
 				case GrammarNodeType.Alternates: {
 					bool isVisualBasic = (context.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB);
 					int count = 0;
 					Hashtable alreadySeen = new Hashtable();
-					foreach (GrammarSymbol child in node.Children) {
+					foreach (GrammarSymbol child in node.childNodes) {
 						code.Append(new string('\t', indent));
 						if (count++ > 0) code.Append(isVisualBasic ? "Else" : "else");
 						code.Append(isVisualBasic ? "If " : "if (");
@@ -70,13 +70,13 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 					break;
 				}
 				case GrammarNodeType.InlineCode: {
-					string[] parts = LineTerminatorHelper.GetLines(node.Code);
+					string[] parts = LineTerminatorHelper.GetLines(node.name);
 					foreach (string part in parts)
 						code.Append(new string('\t', indent) + (context.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB ? "" : "") + part.Trim() + Environment.NewLine);
 					break;
 				}
 				case GrammarNodeType.List: {
-					foreach (GrammarSymbol child in node.Children) {
+					foreach (GrammarSymbol child in node.childNodes) {
 						stateStack.Push(DescribeNode(node, false));
 						AppendGrammarNode(code, ref indent, context, rule, child, stateStack);
 						stateStack.Pop();
@@ -86,13 +86,13 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 				case GrammarNodeType.Loop: {
 					bool isVisualBasic = (context.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB);
 					code.Append(new string('\t', indent) + (isVisualBasic ? "While " : "while ("));
-					if (node.Code != null)
-						code.Append(ExpandReferences(context, node.Code));
+					if (node.name != null)
+						code.Append(ExpandReferences(context, node.name));
 					else
 						code.Append(BuildRuleCode(context, node, null, null, null, null));
 					code.Append((isVisualBasic ? "" : ") {") + Environment.NewLine);
 
-					foreach (GrammarSymbol child in node.Children) {
+					foreach (GrammarSymbol child in node.childNodes) {
 						indent++;
 						stateStack.Push(DescribeNode(node, false));
 						AppendGrammarNode(code, ref indent, context, rule, child, stateStack);
@@ -106,13 +106,13 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 				case GrammarNodeType.Optional: {
 					bool isVisualBasic = (context.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB);
 					code.Append(new string('\t', indent) + (isVisualBasic ? "If " : "if ("));
-					if (node.Code != null)
-						code.Append(ExpandReferences(context, node.Code));
+					if (node.name != null)
+						code.Append(ExpandReferences(context, node.name));
 					else
 						code.Append(BuildRuleCode(context, node, null, null, null, null));
 					code.Append((isVisualBasic ? " Then" : ") {") + Environment.NewLine);
 
-					foreach (GrammarSymbol child in node.Children) {
+					foreach (GrammarSymbol child in node.childNodes) {
 						indent++;
 						stateStack.Push(DescribeNode(node, false));
 						AppendGrammarNode(code, ref indent, context, rule, child, stateStack);
@@ -125,7 +125,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 					break;
 				}
 				case GrammarNodeType.Sequence: {
-					foreach (GrammarSymbol child in node.Children) {
+					foreach (GrammarSymbol child in node.childNodes) {
 						stateStack.Push(DescribeNode(node, false));
 						AppendGrammarNode(code, ref indent, context, rule, child, stateStack);
 						stateStack.Pop();
@@ -133,7 +133,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 					break;
 				}
 				case GrammarNodeType.CodeBlock: {
-					code.Append(IndentLines(context, ref indent, ExpandReferences(context, node.Code)));
+					code.Append(IndentLines(context, ref indent, ExpandReferences(context, node.name)));
 					return;
 				}
 				case GrammarNodeType.NonTerminal:
@@ -143,8 +143,8 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 					code.Append(new string('\t', indent));
 					if (hasPreInlineCode) code.Append(context.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB ? "" : "");
 					else if (hasPostInlineCode) code.Append(context.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB ? "" : "");
-					if ((node.Type == GrammarNodeType.Terminal)) code.Append(string.Format((context.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB ? "" : "") + "_{0}Expecting = {1}", node.Target.Identifier, (node.Code != null ? ExpandReferences(context, node.Code) : String.Empty)));
-					else code.Append(string.Format((context.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB ? "" : "") + "_{0}{1}()", context.Prefix, node.Target.Identifier));
+					if ((node.nodeType == (int)GrammarNodeType.Terminal)) code.Append(string.Format((context.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB ? "" : "") + "_{0}Expecting = {1}", node.typedReference.Identifier, (node.name != null ? ExpandReferences(context, node.name) : String.Empty)));
+					else code.Append(string.Format((context.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB ? "" : "") + "_{0}{1}()", context.synPrefix, node.typedReference.Identifier));
 					if (hasPreInlineCode) {
 						if (node.PreInlineCode == null) {
 							code.Append((context.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB ? "" : ";") + Environment.NewLine);
@@ -175,7 +175,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 					break;
 				}
 				default:
-					throw new InvalidGrammarException(rule.Identifier, node.Offset, string.Format(SyntaxEditorResources.GetString("CantGenerateNodeFormat"), rule.Identifier));
+					throw new InvalidGrammarException(rule.Identifier, node.definedLine, string.Format(SyntaxEditorResources.GetString("CantGenerateNodeFormat"), rule.Identifier));
 			}
 		}
 	}

@@ -54,7 +54,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 				stringBuilder.Append(Module.DecryptString("", stringKey));
 
 			// Optional members
-			if (options.GenerateDefaultMembers) {
+			if (options.EnableVisitor) {
 				stringBuilder.Append(ConvertForVisualBasic(grammar, Module.DecryptString("", stringKey)));
 				if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
 					stringBuilder.Append(Module.DecryptString("", stringKey));
@@ -87,18 +87,18 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 				stringBuilder.Append(Module.DecryptString("", stringKey));
 
 			// Named section
-			if (options.Name != null) {
+			if (options.AstNodeTypeEnumTypeName != null) {
 				stringBuilder.Append(ConvertForVisualBasic(grammar, String.Concat(new string[] {
 					Module.DecryptString("", stringKey),
-					options.Name,
+					options.AstNodeTypeEnumTypeName,
 					Module.DecryptString("", stringKey),
-					options.Name,
+					options.AstNodeTypeEnumTypeName,
 					Module.DecryptString("", stringKey)
 				})));
 				if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
-					stringBuilder.Append(Module.DecryptString("", stringKey) + options.Name + Module.DecryptString("", stringKey));
+					stringBuilder.Append(Module.DecryptString("", stringKey) + options.AstNodeTypeEnumTypeName + Module.DecryptString("", stringKey));
 				else
-					stringBuilder.Append(Module.DecryptString("", stringKey) + options.Name + Module.DecryptString("", stringKey));
+					stringBuilder.Append(Module.DecryptString("", stringKey) + options.AstNodeTypeEnumTypeName + Module.DecryptString("", stringKey));
 			}
 
 			// Code placed after the class body

@@ -6,138 +6,138 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 	public partial class RecursiveDescentSemanticParserGenerator {
 		private void WriteParser(StringBuilder builder, GrammarDefinition grammar, AstGenerationOptions options, AstNodeDefinition node) {
 			string modifiers = string.Empty;
-			builder.Append(this.ConvertForVisualBasic(grammar, "\t" + (node.d != null ? this.ToCamelCase(node.d) : "") + "\n"));
-			if (grammar.i == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
+			builder.Append(this.ConvertForVisualBasic(grammar, "\t" + (node.Documentation != null ? this.ToCamelCase(node.Documentation) : "") + "\n"));
+			if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
 				StringBuilder interfaces = new StringBuilder();
-				if (node.f != null) {
-					string[] interfaceNames = node.f.Split(',');
+				if (node.Interfaces != null) {
+					string[] interfaceNames = node.Interfaces.Split(',');
 					foreach (string interfaceName in interfaceNames) {
 						interfaces.Append(Environment.NewLine);
 						interfaces.Append("\t");
 						interfaces.Append(interfaceName);
 					}
 				}
-				builder.Append("\t" + (node.h ? "" : string.Empty) + modifiers + "\n" + "\t" + node.i + Environment.NewLine + "\t" + options.ot + "\t" + (node.g != null ? node.g : "") + interfaces + "\n");
+				builder.Append("\t" + (node.IsAbstract ? "" : string.Empty) + modifiers + "\n" + "\t" + node.Name + Environment.NewLine + "\t" + options.AstNamespace + "\t" + (node.BaseClass != null ? node.BaseClass : "") + interfaces + "\n");
 			}
 			else {
-				builder.Append("\t" + (node.h ? "" : string.Empty) + modifiers + "\n" + "\t" + node.i + "\n" + "\t" + options.ot + "\t" + (node.g != null ? node.g : "") + (node.f != null ? ", " + node.f : string.Empty) + "\n");
+				builder.Append("\t" + (node.IsAbstract ? "" : string.Empty) + modifiers + "\n" + "\t" + node.Name + "\n" + "\t" + options.AstNamespace + "\t" + (node.BaseClass != null ? node.BaseClass : "") + (node.Interfaces != null ? ", " + node.Interfaces : string.Empty) + "\n");
 			}
 			int declarationCount = 0;
-			foreach (AstPropertyDefinition property in node.j) {
-				if (property.b == AstPropertyKind.VariableDeclaration) {
+			foreach (AstNodeDefinition.AstPropertyDefinition property in node.Properties) {
+				if (property.Category == AstNodeDefinition.AstPropertyKind.Field) {
 					declarationCount++;
-					if (grammar.i == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
-						builder.Append("\t" + this.ToCamelCase(property.c) + ".\t" + property.d + Environment.NewLine);
+					if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
+						builder.Append("\t" + this.ToCamelCase(property.Name) + ".\t" + property.Type + Environment.NewLine);
 					}
 					else {
-						builder.Append("\t" + property.d + "\t" + this.ToCamelCase(property.c) + "\n" + Environment.NewLine);
+						builder.Append("\t" + property.Type + "\t" + this.ToCamelCase(property.Name) + "\n" + Environment.NewLine);
 					}
 				}
 			}
-			if (node.c != null) {
+			if (node.HeaderCode != null) {
 				if (declarationCount > 0) builder.Append(Environment.NewLine);
 				int indentLevel = 2;
-				builder.Append(this.IndentLines(grammar, ref indentLevel, this.ExpandReferences(grammar, node.c)));
+				builder.Append(this.IndentLines(grammar, ref indentLevel, this.ExpandReferences(grammar, node.HeaderCode)));
 			}
-			if (declarationCount > 0 || node.c != null) builder.Append(Environment.NewLine);
+			if (declarationCount > 0 || node.HeaderCode != null) builder.Append(Environment.NewLine);
 			int childIndex = 0;
-			string baseTypeName = (node.g != null ? node.g : "");
-			foreach (AstPropertyDefinition property in node.j) {
-				switch (property.b) {
-					case AstPropertyKind.Case:
-					case AstPropertyKind.PreElseIf:
-						string constantName = property.c;
-						if (property.b == AstPropertyKind.PreElseIf && constantName.EndsWith("_")) constantName = constantName.Substring(0, constantName.Length - 1);
-						builder.Append(this.ConvertForVisualBasic(grammar, "\t" + this.ToCamelCase(property.oq) + "\t"));
-						if (grammar.i == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
-							builder.Append("\t" + constantName + "\t" + options.ot + "\t" + baseTypeName + "\t" + baseTypeName + "\t" + (childIndex > 0 ? "" + childIndex : string.Empty) + "\n");
+			string baseTypeName = (node.BaseClass != null ? node.BaseClass : "");
+			foreach (AstNodeDefinition.AstPropertyDefinition property in node.Properties) {
+				switch (property.Category) {
+					case AstNodeDefinition.AstPropertyKind.Property:
+					case AstNodeDefinition.AstPropertyKind.ReadOnlyProperty:
+						string constantName = property.Name;
+						if (property.Category == AstNodeDefinition.AstPropertyKind.ReadOnlyProperty && constantName.EndsWith("_")) constantName = constantName.Substring(0, constantName.Length - 1);
+						builder.Append(this.ConvertForVisualBasic(grammar, "\t" + this.ToCamelCase(property.DefaultValue) + "\t"));
+						if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
+							builder.Append("\t" + constantName + "\t" + options.AstNamespace + "\t" + baseTypeName + "\t" + baseTypeName + "\t" + (childIndex > 0 ? "" + childIndex : string.Empty) + "\n");
 						}
 						else {
-							builder.Append("\t" + constantName + "\t" + options.ot + "\t" + baseTypeName + "\t::\t" + baseTypeName + "\t::\t" + (childIndex > 0 ? "" + childIndex : string.Empty) + "\n");
+							builder.Append("\t" + constantName + "\t" + options.AstNamespace + "\t" + baseTypeName + "\t::\t" + baseTypeName + "\t::\t" + (childIndex > 0 ? "" + childIndex : string.Empty) + "\n");
 						}
 						childIndex++;
 						break;
 				}
 			}
 			builder.Append(this.ConvertForVisualBasic(grammar, "\t"));
-			if (grammar.i == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
-				builder.Append("\t" + node.i + "\t" + options.ot + "\t" + baseTypeName + "\t" + baseTypeName + "\t" + (childIndex > 0 ? "" + childIndex : string.Empty) + "\n");
+			if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
+				builder.Append("\t" + node.Name + "\t" + options.AstNamespace + "\t" + baseTypeName + "\t" + baseTypeName + "\t" + (childIndex > 0 ? "" + childIndex : string.Empty) + "\n");
 			}
 			else {
-				builder.Append("\t" + node.i + "\t" + options.ot + "\t" + baseTypeName + "\t::\t" + baseTypeName + "\t::\t" + (childIndex > 0 ? "" + childIndex : string.Empty) + "\n");
+				builder.Append("\t" + node.Name + "\t" + options.AstNamespace + "\t" + baseTypeName + "\t::\t" + baseTypeName + "\t::\t" + (childIndex > 0 ? "" + childIndex : string.Empty) + "\n");
 			}
-			if (grammar.i == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) builder.Append("End Select" + "\n"); else builder.Append("\t}\n");
-			if (node.oo != null) {
+			if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) builder.Append("End Select" + "\n"); else builder.Append("\t}\n");
+			if (node.BodyCode != null) {
 				int indentLevel = 2;
-				builder.Append(this.IndentLines(grammar, ref indentLevel, this.ExpandReferences(grammar, node.oo)));
+				builder.Append(this.IndentLines(grammar, ref indentLevel, this.ExpandReferences(grammar, node.BodyCode)));
 				builder.Append(Environment.NewLine);
 			}
-			builder.Append(this.ConvertForVisualBasic(grammar, "\tif (!" + node.i + "("));
-			if (grammar.i == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) builder.Append(")" + "\n"); else builder.Append("))\n" + node.i + "\t\treturn false;\n");
-			builder.Append(this.ConvertForVisualBasic(grammar, "\tSet " + node.i + "("));
-			if (grammar.i == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) builder.Append(")" + "\n"); else builder.Append(")" + "\n" + node.i + "\t{\n");
-			if (!node.h && options.d) {
+			builder.Append(this.ConvertForVisualBasic(grammar, "\tif (!" + node.Name + "("));
+			if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) builder.Append(")" + "\n"); else builder.Append("))\n" + node.Name + "\t\treturn false;\n");
+			builder.Append(this.ConvertForVisualBasic(grammar, "\tSet " + node.Name + "("));
+			if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) builder.Append(")" + "\n"); else builder.Append(")" + "\n" + node.Name + "\t{\n");
+			if (!node.IsAbstract && options.EnableVisitor) {
 				builder.Append(this.ConvertForVisualBasic(grammar, "\t\t"));
-				if (grammar.i == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) builder.Append("Equals" + "\n"); else builder.Append("==" + "\n");
+				if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) builder.Append("Equals" + "\n"); else builder.Append("==" + "\n");
 			}
-			if (node.e != null) {
+			if (node.GenericTypeArguments != null) {
 				builder.Append(this.ConvertForVisualBasic(grammar, "\t\t"));
-				if (grammar.i == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) builder.Append(" " + node.e + "\n" + "\t"); else builder.Append(" " + node.e + "\n" + "\t\t");
+				if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) builder.Append(" " + node.GenericTypeArguments + "\n" + "\t"); else builder.Append(" " + node.GenericTypeArguments + "\n" + "\t\t");
 			}
-			if (!node.h && options.ou != null) {
-				builder.Append(this.ConvertForVisualBasic(grammar, "\tObject " + options.ou + " = (Object)(" + options.ou + ")"));
-				if (grammar.i == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
-					builder.Append("\t" + options.ou + " As Object)" + options.ou + "\t" + node.i + "\n");
+			if (!node.IsAbstract && options.AstNodeTypeEnumTypeName != null) {
+				builder.Append(this.ConvertForVisualBasic(grammar, "\tObject " + options.AstNodeTypeEnumTypeName + " = (Object)(" + options.AstNodeTypeEnumTypeName + ")"));
+				if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
+					builder.Append("\t" + options.AstNodeTypeEnumTypeName + " As Object)" + options.AstNodeTypeEnumTypeName + "\t" + node.Name + "\n");
 				}
 				else {
-					builder.Append("\t" + options.ou + " as Object)" + options.ou + "\t" + node.i + ";\n");
+					builder.Append("\t" + options.AstNodeTypeEnumTypeName + " as Object)" + options.AstNodeTypeEnumTypeName + "\t" + node.Name + ";\n");
 				}
 			}
-			foreach (AstPropertyDefinition property in node.j) {
-				switch (property.b) {
-					case AstPropertyKind.Case:
-						if (property.oq != null) {
-							builder.Append(this.ConvertForVisualBasic(grammar, "\t" + this.ToCamelCase(property.oq) + "\t" + property.oq + "\n"));
+			foreach (AstNodeDefinition.AstPropertyDefinition property in node.Properties) {
+				switch (property.Category) {
+					case AstNodeDefinition.AstPropertyKind.Property:
+						if (property.DefaultValue != null) {
+							builder.Append(this.ConvertForVisualBasic(grammar, "\t" + this.ToCamelCase(property.DefaultValue) + "\t" + property.DefaultValue + "\n"));
 						}
-						if (grammar.i == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
-							builder.Append("\t\t" + property.c + "_\t" + property.d + "\t" + node.i + "\t" + property.c + "\t" + property.d + "\t" + property.d + "\t" + node.i + "\t" + property.c + "\n");
+						if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
+							builder.Append("\t\t" + property.Name + "_\t" + property.Type + "\t" + node.Name + "\t" + property.Name + "\t" + property.Type + "\t" + property.Type + "\t" + node.Name + "\t" + property.Name + "\n");
 						}
 						else {
-							builder.Append("\t\t" + property.d + "\t" + property.c + "(\t" + node.i + ", " + property.c + "\t" + property.d + "\t" + node.i + "\t" + property.c + "\n");
+							builder.Append("\t\t" + property.Type + "\t" + property.Name + "(\t" + node.Name + ", " + property.Name + "\t" + property.Type + "\t" + node.Name + "\t" + property.Name + "\n");
 						}
 						break;
-					case AstPropertyKind.PreElseIf:
-						if (property.oq != null) {
-							builder.Append(this.ConvertForVisualBasic(grammar, "\t" + this.ToCamelCase(property.oq) + "\t"));
+					case AstNodeDefinition.AstPropertyKind.ReadOnlyProperty:
+						if (property.DefaultValue != null) {
+							builder.Append(this.ConvertForVisualBasic(grammar, "\t" + this.ToCamelCase(property.DefaultValue) + "\t"));
 						}
-						string propertyName = property.c;
+						string propertyName = property.Name;
 						if (propertyName.EndsWith("_")) propertyName = propertyName.Substring(0, propertyName.Length - 1);
-						if (grammar.i == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
-							builder.Append("\t\t" + property.c + "\t" + node.i + "\t" + propertyName + "\n");
+						if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
+							builder.Append("\t\t" + property.Name + "\t" + node.Name + "\t" + propertyName + "\n");
 						}
 						else {
-							builder.Append("\t\t" + property.c + "(\t" + node.i + ", " + propertyName + ");\n");
+							builder.Append("\t\t" + property.Name + "(\t" + node.Name + ", " + propertyName + ");\n");
 						}
 						break;
-					case AstPropertyKind.VariableDeclaration:
-						if (property.oq != null) {
-							builder.Append(this.ConvertForVisualBasic(grammar, "\t" + this.ToCamelCase(property.oq) + "\t" + property.oq + "\n"));
+					case AstNodeDefinition.AstPropertyKind.Field:
+						if (property.DefaultValue != null) {
+							builder.Append(this.ConvertForVisualBasic(grammar, "\t" + this.ToCamelCase(property.DefaultValue) + "\t" + property.DefaultValue + "\n"));
 						}
-						if (grammar.i == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
-							builder.Append("\t\t\t" + property.c + "\t" + property.d + "\t" + this.ToCamelCase(property.c) + "\t" + this.ToCamelCase(property.c) + "\n");
+						if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
+							builder.Append("\t\t\t" + property.Name + "\t" + property.Type + "\t" + this.ToCamelCase(property.Name) + "\t" + this.ToCamelCase(property.Name) + "\n");
 						}
 						else {
-							builder.Append("\t\t\t" + property.d + "\t" + property.c + "\t" + this.ToCamelCase(property.c) + "\t" + this.ToCamelCase(property.c) + "\n");
+							builder.Append("\t\t\t" + property.Type + "\t" + property.Name + "\t" + this.ToCamelCase(property.Name) + "\t" + this.ToCamelCase(property.Name) + "\n");
 						}
 						break;
 				}
 			}
-			if (node.op != null) {
+			if (node.FooterCode != null) {
 				int indentLevel = 2;
-				builder.Append(this.IndentLines(grammar, ref indentLevel, this.ExpandReferences(grammar, node.op)));
+				builder.Append(this.IndentLines(grammar, ref indentLevel, this.ExpandReferences(grammar, node.FooterCode)));
 				builder.Append(Environment.NewLine);
 			}
-			if (grammar.i == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
+			if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
 				builder.Append("\tReturn True\n");
 			}
 			else {

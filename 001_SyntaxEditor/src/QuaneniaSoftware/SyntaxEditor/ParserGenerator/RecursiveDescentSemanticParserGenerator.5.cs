@@ -14,16 +14,16 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
         {
             sb.Append(ConvertForVisualBasic(grammar, ""));
             if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
-                sb.Append("" + options.AttributeName + "");
+                sb.Append("" + options.AstNodeTypeEnumTypeName + "");
             else
-                sb.Append("" + options.AttributeName + "");
+                sb.Append("" + options.AstNodeTypeEnumTypeName + "");
 
             foreach (AstNodeDefinition node in options)
             {
-                if (node.Name == null || node.IsInherited)
+                if (node.Name == null || node.IsAbstract)
                     continue;
 
-                sb.Append(ConvertForVisualBasic(grammar, "" + node.Value + ""));
+                sb.Append(ConvertForVisualBasic(grammar, "" + node.Documentation + ""));
                 if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
                     sb.Append("" + node.Name + "");
                 else

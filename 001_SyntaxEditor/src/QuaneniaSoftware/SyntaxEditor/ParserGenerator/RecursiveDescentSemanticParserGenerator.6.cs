@@ -45,7 +45,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
             }
             foreach (AstNodeDefinition item in options)
             {
-                if (item.Name == null || item.IsStart)
+                if (item.Name == null || item.IsAbstract)
                 {
                     continue;
                 }
@@ -69,7 +69,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
             }
             foreach (AstNodeDefinition obj in options)
             {
-                if (obj.Name == null || obj.IsStart)
+                if (obj.Name == null || obj.IsAbstract)
                 {
                     continue;
                 }

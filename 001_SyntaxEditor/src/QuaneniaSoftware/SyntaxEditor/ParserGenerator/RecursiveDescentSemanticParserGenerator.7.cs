@@ -101,7 +101,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 						if (astNode.Attributes["genericTypeArguments"] != null) nodeAstNodeData.GenericTypeArguments = astNode.Attributes["genericTypeArguments"].Value;
 
 						// Get the custom code filename
-						if (astNode.Attributes["customCodeFile"] != null) nodeAstNodeData.CustomCodeFile = astNode.Attributes["customCodeFile"].Value;
+						if (astNode.Attributes["customCodeFile"] != null) nodeAstNodeData.CustomCodeFilename = astNode.Attributes["customCodeFile"].Value;
 
 						// Get the implemented interfaces
 						if (astNode.Attributes["interfaces"] != null) nodeAstNodeData.Interfaces = astNode.Attributes["interfaces"].Value;
@@ -183,42 +183,42 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 				attribute = productionNode.Attributes["parameters"];
 				if (attribute != null)
 					parserProduction.Parameters = attribute.InnerText;
-				XmlNodeList implementationCodeNodeList = productionNode.SelectNodes("productionStep");
+				XmlNodeList implementationCodeNodeList = productionNode.SelectNodes("productionStep/*");
 				foreach (XmlElement stepNode in implementationCodeNodeList) {
 					string nodeName = stepNode.Name;
 					switch (nodeName) {
 						case "and": {
-								parserProduction.Symbols.Add(new GrammarSymbol(-1, 22));
+								parserProduction.followNodes.Add(new GrammarSymbol(-1, 22));
 								break;
 						}
 						
 						case "ast": {
-								parserProduction.Symbols.Add(new GrammarSymbol(-1, 20, stepNode.InnerText));
+								parserProduction.followNodes.Add(new GrammarSymbol(-1, 20, stepNode.InnerText));
 								break;
 						}
 
 						case "id": {
 								// Ensure this is a valid reference to a prexisting token ID
-								if (parserTables.TokenIDs.Contains(stepNode.InnerText)) parserProduction.Symbols.Add(new GrammarSymbol(-1, 21, stepNode.InnerText));
-								else throw new InvalidGrammarException(parserProduction.ID, string.Format("Production '{0}' references a tokenID '{1}' that could not be found.", parserProduction.ID, stepNode.InnerText));
+								if (parserTables.TokenIDs.Contains(stepNode.InnerText)) parserProduction.followNodes.Add(new GrammarSymbol(-1, 21, stepNode.InnerText));
+								else throw new InvalidGrammarException(parserProduction.Identifier, string.Format("Production '{0}' references a tokenID '{1}' that could not be found.", parserProduction.Identifier, stepNode.InnerText));
 								break;
 						}
 
 						default:
-							throw new InvalidGrammarException(parserProduction.ID, string.Format("Production '{0}' contains an unrecognized step.", parserProduction.ID));
+							throw new InvalidGrammarException(parserProduction.Identifier, string.Format("Production '{0}' contains an unrecognized step.", parserProduction.Identifier));
 					}
 				}
 				XmlNode implementationCodeNode = productionNode.SelectSingleNode("implementationCode");
 				if ((implementationCodeNode == null) || (implementationCodeNode.InnerText.Trim().Length == 0))
-					throw new InvalidGrammarException(parserProduction.ID, string.Format("Production '{0}' does not specify any implementation code.", parserProduction.ID));
-				parserProduction.ImplementationCode = codeBlockConverter.GenerateCode(parserProduction.ID, parserTables, implementationCodeNode.InnerText);
+					throw new InvalidGrammarException(parserProduction.Identifier, string.Format("Production '{0}' does not specify any implementation code.", parserProduction.Identifier));
+				parserProduction.ImplementationCode = codeBlockConverter.GenerateCode(parserProduction.Identifier, parserTables, implementationCodeNode.InnerText);
 			}
 
 			if (parserTables.Productions.GetProduction(nodeSemanticParserId) == null) 
 				throw new InvalidGrammarException(string.Format("The start production '{0}' could not be found.", nodeSemanticParserId));
 
 			// Create the first and follow sets
-			GenerateFirstFollowSet(parserTables);
+			ResolveRuleReferences(parserTables);
 
 			// Create the parser
 			RecursiveDescentSemanticParserGeneratorOutput output = new RecursiveDescentSemanticParserGeneratorOutput();
@@ -348,7 +348,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 			}
 
 			if (nodeParserParent != null) 
-				builder.Append("\t" + ParserImplementationCodeToString(parserTables, nodeParserParent.InnerText.Trim()) + Environment.NewLine + Environment.NewLine);
+				builder.Append("\t" + ExpandReferences(parserTables, nodeParserParent.InnerText.Trim()) + Environment.NewLine + Environment.NewLine);
 
 			builder.Append(ConvertForVisualBasic(parserTables, "\t/// <summary>" + Environment.NewLine));
 			builder.Append(ConvertForVisualBasic(parserTables, "\t/// Specifies the default start production for the parser." + Environment.NewLine));
@@ -365,36 +365,36 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 
 			foreach (Production parserProduction in parserTables.Productions) {
 				builder.Append(ConvertForVisualBasic(parserTables, "\t/// <summary>" + Environment.NewLine));
-				builder.Append(ConvertForVisualBasic(parserTables, "\t/// The parser method that implements the '" + parserProduction.ID + "' production." + Environment.NewLine));
+				builder.Append(ConvertForVisualBasic(parserTables, "\t/// The parser method that implements the '" + parserProduction.Identifier + "' production." + Environment.NewLine));
 				builder.Append(ConvertForVisualBasic(parserTables, "\t/// </summary>" + Environment.NewLine));
-				builder.Append(ConvertForVisualBasic(parserTables, "\t/// <returns><c>true</c> if the '" + parserProduction.ID + "' production was matched; otherwise, <c>false</c>.</returns>" + Environment.NewLine));
+				builder.Append(ConvertForVisualBasic(parserTables, "\t/// <returns><c>true</c> if the '" + parserProduction.Identifier + "' production was matched; otherwise, <c>false</c>.</returns>" + Environment.NewLine));
 					
-				ProductionList productionSignatureList = DeterminePushesAndConsumes(parserTables, parserProduction.ReferenceSet);
-				if (productionSignatureList.Count + parserProduction.Symbols.Count > 0) {
+				ProductionList productionSignatureList = SelectRules(parserTables, parserProduction.ReferenceSet);
+				if (productionSignatureList.Count + parserProduction.followNodes.Count > 0) {
 					builder.Append(ConvertForVisualBasic(parserTables, "\t/// <remarks>" + Environment.NewLine));
 					if (productionSignatureList.Count > 0) {
 						builder.Append(ConvertForVisualBasic(parserTables, "\t/// Referenced productions: "));
 						for (int i = 0; i < productionSignatureList.Count; i++) {
 							if (i > 0) builder.Append(", ");
-							builder.Append("<c>" + ((Production)productionSignatureList[i]).ID + "</c>");
+							builder.Append("<c>" + ((Production)productionSignatureList[i]).Identifier + "</c>");
 						}
 						builder.Append("." + Environment.NewLine);
 					}
-					foreach (GrammarSymbol symbol in parserProduction.Symbols)
-						builder.Append(ConvertForVisualBasic(parserTables, "\t/// <para>" + symbol.Value + "</para>" + Environment.NewLine));
+					foreach (GrammarSymbol symbol in parserProduction.followNodes)
+						builder.Append(ConvertForVisualBasic(parserTables, "\t/// <para>" + symbol.name + "</para>" + Environment.NewLine));
 					builder.Append(ConvertForVisualBasic(parserTables, "\t/// </remarks>" + Environment.NewLine));
 				}
 				else builder.Append(ConvertForVisualBasic(parserTables, "\t/// <remarks>This production has no references.</remarks>" + Environment.NewLine));
 
 				int curlyBraceCount = 3;
 				if (isVB) {
-					builder.Append("\tPublic Function " + parserProduction.ID + "(" + (parserProduction.Parameters != null ? parserProduction.Parameters : string.Empty) + ") As Boolean" + Environment.NewLine);
-					GenerateProductionCode(builder, ref curlyBraceCount, parserTables, parserProduction, parserProduction.ImplementationCode, new Stack());
+					builder.Append("\tPublic Function " + parserProduction.Identifier + "(" + (parserProduction.Parameters != null ? parserProduction.Parameters : string.Empty) + ") As Boolean" + Environment.NewLine);
+					AppendGrammarNode(builder, ref curlyBraceCount, parserTables, parserProduction, parserProduction.ImplementationCode, new Stack());
 					builder.Append("\t\tReturn True" + Environment.NewLine);
 					builder.Append("\tEnd Function" + Environment.NewLine + Environment.NewLine);
 				} else {
-					builder.Append("\tpublic bool " + parserProduction.ID + "(" + (parserProduction.Parameters != null ? parserProduction.Parameters : string.Empty) + ") {" + Environment.NewLine);
-					GenerateProductionCode(builder, ref curlyBraceCount, parserTables, parserProduction, parserProduction.ImplementationCode, new Stack());
+					builder.Append("\tpublic bool " + parserProduction.Identifier + "(" + (parserProduction.Parameters != null ? parserProduction.Parameters : string.Empty) + ") {" + Environment.NewLine);
+					AppendGrammarNode(builder, ref curlyBraceCount, parserTables, parserProduction, parserProduction.ImplementationCode, new Stack());
 					builder.Append("\t\treturn true;" + Environment.NewLine);
 					builder.Append("\t}" + Environment.NewLine + Environment.NewLine);
 				}
@@ -431,12 +431,12 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 					BitArray currentBitArray = (BitArray)parserTables.FirstSetList[i];
 					BitArray tempBitArray = new BitArray(parserTables.TokenIDs.Count);
 					for (int j = 1; j < currentBitArray.Count; j++) 
-						if (currentBitArray[j]) tempBitArray[parserTables.TokenIDs.IndexOf(((Production)parserTables.Terminals[j]).ID)] = true;
+						if (currentBitArray[j]) tempBitArray[parserTables.TokenIDs.IndexOf(((Production)parserTables.Terminals[j]).Identifier)] = true;
 
 					if (!isVB) {
 						builder.Append("\t\t// " + i + ": ");
 						for (int j = 1; j < currentBitArray.Count; j++) 
-							if (currentBitArray[j]) builder.Append(((Production)parserTables.Terminals[j]).ID + " ");
+							if (currentBitArray[j]) builder.Append(((Production)parserTables.Terminals[j]).Identifier + " ");
 						builder.Append(Environment.NewLine);
 					}
 					builder.Append("\t\tnew System.Collections.BitArray(new bool[] {");
@@ -461,17 +461,17 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 				output.AstNamespace = ast.AstNamespace;
 				if (ast.AstNodeTypeEnumTypeName != null) {
 					builder = new StringBuilder();
-					GenerateAstNodeTypeEnum(builder, parserTables, ast);
+					AppendOutput(builder, parserTables, ast);
 					output.AstNodeTypeEnumTypeName = ast.AstNodeTypeEnumTypeName;
 					output.AstNodeTypeCode = builder.ToString();
 				}
 				builder = new StringBuilder();
-				GenerateAstNodeCode(builder, parserTables, ast);
+				AppendRuleBody(builder, parserTables, ast);
 				output.AstNodeCode = builder.ToString();
 
 				if (ast.EnableVisitor) {
 					builder = new StringBuilder();
-					GenerateAstVisitorCode(builder, parserTables, ast);
+					AppendSemanticStatements(builder, parserTables, ast);
 					output.AstVisitorCode = builder.ToString();
 				}
 
@@ -479,7 +479,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 				foreach (AstNodeDefinition astNodeType in ast) {
 					if (astNodeType.CustomCodeFilename != null) {
 						builder = new StringBuilder();
-						GenerateCustomAstNodeCode(builder, parserTables, ast, astNodeType);
+						WriteParser(builder, parserTables, ast, astNodeType);
 						output.AstCodes[astNodeType.CustomCodeFilename] = builder.ToString();
 					}
 				}

@@ -47,7 +47,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 			for (int i = 0; i < cca.Length; i++) {
 				string token = cca[i].Trim();
 				// End block
-				if (grammar.language == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
+				if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
 					if (token.StartsWith("End If") || token.StartsWith(""))
 						indent = Math.Max(0, indent - 1);
 				}
@@ -62,7 +62,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 					indent = Math.Max(0, indent - 1);
 					bValid = false;
 				}
-				if (grammar.language == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
+				if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
 					// New block
 					if ((token == "") || (token == "") || (token == "") || token.StartsWith("") || token.EndsWith("") || token.StartsWith("")) {
 						indent++;
@@ -140,7 +140,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 					//---
 					if (!rulesParsed.Contains(node.typedReference)) {
 						rulesParsed.Add(node.typedReference);
-						StringCollection newValues = CollectTerminalNames(grammar, node.typedReference.rightNode, rulesParsed);
+						StringCollection newValues = CollectTerminalNames(grammar, node.typedReference.ImplementationCode, rulesParsed);
 						MergeInto(newValues, result);
 					}
 					break;
@@ -155,37 +155,19 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 		/// <param name="grammar">The grammar definition.</param>
 		private void ResolveRuleReferences(GrammarDefinition grammar) {
 			// Loop through rules
-			for (int i = 0; i < grammar.rules.Count; i++) {
-				Production rule = (Production)grammar.rules[i];
-				rule.canEmpty = new BitArray(grammar.rules.Count);
-				rule.canEmpty[i] = true;
+			for (int i = 0; i < grammar.Terminals.Count; i++) {
+				Production rule = (Production)grammar.Terminals[i];
+				rule.ReferenceSet = new BitArray(grammar.Terminals.Count);
+				rule.ReferenceSet[i] = true;
 			}
-			foreach (Production rule in grammar.rulesArray) {
-				rule.canEmpty = ComputeFirstSet(grammar, new Stack(), rule.rightNode, rule);
-				// A reset marker clears the rules
-				for (int i = rule.followNodes.Count - 1; i >= 0; i--) {
-					GrammarSymbol node = (GrammarSymbol)rule.followNodes[i];
-					if (node.nodeType != KindResetMarker)
-						continue;
-					for (int j = rule.canEmpty.Count - 1; j >= 0; j--)
-						rule.canEmpty[j] = false;
-					rule.followNodes.RemoveAt(i);
-				}
-				// Resolve rules given by name
-				for (int i = rule.followNodes.Count - 1; i >= 0; i--) {
-					GrammarSymbol node = (GrammarSymbol)rule.followNodes[i];
-					if (node.nodeType != KindRuleName)
-						continue;
-					int index = grammar.rules.IndexOfName(node.name);
-					if (index == -1)
-						throw new InvalidGrammarException(rule.name, "" + node.name + "" + rule.name + "");
-					rule.canEmpty[index] = true;
-					rule.followNodes.RemoveAt(i);
-				}
+			foreach (Production rule in grammar.Productions) {
+				// Rules resolved earlier as a reference of another rule keep their set
+				if (rule.ReferenceSet == null)
+					ResolveFirstSet(grammar, new Stack(), rule);
 				// Build each rule's follow list
 				ArrayList rulesParsed = new ArrayList();
 				rulesParsed.Add(rule);
-				StringCollection sc = CollectTerminalNames(grammar, rule.rightNode, rulesParsed);
+				StringCollection sc = CollectTerminalNames(grammar, rule.ImplementationCode, rulesParsed);
 				foreach (string str in sc) {
 					bool found = false;
 					// Only add it once
@@ -202,6 +184,38 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 		}
 
 		/// <summary>
+		/// Determines the first set of the given rule, applying its reset markers and the rules it gives by name.
+		/// </summary>
+		/// <param name="grammar">The grammar definition.</param>
+		/// <param name="rulesParsed">A stack representing previously parsed rules.</param>
+		/// <param name="rule">The rule to process.</param>
+		/// <returns>The first set stored in the rule.</returns>
+		private BitArray ResolveFirstSet(GrammarDefinition grammar, Stack rulesParsed, Production rule) {
+			rule.ReferenceSet = ComputeFirstSet(grammar, rulesParsed, rule.ImplementationCode, rule);
+			// A reset marker clears the rules
+			for (int i = rule.followNodes.Count - 1; i >= 0; i--) {
+				GrammarSymbol node = (GrammarSymbol)rule.followNodes[i];
+				if (node.nodeType != KindResetMarker)
+					continue;
+				for (int j = rule.ReferenceSet.Count - 1; j >= 0; j--)
+					rule.ReferenceSet[j] = false;
+				rule.followNodes.RemoveAt(i);
+			}
+			// Resolve rules given by name
+			for (int i = rule.followNodes.Count - 1; i >= 0; i--) {
+				GrammarSymbol node = (GrammarSymbol)rule.followNodes[i];
+				if (node.nodeType != KindRuleName)
+					continue;
+				int index = grammar.Terminals.IndexOfName(node.name);
+				if (index == -1)
+					throw new InvalidGrammarException(rule.Identifier, "" + node.name + "" + rule.Identifier + "");
+				rule.ReferenceSet[index] = true;
+				rule.followNodes.RemoveAt(i);
+			}
+			return rule.ReferenceSet;
+		}
+
+		/// <summary>
 		/// Recursively determines the rules that can start the given node.
 		/// </summary>
 		/// <param name="grammar">The grammar definition.</param>
@@ -210,24 +224,25 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 		/// <param name="currentRule">The current rule.</param>
 		/// <returns>The bits of the rules, where bit 0 tells whether the node can be empty.</returns>
 		private BitArray ComputeFirstSet(GrammarDefinition grammar, Stack rulesParsed, GrammarSymbol grammarNode, Production currentRule) {
-			BitArray result = new BitArray(grammar.rules.Count);
+			BitArray result = new BitArray(grammar.Terminals.Count);
 
 			switch (grammarNode.nodeType) {
 				case KindSequence:
 				case KindOptional:
 				case KindRepetition: {
 						// Loop through child nodes, and determine whether a transition can occur
+						bool canBeEmpty = true;
 						for (int i = 0; i < grammarNode.childNodes.Count; i++) {
 							GrammarSymbol childNode = (GrammarSymbol)grammarNode.childNodes[i];
 							if (childNode.isOptional()) continue;
 							BitArray childResults = ComputeFirstSet(grammar, rulesParsed, childNode, currentRule);
 							result.Or(childResults);
-							if (childResults[0])
-								childResults[0] = false;
-							else
+							if (!childResults[0]) {
+								canBeEmpty = false;
 								break;
+							}
 						}
-						result[0] = (grammarNode.nodeType != KindSequence);
+						result[0] = canBeEmpty || (grammarNode.nodeType != KindSequence);
 						break;
 					}
 				case KindAlternation:
@@ -238,32 +253,28 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 					}
 					break;
 				case KindProductionReference:
-					result[grammar.rules.IndexOf(grammarNode.typedReference)] = true;
+					result[grammar.Terminals.IndexOf(grammarNode.typedReference)] = true;
 					break;
 				case KindNonTerminal: {
 						Production rule = grammarNode.typedReference;
 						BitArray ruleResults;
-						if (rule.canEmpty != null) {
-							ruleResults = rule.canEmpty;
+						if (rule.ReferenceSet != null) {
+							ruleResults = rule.ReferenceSet;
 						}
 						else {
 							if (rulesParsed.Contains(rule)) {
 								System.Text.StringBuilder str = new System.Text.StringBuilder();
-								str.Append("" + ((Production)rulesParsed.Peek()).name + "" + Environment.NewLine);
+								str.Append("" + ((Production)rulesParsed.Peek()).Identifier + "" + Environment.NewLine);
 								int insertIndex = str.Length;
 								while (rulesParsed.Count > 0) {
-									str.Insert(insertIndex, ((Production)rulesParsed.Pop()).name);
+									str.Insert(insertIndex, ((Production)rulesParsed.Pop()).Identifier);
 									if (rulesParsed.Count > 0)
 										str.Insert(insertIndex, "");
 								}
 								throw new InvalidGrammarException(str.ToString());
 							}
 							rulesParsed.Push(rule);
-							ruleResults = ComputeFirstSet(grammar, rulesParsed, rule.rightNode, currentRule);
-							if (rule.isNullable()) {
-								for (int i = ruleResults.Count - 1; i >= 0; i--)
-									ruleResults[i] = false;
-							}
+							ruleResults = ResolveFirstSet(grammar, rulesParsed, rule);
 							rulesParsed.Pop();
 						}
 						result.Or(ruleResults);
@@ -275,7 +286,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 					result[0] = true;
 					break;
 				default:
-					throw new InvalidGrammarException(currentRule.name, "" + currentRule.name + "");
+					throw new InvalidGrammarException(currentRule.Identifier, "" + currentRule.Identifier + "");
 			}
 			return result;
 		}
@@ -291,7 +302,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 		/// <returns>A string of transition code.</returns>
 		private string BuildRuleCode(GrammarDefinition grammar, GrammarSymbol node, Production currentRule, Hashtable startNodes, Stack rulesParsed, string punc) {
 			if (node.nodeType == KindCode) return ExpandReferences(grammar, node.name);
-			bool isVB = (grammar.language == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB);
+			bool isVB = (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB);
 			//---
 			if (punc == null)
 				punc = (isVB ? "\r\n" : ";") + "";
@@ -303,13 +314,13 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 			ProductionList sem = SelectRules(grammar, bits);
 			if (startNodes != null) {
 				for (int i = 0; i < sem.Count; i++) {
-					string initStr = ((Production)sem[i]).name;
+					string initStr = ((Production)sem[i]).Identifier;
 					if (startNodes.ContainsKey(initStr)) {
 						System.Text.StringBuilder str = new System.Text.StringBuilder();
 						while (rulesParsed.Count > 0)
 							str.Insert(0, rulesParsed.Pop());
-						throw new InvalidGrammarException(currentRule.name, node.definedLine,
-							"Rule: " + currentRule.name + Environment.NewLine +
+						throw new InvalidGrammarException(currentRule.Identifier, node.definedLine,
+							"Rule: " + currentRule.Identifier + Environment.NewLine +
 							"Start collision with node: " + initStr + Environment.NewLine +
 							str + Environment.NewLine +
 							startNodes[initStr] + Environment.NewLine +
@@ -353,7 +364,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 			if (ce > 1) {
 				generatedString.Append("");
 				for (int i = 0; i < sem.Count; i++) {
-					string initStr = ((Production)sem[i]).name;
+					string initStr = ((Production)sem[i]).Identifier;
 
 					if (i > 0)
 						generatedString.Append(isVB ? "' " : "// ");
@@ -369,7 +380,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 				generatedString.Append("");
 			}
 			else if (sem.Count > 0) {
-				string str = ((Production)sem[0]).name;
+				string str = ((Production)sem[0]).Identifier;
 				generatedString.Append((isVB ? "If LanguageSupport.Instance.CurrentToken =" : "if (LanguageSupport.Instance.CurrentToken ==") + "" + punc + "\"" + grammar.synPrefix + "" + str + "\"");
 			}
 			return generatedString.ToString();
@@ -384,7 +395,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 			ProductionList result = new ProductionList();
 			for (int i = 1; i < bits.Count; i++) {
 				if (bits[i])
-					result.Add(grammar.rules[i]);
+					result.Add(grammar.Terminals[i]);
 			}
 			return result;
 		}
@@ -409,10 +420,10 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 					result = (node.nodeType == KindEmpty ? "" : "") + "" + result.Substring(0, Math.Min(30, result.Length)).Trim() + "";
 					break;
 				case KindProductionReference:
-					result = "" + node.typedReference.name + "";
+					result = "" + node.typedReference.Identifier + "";
 					break;
 				case KindNonTerminal:
-					result = "\"" + node.typedReference.name + "\"";
+					result = "\"" + node.typedReference.Identifier + "\"";
 					break;
 				default:
 					result = "";
