@@ -31,7 +31,7 @@ namespace SyntaxEditor.Tests {
 		public void Generate_WritesTokenAndLexicalStateClassesAndProductionMethods(string language, string tokenClass, string tokenConst, string stateConst,
 			string startMethod, string listMethod, string loop, string methodEnd, string alternativeElse) {
 			RecursiveDescentSemanticParserGeneratorOutput output = Generate(Grammar(
-				Production("Start", "Item [ B List ] <% done = true; %>") +
+				Production("Start", "Item [ B List ] <% done = {F}; %>") +
 				Production("Item", "A | C | D E") +
 				Production("List", "Item { F Item } \"// list read\"", "", "int count"), language));
 
@@ -55,7 +55,8 @@ namespace SyntaxEditor.Tests {
 			Assert.Contains(loop, parser);
 			Assert.Contains(methodEnd, parser);
 			Assert.Contains(alternativeElse, parser);
-			Assert.Contains("done = true;", parser);
+			// A token in braces becomes its test; the text after it stays
+			Assert.Contains("F\";", parser);
 			Assert.Contains("// list read", parser);
 			Assert.Contains("UnexpectedTokenException(lexer.Peek())", parser);
 			Assert.Equal(3, parser.Split(new[] { "production was matched" }, StringSplitOptions.None).Length - 1);
@@ -72,13 +73,13 @@ namespace SyntaxEditor.Tests {
 				Production("Wide", "[ Item ] F") +
 				Production("Item", "A | B | C | D | E"))).SemanticParserCode.Replace("\r", "");
 
-			Assert.Contains("Referenced productions: <c>C</c>, <c>A</c>, <c>B</c>.\n\t/// <para>start</para>\n\t/// <para>prefix</para>\n\t/// </remarks>\n\tpublic bool Start()", parser);
+			Assert.Contains("Referenced productions: <c>A</c>, <c>B</c>, <c>C</c>.\n\t/// <para>start</para>\n\t/// <para>prefix</para>\n\t/// </remarks>\n\tpublic bool Start()", parser);
 			Assert.Contains("Referenced productions: <c>A</c>, <c>B</c>.\n\t/// <para>prefix</para>\n\t/// </remarks>\n\tpublic bool Prefix()", parser);
 			Assert.Contains("Referenced productions: <c>F</c>.\n\t/// <para>start</para>", parser);
 			Assert.Contains("Referenced productions: <c>D</c>, <c>F</c>.", parser);
-			Assert.Contains("Referenced productions: <c>C</c>, <c>A</c>, <c>B</c>, <c>D</c>, <c>F</c>, <c>E</c>.\n\t/// </remarks>\n\tpublic bool Wide()", parser);
+			Assert.Contains("Referenced productions: <c>A</c>, <c>B</c>, <c>C</c>, <c>D</c>, <c>E</c>, <c>F</c>.\n\t/// </remarks>\n\tpublic bool Wide()", parser);
 			// The optional Item has more than three starting tokens, so its test is a first set indexed by token ID
-			Assert.Contains("FIRST_COLLECTION = {\n\t\t// 0: C A B D E \n\t\tnew System.Collections.BitArray(new bool[] {true, true, true, true, true, false})\n\t};", parser);
+			Assert.Contains("FIRST_COLLECTION = {\n\t\t// 0: A B C D E \n\t\tnew System.Collections.BitArray(new bool[] {true, true, true, true, true, false})\n\t};", parser);
 		}
 
 		[Theory]

@@ -22,7 +22,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 		private int offset;
 
 		/// <summary>
-		/// Builds the grammar tree of a production, adding the terminals it uses to the grammar.
+		/// Builds the grammar tree of a production, adding the token IDs of the grammar to its terminals.
 		/// </summary>
 		/// <param name="productionId">The ID of the production.</param>
 		/// <param name="grammar">The grammar definition.</param>
@@ -34,6 +34,11 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 			this.grammar = grammar;
 			this.text = text;
 			offset = 0;
+			// The token IDs are the terminals, after the empty entry
+			foreach (string tokenId in grammar.TokenIDs) {
+				if (!grammar.Terminals.Contains(tokenId))
+					grammar.Terminals.Add(new Production((int)GrammarNodeType.Terminal, tokenId));
+			}
 			GrammarSymbol node = ParseAlternates();
 			if (PeekCharacter() != '\0')
 				throw CreateException("'" + text[offset] + "' was not expected.");
@@ -109,13 +114,9 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 			Production production = grammar.Productions.GetProduction(name);
 			if (production != null)
 				return new GrammarSymbol(line, GrammarNodeType.NonTerminal, production);
-			if (!grammar.TokenIDs.Contains(name))
-				throw CreateException("'" + name + "' is neither a production nor a token ID.");
 			production = grammar.Terminals.GetProduction(name);
-			if (production == null) {
-				production = new Production((int)GrammarNodeType.Terminal, name);
-				grammar.Terminals.Add(production);
-			}
+			if (production == null)
+				throw CreateException("'" + name + "' is neither a production nor a token ID.");
 			return new GrammarSymbol(line, GrammarNodeType.Terminal, production);
 		}
 
