@@ -267,7 +267,7 @@ internal class PatternMatcher
 						IncrementProgramCounter(1);
 					break;
 				case 6: // End of text
-					if (ReaderLength > 0)
+					if (!reader.IsAtEnd)
 						fail = true;
 					else
 						IncrementProgramCounter(1);
@@ -279,19 +279,19 @@ internal class PatternMatcher
 						fail = true;
 					break;
 				case 8: // End of line
-					if (ReaderLength <= 0 || IsNewLine(Peek()))
+					if (reader.IsAtEnd || IsNewLine(reader.Peek()))
 						IncrementProgramCounter(1);
 					else
 						fail = true;
 					break;
 				case 9: // Word boundary
-					if (reader.IsAtStart || reader.IsAtEnd || IsWordChar(reader.PeekReverse()) != IsWordChar(reader.Peek()))
+					if ((!reader.IsAtStart && IsWordChar(reader.PeekReverse())) != (!reader.IsAtEnd && IsWordChar(reader.Peek())))
 						IncrementProgramCounter(1);
 					else
 						fail = true;
 					break;
 				case 10: // Not a word boundary
-					if (reader.IsAtStart || reader.IsAtEnd || IsWordChar(reader.PeekReverse()) != IsWordChar(reader.Peek()))
+					if ((!reader.IsAtStart && IsWordChar(reader.PeekReverse())) != (!reader.IsAtEnd && IsWordChar(reader.Peek())))
 						fail = true;
 					else
 						IncrementProgramCounter(1);
@@ -374,7 +374,8 @@ internal class PatternMatcher
 					second = GetExtent();
 					if (second <= 0)
 					{
-						SetExtent(GetExtent(), second - 1);
+						GetExtent();
+						SetExtent(first, second - 1);
 						fail = true;
 					}
 					else
@@ -505,8 +506,7 @@ internal class PatternMatcher
 					fail = !ConsumeIf(ReaderLength > 0 && !IsWordChar(Peek()));
 					break;
 				case 34: // Any character
-					CompileRead();
-					IncrementProgramCounter(1);
+					fail = !ConsumeIf(ReaderLength > 0);
 					break;
 				case 35: // Nothing
 					fail = true;
