@@ -1,6 +1,6 @@
 internal partial class DynamicSyntaxLanguageXmlReader {
     private QuaneniaSoftware.SyntaxEditor.Addons.Dynamic.LexicalPatternGroup ReadRegexPatternGroup(QuaneniaSoftware.SyntaxEditor.Addons.Dynamic.DynamicSyntaxLanguage language, System.Xml.XmlTextReader reader) {
-        string patternValue = this.ReadRequiredAttribute(language, reader, Module.DecryptString("name", 4), Module.DecryptString("pattern", 4));
+        string patternValue = this.GetRequiredAttribute(language, reader, Module.DecryptString("name", 4), Module.DecryptString("pattern", 4));
         string group = reader.GetAttribute("group");
         var lexicalPatternGroup = new QuaneniaSoftware.SyntaxEditor.Addons.Dynamic.LexicalPatternGroup(QuaneniaSoftware.SyntaxEditor.Addons.Dynamic.LexicalPatternType.Regex, patternValue, null, null, group);
         lexicalPatternGroup.XmlLoadInfo = new LexicalPatternGroupLoadInfo();
@@ -146,7 +146,7 @@ internal partial class DynamicSyntaxLanguageXmlReader {
                     var elementName = reader.Name;
                     if (elementName == Module.DecryptString("93629E2F3E4CC886", 4))
                     {
-                        this.ReadRegexPatternElement(language, reader, lexicalPatternGroup);
+                        this.ReadPattern(language, reader, lexicalPatternGroup);
                     }
                     else
                     {
@@ -209,7 +209,7 @@ internal partial class DynamicSyntaxLanguageXmlReader {
                     var elementName = reader.Name;
                     if (elementName == Module.DecryptString("", 16))
                     {
-                        var lexicalPatternGroup = this.ReadPatternGroup(language, reader);
+                        var lexicalPatternGroup = this.ReadExplicitPatternGroup(language, reader);
                         var role = lexicalPatternGroup.XmlLoadInfo.Url;
                         if (role == Module.DecryptString("", 16))
                         {

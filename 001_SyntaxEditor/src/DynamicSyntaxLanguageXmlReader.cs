@@ -5,15 +5,15 @@ using System.Reflection;
 using System.Xml;
 internal partial class DynamicSyntaxLanguageXmlReader
 {
-    private const string LanguageDefinitionVersion = "4.0";
-    private const string LanguageDefinitionNamespace = "http://QuaneniaSoftware/SyntaxEditor/4.0/LanguageDefinition";
+    internal const string LanguageDefinitionVersion = "4.0";
+    internal const string LanguageDefinitionNamespace = "http://QuaneniaSoftware/SyntaxEditor/4.0/LanguageDefinition";
 
     private string GetRequiredAttribute(DynamicSyntaxLanguage language, XmlTextReader reader, string elementName, string attributeName)
     {
         string attribute = reader.GetAttribute(attributeName);
         if ((attribute == null) || (attribute.Length == 0))
         {
-            this.b(language, reader, "The <" + attributeName + "> element must have a '" + elementName + "' attribute.");
+            this.ReportWarning(language, reader, "The <" + elementName + "> element must have a '" + attributeName + "' attribute.");
         }
         return attribute;
     }
@@ -63,7 +63,7 @@ internal partial class DynamicSyntaxLanguageXmlReader
                     }
                     else
                     {
-                        this.a(language, reader, Module.DecryptString("", 19));
+                        this.ReportError(language, reader, Module.DecryptString("", 19));
                     }
                 }
                 reader.Read();
@@ -85,7 +85,7 @@ internal partial class DynamicSyntaxLanguageXmlReader
             {
                 if (reader.NodeType == XmlNodeType.Element)
                 {
-                    this.a(language, reader, "Char");
+                    this.ReportError(language, reader, "Char");
                 }
                 reader.Read();
             }
@@ -109,7 +109,7 @@ internal partial class DynamicSyntaxLanguageXmlReader
                     }
                     else
                     {
-                        this.a(language, reader, "Character must be specified using <Char> element.");
+                        this.ReportError(language, reader, "Character must be specified using <Char> element.");
                     }
                 }
                 reader.Read();
@@ -131,7 +131,7 @@ internal partial class DynamicSyntaxLanguageXmlReader
             {
                 if (reader.NodeType == XmlNodeType.Element)
                 {
-                    this.a(language, reader, "Char");
+                    this.ReportError(language, reader, "Sequence");
                 }
                 reader.Read();
             }
@@ -155,7 +155,7 @@ internal partial class DynamicSyntaxLanguageXmlReader
                     }
                     else
                     {
-                        this.a(language, reader, "Sequence must be specified using <Sequence> element.");
+                        this.ReportError(language, reader, "Sequence must be specified using <Sequence> element.");
                     }
                 }
                 reader.Read();
@@ -177,7 +177,7 @@ internal partial class DynamicSyntaxLanguageXmlReader
             {
                 if (reader.NodeType == XmlNodeType.Element)
                 {
-                    this.a(language, reader, "Lexeme");
+                    this.ReportError(language, reader, "Lexeme");
                 }
                 reader.Read();
             }
@@ -201,7 +201,7 @@ internal partial class DynamicSyntaxLanguageXmlReader
                     }
                     else
                     {
-                        this.a(language, reader, "Lexeme must be specified using <Lexeme> element.");
+                        this.ReportError(language, reader, "Lexeme must be specified using <Lexeme> element.");
                     }
                 }
                 reader.Read();
@@ -223,14 +223,15 @@ internal partial class DynamicSyntaxLanguageXmlReader
                 switch (reader.NodeType)
                 {
                     case XmlNodeType.Text:
+                        // ReadString stops on the end tag, which ends the loop
                         sample = reader.ReadString();
-                        break;
+                        continue;
                     case XmlNodeType.Element:
-                        this.a(language, reader, "Example");
+                        this.ReportError(language, reader, "Example");
                         break;
                     case XmlNodeType.CDATA:
                         sample = reader.ReadString();
-                        break;
+                        continue;
                 }
                 reader.Read();
             }
@@ -257,7 +258,7 @@ internal partial class DynamicSyntaxLanguageXmlReader
             {
                 if (reader.NodeType == XmlNodeType.Element)
                 {
-                    this.a(language, reader, "Pattern");
+                    this.ReportError(language, reader, "Pattern");
                 }
                 reader.Read();
             }
@@ -294,7 +295,7 @@ internal partial class DynamicSyntaxLanguageXmlReader
             {
                 string message;
                 message = string.Format("The TokenID {1} of the Token {0} is not a valid integer value.  A fatal error occurred while setting the token attribute of the <Group> element.  ", text, tokenId);
-                this.a(language, reader, message, exception);
+                this.ReportError(language, reader, message, exception);
             }
         }
         else if (language.TokenIDType != null)
@@ -303,7 +304,7 @@ internal partial class DynamicSyntaxLanguageXmlReader
             flag = false;
             foreach (FieldInfo info in language.TokenIDType.GetFields())
             {
-                if (info.IsStatic && (info.FieldType.IsEnum || (info.IsLiteral && (info.FieldType == typeof(int)))) && ((info.Name == text) || ((text.Length > 5) && text.EndsWith("Int32.MinValue") && (info.Name == text.Substring(0, text.Length - 5)))))
+                if (info.IsStatic && (info.FieldType.IsEnum || (info.IsLiteral && (info.FieldType == typeof(int)))) && ((info.Name == text) || ((text.Length > 7) && text.EndsWith("TokenID") && (info.Name == text.Substring(0, text.Length - 7)))))
                 {
                     item.TokenID = (int) info.GetValue(null);
                     flag = true;
@@ -312,7 +313,7 @@ internal partial class DynamicSyntaxLanguageXmlReader
             }
             if (!flag)
             {
-                this.b(language, reader, string.Format("The Token '{0}' is not supported by '{1}'.  Valid tokens are defined in {2}.", new object[] {language.Key, text, language.TokenIDType.FullName}));
+                this.ReportWarning(language, reader, string.Format("The Token '{0}' is not supported by '{1}'.  Valid tokens are defined in {2}.", new object[] {text, language.Key, language.TokenIDType.FullName}));
             }
         }
         string loadKey = reader.GetAttribute(Module.DecryptString("", 3));
@@ -382,7 +383,7 @@ internal partial class DynamicSyntaxLanguageXmlReader
                     nm = reader.Name;
                     if (nm == "Group")
                     {
-                        this.b(language, reader, item);
+                        this.ReadChildPatternGroup(language, reader, item);
                     }
                     else if (nm == "Pattern")
                     {
@@ -390,7 +391,7 @@ internal partial class DynamicSyntaxLanguageXmlReader
                     }
                     else
                     {
-                        this.a(language, reader, "Group");
+                        this.ReportError(language, reader, "Group");
                     }
                 }
                 reader.Read();

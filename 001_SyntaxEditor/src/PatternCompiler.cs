@@ -57,12 +57,11 @@ internal class PatternCompiler
 	/// Compiles a pattern.
 	/// </summary>
 	/// <param name="pattern">The text of the pattern.</param>
-	/// <param name="explicitText">Whether the pattern is plain text that is matched as it is.</param>
 	/// <param name="caseSensitivity">How the case of letters is compared.</param>
 	/// <param name="reverse">Whether the pattern is matched backward from the reader's offset.</param>
 	/// <returns>A <see cref="PatternMatcher"/> that runs the compiled pattern.</returns>
 	/// <exception cref="ArgumentException">The pattern is not valid.</exception>
-	internal static PatternMatcher Compile(string pattern, bool explicitText, CaseSensitivity caseSensitivity, bool reverse)
+	internal static PatternMatcher Compile(string pattern, CaseSensitivity caseSensitivity, bool reverse)
 	{
 		PatternCompiler compiler = new PatternCompiler();
 		compiler.pattern = pattern;
@@ -71,18 +70,9 @@ internal class PatternCompiler
 		else if (caseSensitivity == CaseSensitivity.AutoCorrect)
 			compiler.caseFlag = PatternMatcher.LookaheadFlag;
 
-		Node root;
-		if (explicitText)
-		{
-			root = new Node(Literal, compiler.caseFlag);
-			root.Text = pattern;
-		}
-		else
-		{
-			root = compiler.ParseAlternation();
-			if (compiler.pos < pattern.Length)
-				throw compiler.Error("Too many )'s");
-		}
+		Node root = compiler.ParseAlternation();
+		if (compiler.pos < pattern.Length)
+			throw compiler.Error("Too many )'s");
 
 		// A failed match backtracks to the first branch, which jumps to the success code with the offset restored
 		List<int> codes = compiler.codes;
@@ -93,6 +83,19 @@ internal class PatternCompiler
 		codes[1] = codes.Count;
 		codes.Add(29);
 		return new PatternMatcher(codes.ToArray(), compiler.texts.ToArray(), reverse, compiler.groupCount);
+	}
+
+	/// <summary>
+	/// Returns a pattern that matches the text as it is.
+	/// </summary>
+	/// <param name="text">The text to match.</param>
+	/// <returns>The text with a backslash before each character that is not a letter or digit.</returns>
+	internal static string Escape(string text)
+	{
+		StringBuilder pattern = new StringBuilder();
+		foreach (char ch in text)
+			pattern.Append(char.IsLetterOrDigit(ch) ? "" : "\\").Append(ch);
+		return pattern.ToString();
 	}
 
 	#region Parse

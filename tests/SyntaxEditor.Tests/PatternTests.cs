@@ -9,7 +9,7 @@ namespace SyntaxEditor.Tests {
 
 		/// <summary>Compiles a pattern, matches it at the offset, and returns the matched text or null.</summary>
 		static string Run(string pattern, string text, int offset = 0, CaseSensitivity caseSensitivity = CaseSensitivity.Sensitive) {
-			PatternMatcher matcher = PatternCompiler.Compile(pattern, false, caseSensitivity, false);
+			PatternMatcher matcher = PatternCompiler.Compile(pattern, caseSensitivity, false);
 			StringBuilderTextBufferReader reader = new StringBuilderTextBufferReader(new StringBuilder(text), 0, offset);
 			int[] groups;
 			if (matcher.MatchWithGroups(reader, out groups) == MatchType.NoMatch)
@@ -102,25 +102,25 @@ namespace SyntaxEditor.Tests {
 		[InlineData("a{3,2}")]
 		[InlineData(@"\x4")]
 		public void RejectsInvalidPatterns(string pattern) {
-			Assert.Throws<ArgumentException>(() => PatternCompiler.Compile(pattern, false, CaseSensitivity.Sensitive, false));
+			Assert.Throws<ArgumentException>(() => PatternCompiler.Compile(pattern, CaseSensitivity.Sensitive, false));
 		}
 
 		[Fact]
 		public void ReportsGroupsLooseMatchesAndReverseMatches() {
-			PatternMatcher matcher = PatternCompiler.Compile("(a+)(b)?c", false, CaseSensitivity.Sensitive, false);
+			PatternMatcher matcher = PatternCompiler.Compile("(a+)(b)?c", CaseSensitivity.Sensitive, false);
 			int[] groups;
 			Assert.Equal(MatchType.ExactMatch, matcher.MatchWithGroups(new StringBuilderTextBufferReader(new StringBuilder("xaac"), 0, 1), out groups));
 			Assert.Equal(new[] { 1, 4, 1, 3, -1, -1 }, groups);
 
 			// A case-correcting match that differs in case is loose; explicit text is not a pattern
-			matcher = PatternCompiler.Compile("a.b", true, CaseSensitivity.AutoCorrect, false);
+			matcher = PatternCompiler.Compile(PatternCompiler.Escape("a.b"), CaseSensitivity.AutoCorrect, false);
 			Assert.Equal(MatchType.LooseMatch, matcher.Match(new StringBuilderTextBufferReader(new StringBuilder("A.b"), 0, 0), false));
 			Assert.Equal(MatchType.ExactMatch, matcher.Match(new StringBuilderTextBufferReader(new StringBuilder("a.b"), 0, 0), false));
 			Assert.Equal(MatchType.NoMatch, matcher.Match(new StringBuilderTextBufferReader(new StringBuilder("axb"), 0, 0), false));
 
 			// A reverse pattern reads backward from the offset
 			StringBuilderTextBufferReader reader = new StringBuilderTextBufferReader(new StringBuilder("x ab"), 0, 4);
-			Assert.Equal(MatchType.ExactMatch, PatternCompiler.Compile(@"\sa\w", false, CaseSensitivity.Sensitive, true).Match(reader, false));
+			Assert.Equal(MatchType.ExactMatch, PatternCompiler.Compile(@"\sa\w", CaseSensitivity.Sensitive, true).Match(reader, false));
 			Assert.Equal(1, reader.Offset);
 		}
 

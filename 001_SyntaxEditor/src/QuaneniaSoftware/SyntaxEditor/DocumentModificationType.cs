@@ -13,7 +13,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <summary>Text was moved or copied by drag and drop.</summary>
 		DragAndDrop,
 		/// <summary>Trailing whitespace was trimmed.</summary>
-		TrimTrailingWhitespace
+		TrimTrailingWhitespace,
+		/// <summary>Find and replace replaced text.</summary>
+		Replace
 
 	}
 }

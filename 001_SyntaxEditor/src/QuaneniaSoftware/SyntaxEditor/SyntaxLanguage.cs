@@ -19,6 +19,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		private HighlightingStyle defaultHighlightingStyle = new HighlightingStyle("DefaultStyle", null, Color.Black, Color.Empty);
 		private HighlightingStyleCollection highlightingStyles = new HighlightingStyleCollection();
 		private WordBreakFinder wordBreakFinder = new WordBreakFinder();
+		private TriggerCollection triggers = new TriggerCollection();
 
 		/// <summary>
 		/// Initializes a new instance of the <c>SyntaxLanguage</c> class.
@@ -140,6 +141,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 		/// <summary>Gets an object that calculates text statistics for the language.</summary>
 		public virtual TextStatistics TextStatistics => new TextStatistics();
+
+		/// <summary>Gets the triggers of the language.</summary>
+		public TriggerCollection Triggers => triggers;
 
 		/// <summary>Gets or sets the object that finds the word breaks of the language.</summary>
 		public WordBreakFinder WordBreakFinder {
