@@ -18,8 +18,7 @@ namespace SyntaxEditor.Tests {
 		// The example comes before the states: the states load only if reading the example stops on its own end tag
 		const string Head = @"<SyntaxLanguage Key=""Mini"" LanguageDefinitionVersion=""4.0"" TokenIDType=""SyntaxEditor.Tests.LanguageTests+TokenIDs, SyntaxEditor.Tests"" xmlns=""http://QuaneniaSoftware/SyntaxEditor/4.0/LanguageDefinition"">
 	<Styles><Style Key=""TextStyle"" ForeColor=""Gray"" Bold=""True""/></Styles>
-	<Example>int x;</Example>
-	<States>";
+	<Example>int x;</Example><States>";
 		const string LanguageXml = Head + @"
 		<State Key=""DefaultState"" Style=""TextStyle"" TokenKey=""Text"" TokenID=""9"">
 			<PatternGroups>
@@ -228,7 +227,7 @@ namespace SyntaxEditor.Tests {
 		}
 
 		[Theory]
-		[InlineData(@"<State Key=""S""><Foo/></State>", "Line 5, position 19: The <State> element cannot contain a <Foo> element.")]
+		[InlineData(@"<State Key=""S""><Foo/></State>", "Line 4, position 19: The <State> element cannot contain a <Foo> element.")]
 		[InlineData(@"<State Key=""S""><PatternGroups><Group Token=""K""><Pattern/></Group></PatternGroups></State>", "The <Pattern> element must have a 'Expression' attribute.")]
 		[InlineData(@"<State Key=""S""><PatternGroups><Group Token=""K"" TokenID=""x""/></PatternGroups></State>", "The TokenID x of the Token K is not a valid integer value.")]
 		[InlineData(@"<State Key=""S"" Style=""Nope""/>", "The highlighting style 'Nope' is not defined.")]
