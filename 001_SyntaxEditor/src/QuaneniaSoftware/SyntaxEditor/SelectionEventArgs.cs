@@ -1,5 +1,6 @@
 #region Imports
 
+using System;
 
 #endregion
 
@@ -12,6 +13,28 @@ namespace QuaneniaSoftware.SyntaxEditor {
 	/// <param name="sender">The event source.</param>
 	/// <param name="e">A <see cref="SelectionEventArgs">SelectionEventArgs</see> that contains the event data.</param>
 	public delegate void SelectionEventHandler(object sender, SelectionEventArgs e);
+
+	/// <summary>
+	/// Provides data for the SelectionChanged event of a <see cref="SyntaxEditor">SyntaxEditor</see>.
+	/// </summary>
+	public class SelectionEventArgs : EventArgs {
+		private Selection selection;
+
+		/// <summary>
+		/// Initializes a new instance of the <c>SelectionEventArgs</c> class.
+		/// </summary>
+		/// <param name="selection">The <see cref="Selection"/> that changed.</param>
+		public SelectionEventArgs(Selection selection) {
+			this.selection = selection;
+		}
+
+		/// <summary>
+		/// Gets the <see cref="Selection"/> that changed.
+		/// </summary>
+		public Selection Selection {
+			get { return selection; }
+		}
+	}
 
 }
 

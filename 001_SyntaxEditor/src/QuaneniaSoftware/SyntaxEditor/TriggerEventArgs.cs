@@ -1,5 +1,6 @@
 #region Imports
 
+using System;
 
 #endregion
 
@@ -12,6 +13,28 @@ namespace QuaneniaSoftware.SyntaxEditor {
 	/// <param name="sender">The event source.</param>
 	/// <param name="e">A <see cref="TriggerEventArgs">TriggerEventArgs</see> that contains the event data.</param>
 	public delegate void TriggerEventHandler(object sender, TriggerEventArgs e);
+
+	/// <summary>
+	/// Provides data for the TriggerActivated event of a <see cref="SyntaxEditor">SyntaxEditor</see>.
+	/// </summary>
+	public class TriggerEventArgs : EventArgs {
+		private Trigger trigger;
+
+		/// <summary>
+		/// Initializes a new instance of the <c>TriggerEventArgs</c> class.
+		/// </summary>
+		/// <param name="trigger">The <see cref="Trigger"/> that was activated.</param>
+		public TriggerEventArgs(Trigger trigger) {
+			this.trigger = trigger;
+		}
+
+		/// <summary>
+		/// Gets the <see cref="Trigger"/> that was activated.
+		/// </summary>
+		public Trigger Trigger {
+			get { return trigger; }
+		}
+	}
 
 }
 
