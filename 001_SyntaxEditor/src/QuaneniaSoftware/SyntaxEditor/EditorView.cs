@@ -799,13 +799,15 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					else
 						runEnd = Math.Min(end, token.StartOffset);
 				}
-				if (runEnd > offset)
-					column = this.PaintRun(g, resolver, textBackColor, text, offset, runEnd, column, y, lineHeight, style);
+				if (runEnd > offset) {
+					resolver.Reset(style);
+					column = this.PaintRun(g, resolver, textBackColor, text, offset, runEnd, column, y, lineHeight);
+				}
 				offset = Math.Max(offset, runEnd);
 			}
 		}
 
-		private int PaintRun(Graphics g, HighlightingStyleResolver resolver, Color textBackColor, StringBuilder text, int start, int end, int column, int y, int lineHeight, HighlightingStyle style) {
+		private int PaintRun(Graphics g, HighlightingStyleResolver resolver, Color textBackColor, StringBuilder text, int start, int end, int column, int y, int lineHeight) {
 			int tabSize = syntaxEditor.Document.TabSize;
 			int endColumn = column;
 			for (int offset = start; offset < end; offset++)
@@ -813,15 +815,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 			int left = this.GetX(column);
 			int right = this.GetX(endColumn);
-			Color backColor = resolver.GetBackColor(style);
-			if (backColor != textBackColor) {
-				using (SolidBrush brush = new SolidBrush(backColor))
+			if (resolver.BackColor != textBackColor) {
+				using (SolidBrush brush = new SolidBrush(resolver.BackColor))
 					g.FillRectangle(brush, left, y, right - left, lineHeight);
 			}
 
-			Font font = resolver.GetFont(style);
+			Font font = resolver.Font;
 			int textTop = y + (lineHeight - font.Height) / 2;
-			using (SolidBrush brush = new SolidBrush(resolver.GetForeColor(style))) {
+			using (SolidBrush brush = new SolidBrush(resolver.ForeColor)) {
 				// A run of a monospaced font is drawn in pieces between tabs; otherwise each character goes to its own column
 				bool whole = !syntaxEditor.VariableWidthFont;
 				int pieceStart = start;
@@ -838,9 +839,18 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					}
 				}
 				this.DrawPiece(g, text, pieceStart, end, pieceColumn, textTop, font, brush);
-				if ((style != null) && (style.HasAdornments)) {
-					using (Pen pen = new Pen(brush))
-						g.DrawLine(pen, left, y + lineHeight - 2, right, y + lineHeight - 2);
+			}
+
+			// A solid underline is a line; a wave underline zigzags along the bottom of the line
+			int bottom = y + lineHeight - 2;
+			using (Pen pen = new Pen(resolver.UnderlineColor)) {
+				if (resolver.UnderlineStyle == HighlightingStyleLineStyle.Solid)
+					g.DrawLine(pen, left, bottom, right, bottom);
+				else if ((resolver.UnderlineStyle == HighlightingStyleLineStyle.Wave) && (right - left >= 2)) {
+					Point[] points = new Point[(right - left) / 2 + 1];
+					for (int index = 0; index < points.Length; index++)
+						points[index] = new Point(left + index * 2, bottom - (index % 2) * 2);
+					g.DrawLines(pen, points);
 				}
 			}
 			return endColumn;
