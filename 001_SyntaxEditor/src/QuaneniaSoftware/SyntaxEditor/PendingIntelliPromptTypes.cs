@@ -1,6 +1,6 @@
 // Placeholders until the IntelliPrompt issue lands: the members of the IntelliPrompt popups that the IntelliPrompt facade
 // and the control call, and the event args of the popup tips. The popups themselves (IntelliPromptMemberList.cs,
-// IntelliPromptSmartTag.cs, IntelliPromptParameterInfo.cs) replace this file.
+// IntelliPromptSmartTag.cs, IntelliPromptParameterInfo.cs) and the code snippets replace this file.
 using System;
 using QuaneniaSoftware.ComponentModel;
 
@@ -64,4 +64,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 	/// Provides data for the IntelliPromptTipLinkClick event of a <see cref="SyntaxEditor"/>.
 	/// </summary>
 	public class IntelliPromptTipLinkClickEventArgs : EventArgs {}
+
+	/// <summary>
+	/// Marks the fields of an active code snippet.
+	/// </summary>
+	public class CodeSnippetIndicator : SpanIndicator {
+		internal CodeSnippetIndicator(string name) : base(name) {}
+	}
 }

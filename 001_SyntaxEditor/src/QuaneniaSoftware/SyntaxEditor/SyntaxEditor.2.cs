@@ -440,7 +440,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					currentDocument.TextChanged -= new DocumentModificationEventHandler(this.HandleDocumentTextChanged);
 					currentDocument.TextChanging -= new DocumentModificationEventHandler(this.HandleDocumentTextChanging);
 					currentDocument.UndoRedoStateChanged -= new UndoRedoStateChangedEventHandler(this.HandleUndoRedoStateChanged);
-					currentDocument.UserInterfaceCommand -= new UserInterfaceCommandEventHandler(this.PerformUserInterfaceCommand);
+					currentDocument.UserInterfaceCommand -= new UserInterfaceCommandEventHandler(this.HandleSemanticParseDataChanged);
 				}
 
 				currentDocument = value;
@@ -464,7 +464,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					currentDocument.TextChanged += new DocumentModificationEventHandler(this.HandleDocumentTextChanged);
 					currentDocument.TextChanging += new DocumentModificationEventHandler(this.HandleDocumentTextChanging);
 					currentDocument.UndoRedoStateChanged += new UndoRedoStateChangedEventHandler(this.HandleUndoRedoStateChanged);
-					currentDocument.UserInterfaceCommand += new UserInterfaceCommandEventHandler(this.PerformUserInterfaceCommand);
+					currentDocument.UserInterfaceCommand += new UserInterfaceCommandEventHandler(this.HandleSemanticParseDataChanged);
 
 					this.core.Initialize(true);
 					ApplyRefreshAction(global::RefreshFlags.Measure | global::RefreshFlags.Reset);

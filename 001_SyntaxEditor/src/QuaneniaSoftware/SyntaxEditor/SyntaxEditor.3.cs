@@ -281,7 +281,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		}
 
 		public bool ShouldSerializeFont() {
-			return (!this.Font.Equals(new Font(Localized.Background, 10f)));
+			return (!this.Font.Equals(new Font(Localized.BackColor, 10f)));
 		}
 
 		/// <summary>

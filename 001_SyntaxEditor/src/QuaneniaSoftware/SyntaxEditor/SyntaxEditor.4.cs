@@ -397,7 +397,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 							this.focusedView.Selection.StartEditPosition = this.caretPosition;
 
 							// Replace
-							this.focusedView.ReplaceSelectedText(DocumentModificationType.DragDrop, ePasteDragDrop.Text, DocumentModificationOptions.AddToUndoRedoHistory | (this.isBracketHighlightingEnabled ? DocumentModificationOptions.MoveSelectionIntoAffectedMatchingTokens : DocumentModificationOptions.None));
+							this.focusedView.ReplaceSelectedText(DocumentModificationType.DragAndDrop, ePasteDragDrop.Text, DocumentModificationOptions.AddToUndoRedoHistory | (this.isBracketHighlightingEnabled ? DocumentModificationOptions.MoveSelectionIntoAffectedMatchingTokens : DocumentModificationOptions.None));
 						}
 					}
 				}
@@ -523,7 +523,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 			Graphics graphics = this.CreateGraphics();
 			StringFormat format = new StringFormat(StringFormat.GenericTypographic);
-			this.isDirty = !(graphics.MeasureString("i", this.Font, 1024, format).Width == graphics.MeasureString("i", this.Font, 1024, format).Width);
+			this.isDirty = !(graphics.MeasureString("i", this.Font, 1024, format).Width == graphics.MeasureString("W", this.Font, 1024, format).Width);
 			format.Dispose();
 			graphics.Dispose();
 

@@ -81,7 +81,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					// property changes would keep reaching this control after it is no longer in
 					// use.
 					if (this.renderer != null)
-						((IUIRenderer)this.renderer).PropertyChanged -= new EventHandler(OnRendererPropertyChanged);
+						((IUIRenderer)this.renderer).PropertyChanged -= new EventHandler(this.HandleInvalidateRequested);
 
 					this.renderer = value;
 					// An explicit renderer takes over, so the global registration path is switched
@@ -89,7 +89,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					if (this.renderer != null)
 						this.SetRendererRegistration(false);
 					if (this.renderer != null)
-						((IUIRenderer)this.renderer).PropertyChanged += new EventHandler(OnRendererPropertyChanged);
+						((IUIRenderer)this.renderer).PropertyChanged += new EventHandler(this.HandleInvalidateRequested);
 
 					// The scrollbars get the resolved renderer rather than the raw value, so they
 					// follow the global fallback when Renderer is null. A non-null resolved

@@ -13,7 +13,6 @@ namespace QuaneniaSoftware.SyntaxEditor
 	/// <summary>
 	/// Represents the overall control that includes one or more <see cref="EditorView">EditorViews</see>.
 	/// </summary>
-	[ToolboxItem(true), ToolboxBitmap(typeof(SyntaxEditor)), LicenseProvider(typeof(SyntaxEditorLicenseProvider)), Designer(typeof(SyntaxEditorDesigner))]
 	public partial class SyntaxEditor : UIControl, ICommandTarget {
 		
 		#region ResetCommandLinks
@@ -25,14 +24,14 @@ namespace QuaneniaSoftware.SyntaxEditor
 			
 			// Clearing first makes this a true reset: calling it twice would otherwise leave two
 			// links for every key binding.
-			jk.Clear();
+			commandLinks.Clear();
 			// The same command type can be linked more than once under different keys, each link
 			// with its own instance: copy (Ctrl+C, Ctrl+Insert), cut (Ctrl+X, Shift+Delete), paste
 			// (Ctrl+V, Shift+Insert) and redo (Ctrl+Y, Ctrl+Shift+Z). Insert, Ctrl+Insert and
 			// Shift+Insert run three different commands, so a key's modifiers must be kept exact
 			// when bindings are edited. Keys.Subtract and Keys.Add are the numeric keypad keys,
 			// not the main-row minus and plus.
-			jk.AddRange(new CommandLink[] {
+			commandLinks.AddRange(new CommandLink[] {
 				
 				#region Enter, Shift+Enter
 				new CommandLink(new InsertLineBreakCommand(), new KeyBinding(EditorModifierKeys.None | EditorModifierKeys.Shift, Keys.Enter))
@@ -342,18 +341,18 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[DefaultValue(false), Category("Appearance"), Description("Whether to show content dividers.")]
 		public bool ContentDividersVisible {
 			get {
-				return jl;
+				return isSelectionMarginVisible;
 			}
 			// The DefaultValue of false lets the designer skip writing false, so the field has to
 			// start out false for a reloaded form to match.
 			set {
 				// Changing only on a real change keeps repeated assignments of the same value from
 				// forcing another layout pass.
-				if (jl!=value) {
-					jl = value;
+				if (isSelectionMarginVisible!=value) {
+					isSelectionMarginVisible = value;
 					// Dividers need a Layout refresh, unlike current-line highlighting, which only
 					// needs a Render.
-					ApplyRefreshAction(RefreshFlags.Layout);
+					ApplyRefreshAction(global::RefreshFlags.Layout);
 				}
 			}
 		}
@@ -382,7 +381,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			// guides are added and removed on the returned instance and the collection itself is
 			// never replaced.
 			get {
-				return jj;
+				return columnGuides;
 			}
 		}
 		
@@ -413,17 +412,17 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[DefaultValue(false), Category("Appearance"), Description("Whether to apply background highlighting to the line that the caret is on.")]
 		public bool CurrentLineHighlightingVisible {
 			get {
-				return jm;
+				return isOutliningVisible;
 			}
 			// The DefaultValue of false lets the designer skip writing false, so the field has to
 			// start out false for a reloaded form to match.
 			set {
 				// Skips the repaint when the value has not changed.
-				if (jm!=value) {
-					jm = value;
+				if (isOutliningVisible!=value) {
+					isOutliningVisible = value;
 					// Only the painting of the caret line changes and no positions move, so Render
 					// is enough.
-					ApplyRefreshAction(RefreshFlags.Render);
+					ApplyRefreshAction(global::RefreshFlags.Render);
 				}
 			}
 		}
@@ -441,14 +440,14 @@ namespace QuaneniaSoftware.SyntaxEditor
 			get {
 				// A null stored value means no override, so assigning null hands control back to
 				// the base cursor.
-				if (jn!=null)
-					return jn;
+				if (normalCursor!=null)
+					return normalCursor;
 				return base.Cursor;
 			}
 			// The value is kept here as well as in the base so the getter still returns it, even
 			// if the base would report a different cursor.
 			set {
-				jn = value;
+				normalCursor = value;
 				// Passing the value on lets the base control apply it to the window.
 				base.Cursor = value;
 			}
@@ -465,14 +464,14 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[DefaultValue(true), Category("Behavior"), Description("Whether cut/copy operations on a blank line with no selection overwrites the clipboard with the blank line.")]
 		public bool CutCopyBlankLineWhenNoSelection {
 			get {
-				return jo;
+				return isWordWrapEnabled;
 			}
 			// The DefaultValue of true lets the designer skip writing true, so the field has to
 			// start out true for a reloaded form to match.
 			set {
 				// There is no change check and no refresh, since nothing is drawn from this value.
 				// It only affects later cut or copy operations on a blank line with no selection.
-				jo = value;
+				isWordWrapEnabled = value;
 			}
 		}
 		#endregion

@@ -20,7 +20,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		SelectionMargin,
 		TextArea,
 		WordWrapMargin,
-		SelectionMarginOutliningNodeIndicatorBox
+		SelectionMarginOutliningNodeIndicatorBox,
+		EditorViewHorizontalScrollBar,
+		EditorViewVerticalScrollBar
 	}
 
 }

@@ -9,7 +9,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 	/// <summary>
 	/// Provides the base of the languages that lex, parse and highlight the text of a <see cref="Document"/>.
 	/// </summary>
-	public abstract class SyntaxLanguage {
+	public abstract partial class SyntaxLanguage {
 
 		private static SyntaxLanguage plainText;
 

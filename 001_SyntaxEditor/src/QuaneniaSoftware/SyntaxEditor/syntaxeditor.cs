@@ -42,7 +42,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			else
 				SetSelectedView(Views[0]);
 
-			Views.a(view);
+			Views.RemoveInternal(view);
 			view.Dispose();
 			view = null;
 			// Each display line set is released once no view that uses it remains. displayLines
@@ -279,11 +279,11 @@ namespace QuaneniaSoftware.SyntaxEditor
 							AutoReplaceTrigger autoReplaceTrigger = (AutoReplaceTrigger)trigger;
 							if (autoReplaceTrigger.Characters.Contains(character) && autoReplaceTrigger.ValidLexicalStates.Contains(lexicalState))
 							{
-								AutoReplaceEventArgs args = language.AutoReplace.a(currentDocument, language, offset, character);
+								AutoReplaceEventArgs args = language.AutoReplace.FindMatch(currentDocument, language, offset, character);
 								// The global entries are consulted only when the trigger allows it
 								// and the language found no match.
 								if (autoReplaceTrigger.AllowGlobalLookup && args == null)
-									args = this.autoReplaceEntries.a(currentDocument, language, offset, character);
+									args = this.autoReplaceEntries.FindMatch(currentDocument, language, offset, character);
 
 								if (args != null)
 								{
@@ -403,7 +403,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// Duplicate listeners are ignored. The Deactivate handler is attached only once, to the
 		/// top-level form, or to its MDI parent for an MDI child.
 		/// </summary>
-		internal void RegisterActivationListener(ActivationListener listener) 
+		internal void RegisterActivationListener(ISmartTagListener listener) 
 		{
 			if (activeListeners.Contains(listener))
 				return;
@@ -411,7 +411,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			activeListeners.Add(listener);
 			if (hookedActivation)
 				return;
-			if (!listener.b())
+			if (!listener.ShouldCloseOnDeactivate())
 				return;
 
 			NativeCaret = FindForm();
@@ -431,7 +431,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			hookedActivation = true;
 		}
 
-		internal void UnregisterActivationListener(ActivationListener listener) 
+		internal void UnregisterActivationListener(ISmartTagListener listener) 
 		{
 			if (activeListeners.Contains(listener)) 
 				activeListeners.Remove(listener);
@@ -491,11 +491,11 @@ namespace QuaneniaSoftware.SyntaxEditor
 					break;
 				case global::RefreshFlags.ActivateCaret:
 					foreach (EditorView view in Views)
-						view.Selection.b(true);
+						view.Selection.UpdateCaret(true);
 					break;
 				default:
 					if ((flags & global::RefreshFlags.InvalidateWordWrapFlags) == global::RefreshFlags.InvalidateWordWrapFlags)
-						core.h();
+						core.ClearCache();
 
 					if ((flags & global::RefreshFlags.InvalidateRenderer) == global::RefreshFlags.InvalidateRenderer)
 						Invalidate((QuaneniaSoftware.WinUICore.InvalidationLevels)24, (QuaneniaSoftware.WinUICore.InvalidationTypes)7);
@@ -506,13 +506,13 @@ namespace QuaneniaSoftware.SyntaxEditor
 						// is max(641, 40) - 8 = 633. Without a wrap column, the text area width is
 						// used. With no word wrap, it is int.MaxValue minus one character.
 						if (primaryView != null)
-							this.bottomRightDisplayLines.c(Math.Max(wordWrapType != WordWrapType.None ? bottomRightDisplayLines.WordWrapColumnIndex > 0 ? bottomRightDisplayLines.WordWrapColumnIndex * characterWidth + 1 : primaryView.TextAreaBounds.Width : int.MaxValue, characterWidth * 5) - characterWidth);
+							this.bottomRightDisplayLines.SetWrapWidth(Math.Max(wordWrapType != WordWrapType.None ? bottomRightDisplayLines.WordWrapColumnIndex > 0 ? bottomRightDisplayLines.WordWrapColumnIndex * characterWidth + 1 : primaryView.TextAreaBounds.Width : int.MaxValue, characterWidth * 5) - characterWidth);
 						if (this.bottomLeftView != null)
-							displayLines.c(Math.Max(wordWrapType != WordWrapType.None ? displayLines.WordWrapColumnIndex > 0 ? displayLines.WordWrapColumnIndex * characterWidth + 1 : this.bottomLeftView.TextAreaBounds.Width : int.MaxValue, characterWidth * 5) - characterWidth);
-						if (displayLines != null && !displayLines.b())
-							displayLines.c();
-						if (bottomRightDisplayLines != null && !this.bottomRightDisplayLines.b())
-							this.bottomRightDisplayLines.c();
+							displayLines.SetWrapWidth(Math.Max(wordWrapType != WordWrapType.None ? displayLines.WordWrapColumnIndex > 0 ? displayLines.WordWrapColumnIndex * characterWidth + 1 : this.bottomLeftView.TextAreaBounds.Width : int.MaxValue, characterWidth * 5) - characterWidth);
+						if (displayLines != null && !displayLines.IsValid)
+							displayLines.Rebuild();
+						if (bottomRightDisplayLines != null && !this.bottomRightDisplayLines.IsValid)
+							this.bottomRightDisplayLines.Rebuild();
 					}
 					if ((flags & global::RefreshFlags.InvalidateViewLayout) == global::RefreshFlags.InvalidateViewLayout) 
 					{
@@ -664,7 +664,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					view.Selection.Collapse();
 				view.UpdateScrollBars(true, true);
 				if (notifySelections)
-					view.Selection.a(new DocumentModificationEventArgs(currentDocument, new DocumentModification(currentDocument, DocumentModificationType.Typing, 0, string.Empty, string.Empty, DocumentModificationFlags.TextReplacement | DocumentModificationFlags.ProgrammaticTextReplacement)));
+					view.Selection.ApplyModification(new DocumentModificationEventArgs(currentDocument, new DocumentModification(currentDocument, DocumentModificationType.Typing, 0, string.Empty, string.Empty, DocumentModificationFlags.TextReplacement | DocumentModificationFlags.ProgrammaticTextReplacement)));
 			}
 
 			ApplyRefreshAction(global::RefreshFlags.InvalidateViewLayout);
@@ -677,25 +677,25 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 		private void ReloadViewSettings() 
 		{
-			core.a(true);
-			characterWidth = this.core.sk().b;
+			core.Initialize(true);
+			characterWidth = this.core.CharacterWidth;
 			// The cached resolver holds the old font, so clearing it makes the next access rebuild
 			// it.
 			highlightingResolver = null;
 			ApplyRefreshAction(global::RefreshFlags.SyntaxEditorFontChanged);
 			UpdateHeightToFont();
-			GdiNative.a(Handle, Font);
+			GdiNative.SetCompositionFont(Handle, Font);
 			if (this.selectedView != null)
 				selectedView.ScrollToCaret();
 		}
 
 		internal void RefreshTextRange(TextRange range) 
 		{
-			this.core.a(range);
+			this.core.InvalidateRange(range);
 			if (displayLines != null)
-				this.displayLines.a(range);
+				this.displayLines.RefreshRange(range);
 			if (this.bottomRightDisplayLines != null)
-				bottomRightDisplayLines.a(range);
+				bottomRightDisplayLines.RefreshRange(range);
 		}
 
 		/// <summary>
