@@ -10,6 +10,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		private SyntaxEditor syntaxEditor;
 		private float characterWidth = 8f;
 		private int lineHeight = 16;
+		private bool drawsWholeRuns = true;
 		private Font digitFont;
 		private float digitWidth;
 
@@ -36,6 +37,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		/// <summary>
+		/// Gets whether a run of text may be drawn in one piece: every character of the editor font takes the same width and
+		/// no two characters join into a ligature. Otherwise each character is drawn in its own column.
+		/// </summary>
+		internal bool DrawsWholeRuns {
+			get { return drawsWholeRuns; }
+		}
+
+		/// <summary>
 		/// Gets the height of a line of the editor font, in pixels.
 		/// </summary>
 		internal int LineHeight {
@@ -49,6 +58,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (measure) {
 				characterWidth = MeasureCharacterWidth(syntaxEditor.Font, "M");
 				lineHeight = syntaxEditor.Font.Height;
+				drawsWholeRuns = (Math.Abs(MeasureTextWidth(syntaxEditor.Font, "fiflff") - 6 * characterWidth) < 0.5f);
 			}
 			this.ClearCache();
 		}
@@ -101,9 +111,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		private static float MeasureCharacterWidth(Font font, string character) {
+			return MeasureTextWidth(font, new string(character[0], 10)) / 10f;
+		}
+
+		private static float MeasureTextWidth(Font font, string text) {
 			using (Bitmap bitmap = new Bitmap(1, 1))
 			using (Graphics graphics = Graphics.FromImage(bitmap))
-				return graphics.MeasureString(new string(character[0], 10), font, PointF.Empty, StringFormat.GenericTypographic).Width / 10f;
+				return graphics.MeasureString(text, font, PointF.Empty, StringFormat.GenericTypographic).Width;
 		}
 	}
 }

@@ -823,8 +823,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			Font font = resolver.Font;
 			int textTop = y + (lineHeight - font.Height) / 2;
 			using (SolidBrush brush = new SolidBrush(resolver.ForeColor)) {
-				// A run of a monospaced font is drawn in pieces between tabs; otherwise each character goes to its own column
-				bool whole = !syntaxEditor.VariableWidthFont;
+				// A run is drawn in pieces between tabs when the font allows; otherwise each character goes to its own column
+				bool whole = syntaxEditor.RenderingCache.DrawsWholeRuns;
 				int pieceStart = start;
 				int pieceColumn = column;
 				for (int offset = start; offset < end; offset++) {

@@ -586,8 +586,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 				if (this.leftPaneWidth > 0)
 				{
 					// Top left
-					if (this.bottomRightView != null)
-						this.bottomRightView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top, this.leftPaneWidth - this.splitPosition / 2, this.horizontalSplitTop - this.splitPosition / 2));
+					if (this.primaryView != null)
+						this.primaryView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top, this.leftPaneWidth - this.splitPosition / 2, this.horizontalSplitTop - this.splitPosition / 2));
 
 					// Bottom left
 					if (this.bottomLeftView != null)
@@ -598,29 +598,29 @@ namespace QuaneniaSoftware.SyntaxEditor
 						this.secondaryView.Arrange(new Rectangle(this.ClientRectangle.Left + this.leftPaneWidth + this.splitPosition / 2, this.ClientRectangle.Top, this.ClientRectangle.Width - this.leftPaneWidth - this.splitPosition / 2, this.horizontalSplitTop - this.splitPosition / 2));
 
 					// Bottom right
-					if (this.primaryView != null)
-						this.primaryView.Arrange(new Rectangle(this.ClientRectangle.Left + this.leftPaneWidth + this.splitPosition / 2, this.ClientRectangle.Top + this.horizontalSplitTop + this.splitPosition / 2, this.ClientRectangle.Width - this.leftPaneWidth - this.splitPosition / 2, this.ClientRectangle.Height - this.horizontalSplitTop - this.splitPosition / 2));
+					if (this.bottomRightView != null)
+						this.bottomRightView.Arrange(new Rectangle(this.ClientRectangle.Left + this.leftPaneWidth + this.splitPosition / 2, this.ClientRectangle.Top + this.horizontalSplitTop + this.splitPosition / 2, this.ClientRectangle.Width - this.leftPaneWidth - this.splitPosition / 2, this.ClientRectangle.Height - this.horizontalSplitTop - this.splitPosition / 2));
 				}
 				else
 				{
 					// Top
-					if (this.secondaryView != null)
-						this.secondaryView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top, this.ClientRectangle.Width, this.horizontalSplitTop - this.splitPosition / 2));
+					if (this.primaryView != null)
+						this.primaryView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top, this.ClientRectangle.Width, this.horizontalSplitTop - this.splitPosition / 2));
 
 					// Bottom
-					if (this.primaryView != null)
-						this.primaryView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top + this.horizontalSplitTop + this.splitPosition / 2, this.ClientRectangle.Width, this.ClientRectangle.Height - this.horizontalSplitTop - this.splitPosition / 2));
+					if (this.bottomLeftView != null)
+						this.bottomLeftView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top + this.horizontalSplitTop + this.splitPosition / 2, this.ClientRectangle.Width, this.ClientRectangle.Height - this.horizontalSplitTop - this.splitPosition / 2));
 				}
 			}
 			else if (this.leftPaneWidth > 0)
 			{
 				// Left
-				if (this.bottomLeftView != null)
-					this.bottomLeftView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top, this.leftPaneWidth - this.splitPosition / 2, this.ClientRectangle.Height));
+				if (this.primaryView != null)
+					this.primaryView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top, this.leftPaneWidth - this.splitPosition / 2, this.ClientRectangle.Height));
 
 				// Right
-				if (this.primaryView != null)
-					this.primaryView.Arrange(new Rectangle(this.ClientRectangle.Left + this.leftPaneWidth + this.splitPosition / 2, this.ClientRectangle.Top, this.ClientRectangle.Width - this.leftPaneWidth - this.splitPosition / 2, this.ClientRectangle.Height));
+				if (this.secondaryView != null)
+					this.secondaryView.Arrange(new Rectangle(this.ClientRectangle.Left + this.leftPaneWidth + this.splitPosition / 2, this.ClientRectangle.Top, this.ClientRectangle.Width - this.leftPaneWidth - this.splitPosition / 2, this.ClientRectangle.Height));
 			}
 			else if (this.primaryView != null)
 				this.primaryView.Arrange(this.ClientRectangle);
