@@ -13,6 +13,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		private int wrapWidth = int.MaxValue;
 		private int maxColumnCount;
 		private bool isValid;
+		private Document document;
 
 		/// <summary>
 		/// Initializes a new instance of the <c>DisplayLineCollection</c> class.
@@ -28,8 +29,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		public int Count {
 			get {
-				if (!isValid)
-					this.Rebuild();
+				this.EnsureValid();
 				return startOffsets.Count;
 			}
 		}
@@ -42,10 +42,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		/// <summary>
-		/// Gets whether the lines are up to date.
+		/// Gets whether the lines are up to date with the editor's document.
 		/// </summary>
 		internal bool IsValid {
-			get { return isValid; }
+			get { return (isValid) && (document == syntaxEditor.Document); }
 		}
 
 		/// <summary>
@@ -53,8 +53,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		internal int MaxColumnCount {
 			get {
-				if (!isValid)
-					this.Rebuild();
+				this.EnsureValid();
 				return maxColumnCount;
 			}
 		}
@@ -63,8 +62,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Returns the offset where a display line starts.
 		/// </summary>
 		internal int GetStartOffset(int index) {
-			if (!isValid)
-				this.Rebuild();
+			this.EnsureValid();
 			return startOffsets[index];
 		}
 
@@ -72,8 +70,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Returns the offset where a display line ends, before any line terminator.
 		/// </summary>
 		internal int GetEndOffset(int index) {
-			if (!isValid)
-				this.Rebuild();
+			this.EnsureValid();
 			return endOffsets[index];
 		}
 
@@ -81,8 +78,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Returns the index of the display line that shows an offset.
 		/// </summary>
 		internal int IndexOf(int offset) {
-			if (!isValid)
-				this.Rebuild();
+			this.EnsureValid();
 			int index = startOffsets.BinarySearch(offset);
 			return Math.Max(0, (index >= 0) ? index : ~index - 1);
 		}
@@ -101,7 +97,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Lays the display lines out again from the document lines.
 		/// </summary>
 		internal void Rebuild() {
-			Document document = syntaxEditor.Document;
+			document = syntaxEditor.Document;
 			startOffsets.Clear();
 			endOffsets.Clear();
 			maxColumnCount = 0;
@@ -111,6 +107,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				maxColumnCount = Math.Max(maxColumnCount, EditorView.GetColumn(document, line.StartOffset, line.EndOffset));
 			}
 			isValid = true;
+		}
+
+		private void EnsureValid() {
+			if (!this.IsValid)
+				this.Rebuild();
 		}
 
 		/// <summary>
