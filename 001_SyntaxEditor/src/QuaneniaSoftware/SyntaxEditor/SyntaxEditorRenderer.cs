@@ -46,16 +46,4 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			ControlPaint.DrawBorder3D(e.Graphics, bounds, Border3DStyle.Raised);
 		}
 	}
-
-	/// <summary>
-	/// Creates the default <see cref="SyntaxEditorRenderer"/> for the <see cref="UIRendererManager"/>.
-	/// </summary>
-	public class SyntaxEditorRendererFactory : IUIRendererFactory {
-		/// <summary>
-		/// Creates a new <see cref="SyntaxEditorRenderer"/>.
-		/// </summary>
-		public IUIRenderer CreateRenderer() {
-			return new SyntaxEditorRenderer();
-		}
-	}
 }
