@@ -16,7 +16,8 @@ namespace SyntaxEditor.Tests {
 			public TestEditor(string text) {
 				this.Size = new Size(400, 300);
 				this.CreateControl();
-				this.Document.Text = text;
+				if (text != null)
+					this.Document.Text = text;
 			}
 
 			public void Press(Keys keyData) {
@@ -58,8 +59,9 @@ namespace SyntaxEditor.Tests {
 
 		[Fact]
 		public void TypingThroughTheControlChangesTheDocument() {
-			using (TestEditor editor = new TestEditor("ac")) {
-				editor.SelectedView.Selection.StartOffset = 1;
+			using (TestEditor editor = new TestEditor(null)) {
+				editor.Type("ac");
+				editor.Press(Keys.Left);
 				editor.Type("b!");
 				Assert.Equal("ab!c", editor.Document.Text);
 				Assert.Equal(3, editor.Caret);

@@ -80,6 +80,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 				// Mark as initialized
 				initialized = true;
+
+				// Lex the empty text, so that the token collection holds its document end token from the start
+				this.Reparse();
 			};
 			
 		}

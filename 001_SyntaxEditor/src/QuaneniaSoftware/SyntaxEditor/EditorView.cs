@@ -268,6 +268,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				horizontalScrollBar.Bounds = new Rectangle(content.Left, content.Bottom, content.Width, bounds.Bottom - content.Bottom);
 				horizontalScrollBar.Visible = showHorizontalScrollBar;
 				if (vertical) {
+					// A document that shrank may leave the top line past the last one the view can scroll to
+					firstVisibleDisplayLineIndex = Math.Min(firstVisibleDisplayLineIndex, this.VerticalScrollBarMaximum);
 					int visible = this.VisibleDisplayLineCount;
 					verticalScrollBar.LargeChange = visible;
 					verticalScrollBar.Maximum = this.VerticalScrollBarMaximum + visible - 1;
