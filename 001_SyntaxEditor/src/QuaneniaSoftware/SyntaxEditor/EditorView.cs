@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Text;
 using System.Windows.Forms;
 using QuaneniaSoftware.SyntaxEditor.Commands;
@@ -723,21 +724,23 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if ((showHorizontalScrollBar) && (showVerticalScrollBar))
 				((IUIElement)scrollBarBlock).Render(e);
 
+			// The margins of each visible line, then its text, clipped to the text area
 			int lineHeight = this.DisplayLineHeight;
-			int y = textArea.Top;
-			for (int index = firstVisibleDisplayLineIndex; (index < displayLines.Count) && (y < textArea.Bottom); index++, y += lineHeight) {
-				if ((y + lineHeight <= e.ClipRectangle.Top) || (y >= e.ClipRectangle.Bottom))
-					continue;
-				this.PaintMargins(g, renderer, index, y, lineHeight);
-				Region clip = g.Clip;
-				g.IntersectClip(textArea);
-				this.PaintLine(g, renderer, textBackColor, index, y, lineHeight);
-				g.Clip = clip;
+			int lastIndex = Math.Min(displayLines.Count, firstVisibleDisplayLineIndex + (textArea.Height + lineHeight - 1) / lineHeight);
+			for (int index = firstVisibleDisplayLineIndex; index < lastIndex; index++)
+				this.PaintMargins(g, renderer, index, textArea.Top + (index - firstVisibleDisplayLineIndex) * lineHeight, lineHeight);
+			GraphicsState state = g.Save();
+			g.IntersectClip(textArea);
+			for (int index = firstVisibleDisplayLineIndex; index < lastIndex; index++) {
+				int y = textArea.Top + (index - firstVisibleDisplayLineIndex) * lineHeight;
+				if ((y + lineHeight > e.ClipRectangle.Top) && (y < e.ClipRectangle.Bottom))
+					this.PaintLine(g, renderer, textBackColor, index, y, lineHeight);
 			}
 
 			Caret caret = syntaxEditor.Caret;
-			if ((caret.IsPainted) && ((this == syntaxEditor.SelectedView) || (isDropSite)) && (textArea.IntersectsWith(caret.Bounds)))
-				g.FillRectangle(SystemBrushes.WindowText, Rectangle.Intersect(textArea, caret.Bounds));
+			if ((caret.IsPainted) && ((this == syntaxEditor.SelectedView) || (isDropSite)))
+				g.FillRectangle(SystemBrushes.WindowText, caret.Bounds);
+			g.Restore(state);
 		}
 
 		private void PaintMargins(Graphics g, ISyntaxEditorRenderer renderer, int index, int y, int lineHeight) {
