@@ -15,7 +15,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 	/// vertical scroll bar on the right and the horizontal one below. Text is laid out in columns of the editor's character
 	/// width, with tabs up to the next tab stop of the document.
 	/// </remarks>
-	public class EditorView : IUIElement, IDisposable {
+	public partial class EditorView : IUIElement, IDisposable {
 		private const int TextPadding = 2;
 
 		private SyntaxEditor syntaxEditor;

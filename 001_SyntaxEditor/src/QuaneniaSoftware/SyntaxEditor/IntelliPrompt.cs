@@ -7,8 +7,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 	/// </summary>
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class IntelliPrompt : IDisposable {
+		private bool dropShadowEnabled = true;
 		private SyntaxEditor syntaxEditor;
 		private IntelliPromptMemberList memberList;
+		private IntelliPromptParameterInfo parameterInfo;
 		private IntelliPromptSmartTag smartTag;
 
 		/// <summary>
@@ -18,7 +20,21 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public IntelliPrompt(SyntaxEditor syntaxEditor) {
 			this.syntaxEditor = syntaxEditor;
 			memberList = new IntelliPromptMemberList(this);
-			smartTag = new IntelliPromptSmartTag(this);
+			parameterInfo = new IntelliPromptParameterInfo(this);
+		}
+
+		/// <summary>
+		/// Gets or sets whether the popups cast a drop shadow.
+		/// </summary>
+		[Category("Appearance"), DefaultValue(true), Description("Whether the IntelliPrompt popups cast a drop shadow.")]
+		public bool DropShadowEnabled {
+			get { return dropShadowEnabled; }
+			set {
+				dropShadowEnabled = value;
+				memberList.UpdatePopupDropShadow(value);
+				parameterInfo.SetDropShadow(value);
+				this.SmartTag.SetDropShadow(value);
+			}
 		}
 
 		/// <summary>
@@ -38,11 +54,27 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		/// <summary>
-		/// Gets the smart tag popup.
+		/// Gets the parameter info tip.
 		/// </summary>
 		[Browsable(false)]
+		public IntelliPromptParameterInfo ParameterInfo {
+			get { return parameterInfo; }
+		}
+
+		/// <summary>
+		/// Gets the smart tags of the document and their popup.
+		/// </summary>
+		/// <remarks>
+		/// It is created on first use: its auto-hide timer slot can only be registered once the editor's refresh scheduler,
+		/// which the editor sets up after this object, exists.
+		/// </remarks>
+		[Browsable(false)]
 		public IntelliPromptSmartTag SmartTag {
-			get { return smartTag; }
+			get {
+				if (smartTag == null)
+					smartTag = new IntelliPromptSmartTag(this);
+				return smartTag;
+			}
 		}
 
 		/// <summary>
@@ -51,31 +83,43 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public void CloseAll() {
 			if (memberList.Visible)
 				memberList.Abort();
-			if (smartTag.Visible)
+			if (parameterInfo.Visible)
+				parameterInfo.Hide();
+			if ((smartTag != null) && (smartTag.Visible))
 				smartTag.Hide();
 		}
 
 		/// <summary>
-		/// Lets the popups follow a change of the selected view.
+		/// Closes the popups when another view is selected.
 		/// </summary>
-		internal void OnSelectedViewChanged() {}
+		internal void OnSelectedViewChanged() {
+			this.CloseAll();
+		}
 
 		/// <summary>
 		/// Lets the popups follow a change of the selection or a scroll of the selected view.
 		/// </summary>
-		internal void PublishSelectionChanged() {}
+		internal void PublishSelectionChanged() {
+			this.UpdatePosition();
+		}
 
 		/// <summary>
-		/// Lets the popups follow a move or resize of the editor.
+		/// Lets the popups follow a move or resize of the editor: a visible parameter info tip moves to the start of its
+		/// valid range.
 		/// </summary>
-		internal void UpdatePosition() {}
+		internal void UpdatePosition() {
+			if ((parameterInfo.Visible) && (!parameterInfo.ValidTextRange.IsDeleted))
+				parameterInfo.Show(parameterInfo.ValidTextRange.StartOffset);
+		}
 
 		/// <summary>
 		/// Releases the popups.
 		/// </summary>
 		public void Dispose() {
 			memberList.Dispose();
-			smartTag.Dispose();
+			parameterInfo.Dispose();
+			if (smartTag != null)
+				smartTag.Dispose();
 		}
 	}
 }

@@ -39,11 +39,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			this.ResetAllowedCharacters();
 		}
 		
-		bool ISmartTagListener.OnEditorCommand(EditorViewMouseEventArgs e) {
+		bool ISmartTagListener.HandlePublishViewMouseHover(EditorViewMouseEventArgs e) {
 			return false;
 		}
 		
-		void ISmartTagListener.OnEditorFormKeyTyping(KeyTypingEventArgs e) {
+		void ISmartTagListener.HandleKeyTyping(KeyTypingEventArgs e) {
 			if (this.Visible) {
 				Keys keyCode = e.KeyData;
 				switch (keyCode) {
@@ -143,7 +143,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			}
 		}
 		
-		void ISmartTagListener.OnEditorGotFocus(EventArgs e) {
+		void ISmartTagListener.HandleLostFocus(EventArgs e) {
 			if (!this.intelliPrompt.SyntaxEditor.AcceptsTab) {
 				if ((this.tempForm != null) && (this.tempForm.ContainsFocus))
 					return;
@@ -152,11 +152,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			}
 		}
 		
-		bool ISmartTagListener.OnEditorMouseClick(MouseEventArgs e) {
+		bool ISmartTagListener.HandleMouseDown(MouseEventArgs e) {
 			return false;
 		}
 		
-		bool ISmartTagListener.OnEditorMouseWheel(MouseEventArgs e) {
+		bool ISmartTagListener.HandleMouseWheel(MouseEventArgs e) {
 			if (this.tempForm != null) {
 				if (e.Delta > 0)
 					this.tempForm.GetMemberList().ScrollUp();
@@ -166,12 +166,20 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			return true;
 		}
 		
-		void ISmartTagListener.OnEditorViewActivated(System.EventArgs e) {
+		void ISmartTagListener.OnSelectedViewChanged(System.EventArgs e) {
 			if (this.Visible)
 				Abort();
 		}
 		
-		void ISmartTagListener.OnEditorViewDocumentModified(DocumentModificationEventArgs e) {
+		void ISmartTagListener.HandlePublishSelectionChanged(SelectionEventArgs e) {
+			// The caret leaving the typed text aborts; otherwise the typed text selects the matching item
+			if ((e.Selection.EndOffset < this.startOffset) || (e.Selection.EndOffset > this.startOffset + this.autoCompleteLength))
+				this.Abort();
+			else if (this.Visible)
+				this.Show(this.startOffset, this.autoCompleteLength);
+		}
+
+		void ISmartTagListener.OnDocumentTextChanging(DocumentModificationEventArgs e) {
 			if (e.Modification.StartOffset < this.startOffset) {
 				this.Abort();
 				return;
@@ -183,13 +191,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			this.autoCompleteLength += e.Modification.LengthDelta;
 		}
 		
-		void ISmartTagListener.OnEditorViewDocumentReplaced() {
+		void ISmartTagListener.Close() {
 			if (this.Visible)
 				Abort();
 		}
 
-		bool ISmartTagListener.HideOnParentFormDeactivate {
-			get { return this.hideOnParentFormDeactivate; }
+		bool ISmartTagListener.ShouldCloseOnDeactivate() {
+			return this.hideOnParentFormDeactivate;
 		}
 
 		private void intelliPromptMemberListForm_Hiding(object sender, EventArgs e) {
@@ -198,7 +206,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				this.mouseHook = null;
 			}
 			
-			this.intelliPrompt.SyntaxEditor.UnregisterLogicalComponent(this);
+			this.intelliPrompt.SyntaxEditor.UnregisterActivationListener(this);
 		}
 
 		private void prepareTempForm() {
@@ -218,12 +226,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (item == null)
 				return;			
 			
-			string insertStr = item.AutoCompletePreText.Replace(DocumentModification.MemberMarker, string.Empty);
+			string insertStr = (item.AutoCompletePreText != null ? item.AutoCompletePreText : item.Text).Replace(DocumentModification.MemberMarker, string.Empty);
 			int cursorOffset = insertStr.Length;
 			if (item.AutoCompletePostText != null)
-				insertStr += item.AutoCompletePostText.Replace(IntelliPromptMemberListItem.AutoCompletePreTextVirtualMarker, string.Empty);
+				insertStr += item.AutoCompletePostText.Replace(DocumentModification.MemberMarker, string.Empty);
 			
-			this.intelliPrompt.SyntaxEditor.Document.ApplyModification(DocumentModificationType.AutoComplete, this.startOffset, this.autoCompleteLength, insertStr, 
+			this.intelliPrompt.SyntaxEditor.Document.ModifyText(DocumentModificationType.AutoComplete, this.startOffset, this.autoCompleteLength, insertStr, 
 				DocumentModificationOptions.None, new WeakReference(this.intelliPrompt.SyntaxEditor.SelectedView));
 
 			if (item.AutoCompletePostText == null)
@@ -420,7 +428,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				PropertyInfo	propertyInfo;
 				Type			nestedType;
 
-				if (name.IndexOf("Op_") != -1)
+				if (name.StartsWith("op_"))
 					continue;
 
 				switch (member.MemberType.ToString().ToLower()) {
@@ -760,7 +768,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			autoCompleteLength = length;
 
 			if (offset < 0) throw new ApplicationException(SR.GetString("Global.ArgumentMustBeGreaterThanOrEqualTo0Error"));
-			if (length <= 0) throw new ApplicationException(SR.GetString("Global.ArgumentMustBeGreaterThanOrEqualTo0Error"));
+			if (length < 0) throw new ApplicationException(SR.GetString("Global.ArgumentMustBeGreaterThanOrEqualTo0Error"));
 
 			if (length > 0)
 				matchSubstring = this.view.SyntaxEditor.Document.GetSubstring(offset, length);
@@ -826,8 +834,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public virtual void CopyTo(Array array, int startIndex) {
 			this.prepareTempForm();
 			
-			for (int i = startIndex; i < this.Count; i++)
-				array.SetValue(tempForm.GetMemberList().Items[i], i);
+			for (int i = 0; i < this.Count; i++)
+				array.SetValue(tempForm.GetMemberList().Items[i], startIndex + i);
 		}
 		
 		/// <summary>
@@ -1109,7 +1117,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			
 			if (this.mouseHook == null)
 				this.mouseHook = new MouseHook(this);
-			this.intelliPrompt.SyntaxEditor.RegisterLogicalComponent(this);
+			this.intelliPrompt.SyntaxEditor.RegisterActivationListener(this);
 		}
 
 		/// <summary>

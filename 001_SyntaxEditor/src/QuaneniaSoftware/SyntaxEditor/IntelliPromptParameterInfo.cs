@@ -48,7 +48,7 @@ namespace QuaneniaSoftware.SyntaxEditor
     /// <returns>
     /// <c>true</c> if the event is handled and the editor should discontinue event processing; otherwise, <c>false</c>.
     /// </returns>
-    bool ISmartTagListener.PrimaryEditorView_MouseEvent(EditorViewMouseEventArgs e)
+    bool ISmartTagListener.HandlePublishViewMouseHover(EditorViewMouseEventArgs e)
     {
       return false;
     }
@@ -57,7 +57,7 @@ namespace QuaneniaSoftware.SyntaxEditor
     /// Occurs when the system has translated a key press event into a character for the primary editor.
     /// </summary>
     /// <param name="e">A KeyTypingEventArgs that contains the event data.</param>
-    void ISmartTagListener.PrimaryEditorView_KeyTyping(KeyTypingEventArgs e)
+    void ISmartTagListener.HandleKeyTyping(KeyTypingEventArgs e)
     {
       if (this.Visible)
         switch (e.KeyData)
@@ -88,7 +88,7 @@ namespace QuaneniaSoftware.SyntaxEditor
     /// Occurs when the primary editor loses focus.
     /// </summary>
     /// <param name="e">An EventArgs that contains the event data.</param>
-    void ISmartTagListener.PrimaryEditorView_LostFocus(EventArgs e)
+    void ISmartTagListener.HandleLostFocus(EventArgs e)
     {
       ;
     }
@@ -100,7 +100,7 @@ namespace QuaneniaSoftware.SyntaxEditor
     /// <returns>
     /// <c>true</c> if the event is handled and the editor should discontinue event processing; otherwise, <c>false</c>.
     /// </returns>
-    bool ISmartTagListener.IntelliPromptParameterInfoPopup_MouseEvent(MouseEventArgs e)
+    bool ISmartTagListener.HandleMouseDown(MouseEventArgs e)
     {
       if (this.Visible)
       {
@@ -122,7 +122,7 @@ namespace QuaneniaSoftware.SyntaxEditor
     /// Occurs when the mouse pointer enters the parameter info tips popup.
     /// </summary>
     /// <param name="e">A System.Windows.Forms.MouseEventArgs that contains the event data.</param>
-    bool ISmartTagListener.IntelliPromptParameterInfoPopup_MouseEnter(MouseEventArgs e)
+    bool ISmartTagListener.HandleMouseWheel(MouseEventArgs e)
     {
       return false;
     }
@@ -131,7 +131,7 @@ namespace QuaneniaSoftware.SyntaxEditor
     /// Occurs when the mouse pointer leaves the parameter info tips popup.
     /// </summary>
     /// <param name="e">An EventArgs that contains the event data.</param>
-    void ISmartTagListener.IntelliPromptParameterInfoPopup_MouseLeave(EventArgs e)
+    void ISmartTagListener.OnSelectedViewChanged(EventArgs e)
     {
       if (this.Visible)
         this.Hide();
@@ -141,7 +141,7 @@ namespace QuaneniaSoftware.SyntaxEditor
     /// Occurs when the primary editor caret offset or selection has changed.
     /// </summary>
     /// <param name="e">A SelectionEventArgs that contains the event data.</param>
-    void ISmartTagListener.SyntaxEditor_SelectionChanged(SelectionEventArgs e)
+    void ISmartTagListener.HandlePublishSelectionChanged(SelectionEventArgs e)
     {
       if (!this.validTextRange.IsDeleted)
       {
@@ -159,7 +159,7 @@ namespace QuaneniaSoftware.SyntaxEditor
     /// Occurs when the document of the primary editor has been modified.
     /// </summary>
     /// <param name="e">A DocumentModificationEventArgs that contains the event data.</param>
-    void ISmartTagListener.SyntaxEditor_DocumentModified(DocumentModificationEventArgs e)
+    void ISmartTagListener.OnDocumentTextChanging(DocumentModificationEventArgs e)
     {
       if (!this.validTextRange.IsDeleted)
       {
@@ -186,7 +186,7 @@ namespace QuaneniaSoftware.SyntaxEditor
     /// <summary>
     /// Occurs when the primary editor document has been reset.
     /// </summary>
-    void ISmartTagListener.SyntaxEditor_DocumentReset()
+    void ISmartTagListener.Close()
     {
       if (this.Visible)
         this.Hide();
@@ -195,7 +195,7 @@ namespace QuaneniaSoftware.SyntaxEditor
     /// <summary>
     /// Occurs when the parent form is deactivated.
     /// </summary>
-    bool ISmartTagListener.ParentForm_Deactivate()
+    bool ISmartTagListener.ShouldCloseOnDeactivate()
     {
       return this.hideOnParentFormDeactivate;
     }
@@ -330,7 +330,7 @@ namespace QuaneniaSoftware.SyntaxEditor
     /// </summary>
     public void Hide()
     {
-      this.intelliPrompt.SyntaxEditor.RemoveIntelliPromptPool((ISmartTagListener)this);
+      this.intelliPrompt.SyntaxEditor.UnregisterActivationListener((ISmartTagListener)this);
 
       if ((this.popupWindow == null) || (!this.popupWindow.Visible))
         return;
@@ -429,7 +429,7 @@ namespace QuaneniaSoftware.SyntaxEditor
         {
           this.parameterIndex = value;
           if (this.Visible)
-            this.intelliPrompt.SyntaxEditor.OnIntelliPromptParameterIndexChanged(EventArgs.Empty);
+            this.intelliPrompt.SyntaxEditor.HandleIntelliPromptParameterInfoParameterIndexChanged(EventArgs.Empty);
         }
       }
     }
@@ -450,7 +450,7 @@ namespace QuaneniaSoftware.SyntaxEditor
           this.selectedIndex = value;
 
           if (this.Visible)
-            this.intelliPrompt.SyntaxEditor.OnIntelliPromptSelectedIndexChanged(EventArgs.Empty);
+            this.intelliPrompt.SyntaxEditor.HandleIntelliPromptParameterInfoSelectedIndexChanged(EventArgs.Empty);
 
           if (this.popupWindow != null)
           {
@@ -512,7 +512,9 @@ namespace QuaneniaSoftware.SyntaxEditor
     /// <param name="location">The screen location at which to display the parameter info tips.</param>
     public void Show(Point location)
     {
-      this.Hide();
+      // Hiding a visible tip first would reset the range, context and index the caller set for this show
+      if (this.info.Count == 0)
+        this.Hide();
       this.CreatePopup();
 
       // Get a value indicating whether the editor already has focus
@@ -546,7 +548,7 @@ namespace QuaneniaSoftware.SyntaxEditor
           this.intelliPrompt.SyntaxEditor.Focus();
 
         // Add the pool to pass events onto for key processing, etc
-        this.intelliPrompt.SyntaxEditor.AddIntelliPromptPool((ISmartTagListener)this);
+        this.intelliPrompt.SyntaxEditor.RegisterActivationListener((ISmartTagListener)this);
       }
     }
 

@@ -24,8 +24,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			intelliPrompt.SyntaxEditor.SetRefreshCallback(6, new SyntaxEditor.EditorCallback(OnHidePopupTimer));
 		}
 
-		bool ISmartTagListener.HandleMouseDown(EditorViewMouseEventArgs e) { return true; }
-		void ISmartTagListener.HandleKeyDown(KeyTypingEventArgs e) { if (this.Visible) this.Hide(); }
+		bool ISmartTagListener.HandlePublishViewMouseHover(EditorViewMouseEventArgs e) { return true; }
+		void ISmartTagListener.HandleKeyTyping(KeyTypingEventArgs e) { if (this.Visible) this.Hide(); }
 
 		void ISmartTagListener.HandleLostFocus(System.EventArgs e) {
 			if (!this.intelliPrompt.SyntaxEditor.ContainsFocus && Form.ActiveForm == this.intelliPrompt.SyntaxEditor.FindForm()) {
@@ -34,39 +34,39 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			}
 		}
 
-		bool ISmartTagListener.HandleMouseEnter(System.Windows.Forms.MouseEventArgs e) {
+		bool ISmartTagListener.HandleMouseDown(System.Windows.Forms.MouseEventArgs e) {
 			if (this.Visible)
 				this.Hide();
 			return false;
 		}
 
-		bool ISmartTagListener.HandleMouseHover(System.Windows.Forms.MouseEventArgs e) {
+		bool ISmartTagListener.HandleMouseWheel(System.Windows.Forms.MouseEventArgs e) {
 			if (this.Visible)
 				this.Hide();
 			return false;
 		}
 
-		void ISmartTagListener.HandleMouseLeave(System.EventArgs e) { 
+		void ISmartTagListener.OnSelectedViewChanged(System.EventArgs e) { 
 			if (this.Visible)
 				this.Hide();
 		}
 
-		void ISmartTagListener.HandleSelectionChanged(QuaneniaSoftware.SyntaxEditor.SelectionEventArgs e) {
+		void ISmartTagListener.HandlePublishSelectionChanged(QuaneniaSoftware.SyntaxEditor.SelectionEventArgs e) {
 			if (this.Visible)
 				this.Hide();
 		}
 
-		void ISmartTagListener.HandleDocumentModified(QuaneniaSoftware.SyntaxEditor.DocumentModificationEventArgs e) {
+		void ISmartTagListener.OnDocumentTextChanging(QuaneniaSoftware.SyntaxEditor.DocumentModificationEventArgs e) {
 			if (this.Visible)
 				this.Hide();
 		}
 
-		void ISmartTagListener.HandleDismiss() {
+		void ISmartTagListener.Close() {
 			if (this.Visible)
 				this.Hide();
 		}
 
-		bool ISmartTagListener.IsPreTranslateNeeded { get { return true; } }
+		bool ISmartTagListener.ShouldCloseOnDeactivate() { return true; }
 
 		private void BuildPopup() {
 			if (this.smartTagPopup != null)
@@ -155,7 +155,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public int AutoHideTimeout {
 			get { return this.autoHideTimeout; }
 			set {
-				if ((this.autoHideTimeout < 0) || (this.autoHideTimeout > 60000))
+				if ((value < 0) || (value > 60000))
 					throw new ArgumentOutOfRangeException("AutoHideTimeout");
 				this.autoHideTimeout = value;
 			}

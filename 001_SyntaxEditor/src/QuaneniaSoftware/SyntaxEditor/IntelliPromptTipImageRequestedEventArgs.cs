@@ -8,6 +8,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 	/// <param name="e">A <b>IntelliPromptTipImageRequestedEventArgs</b> that contains the event data.</param>
 	public delegate void IntelliPromptTipImageRequestedEventHandler(object sender, IntelliPromptTipImageRequestedEventArgs e);
 
+	/// <summary>
+	/// Provides data for the event that occurs when an IntelliPrompt tip requests an image to display.
+	/// </summary>
+	public class IntelliPromptTipImageRequestedEventArgs : System.EventArgs {}
+
 }
 
 #endregion

@@ -8,7 +8,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 	/// <summary>
 	/// Represents a range of text between two offsets; the end offset may come before the start offset.
 	/// </summary>
-	public struct TextRange {
+	public partial struct TextRange {
 
 		private int startOffset;
 		private int endOffset;
