@@ -220,7 +220,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 			// Default to the first item
 			this.VirtualSelectedIndex = 0;
-			if ((originalSelectionIndex != 0) || (!this.isSelectionVirtual)) this.Invalidate();
+			if ((originalSelectionIndex != 0) || (!originalWasVirtualSelection)) this.Invalidate();
 		}
 
 		/// <summary>
