@@ -1,0 +1,295 @@
+using System;
+using System.Collections.Specialized;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using QuaneniaSoftware.SyntaxEditor;
+using QuaneniaSoftware.Win32;
+using Xunit;
+
+namespace SyntaxEditor.Tests {
+	public class IntelliPromptTests {
+
+		// An editor on a shown form; keys go through the control's own key handlers.
+		class Editor : QuaneniaSoftware.SyntaxEditor.SyntaxEditor {
+			public void Type(string text) { foreach (char c in text) this.OnKeyPress(new KeyPressEventArgs(c)); Application.DoEvents(); }
+			public void Key(Keys key) { this.OnKeyDown(new KeyEventArgs(key)); Application.DoEvents(); }
+			public string Text2 => this.Document.Text.Replace("\r", "");
+			public int Caret { set { this.SelectedView.Selection.StartOffset = value; } }
+		}
+
+		static void Run(string text, int caret, Action<Editor> test) {
+			using (Form form = new Form()) {
+				Editor editor = new Editor { Dock = DockStyle.Fill };
+				form.Controls.Add(editor);
+				form.Show();
+				editor.Document.Text = text;
+				editor.Focus();
+				Application.DoEvents();
+				editor.Caret = caret;
+				test(editor);
+			}
+		}
+
+		static void Fill(Editor editor) {
+			editor.IntelliPrompt.MemberList.AddRange(new[] { new IntelliPromptMemberListItem("Gamma", 0), new IntelliPromptMemberListItem("Alpha", 0),
+				new IntelliPromptMemberListItem("BetaMax", 0), new IntelliPromptMemberListItem("Beta", 0, "The second letter") });
+		}
+
+		[Fact]
+		public void MemberListFiltersWhileTypingAndCommitsUndoably() {
+			Run("x.", 2, editor => {
+				string closed = null;
+				editor.IntelliPromptMemberListClosed += (s, e) => closed = "cancel=" + e.Cancel;
+				IntelliPromptMemberList list = editor.IntelliPrompt.MemberList;
+				Fill(editor);
+				list.Show();
+				Assert.True(list.Visible);
+				Assert.Equal("Alpha", list[0].Text);
+
+				editor.Type("be");
+				Assert.Equal("Beta", list.SelectedItem.Text);
+				Assert.False(list.IsSelectionVirtual);
+				editor.Type("taM");
+				Assert.Equal("BetaMax", list.SelectedItem.Text);
+
+				editor.Key(Keys.Enter);
+				Assert.False(list.Visible);
+				Assert.Equal("cancel=False", closed);
+				Assert.Equal("x.BetaMax", editor.Text2);
+				Assert.Equal(9, editor.SelectedView.Selection.EndOffset);
+
+				editor.Document.UndoRedo.Undo();
+				Assert.Equal("x.betaM", editor.Text2);
+			});
+		}
+
+		[Theory]
+		[InlineData("Bet", Keys.Escape, null, "x.Bet", true)]		// Esc aborts
+		[InlineData("Bet", Keys.Tab, null, "x.Beta", false)]		// Tab commits
+		[InlineData("Bet", Keys.None, "(", "x.Beta(", false)]		// a character outside a name commits, then is typed
+		[InlineData("Bx", Keys.Enter, null, "x.Bx\n", true)]		// no match: the selection is virtual, Enter aborts and breaks the line
+		[InlineData("Bx", Keys.None, ";", "x.Bx;", true)]		// ... and so does a character outside a name
+		[InlineData("Al", Keys.Home, null, "x.Al", true)]			// the caret leaving the typed text aborts
+		public void MemberListKeysCommitOrAbort(string typed, Keys key, string chars, string expected, bool aborted) {
+			Run("x.", 2, editor => {
+				bool? cancel = null;
+				editor.IntelliPromptMemberListClosed += (s, e) => cancel = e.Cancel;
+				Fill(editor);
+				editor.IntelliPrompt.MemberList.Show();
+				editor.Type(typed);
+				if (key == Keys.Home)
+					editor.Caret = 0;
+				else if (key != Keys.None)
+					editor.Key(key);
+				if (chars != null)
+					editor.Type(chars);
+				Assert.False(editor.IntelliPrompt.MemberList.Visible);
+				Assert.Equal(aborted, cancel);
+				Assert.Equal(expected, editor.Text2);
+			});
+		}
+
+		[Theory]
+		[InlineData("x ga", 2, true, "x Gamma", false)]		// one match completes at once
+		[InlineData("x Be", 2, false, "x Be", true)]		// two matches show the list
+		[InlineData("x Q", 1, false, "x Q", true)]			// no match shows the list
+		[InlineData("x ", 0, false, "x ", true)]			// an empty word shows the list too
+		public void CompleteWord(string text, int length, bool completed, string expected, bool shown) {
+			Run(text, text.Length, editor => {
+				Fill(editor);
+				Assert.Equal(completed, editor.IntelliPrompt.MemberList.CompleteWord(2, length));
+				Assert.Equal(expected, editor.Text2);
+				Assert.Equal(shown, editor.IntelliPrompt.MemberList.Visible);
+			});
+		}
+
+		[Fact]
+		public void MemberListDescriptionTipAndMouseHook() {
+			Run("x.", 2, editor => {
+				int requested = 0;
+				editor.IntelliPromptMemberListItemDescriptionRequested += (s, e) => requested++;
+				IntelliPromptMemberList list = editor.IntelliPrompt.MemberList;
+				Fill(editor);
+				list.Show();
+				editor.Type("Beta");
+				Control tip = (Control)Popup(Popup(list, "tempForm"), "descriptionTip");
+				Assert.True(tip.Visible);
+				Assert.Equal(0, requested);
+				editor.Key(Keys.Down);
+				Assert.Equal("BetaMax", list.SelectedItem.Text);
+				Assert.Equal(1, requested);
+				Assert.False(tip.Visible);
+
+				// A click on the popup keeps the list, a click outside the editor and the popup aborts it
+				IMouseHookCallback hook = list;
+				Rectangle bounds = ((Control)Popup(list, "tempForm")).Bounds;
+				hook.OnMouseHookEvent(new MouseHookEventArgs(WinApi.WM_LBUTTONDOWN, new Point(bounds.X + 5, bounds.Y + 5)));
+				Assert.True(list.Visible);
+				Rectangle editorBounds = editor.RectangleToScreen(editor.ClientRectangle);
+				hook.OnMouseHookEvent(new MouseHookEventArgs(WinApi.WM_LBUTTONDOWN, new Point(editorBounds.Right + 50, editorBounds.Bottom + 50)));
+				Assert.False(list.Visible);
+			});
+		}
+
+		static object Popup(object owner, string field) => owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+
+		public class Sample {
+			public int Field;
+			public const int Constant = 1;
+			public int Property { get; set; }
+			public event EventHandler Changed;
+			public void Run() {}
+			protected void Guarded() {}
+			public static Sample operator +(Sample a, Sample b) => a;
+			public enum Nested { One }
+		}
+
+		[Fact]
+		public void ReflectionFillsTypeMembersWithTheirIcons() {
+			Run("", 0, editor => {
+				IntelliPromptMemberList list = editor.IntelliPrompt.MemberList;
+				list.ImageList = QuaneniaSoftware.SyntaxEditor.SyntaxEditor.ReflectionImageList;
+				list.AddReflectionForTypeMembers(typeof(Sample), IntelliPromptTypeMemberFlags.AllMemberTypes | IntelliPromptTypeMemberFlags.Public | IntelliPromptTypeMemberFlags.Instance | IntelliPromptTypeMemberFlags.Static);
+				var icons = list.Cast<IntelliPromptMemberListItem>().ToDictionary(item => item.Text, item => item.ImageIndex);
+				Assert.Equal(11, icons["Field"]);
+				Assert.Equal(3, icons["Constant"]);
+				Assert.Equal(19, icons["Property"]);
+				Assert.Equal(7, icons["Changed"]);
+				Assert.Equal(15, icons["Run"]);
+				Assert.Equal(38, icons["Nested"]);
+				Assert.DoesNotContain("Guarded", icons.Keys);
+				Assert.DoesNotContain(icons.Keys, name => name.StartsWith("op_") || name.StartsWith("get_"));
+				Assert.True(list.ImageList.Images.Count > 50);
+
+				// CopyTo writes every item from the given index on
+				IntelliPromptMemberListItem[] copy = new IntelliPromptMemberListItem[list.Count + 1];
+				list.CopyTo(copy, 1);
+				Assert.Null(copy[0]);
+				Assert.Same(list[0], copy[1]);
+				Assert.Same(list[list.Count - 1], copy[list.Count]);
+			});
+		}
+
+		[Fact]
+		public void ReflectionFillsNamespacesAndTypes() {
+			Assembly assembly = typeof(IntelliPromptMemberList).Assembly;
+			IntelliPromptNamespaceAndTypeFlags flags = IntelliPromptNamespaceAndTypeFlags.Namespaces | IntelliPromptNamespaceAndTypeFlags.Types | IntelliPromptNamespaceAndTypeFlags.Public;
+			var top = IntelliPromptMemberList.GetItemReflectionForAssemblyNamespacesAndTypes(new[] { assembly }, new[] { flags }, new StringCollection { "QuaneniaSoftware" }, null, false);
+			Assert.Equal(22, top.Single(item => item.Text == "SyntaxEditor").ImageIndex);
+			var types = IntelliPromptMemberList.GetItemReflectionForAssemblyNamespacesAndTypes(new[] { assembly }, new[] { flags }, new StringCollection { "quaneniasoftware.syntaxeditor" }, null, true);
+			Assert.Equal(26, types.Single(item => item.Text == "SmartTag").ImageIndex);
+			Assert.Equal(38, types.Single(item => item.Text == "IntelliPromptTypeMemberFlags").ImageIndex);
+			Assert.Same(typeof(SmartTag), types.Single(item => item.Text == "SmartTag").Tag);
+			Assert.DoesNotContain(types, item => item.Text == "MemberListPopup");
+			Assert.Throws<ApplicationException>(() => IntelliPromptMemberList.GetItemReflectionForAssemblyNamespacesAndTypes(new[] { assembly }, new IntelliPromptNamespaceAndTypeFlags[0], null, null, false));
+		}
+
+		[Fact]
+		public void ParameterInfoFollowsTheDelimitersBeforeTheCaret() {
+			Run("f", 1, editor => {
+				int indexChanges = 0, selectionChanges = 0;
+				editor.IntelliPromptParameterInfoParameterIndexChanged += (s, e) => indexChanges++;
+				editor.IntelliPromptParameterInfoSelectedIndexChanged += (s, e) => selectionChanges++;
+				IntelliPromptParameterInfo info = editor.IntelliPrompt.ParameterInfo;
+				info.Info.Add("f(int a, int b, int c)");
+				info.Info.Add("f(string s)");
+				editor.Type("(");
+				info.ValidTextRange = new TextRange(2, 2);
+				info.Show(1);
+				Assert.True(info.Visible);
+
+				editor.Type("a,");
+				Assert.Equal(1, info.ParameterIndex);
+				editor.Type("g(b,c)+[d,e]+{h,i},");
+				Assert.Equal(2, info.ParameterIndex);
+				Assert.Equal(2, indexChanges);
+
+				// Showing again keeps the range and the index the tip works on
+				info.Show(1);
+				editor.Key(Keys.Down);
+				Assert.Equal(1, info.SelectedIndex);
+				editor.Key(Keys.Down);
+				Assert.Equal(0, info.SelectedIndex);
+				editor.Key(Keys.Up);
+				Assert.Equal(1, info.SelectedIndex);
+				Assert.Equal(3, selectionChanges);
+				Assert.Equal("f(a,g(b,c)+[d,e]+{h,i},", editor.Text2);
+
+				editor.Type("x)");
+				Assert.False(info.Visible);
+			});
+		}
+
+		[Fact]
+		public void ParameterInfoHidesWhenTheCaretLeavesItsRange() {
+			Run("f(a, b)", 3, editor => {
+				IntelliPromptParameterInfo info = editor.IntelliPrompt.ParameterInfo;
+				info.Info.Add("f(a, b)");
+				info.ValidTextRange = new TextRange(2, 6);
+				info.Show(2);
+				editor.Caret = 5;
+				Assert.Equal(1, info.ParameterIndex);
+				Assert.True(info.Visible);
+				editor.Caret = 0;
+				Assert.False(info.Visible);
+				Assert.True(info.ValidTextRange.IsDeleted);
+			});
+		}
+
+		[Fact]
+		public void SmartTagTracksShowsAndRaisesClicks() {
+			Run("one two three", 0, editor => {
+				int clicks = 0;
+				editor.IntelliPromptSmartTagClicked += (s, e) => clicks++;
+				IntelliPromptSmartTag smartTags = editor.IntelliPrompt.SmartTag;
+				SmartTag first = new SmartTag(), second = new SmartTag();
+				smartTags.Add(first, new TextRange(7, 4));
+				smartTags.Add(second, new TextRange(8, 13));
+				SpanIndicatorLayer layer = editor.Document.SpanIndicatorLayers["SmartTags"];
+				Assert.Equal(800, layer.Priority);
+				Assert.Equal(new TextRange(4, 7), layer[0].TextRange);
+				Assert.Same(second, ((SmartTagSpanIndicator)layer[1]).SmartTag);
+
+				smartTags.Add(second, new TextRange(5, 10));	// overlapping tags are replaced
+				Assert.Equal(1, smartTags.Count);
+				smartTags.Remove(second);
+				Assert.Null(editor.Document.SpanIndicatorLayers["SmartTags"]);
+
+				smartTags.Add(first, new TextRange(4, 7));
+				smartTags.Show(4, first);
+				Assert.True(smartTags.Visible);
+				Assert.Same(first, smartTags.ActiveSmartTag);
+				typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Popup(smartTags, "smartTagPopup"), new object[] { EventArgs.Empty });
+				Assert.Equal(1, clicks);
+
+				editor.Type("x");				// typing hides the popup but keeps the tags
+				Assert.False(smartTags.Visible);
+				Assert.Equal(1, smartTags.Count);
+				smartTags.ClearOnDocumentModification = true;
+				editor.Type("y");
+				Assert.Equal(0, smartTags.Count);
+			});
+		}
+
+		[Fact]
+		public void SmartTagAutoHides() {
+			Run("one two", 0, editor => {
+				IntelliPromptSmartTag smartTags = editor.IntelliPrompt.SmartTag;
+				Assert.Throws<ArgumentOutOfRangeException>(() => smartTags.AutoHideTimeout = 60001);
+				Assert.Throws<ArgumentOutOfRangeException>(() => smartTags.AutoHideTimeout = -1);
+				smartTags.AutoHideTimeout = 100;
+				Cursor.Position = new Point(0, 0);
+				smartTags.Show(4, new SmartTag());
+				Assert.True(smartTags.Visible);
+				for (int i = 0; (i < 40) && (smartTags.Visible); i++) {
+					Thread.Sleep(25);
+					Application.DoEvents();
+				}
+				Assert.False(smartTags.Visible);
+			});
+		}
+	}
+}
