@@ -48,6 +48,7 @@ namespace SyntaxEditor.Tests {
 				list.Show();
 				Assert.True(list.Visible);
 				Assert.Equal("Alpha", list[0].Text);
+				Assert.Equal(0, ((ListBox)((Control)Popup(list, "tempForm")).Controls[0]).TopIndex);
 
 				editor.Type("be");
 				Assert.Equal("Beta", list.SelectedItem.Text);

@@ -14,9 +14,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 	/// <see cref="DialogResult"/> OK it inserts the selected item.
 	/// </summary>
 	internal class MemberListPopup : IntelliPromptPopup {
+		private int borderWidth;
 		private ParameterInfoPopup descriptionTip;
 		private DialogResult dialogResult = DialogResult.None;
-		private IntelliPromptMemberListBox memberList;
+		private IntelliPromptMemberListBox memberList = new IntelliPromptMemberListBox();
 		private MemberListPopupOwner owner;
 
 		/// <summary>
@@ -27,17 +28,18 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="borderWidth">The width of the border around the list box, in pixels.</param>
 		internal MemberListPopup(IntelliPrompt intelliPrompt, MemberListPopupOwner owner, int borderWidth) : base(intelliPrompt) {
 			this.owner = owner;
+			this.borderWidth = borderWidth;
 			this.BackColor = SystemColors.Control;
-			this.Padding = new Padding(borderWidth);
-			this.memberList = new IntelliPromptMemberListBox();
 			this.memberList.IntegralHeight = false;
 			this.memberList.Sorted = true;
-			this.memberList.Dock = DockStyle.Fill;
 			this.memberList.SelectedIndexChanged += new EventHandler(this.memberList_SelectedIndexChanged);
 			this.memberList.Click += new EventHandler(this.memberList_Click);
 			this.memberList.DoubleClick += new EventHandler(this.memberList_DoubleClick);
 			this.Controls.Add(this.memberList);
 			this.descriptionTip = new ParameterInfoPopup(intelliPrompt);
+
+			// Start at the size of ten rows, so the list scrolls sensibly to a selection made before the first sizing
+			this.Size = new Size(200, 10 * this.memberList.ItemHeight + 2 * borderWidth + 4);
 		}
 
 		/// <summary>
@@ -107,6 +109,15 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		private void memberList_SelectedIndexChanged(object sender, EventArgs e) {
 			this.IntelliPrompt.SyntaxEditor.OnIntelliPromptMemberListSelectedItemChanged(EventArgs.Empty);
 			this.UpdateDescriptionTip();
+		}
+
+		/// <summary>
+		/// Fits the list box inside the border.
+		/// </summary>
+		/// <param name="e">An <see cref="EventArgs"/> that contains the event data.</param>
+		protected override void OnResize(EventArgs e) {
+			base.OnResize(e);
+			this.memberList.Bounds = new Rectangle(this.borderWidth, this.borderWidth, this.Width - 2 * this.borderWidth, this.Height - 2 * this.borderWidth);
 		}
 
 		/// <summary>
