@@ -23,6 +23,7 @@ namespace SyntaxEditorExample {
 			}
 			if (args.Length > 1)
 				editor.Document.LoadLanguageFromXml(args[1], 0);
+			IntelliPromptDemo.Attach(editor);
 		}
 	}
 }
