@@ -23,7 +23,6 @@ namespace SyntaxEditorExample {
 			}
 			if (args.Length > 1)
 				editor.Document.LoadLanguageFromXml(args[1], 0);
-			IntelliPromptDemo.Attach(editor);
 		}
 	}
 }
