@@ -15,7 +15,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 	/// vertical scroll bar on the right and the horizontal one below. Text is laid out in columns of the editor's character
 	/// width, with tabs up to the next tab stop of the document.
 	/// </remarks>
-	public class EditorView : IUIElement, IDisposable {
+	public partial class EditorView : IUIElement, IDisposable {
 		private const int TextPadding = 2;
 
 		private SyntaxEditor syntaxEditor;
@@ -143,7 +143,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Gets the selected text, with CR LF line terminators.
 		/// </summary>
 		public string SelectedText {
-			get { return syntaxEditor.Document.GetSubstring(selection.FirstOffset, selection.Length); }
+			get { return (selection.Mode == SelectionModes.Block) ? this.GetBlockText() : syntaxEditor.Document.GetSubstring(selection.FirstOffset, selection.Length); }
 		}
 
 		/// <summary>
@@ -558,6 +558,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		/// <returns>Whether the document changed.</returns>
 		public bool ReplaceSelectedText(DocumentModificationType type, string text, DocumentModificationOptions options) {
+			if (selection.Mode == SelectionModes.Block)
+				return this.ReplaceBlock(type, text, null, options);
 			return syntaxEditor.Document.ReplaceText(type, selection.FirstOffset, selection.Length, text, options, new WeakReference(this));
 		}
 
@@ -612,6 +614,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				data.SetData(DataFormats.Html, true, document.GetSubstringAsStyledHtml(selection.FirstOffset, selection.Length, syntaxEditor.Font));
 			if (syntaxEditor.CutCopyDragWithRtf)
 				data.SetData(DataFormats.Rtf, true, document.GetSubstringAsRtf(syntaxEditor.Font, selection.FirstOffset, selection.Length, LineTerminator.CarriageReturnNewline));
+			if (selection.Mode == SelectionModes.Block)
+				data.SetData(typeof(BlockSelectionMarker).FullName, false, new BlockSelectionMarker(false, true));
 			data.SetData(DataFormats.UnicodeText, true, this.SelectedText);
 			data.SetData(DataFormats.Text, true, this.SelectedText);
 			CutCopyDragEventArgs e = new CutCopyDragEventArgs(source, data);
@@ -628,7 +632,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				return;
 			PasteDragDropEventArgs e = new PasteDragDropEventArgs(PasteDragDropSource.Paste, null, Clipboard.GetText());
 			syntaxEditor.OnPasteDragDrop(e);
-			if (e.Text != null)
+			if ((e.Text != null) && (Clipboard.GetDataObject().GetDataPresent(typeof(BlockSelectionMarker).FullName)))
+				this.InsertBlock(e.Text);
+			else if (e.Text != null)
 				this.ReplaceSelectedText(DocumentModificationType.Typing, e.Text, DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly);
 		}
 
@@ -773,7 +779,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			StringBuilder text = document.GetCoreTextBuffer();
 
 			// The selection, with one more character when it runs on past the line end
-			if ((!selection.IsZeroLength) && ((hasFocus) || (!syntaxEditor.HideSelection)) && (selection.FirstOffset <= end) && (selection.LastOffset > start)) {
+			if ((selection.Mode == SelectionModes.Block) && ((hasFocus) || (!syntaxEditor.HideSelection)))
+				this.PaintBlockSelection(g, renderer, index, y, lineHeight);
+			else if ((!selection.IsZeroLength) && ((hasFocus) || (!syntaxEditor.HideSelection)) && (selection.FirstOffset <= end) && (selection.LastOffset > start)) {
 				int first = Math.Max(start, selection.FirstOffset);
 				int right = this.GetX(this.GetColumn(index, Math.Min(end, selection.LastOffset))) + ((selection.LastOffset > end) ? (int)this.CharacterWidth : 0);
 				int left = this.GetX(this.GetColumn(index, first));

@@ -5,7 +5,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 	/// Represents the selection of an <see cref="EditorView"/>: an anchor (the start) and the caret (the end), which may lie
 	/// before the anchor.
 	/// </summary>
-	public class Selection {
+	public partial class Selection {
 		private EditorView view;
 		private int startOffset;
 		private int endOffset;

@@ -1,0 +1,198 @@
+using System;
+
+namespace QuaneniaSoftware.SyntaxEditor.Commands {
+	/// <summary>
+	/// Moves the caret to the start of the previous word (CTRL+LEFT).
+	/// </summary>
+	public class MoveToPreviousWordCommand : EditCommand {
+		/// <summary>
+		/// Moves the caret of a view back by a word.
+		/// </summary>
+		public override void Execute(EditorView view) {
+			view.MoveCaretTo(EditorView.FindPreviousWord(view.SyntaxEditor.Document, view.Selection.EndOffset), false);
+		}
+	}
+
+	/// <summary>
+	/// Moves the caret to the start of the next word (CTRL+RIGHT).
+	/// </summary>
+	public class MoveToNextWordCommand : EditCommand {
+		/// <summary>
+		/// Moves the caret of a view on by a word.
+		/// </summary>
+		public override void Execute(EditorView view) {
+			view.MoveCaretTo(EditorView.FindNextWord(view.SyntaxEditor.Document, view.Selection.EndOffset), false);
+		}
+	}
+
+	/// <summary>
+	/// Moves the caret to the first non-blank character of its display line or, when it is already there, to the start of
+	/// the display line (HOME).
+	/// </summary>
+	public class MoveToLineStartCommand : EditCommand {
+		/// <summary>
+		/// Moves the caret of a view to the line start.
+		/// </summary>
+		public override void Execute(EditorView view) {
+			view.MoveCaretTo(GetLineStart(view), false);
+		}
+
+		/// <summary>
+		/// Returns the offset the caret goes to.
+		/// </summary>
+		internal static int GetLineStart(EditorView view) {
+			Document document = view.SyntaxEditor.Document;
+			int index = view.DisplayLines.IndexOf(view.Selection.EndOffset);
+			int start = view.DisplayLines.GetStartOffset(index);
+			int end = view.DisplayLines.GetEndOffset(index);
+			int text = start;
+			while ((text < end) && ((document[text] == ' ') || (document[text] == '\t')))
+				text++;
+			return (view.Selection.EndOffset == text) ? start : text;
+		}
+	}
+
+	/// <summary>
+	/// Moves the caret to the end of its display line (END).
+	/// </summary>
+	public class MoveToLineEndCommand : EditCommand {
+		/// <summary>
+		/// Moves the caret of a view to the line end.
+		/// </summary>
+		public override void Execute(EditorView view) {
+			view.MoveCaretTo(view.DisplayLines.GetEndOffset(view.DisplayLines.IndexOf(view.Selection.EndOffset)), false);
+		}
+	}
+
+	/// <summary>
+	/// Moves the caret to the start of the document (CTRL+HOME).
+	/// </summary>
+	public class MoveToDocumentStartCommand : EditCommand {
+		/// <summary>
+		/// Moves the caret of a view to the document start.
+		/// </summary>
+		public override void Execute(EditorView view) {
+			view.MoveCaretTo(0, false);
+		}
+	}
+
+	/// <summary>
+	/// Moves the caret to the end of the document (CTRL+END).
+	/// </summary>
+	public class MoveToDocumentEndCommand : EditCommand {
+		/// <summary>
+		/// Moves the caret of a view to the document end.
+		/// </summary>
+		public override void Execute(EditorView view) {
+			view.MoveCaretTo(view.SyntaxEditor.Document.Length, false);
+		}
+	}
+
+	/// <summary>
+	/// Scrolls up by a page and moves the caret up as many lines (PAGE UP).
+	/// </summary>
+	public class MovePageUpCommand : EditCommand {
+		/// <summary>
+		/// Pages a view up.
+		/// </summary>
+		public override void Execute(EditorView view) {
+			MovePageDownCommand.MovePage(view, -1, false);
+		}
+	}
+
+	/// <summary>
+	/// Scrolls down by a page and moves the caret down as many lines (PAGE DOWN).
+	/// </summary>
+	public class MovePageDownCommand : EditCommand {
+		/// <summary>
+		/// Pages a view down.
+		/// </summary>
+		public override void Execute(EditorView view) {
+			MovePage(view, 1, false);
+		}
+
+		/// <summary>
+		/// Scrolls a view by pages and moves its caret as many lines.
+		/// </summary>
+		internal static void MovePage(EditorView view, int pages, bool select) {
+			int lines = pages * view.PageLineCount;
+			view.FirstVisibleDisplayLineIndex += lines;
+			view.MoveCaretByLines(lines, select);
+		}
+	}
+
+	/// <summary>
+	/// Moves the caret to the top line the view shows (CTRL+PAGE UP).
+	/// </summary>
+	public class MoveToVisibleTopCommand : EditCommand {
+		/// <summary>
+		/// Moves the caret of a view to its top line.
+		/// </summary>
+		public override void Execute(EditorView view) {
+			view.MoveCaretByLines(view.FirstVisibleDisplayLineIndex - view.DisplayLines.IndexOf(view.Selection.EndOffset), false);
+		}
+	}
+
+	/// <summary>
+	/// Moves the caret to the bottom line the view shows (CTRL+PAGE DOWN).
+	/// </summary>
+	public class MoveToVisibleBottomCommand : EditCommand {
+		/// <summary>
+		/// Moves the caret of a view to its bottom line.
+		/// </summary>
+		public override void Execute(EditorView view) {
+			view.MoveCaretByLines(GetLinesToBottom(view), false);
+		}
+
+		/// <summary>
+		/// Returns the number of display lines from the caret to the bottom line the view shows.
+		/// </summary>
+		internal static int GetLinesToBottom(EditorView view) {
+			int bottom = Math.Min(view.DisplayLines.Count, view.FirstVisibleDisplayLineIndex + view.PageLineCount) - 1;
+			return bottom - view.DisplayLines.IndexOf(view.Selection.EndOffset);
+		}
+	}
+
+	/// <summary>
+	/// Moves the caret to the bracket that matches the bracket next to it (CTRL+]): from before a bracket to before its
+	/// match, from after a bracket to after its match.
+	/// </summary>
+	public class MoveToMatchingBracketCommand : EditCommand {
+		/// <summary>
+		/// Moves the caret of a view to the matching bracket.
+		/// </summary>
+		public override void Execute(EditorView view) {
+			int bracket, match;
+			if (view.FindBracketPairAtCaret(out bracket, out match))
+				view.MoveCaretTo(match + view.Selection.EndOffset - bracket, false);
+		}
+	}
+
+	/// <summary>
+	/// Scrolls the view down by a line, keeping the caret in view (CTRL+DOWN).
+	/// </summary>
+	public class ScrollDownCommand : EditCommand {
+		/// <summary>
+		/// Scrolls a view down.
+		/// </summary>
+		public override void Execute(EditorView view) {
+			view.FirstVisibleDisplayLineIndex++;
+			if (view.DisplayLines.IndexOf(view.Selection.EndOffset) < view.FirstVisibleDisplayLineIndex)
+				view.MoveCaretByLines(1, false);
+		}
+	}
+
+	/// <summary>
+	/// Scrolls the view up by a line, keeping the caret in view (CTRL+UP).
+	/// </summary>
+	public class ScrollUpCommand : EditCommand {
+		/// <summary>
+		/// Scrolls a view up.
+		/// </summary>
+		public override void Execute(EditorView view) {
+			view.FirstVisibleDisplayLineIndex--;
+			if (view.DisplayLines.IndexOf(view.Selection.EndOffset) >= view.FirstVisibleDisplayLineIndex + view.PageLineCount)
+				view.MoveCaretByLines(-1, false);
+		}
+	}
+}

@@ -1,0 +1,403 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using QuaneniaSoftware.SyntaxEditor;
+using Xunit;
+
+namespace SyntaxEditor.Tests {
+
+	/// <summary>
+	/// The default key bindings, sent as keys through the control's own key handlers. Texts mark the caret with '|' and
+	/// the anchor of a selection with '['.
+	/// </summary>
+	public class CommandTests {
+
+		class KeyEditor : QuaneniaSoftware.SyntaxEditor.SyntaxEditor {
+			public KeyEditor(string marked) {
+				this.Size = new Size(400, 300);
+				this.CreateControl();
+				this.Set(marked);
+			}
+
+			public Selection Selection => this.SelectedView.Selection;
+
+			public void Set(string marked) {
+				string text = marked.Replace("|", "").Replace("[", "");
+				this.Document.Text = text;
+				int caret = marked.Replace("[", "").IndexOf('|');
+				int anchor = marked.Replace("|", "").IndexOf('[');
+				caret = (caret < 0) ? 0 : caret;
+				this.Selection.SelectRange((anchor < 0) ? caret : anchor, caret - ((anchor < 0) ? caret : anchor));
+			}
+
+			/// <summary>The document text with the selection marked.</summary>
+			public string Marked {
+				get {
+					string text = this.Document.GetText(LineTerminator.Newline);
+					int caret = this.Selection.EndOffset, anchor = this.Selection.StartOffset;
+					text = text.Insert(caret, "|");
+					return (anchor == caret) ? text : text.Insert(anchor + ((anchor > caret) ? 1 : 0), "[");
+				}
+			}
+
+			public void Press(params Keys[] keys) {
+				foreach (Keys key in keys)
+					this.OnKeyDown(new KeyEventArgs(key));
+			}
+
+			public void Type(string text) {
+				foreach (char ch in text)
+					this.OnKeyPress(new KeyPressEventArgs(ch));
+			}
+
+			public void Drag(IDataObject data, Point location, int keyState) {
+				Point screen = this.PointToScreen(location);
+				this.OnDragEnter(new DragEventArgs(data, keyState, screen.X, screen.Y, DragDropEffects.Copy | DragDropEffects.Move, DragDropEffects.None));
+				DragEventArgs e = new DragEventArgs(data, keyState, screen.X, screen.Y, DragDropEffects.Copy | DragDropEffects.Move, DragDropEffects.None);
+				this.OnDragOver(e);
+				this.OnDragDrop(new DragEventArgs(data, keyState, screen.X, screen.Y, DragDropEffects.Copy | DragDropEffects.Move, e.Effect));
+			}
+
+			public void Menu(Message message) {
+				this.WndProc(ref message);
+			}
+		}
+
+		static string Run(string marked, params Keys[] keys) {
+			using (KeyEditor editor = new KeyEditor(marked)) {
+				editor.Press(keys);
+				return editor.Marked;
+			}
+		}
+
+		const Keys Ctrl = Keys.Control, Shift = Keys.Shift, Alt = Keys.Alt;
+
+		[Theory]
+		[InlineData("a|b\n", Ctrl | Keys.Enter, "|\na\nb\n")]
+		[InlineData("  a|b", Ctrl | Keys.Enter, "  |\n  ab")]
+		[InlineData("  a|b\nc", Ctrl | Shift | Keys.Enter, "  ab\n  |\nc")]
+		[InlineData("a\nb|b\nc", Ctrl | Shift | Keys.L, "a\n|c")]
+		[InlineData("a\nb[b\nc|c", Ctrl | Shift | Keys.L, "a\n|")]
+		[InlineData("a |foo.bar", Ctrl | Keys.Delete, "a |.bar")]
+		[InlineData("a foo  |bar", Ctrl | Keys.Back, "a |bar")]
+		[InlineData("a|b", Keys.Tab, "a\t|b")]
+		[InlineData("[a\nb|\n", Keys.Tab, "[\ta\n\tb|\n")]
+		[InlineData("\ta\n  b\n|c", Shift | Keys.Tab | Keys.Up, "\ta\n  b\n|c")]
+		[InlineData("[\ta\n  b\nc|", Shift | Keys.Tab, "[a\nb\nc|")]
+		[InlineData("ab\t|c", Shift | Keys.Tab, "ab|c")]
+		[InlineData("x[ab|c", Ctrl | Shift | Keys.U, "x[AB|c")]
+		[InlineData("X|ABC", Ctrl | Keys.U, "Xa|BC")]
+		[InlineData("ab|cd", Ctrl | Keys.T, "acb|d")]
+		[InlineData("abc|\nd", Ctrl | Keys.T, "acb|\nd")]
+		[InlineData("one |two, three", Ctrl | Shift | Keys.T, "one three, two|")]
+		[InlineData("a1\nb|2\nc3", Ctrl | Alt | Shift | Keys.T, "a1\nc3\nb|2")]
+		public void EditKeysDoWhatTheirNamesSay(string marked, Keys key, string expected) {
+			Assert.Equal(expected, Run(marked, key));
+		}
+
+		[Theory]
+		[InlineData("foo.bar(1)  |baz", Ctrl | Keys.Left, "foo.bar(1)|  baz")]
+		[InlineData("foo.bar(1)|  baz", Ctrl | Keys.Left, "foo.bar(|1)  baz")]
+		[InlineData("foo.b|ar", Ctrl | Keys.Left, "foo.|bar")]
+		[InlineData("foo.b|ar", Ctrl | Keys.Right, "foo.bar|")]
+		[InlineData("fo|o.bar", Ctrl | Keys.Right, "foo|.bar")]
+		[InlineData("foo|  bar", Ctrl | Keys.Right, "foo  |bar")]
+		[InlineData("ab|\n  cd", Ctrl | Keys.Right, "ab\n|  cd")]
+		[InlineData("ab\n|cd", Ctrl | Keys.Left, "ab|\ncd")]
+		[InlineData("under_score9 x|", Ctrl | Keys.Left, "under_score9 |x")]
+		[InlineData("under_score9| x", Ctrl | Keys.Left, "|under_score9 x")]
+		public void WordMovesStopAtTheLanguagesWordBoundaries(string marked, Keys key, string expected) {
+			Assert.Equal(expected, Run(marked, key));
+		}
+
+		[Theory]
+		[InlineData("  ab|c", Keys.Home, "  |abc")]
+		[InlineData("  |abc", Keys.Home, "|  abc")]
+		[InlineData("a|bc\nd", Keys.End, "abc|\nd")]
+		[InlineData("a\nb|c", Ctrl | Keys.Home, "|a\nbc")]
+		[InlineData("a|\nbc", Ctrl | Keys.End, "a\nbc|")]
+		[InlineData("f|(a[0], (b))", Ctrl | Keys.OemCloseBrackets, "f(a[0], (b)|)")]
+		[InlineData("f(a[0], (b)|)", Ctrl | Keys.OemCloseBrackets, "f|(a[0], (b))")]
+		[InlineData("f(|a[0], (b))", Ctrl | Keys.OemCloseBrackets, "f(a[0], (b))|")]
+		[InlineData("f(a|b", Ctrl | Keys.OemCloseBrackets, "f(a|b")]
+		[InlineData("x|", Keys.Insert, "x|")]
+		public void MoveKeysDoWhatTheirNamesSay(string marked, Keys key, string expected) {
+			Assert.Equal(expected, Run(marked, key));
+		}
+
+		[Fact]
+		public void PageAndVisibleLineKeysMoveByTheLinesTheViewShows() {
+			using (KeyEditor editor = new KeyEditor("|" + String.Join("\n", new string[100]).Replace("\n", "x\n"))) {
+				int page = editor.SelectedView.PageLineCount;
+				Assert.InRange(page, 5, 30);
+				editor.Press(Keys.PageDown);
+				Assert.Equal(page, editor.Document.Lines.IndexOf(editor.Selection.EndOffset));
+				Assert.Equal(page, editor.SelectedView.FirstVisibleDisplayLineIndex);
+				editor.Press(Ctrl | Keys.PageDown);
+				Assert.Equal(2 * page - 1, editor.Document.Lines.IndexOf(editor.Selection.EndOffset));
+				editor.Press(Ctrl | Keys.PageUp, Ctrl | Keys.Up);
+				Assert.Equal(page - 1, editor.SelectedView.FirstVisibleDisplayLineIndex);
+				editor.Press(Ctrl | Keys.Down, Ctrl | Keys.Down);
+				Assert.Equal(page + 1, editor.SelectedView.FirstVisibleDisplayLineIndex);
+				Assert.Equal(page + 1, editor.Document.Lines.IndexOf(editor.Selection.EndOffset));
+				editor.Press(Shift | Keys.PageUp);
+				Assert.Equal(1, editor.Document.Lines.IndexOf(editor.Selection.EndOffset));
+				Assert.Equal(editor.Document.Lines[page + 1].StartOffset, editor.Selection.StartOffset);
+			}
+		}
+
+		[Theory]
+		[InlineData("ab|cd\nef", Shift | Keys.Right, "ab[c|d\nef")]
+		[InlineData("ab|cd\nef", Shift | Keys.Left, "a|b[cd\nef")]
+		[InlineData("ab|cd\nef", Shift | Keys.Down, "ab[cd\nef|")]
+		[InlineData("ab\nc|d", Shift | Keys.Up, "a|b\nc[d")]
+		[InlineData("foo |bar baz", Ctrl | Shift | Keys.Right, "foo [bar |baz")]
+		[InlineData("  a|b", Shift | Keys.Home, "  |a[b")]
+		[InlineData("a|b\nc", Shift | Keys.End, "a[b|\nc")]
+		[InlineData("a|b\nc", Ctrl | Shift | Keys.End, "a[b\nc|")]
+		[InlineData("a\nb|c", Ctrl | Shift | Keys.Home, "|a\nb[c")]
+		[InlineData("a|b\nc", Ctrl | Keys.A, "[ab\nc|")]
+		[InlineData("x fo|o.bar", Ctrl | Shift | Keys.W, "x [foo|.bar")]
+		[InlineData("a[bc|d", Keys.Escape, "abc|d")]
+		[InlineData("x|(a)y", Ctrl | Shift | Keys.OemCloseBrackets, "x[(a)|y")]
+		[InlineData("f(a, b|c)", Ctrl | Keys.Add, "f(a, [bc|)")]
+		[InlineData("f(a, [bc|)", Ctrl | Keys.Add, "f([a, bc|)")]
+		[InlineData("f([a, bc|)", Ctrl | Keys.Add, "f[(a, bc)|")]
+		[InlineData("f[(a, bc)|", Ctrl | Keys.Add, "[f(a, bc)|")]
+		public void SelectKeysDoWhatTheirNamesSay(string marked, Keys key, string expected) {
+			Assert.Equal(expected, Run(marked, key));
+		}
+
+		[Fact]
+		public void CodeBlockContractGoesBackThroughTheExpansions() {
+			Assert.Equal("f(a, b|c)", Run("f(a, b|c)", Ctrl | Keys.Add, Ctrl | Keys.Add, Ctrl | Keys.Subtract, Ctrl | Keys.Subtract));
+		}
+
+		[Fact]
+		public void BlockSelectionCoversColumnsAndItsEditsActOnEachLine() {
+			using (KeyEditor editor = new KeyEditor("ab|cd\nx\nefgh\nijkl")) {
+				editor.Press(Alt | Shift | Keys.Down, Alt | Shift | Keys.Down, Alt | Shift | Keys.Right);
+				Assert.Equal(SelectionModes.Block, editor.Selection.Mode);
+				Assert.Equal("\r\n\r\ng", editor.SelectedView.SelectedText);
+				editor.Press(Alt | Shift | Keys.Right);
+				Assert.Equal("cd\r\n\r\ngh", editor.SelectedView.SelectedText);
+				editor.Press(Ctrl | Shift | Keys.U);
+				Assert.Equal("abCD\nx\nefGH\nijkl", editor.Document.GetText(LineTerminator.Newline));
+				Assert.Equal("CD\r\n\r\nGH", editor.SelectedView.SelectedText);
+				editor.Press(Ctrl | Keys.C, Keys.Delete);
+				Assert.Equal("ab\nx\nef\nijkl", editor.Document.GetText(LineTerminator.Newline));
+				editor.Press(Ctrl | Keys.Z);
+				Assert.Equal("abCD\nx\nefGH\nijkl", editor.Document.GetText(LineTerminator.Newline));
+				// A block pastes as a block: each line at the caret's column on its own line, short lines padded
+				editor.Set("ab\nx\n|ef");
+				editor.Press(Keys.Up, Keys.Up, Keys.End, Ctrl | Keys.V);
+				Assert.Equal("abCD\nx GH\nef", editor.Document.GetText(LineTerminator.Newline));
+				editor.Set("a|b");
+				editor.Press(Alt | Shift | Keys.Right, Alt | Shift | Keys.Right);
+				editor.Type("X");
+				Assert.Equal("aX|", editor.Marked);
+			}
+		}
+
+		[Fact]
+		public void ClipboardKeysRoundTripTheText() {
+			using (KeyEditor editor = new KeyEditor("[one| two\nthree")) {
+				editor.Press(Ctrl | Keys.C);
+				Assert.Equal("one", Clipboard.GetText());
+				editor.Press(Ctrl | Keys.End, Ctrl | Keys.V);
+				Assert.Equal("one two\nthreeone|", editor.Marked);
+				editor.Press(Ctrl | Keys.Home, Shift | Keys.Right, Ctrl | Keys.X);
+				Assert.Equal("o", Clipboard.GetText());
+				Assert.Equal("|ne two\nthreeone", editor.Marked);
+				editor.Press(Ctrl | Keys.L);
+				Assert.Equal("ne two\r\n", Clipboard.GetText());
+				editor.Press(Keys.End, Shift | Keys.Insert);
+				Assert.Equal("threeonene two\n|", editor.Marked);
+				// Nothing selected: the caret's line is copied
+				editor.Press(Ctrl | Keys.Home, Ctrl | Keys.Insert);
+				Assert.Equal("threeonene two\r\n", Clipboard.GetText());
+			}
+		}
+
+		[Fact]
+		public void TypingIsUndoneAsOneStepAndRedoneAgain() {
+			using (KeyEditor editor = new KeyEditor("|")) {
+				editor.Type("abc");
+				editor.Press(Keys.Enter);
+				editor.Type("de");
+				editor.Press(Keys.Left);
+				editor.Type("x");
+				Assert.Equal("abc\ndx|e", editor.Marked);
+				editor.Press(Ctrl | Keys.Z);
+				Assert.Equal("abc\nd|e", editor.Marked);
+				editor.Press(Ctrl | Keys.Z);
+				Assert.Equal("abc\n|", editor.Marked);
+				editor.Press(Ctrl | Keys.Z, Ctrl | Keys.Z);
+				Assert.Equal("|", editor.Marked);
+				editor.Press(Ctrl | Keys.Y, Ctrl | Shift | Keys.Z);
+				Assert.Equal("abc\n", editor.Document.GetText(LineTerminator.Newline));
+			}
+		}
+
+		[Theory]
+		[InlineData(DragDropEffects.Move, 0, "world hello |")]
+		[InlineData(DragDropEffects.Copy, 8, "hello world hello |")]
+		public void DroppingDraggedTextMovesItOrCopiesItWithControl(DragDropEffects effect, int keyState, string expected) {
+			using (KeyEditor editor = new KeyEditor("[hello |world")) {
+				Type dragType = typeof(Document).Assembly.GetType("QuaneniaSoftware.SyntaxEditor.DragDataObject");
+				object dragData = Activator.CreateInstance(dragType, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null,
+					new object[] { editor.Document.Guid, editor.Selection.EditPositionRange, editor.Selection.TextRange }, null);
+				DataObject data = new DataObject(DataFormats.UnicodeText, "hello ");
+				data.SetData(dragType.FullName, false, dragData);
+				editor.Drag(data, editor.SelectedView.GetCharacterBounds(new EditPosition(0, 11)).Location + new Size(1, 1), keyState);
+				Assert.Equal(expected, editor.Marked.Replace("[", ""));
+				Assert.Equal(effect == DragDropEffects.Move ? 1 : 1, editor.Document.UndoRedo.CanUndo ? 1 : 0);
+			}
+		}
+
+		[Fact]
+		public void TextDroppedFromElsewhereIsInsertedAfterThePasteDragDropEvent() {
+			using (KeyEditor editor = new KeyEditor("ab|")) {
+				editor.PasteDragDrop += delegate(object sender, PasteDragDropEventArgs e) { if (e.Text != null) e.Text = e.Text.ToUpper(); };
+				editor.Drag(new DataObject(DataFormats.UnicodeText, "xy"), editor.SelectedView.GetCharacterBounds(new EditPosition(0, 1)).Location, 0);
+				Assert.Equal("aXY|b", editor.Marked);
+			}
+		}
+
+		[Theory]
+		[InlineData(Keys.Delete)]
+		[InlineData(Keys.Back)]
+		[InlineData(Ctrl | Keys.X)]
+		[InlineData(Ctrl | Keys.V)]
+		[InlineData(Ctrl | Keys.L)]
+		[InlineData(Keys.Tab)]
+		[InlineData(Ctrl | Keys.T)]
+		[InlineData(Ctrl | Keys.U)]
+		[InlineData(Ctrl | Shift | Keys.L)]
+		[InlineData(Ctrl | Keys.Enter)]
+		[InlineData(Ctrl | Keys.Z)]
+		public void ReadOnlyTextRefusesEveryEdit(Keys key) {
+			using (KeyEditor editor = new KeyEditor("a[bc|d")) {
+				editor.Type("!");
+				Clipboard.SetText("pasted");
+				editor.Document.ReadOnly = true;
+				editor.Press(key);
+				editor.Type("x");
+				Assert.Equal("a!d", editor.Document.GetText(LineTerminator.Newline));
+			}
+		}
+
+		[Fact]
+		public void KeyEventsSeeAndMaySwapOrCancelTheCommand() {
+			using (KeyEditor editor = new KeyEditor("ab|")) {
+				string seen = "";
+				editor.KeyTyping += delegate(object sender, KeyTypingEventArgs e) {
+					if (e.KeyChar == 'q')
+						e.Cancel = true;
+					else if (e.KeyData == Keys.Back)
+						e.Command = new QuaneniaSoftware.SyntaxEditor.Commands.SelectAllCommand();
+				};
+				editor.KeyTyped += delegate(object sender, KeyTypedEventArgs e) { seen += e.Command.GetType().Name + " "; };
+				editor.Type("qz");
+				editor.Press(Keys.Back);
+				Assert.Equal("[abz|", editor.Marked);
+				Assert.Equal("TypingCommand SelectAllCommand ", seen);
+			}
+		}
+
+		[Fact]
+		public void InsertTogglesOverwriteModeAndTypingThenReplaces() {
+			using (KeyEditor editor = new KeyEditor("|abc")) {
+				int changes = 0;
+				editor.OverwriteModeChanged += delegate { changes++; };
+				editor.Press(Keys.Insert);
+				editor.Type("XY");
+				editor.Press(Keys.Insert);
+				editor.Type("Z");
+				Assert.Equal("XYZ|c", editor.Marked);
+				Assert.Equal(2, changes);
+			}
+		}
+
+		[Fact]
+		public void SmartIndentAndSelectionChangedFollowTheKeys() {
+			using (KeyEditor editor = new KeyEditor("\tif|")) {
+				int selectionChanges = 0;
+				editor.IndentType = IndentType.Smart;
+				editor.SmartIndent += delegate(object sender, SmartIndentEventArgs e) { e.IndentAmount++; };
+				editor.SelectionChanged += delegate { selectionChanges++; };
+				editor.Press(Keys.Enter);
+				Assert.Equal("\tif\n\t\t|", editor.Marked);
+				editor.Press(Keys.Home);
+				Assert.Equal(2, selectionChanges);
+			}
+		}
+
+		[Fact]
+		public void IncrementalSearchSelectsMatchesAsCharactersAreTyped() {
+			using (KeyEditor editor = new KeyEditor("|Abc abd\nabd ab")) {
+				string events = "";
+				editor.IncrementalSearch += delegate(object sender, IncrementalSearchEventArgs e) { events += (e.Active ? "" : "end ") + e.FindText + (e.Found ? " " : "? "); };
+				editor.Press(Ctrl | Keys.I);
+				editor.Type("ab");
+				Assert.Equal("[Ab|c abd\nabd ab", editor.Marked);
+				editor.Type("d");
+				Assert.Equal("Abc [abd|\nabd ab", editor.Marked);
+				editor.Press(Ctrl | Keys.I);
+				Assert.Equal("Abc abd\n[abd| ab", editor.Marked);
+				editor.Press(Ctrl | Keys.I, Ctrl | Shift | Keys.I);
+				Assert.Equal("Abc |abd[\nabd ab", editor.Marked);
+				editor.Press(Keys.Back);
+				editor.Type("x");
+				editor.Press(Keys.Escape, Keys.Right);
+				Assert.Equal(" a? ab ab abd abd abd abd ab abx? end abx abd|\nabd ab", (events + editor.Marked).Replace("Abc ", ""));
+			}
+		}
+
+		[Fact]
+		public void MacroRecordingPlaysBackTheRecordedKeys() {
+			using (KeyEditor editor = new KeyEditor("|a\nb\nc")) {
+				int stateChanges = 0;
+				editor.MacroRecordingStateChanged += delegate { stateChanges++; };
+				editor.MacroRecording.Record();
+				editor.Press(Keys.Home);
+				editor.Type("-");
+				editor.MacroRecording.Pause();
+				editor.Press(Keys.Down);
+				editor.MacroRecording.Resume();
+				editor.MacroRecording.Stop();
+				editor.MacroRecording.Play();
+				Assert.Equal("-a\n-|b\nc", editor.Marked);
+				Assert.Equal(4, stateChanges);
+			}
+		}
+
+		[Fact]
+		public void RaiseCommandRunsEditCommandsUnlessForwarded() {
+			using (KeyEditor editor = new KeyEditor("a|b")) {
+				Assert.True(editor.RaiseCommand(new QuaneniaSoftware.SyntaxEditor.Commands.MoveToLineEndCommand()));
+				Assert.Equal("ab|", editor.Marked);
+			}
+		}
+
+		[Fact]
+		public void ContextMenuOffersTheEditsTheSelectionAllows() {
+			using (KeyEditor editor = new KeyEditor("a[b|c")) {
+				editor.Type("x");
+				ContextMenu menu = editor.GetDefaultContextMenu();
+				Assert.Equal(new[] { true, false, true, true, true }, new[] { menu.MenuItems[0].Enabled, menu.MenuItems[1].Enabled, menu.MenuItems[3].Enabled, menu.MenuItems[4].Enabled, menu.MenuItems[6].Enabled });
+				menu.MenuItems[0].PerformClick();
+				Assert.Equal("abc", editor.Document.GetText(LineTerminator.Newline));
+				editor.Document.ReadOnly = true;
+				menu = editor.GetDefaultContextMenu();
+				Assert.False(menu.MenuItems[3].Enabled || menu.MenuItems[0].Enabled || menu.MenuItems[6].Enabled);
+				// WM_CONTEXTMENU raises ContextMenuRequested; with the default menu off nothing is shown
+				bool requested = false;
+				editor.DefaultContextMenuEnabled = false;
+				editor.ContextMenuRequested += delegate { requested = true; };
+				editor.Menu(Message.Create(editor.Handle, 0x007B, editor.Handle, new IntPtr(-1)));
+				Assert.True(requested);
+			}
+		}
+	}
+}
