@@ -268,6 +268,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				horizontalScrollBar.Bounds = new Rectangle(content.Left, content.Bottom, content.Width, bounds.Bottom - content.Bottom);
 				horizontalScrollBar.Visible = showHorizontalScrollBar;
 				if (vertical) {
+					// A document that shrank may leave the top line past the last one the view can scroll to
+					firstVisibleDisplayLineIndex = Math.Min(firstVisibleDisplayLineIndex, this.VerticalScrollBarMaximum);
 					int visible = this.VisibleDisplayLineCount;
 					verticalScrollBar.LargeChange = visible;
 					verticalScrollBar.Maximum = this.VerticalScrollBarMaximum + visible - 1;
@@ -831,8 +833,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			Font font = resolver.Font;
 			int textTop = y + (lineHeight - font.Height) / 2;
 			using (SolidBrush brush = new SolidBrush(resolver.ForeColor)) {
-				// A run of a monospaced font is drawn in pieces between tabs; otherwise each character goes to its own column
-				bool whole = !syntaxEditor.VariableWidthFont;
+				// A run is drawn in pieces between tabs when the font allows; otherwise each character goes to its own column
+				bool whole = syntaxEditor.RenderingCache.DrawsWholeRuns;
 				int pieceStart = start;
 				int pieceColumn = column;
 				for (int offset = start; offset < end; offset++) {
