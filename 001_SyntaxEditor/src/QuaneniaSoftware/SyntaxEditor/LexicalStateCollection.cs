@@ -17,6 +17,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <returns>The index of the state.</returns>
 		public int Add(ILexicalState lexicalState) => this.List.Add(lexicalState);
 
+		/// <summary>
+		/// Returns whether the list holds a lexical state.
+		/// </summary>
+		/// <param name="lexicalState">The state to look for.</param>
+		public bool Contains(ILexicalState lexicalState) => this.List.Contains(lexicalState);
+
 		/// <summary>Gets the lexical state at the specified index.</summary>
 		public ILexicalState this[int index] => (ILexicalState)this.List[index];
 
