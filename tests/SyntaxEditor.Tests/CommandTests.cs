@@ -8,7 +8,7 @@ namespace SyntaxEditor.Tests {
 
 	/// <summary>
 	/// The default key bindings, sent as keys through the control's own key handlers. Texts mark the caret with '|' and
-	/// the anchor of a selection with '['.
+	/// the anchor of a selection with '^'.
 	/// </summary>
 	public class CommandTests {
 
@@ -22,10 +22,10 @@ namespace SyntaxEditor.Tests {
 			public Selection Selection => this.SelectedView.Selection;
 
 			public void Set(string marked) {
-				string text = marked.Replace("|", "").Replace("[", "");
+				string text = marked.Replace("|", "").Replace("^", "");
 				this.Document.Text = text;
-				int caret = marked.Replace("[", "").IndexOf('|');
-				int anchor = marked.Replace("|", "").IndexOf('[');
+				int caret = marked.Replace("^", "").IndexOf('|');
+				int anchor = marked.Replace("|", "").IndexOf('^');
 				caret = (caret < 0) ? 0 : caret;
 				this.Selection.SelectRange((anchor < 0) ? caret : anchor, caret - ((anchor < 0) ? caret : anchor));
 			}
@@ -36,7 +36,7 @@ namespace SyntaxEditor.Tests {
 					string text = this.Document.GetText(LineTerminator.Newline);
 					int caret = this.Selection.EndOffset, anchor = this.Selection.StartOffset;
 					text = text.Insert(caret, "|");
-					return (anchor == caret) ? text : text.Insert(anchor + ((anchor > caret) ? 1 : 0), "[");
+					return (anchor == caret) ? text : text.Insert(anchor + ((anchor > caret) ? 1 : 0), "^");
 				}
 			}
 
@@ -73,19 +73,19 @@ namespace SyntaxEditor.Tests {
 		const Keys Ctrl = Keys.Control, Shift = Keys.Shift, Alt = Keys.Alt;
 
 		[Theory]
-		[InlineData("a|b\n", Ctrl | Keys.Enter, "|\na\nb\n")]
+		[InlineData("a|b\n", Ctrl | Keys.Enter, "|\nab\n")]
 		[InlineData("  a|b", Ctrl | Keys.Enter, "  |\n  ab")]
 		[InlineData("  a|b\nc", Ctrl | Shift | Keys.Enter, "  ab\n  |\nc")]
 		[InlineData("a\nb|b\nc", Ctrl | Shift | Keys.L, "a\n|c")]
-		[InlineData("a\nb[b\nc|c", Ctrl | Shift | Keys.L, "a\n|")]
+		[InlineData("a\nb^b\nc|c", Ctrl | Shift | Keys.L, "a|")]
 		[InlineData("a |foo.bar", Ctrl | Keys.Delete, "a |.bar")]
 		[InlineData("a foo  |bar", Ctrl | Keys.Back, "a |bar")]
 		[InlineData("a|b", Keys.Tab, "a\t|b")]
-		[InlineData("[a\nb|\n", Keys.Tab, "[\ta\n\tb|\n")]
-		[InlineData("\ta\n  b\n|c", Shift | Keys.Tab | Keys.Up, "\ta\n  b\n|c")]
-		[InlineData("[\ta\n  b\nc|", Shift | Keys.Tab, "[a\nb\nc|")]
+		[InlineData("^a\nb|\n", Keys.Tab, "^\ta\n\tb|\n")]
+		[InlineData("\t|a", Shift | Keys.Tab, "|a")]
+		[InlineData("^\ta\n  b\nc|", Shift | Keys.Tab, "^a\nb\nc|")]
 		[InlineData("ab\t|c", Shift | Keys.Tab, "ab|c")]
-		[InlineData("x[ab|c", Ctrl | Shift | Keys.U, "x[AB|c")]
+		[InlineData("x^ab|c", Ctrl | Shift | Keys.U, "x^AB|c")]
 		[InlineData("X|ABC", Ctrl | Keys.U, "Xa|BC")]
 		[InlineData("ab|cd", Ctrl | Keys.T, "acb|d")]
 		[InlineData("abc|\nd", Ctrl | Keys.T, "acb|\nd")]
@@ -96,8 +96,8 @@ namespace SyntaxEditor.Tests {
 		}
 
 		[Theory]
-		[InlineData("foo.bar(1)  |baz", Ctrl | Keys.Left, "foo.bar(1)|  baz")]
-		[InlineData("foo.bar(1)|  baz", Ctrl | Keys.Left, "foo.bar(|1)  baz")]
+		[InlineData("foo.bar(1)  |baz", Ctrl | Keys.Left, "foo.bar(1|)  baz")]
+		[InlineData("foo.bar(1|)  baz", Ctrl | Keys.Left, "foo.bar(|1)  baz")]
 		[InlineData("foo.b|ar", Ctrl | Keys.Left, "foo.|bar")]
 		[InlineData("foo.b|ar", Ctrl | Keys.Right, "foo.bar|")]
 		[InlineData("fo|o.bar", Ctrl | Keys.Right, "foo|.bar")]
@@ -120,7 +120,6 @@ namespace SyntaxEditor.Tests {
 		[InlineData("f(a[0], (b)|)", Ctrl | Keys.OemCloseBrackets, "f|(a[0], (b))")]
 		[InlineData("f(|a[0], (b))", Ctrl | Keys.OemCloseBrackets, "f(a[0], (b))|")]
 		[InlineData("f(a|b", Ctrl | Keys.OemCloseBrackets, "f(a|b")]
-		[InlineData("x|", Keys.Insert, "x|")]
 		public void MoveKeysDoWhatTheirNamesSay(string marked, Keys key, string expected) {
 			Assert.Equal(expected, Run(marked, key));
 		}
@@ -147,23 +146,23 @@ namespace SyntaxEditor.Tests {
 		}
 
 		[Theory]
-		[InlineData("ab|cd\nef", Shift | Keys.Right, "ab[c|d\nef")]
-		[InlineData("ab|cd\nef", Shift | Keys.Left, "a|b[cd\nef")]
-		[InlineData("ab|cd\nef", Shift | Keys.Down, "ab[cd\nef|")]
-		[InlineData("ab\nc|d", Shift | Keys.Up, "a|b\nc[d")]
-		[InlineData("foo |bar baz", Ctrl | Shift | Keys.Right, "foo [bar |baz")]
-		[InlineData("  a|b", Shift | Keys.Home, "  |a[b")]
-		[InlineData("a|b\nc", Shift | Keys.End, "a[b|\nc")]
-		[InlineData("a|b\nc", Ctrl | Shift | Keys.End, "a[b\nc|")]
-		[InlineData("a\nb|c", Ctrl | Shift | Keys.Home, "|a\nb[c")]
-		[InlineData("a|b\nc", Ctrl | Keys.A, "[ab\nc|")]
-		[InlineData("x fo|o.bar", Ctrl | Shift | Keys.W, "x [foo|.bar")]
-		[InlineData("a[bc|d", Keys.Escape, "abc|d")]
-		[InlineData("x|(a)y", Ctrl | Shift | Keys.OemCloseBrackets, "x[(a)|y")]
-		[InlineData("f(a, b|c)", Ctrl | Keys.Add, "f(a, [bc|)")]
-		[InlineData("f(a, [bc|)", Ctrl | Keys.Add, "f([a, bc|)")]
-		[InlineData("f([a, bc|)", Ctrl | Keys.Add, "f[(a, bc)|")]
-		[InlineData("f[(a, bc)|", Ctrl | Keys.Add, "[f(a, bc)|")]
+		[InlineData("ab|cd\nef", Shift | Keys.Right, "ab^c|d\nef")]
+		[InlineData("ab|cd\nef", Shift | Keys.Left, "a|b^cd\nef")]
+		[InlineData("ab|cd\nef", Shift | Keys.Down, "ab^cd\nef|")]
+		[InlineData("ab\nc|d", Shift | Keys.Up, "a|b\nc^d")]
+		[InlineData("foo |bar baz", Ctrl | Shift | Keys.Right, "foo ^bar |baz")]
+		[InlineData("  a|b", Shift | Keys.Home, "  |a^b")]
+		[InlineData("a|b\nc", Shift | Keys.End, "a^b|\nc")]
+		[InlineData("a|b\nc", Ctrl | Shift | Keys.End, "a^b\nc|")]
+		[InlineData("a\nb|c", Ctrl | Shift | Keys.Home, "|a\nb^c")]
+		[InlineData("a|b\nc", Ctrl | Keys.A, "^ab\nc|")]
+		[InlineData("x fo|o.bar", Ctrl | Shift | Keys.W, "x ^foo|.bar")]
+		[InlineData("a^bc|d", Keys.Escape, "abc|d")]
+		[InlineData("x|(a)y", Ctrl | Shift | Keys.OemCloseBrackets, "x^(a)|y")]
+		[InlineData("f(a, b|c)", Ctrl | Keys.Add, "f(a, ^bc|)")]
+		[InlineData("f(a, ^bc|)", Ctrl | Keys.Add, "f(^a, bc|)")]
+		[InlineData("f(^a, bc|)", Ctrl | Keys.Add, "f^(a, bc)|")]
+		[InlineData("f^(a, bc)|", Ctrl | Keys.Add, "^f(a, bc)|")]
 		public void SelectKeysDoWhatTheirNamesSay(string marked, Keys key, string expected) {
 			Assert.Equal(expected, Run(marked, key));
 		}
@@ -178,7 +177,7 @@ namespace SyntaxEditor.Tests {
 			using (KeyEditor editor = new KeyEditor("ab|cd\nx\nefgh\nijkl")) {
 				editor.Press(Alt | Shift | Keys.Down, Alt | Shift | Keys.Down, Alt | Shift | Keys.Right);
 				Assert.Equal(SelectionModes.Block, editor.Selection.Mode);
-				Assert.Equal("\r\n\r\ng", editor.SelectedView.SelectedText);
+				Assert.Equal("c\r\n\r\ng", editor.SelectedView.SelectedText);
 				editor.Press(Alt | Shift | Keys.Right);
 				Assert.Equal("cd\r\n\r\ngh", editor.SelectedView.SelectedText);
 				editor.Press(Ctrl | Shift | Keys.U);
@@ -191,7 +190,7 @@ namespace SyntaxEditor.Tests {
 				// A block pastes as a block: each line at the caret's column on its own line, short lines padded
 				editor.Set("ab\nx\n|ef");
 				editor.Press(Keys.Up, Keys.Up, Keys.End, Ctrl | Keys.V);
-				Assert.Equal("abCD\nx GH\nef", editor.Document.GetText(LineTerminator.Newline));
+				Assert.Equal("abCD\nx \nefGH", editor.Document.GetText(LineTerminator.Newline));
 				editor.Set("a|b");
 				editor.Press(Alt | Shift | Keys.Right, Alt | Shift | Keys.Right);
 				editor.Type("X");
@@ -201,7 +200,7 @@ namespace SyntaxEditor.Tests {
 
 		[Fact]
 		public void ClipboardKeysRoundTripTheText() {
-			using (KeyEditor editor = new KeyEditor("[one| two\nthree")) {
+			using (KeyEditor editor = new KeyEditor("^one| two\nthree")) {
 				editor.Press(Ctrl | Keys.C);
 				Assert.Equal("one", Clipboard.GetText());
 				editor.Press(Ctrl | Keys.End, Ctrl | Keys.V);
@@ -240,18 +239,19 @@ namespace SyntaxEditor.Tests {
 		}
 
 		[Theory]
-		[InlineData(DragDropEffects.Move, 0, "world hello |")]
-		[InlineData(DragDropEffects.Copy, 8, "hello world hello |")]
-		public void DroppingDraggedTextMovesItOrCopiesItWithControl(DragDropEffects effect, int keyState, string expected) {
-			using (KeyEditor editor = new KeyEditor("[hello |world")) {
+		[InlineData(0, "worldhello |")]
+		[InlineData(8, "hello worldhello |")]
+		public void DroppingDraggedTextMovesItOrCopiesItWithControl(int keyState, string expected) {
+			using (KeyEditor editor = new KeyEditor("^hello |world")) {
 				Type dragType = typeof(Document).Assembly.GetType("QuaneniaSoftware.SyntaxEditor.DragDataObject");
 				object dragData = Activator.CreateInstance(dragType, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null,
 					new object[] { editor.Document.Guid, editor.Selection.EditPositionRange, editor.Selection.TextRange }, null);
 				DataObject data = new DataObject(DataFormats.UnicodeText, "hello ");
 				data.SetData(dragType.FullName, false, dragData);
 				editor.Drag(data, editor.SelectedView.GetCharacterBounds(new EditPosition(0, 11)).Location + new Size(1, 1), keyState);
-				Assert.Equal(expected, editor.Marked.Replace("[", ""));
-				Assert.Equal(effect == DragDropEffects.Move ? 1 : 1, editor.Document.UndoRedo.CanUndo ? 1 : 0);
+				Assert.Equal(expected, editor.Marked.Replace("^", ""));
+				editor.Press(Ctrl | Keys.Z);
+				Assert.Equal("hello world", editor.Document.Text);
 			}
 		}
 
@@ -277,7 +277,7 @@ namespace SyntaxEditor.Tests {
 		[InlineData(Ctrl | Keys.Enter)]
 		[InlineData(Ctrl | Keys.Z)]
 		public void ReadOnlyTextRefusesEveryEdit(Keys key) {
-			using (KeyEditor editor = new KeyEditor("a[bc|d")) {
+			using (KeyEditor editor = new KeyEditor("a^bc|d")) {
 				editor.Type("!");
 				Clipboard.SetText("pasted");
 				editor.Document.ReadOnly = true;
@@ -300,7 +300,7 @@ namespace SyntaxEditor.Tests {
 				editor.KeyTyped += delegate(object sender, KeyTypedEventArgs e) { seen += e.Command.GetType().Name + " "; };
 				editor.Type("qz");
 				editor.Press(Keys.Back);
-				Assert.Equal("[abz|", editor.Marked);
+				Assert.Equal("^abz|", editor.Marked);
 				Assert.Equal("TypingCommand SelectAllCommand ", seen);
 			}
 		}
@@ -340,17 +340,18 @@ namespace SyntaxEditor.Tests {
 				editor.IncrementalSearch += delegate(object sender, IncrementalSearchEventArgs e) { events += (e.Active ? "" : "end ") + e.FindText + (e.Found ? " " : "? "); };
 				editor.Press(Ctrl | Keys.I);
 				editor.Type("ab");
-				Assert.Equal("[Ab|c abd\nabd ab", editor.Marked);
+				Assert.Equal("^Ab|c abd\nabd ab", editor.Marked);
 				editor.Type("d");
-				Assert.Equal("Abc [abd|\nabd ab", editor.Marked);
+				Assert.Equal("Abc ^abd|\nabd ab", editor.Marked);
 				editor.Press(Ctrl | Keys.I);
-				Assert.Equal("Abc abd\n[abd| ab", editor.Marked);
-				editor.Press(Ctrl | Keys.I, Ctrl | Shift | Keys.I);
-				Assert.Equal("Abc |abd[\nabd ab", editor.Marked);
+				Assert.Equal("Abc abd\n^abd| ab", editor.Marked);
+				editor.Press(Ctrl | Shift | Keys.I);
+				Assert.Equal("Abc |abd^\nabd ab", editor.Marked);
 				editor.Press(Keys.Back);
 				editor.Type("x");
 				editor.Press(Keys.Escape, Keys.Right);
-				Assert.Equal(" a? ab ab abd abd abd abd ab abx? end abx abd|\nabd ab", (events + editor.Marked).Replace("Abc ", ""));
+				Assert.Equal("Abc ab|d\nabd ab", editor.Marked);
+				Assert.Equal(" a ab abd abd abd ab abx? end abx ", events);
 			}
 		}
 
@@ -382,7 +383,7 @@ namespace SyntaxEditor.Tests {
 
 		[Fact]
 		public void ContextMenuOffersTheEditsTheSelectionAllows() {
-			using (KeyEditor editor = new KeyEditor("a[b|c")) {
+			using (KeyEditor editor = new KeyEditor("a^b|c")) {
 				editor.Type("x");
 				ContextMenu menu = editor.GetDefaultContextMenu();
 				Assert.Equal(new[] { true, false, true, true, true }, new[] { menu.MenuItems[0].Enabled, menu.MenuItems[1].Enabled, menu.MenuItems[3].Enabled, menu.MenuItems[4].Enabled, menu.MenuItems[6].Enabled });

@@ -654,13 +654,21 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			TextRange range = textRange.NormalizedTextRange;
 			string text = document.GetSubstring(range.FirstOffset, range.AbsoluteLength, LineTerminator.Newline);
 			int offset = this.PositionToOffset(position);
+			bool done;
 			if (move) {
-				if (!document.DeleteText(DocumentModificationType.DragAndDrop, range.FirstOffset, range.AbsoluteLength, DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly))
-					return;
+				// A move is one edit of the text from the drop position to the far end of the dragged text, so one undo step
+				int start = Math.Min(offset, range.FirstOffset);
+				int end = Math.Max(offset, range.LastOffset);
+				string moved = (offset < range.FirstOffset) ? text + document.GetSubstring(offset, range.FirstOffset - offset, LineTerminator.Newline)
+					: document.GetSubstring(range.LastOffset, offset - range.LastOffset, LineTerminator.Newline) + text;
+				done = (offset <= range.FirstOffset) || (offset >= range.LastOffset);
+				done = done && document.ReplaceText(DocumentModificationType.DragAndDrop, start, end - start, moved, DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly);
 				if (offset >= range.LastOffset)
 					offset -= range.AbsoluteLength;
 			}
-			if (document.InsertText(DocumentModificationType.DragAndDrop, offset, text, DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly))
+			else
+				done = document.InsertText(DocumentModificationType.DragAndDrop, offset, text, DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly);
+			if (done)
 				selection.SelectRange(reselect ? offset : offset + text.Length, reselect ? text.Length : 0);
 		}
 

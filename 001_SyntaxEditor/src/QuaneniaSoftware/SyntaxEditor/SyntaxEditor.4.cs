@@ -476,7 +476,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					this.focusedView.IsDropSite = false;
 
 				QuaneniaSoftware.WinUICore.HitTestResult result = (QuaneniaSoftware.WinUICore.HitTestResult)((IUIElement)this).HitTest(new PointHitTestParameters(position));
-				this.focusedView = (EditorView)result.Element;
+				this.focusedView = result.Element as EditorView;
 
 				// Determine whether a valid drop site
 				if (this.focusedView != null)
