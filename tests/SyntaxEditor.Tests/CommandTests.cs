@@ -306,6 +306,33 @@ namespace SyntaxEditor.Tests {
 		}
 
 		[Fact]
+		public void TypedTriggerCharactersPerformAutoReplaceAndActivateKeyPressTriggers() {
+			using (KeyEditor editor = new KeyEditor("|")) {
+				editor.Document.LoadLanguageFromXml(new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes(
+					@"<SyntaxLanguage Key=""T"" LanguageDefinitionVersion=""4.0"" xmlns=""http://QuaneniaSoftware/SyntaxEditor/4.0/LanguageDefinition""><States><State Key=""S""/></States></SyntaxLanguage>")), 0);
+				ILexicalState state = editor.Document.Tokens[0].LexicalState;
+				AutoReplaceTrigger autoReplace = new AutoReplaceTrigger("Space", new CharClass(' '));
+				KeyPressTrigger keyPress = new KeyPressTrigger("Dot", false, '.');
+				autoReplace.ValidLexicalStates.Add(state);
+				keyPress.ValidLexicalStates.Add(state);
+				editor.Document.Language.Triggers.Add(autoReplace);
+				editor.Document.Language.Triggers.Add(keyPress);
+				editor.AutoReplace.Add(new AutoReplaceEntry("teh", "the"));
+				editor.AutoReplace.Add(new AutoReplaceEntry("(c)", "\u00a9"));
+				string seen = "";
+				editor.TriggerActivated += delegate(object sender, TriggerEventArgs e) { seen += e.Trigger.Key + " "; };
+				editor.AutoReplacePerforming += delegate(object sender, AutoReplaceEventArgs e) { e.CancelKeyPress = (e.AutoReplaceEntry.FindText == "(c)"); };
+				editor.AutoReplacePerformed += delegate(object sender, AutoReplaceEventArgs e) { seen += e.AutoReplaceEntry.ReplaceText + " "; };
+				editor.Type("teh x. tehx (c) teh");
+				Assert.Equal("the x. tehx \u00a9teh|", editor.Marked);
+				Assert.Equal("Space the Dot Space \u00a9 ", seen);
+				// The replacement is an undo step of its own
+				editor.Press(Ctrl | Keys.Z, Ctrl | Keys.Z);
+				Assert.Equal("the x. tehx (c)", editor.Document.Text);
+			}
+		}
+
+		[Fact]
 		public void InsertTogglesOverwriteModeAndTypingThenReplaces() {
 			using (KeyEditor editor = new KeyEditor("|abc")) {
 				int changes = 0;
