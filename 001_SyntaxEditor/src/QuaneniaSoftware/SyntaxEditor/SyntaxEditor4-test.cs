@@ -131,6 +131,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			// Initialize the default field values
 			acceptsTab = true;
 			allowDrag = true;
+			// Text dragged from this or another view is dropped through the OnDrag* overrides, which run only for a drop target
+			AllowDrop = true;
 			autoReplaceEnabled = true;
 			bracketHighlightingInclusive = false;
 			bracketHighlightingVisible = false;
