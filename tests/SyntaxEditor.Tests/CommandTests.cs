@@ -383,6 +383,22 @@ namespace SyntaxEditor.Tests {
 		}
 
 		[Fact]
+		public void IntelliPromptKeysCompleteTheWordAndShowParameterInfo() {
+			using (KeyEditor editor = new KeyEditor("x ga|")) {
+				editor.Press(Ctrl | Keys.Space);
+				Assert.Equal("x ga|", editor.Marked);
+				editor.IntelliPrompt.MemberList.AddRange(new[] { new IntelliPromptMemberListItem("Gamma", 0), new IntelliPromptMemberListItem("Beta", 0) });
+				editor.Press(Ctrl | Keys.Space);
+				Assert.Equal("x Gamma|", editor.Marked);
+				editor.Press(Ctrl | Shift | Keys.Space);
+				Assert.False(editor.IntelliPrompt.ParameterInfo.Visible);
+				editor.IntelliPrompt.ParameterInfo.Info.Add("Gamma(int a)");
+				editor.Press(Ctrl | Shift | Keys.Space);
+				Assert.True(editor.IntelliPrompt.ParameterInfo.Visible);
+			}
+		}
+
+		[Fact]
 		public void MacroRecordingPlaysBackTheRecordedKeys() {
 			using (KeyEditor editor = new KeyEditor("|a\nb\nc")) {
 				int stateChanges = 0;
