@@ -656,6 +656,15 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			string text = document.GetSubstring(range.FirstOffset, range.AbsoluteLength, LineTerminator.Newline);
 			int offset = this.PositionToOffset(position);
 			bool done;
+			if ((block) && (sourceView != null) && (sourceView.Selection.Mode == SelectionModes.Block)) {
+				// A block goes in as a block at the drop position's column, after a move has taken it out of its lines
+				text = sourceView.GetBlockText();
+				if ((move) && (!sourceView.ReplaceBlock(DocumentModificationType.DragAndDrop, string.Empty, null, DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly)))
+					return;
+				selection.StartEditPosition = position;
+				this.InsertBlock(text);
+				return;
+			}
 			if (move) {
 				// A move is one edit of the text from the drop position to the far end of the dragged text, so one undo step
 				int start = Math.Min(offset, range.FirstOffset);

@@ -26,26 +26,33 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 	}
 
 	/// <summary>
-	/// Extends the selection one character left (SHIFT+LEFT).
+	/// Extends the selection one character left (SHIFT+LEFT), to the line above only if
+	/// <see cref="SyntaxEditor.MoveCaretToPreviousLineAtLineStart"/> is set.
 	/// </summary>
 	public class SelectLeftCommand : EditCommand {
 		/// <summary>
 		/// Selects left in a view.
 		/// </summary>
 		public override void Execute(EditorView view) {
-			view.MoveCaretTo(view.Selection.EndOffset - 1, true);
+			int offset = view.Selection.EndOffset;
+			if ((offset > 0) && ((view.SyntaxEditor.MoveCaretToPreviousLineAtLineStart) || (view.SyntaxEditor.Document[offset - 1] != '\n')))
+				view.MoveCaretTo(offset - 1, true);
 		}
 	}
 
 	/// <summary>
-	/// Extends the selection one character right (SHIFT+RIGHT).
+	/// Extends the selection one character right (SHIFT+RIGHT), to the line below only if
+	/// <see cref="SyntaxEditor.MoveCaretToNextLineAtLineEnd"/> is set.
 	/// </summary>
 	public class SelectRightCommand : EditCommand {
 		/// <summary>
 		/// Selects right in a view.
 		/// </summary>
 		public override void Execute(EditorView view) {
-			view.MoveCaretTo(view.Selection.EndOffset + 1, true);
+			int offset = view.Selection.EndOffset;
+			Document document = view.SyntaxEditor.Document;
+			if ((offset < document.Length) && ((view.SyntaxEditor.MoveCaretToNextLineAtLineEnd) || (document[offset] != '\n')))
+				view.MoveCaretTo(offset + 1, true);
 		}
 	}
 
