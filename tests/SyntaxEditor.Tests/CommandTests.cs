@@ -6,10 +6,16 @@ using Xunit;
 
 namespace SyntaxEditor.Tests {
 
+	/// <summary>Runs the command tests apart from the other tests: Mono's clipboard round trip through the X server stalls
+	/// while other threads drive their own windows.</summary>
+	[CollectionDefinition("Commands", DisableParallelization = true)]
+	public class CommandsCollection {}
+
 	/// <summary>
 	/// The default key bindings, sent as keys through the control's own key handlers. Texts mark the caret with '|' and
 	/// the anchor of a selection with '^'.
 	/// </summary>
+	[Collection("Commands")]
 	public class CommandTests {
 
 		class KeyEditor : QuaneniaSoftware.SyntaxEditor.SyntaxEditor {
