@@ -144,7 +144,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Gets the selected text, with CR LF line terminators.
 		/// </summary>
 		public string SelectedText {
-			get { return syntaxEditor.Document.GetSubstring(selection.FirstOffset, selection.Length); }
+			get { return (selection.Mode == SelectionModes.Block) ? this.GetBlockText() : syntaxEditor.Document.GetSubstring(selection.FirstOffset, selection.Length); }
 		}
 
 		/// <summary>
@@ -561,6 +561,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		/// <returns>Whether the document changed.</returns>
 		public bool ReplaceSelectedText(DocumentModificationType type, string text, DocumentModificationOptions options) {
+			if (selection.Mode == SelectionModes.Block)
+				return this.ReplaceBlock(type, text, null, options);
 			return syntaxEditor.Document.ReplaceText(type, selection.FirstOffset, selection.Length, text, options, new WeakReference(this));
 		}
 
@@ -615,6 +617,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				data.SetData(DataFormats.Html, true, document.GetSubstringAsStyledHtml(selection.FirstOffset, selection.Length, syntaxEditor.Font));
 			if (syntaxEditor.CutCopyDragWithRtf)
 				data.SetData(DataFormats.Rtf, true, document.GetSubstringAsRtf(syntaxEditor.Font, selection.FirstOffset, selection.Length, LineTerminator.CarriageReturnNewline));
+			if (selection.Mode == SelectionModes.Block)
+				data.SetData(typeof(BlockSelectionMarker).FullName, false, new BlockSelectionMarker(false, true));
 			data.SetData(DataFormats.UnicodeText, true, this.SelectedText);
 			data.SetData(DataFormats.Text, true, this.SelectedText);
 			CutCopyDragEventArgs e = new CutCopyDragEventArgs(source, data);
@@ -631,7 +635,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				return;
 			PasteDragDropEventArgs e = new PasteDragDropEventArgs(PasteDragDropSource.Paste, null, Clipboard.GetText());
 			syntaxEditor.OnPasteDragDrop(e);
-			if (e.Text != null)
+			if ((e.Text != null) && (Clipboard.GetDataObject().GetDataPresent(typeof(BlockSelectionMarker).FullName)))
+				this.InsertBlock(e.Text);
+			else if (e.Text != null)
 				this.ReplaceSelectedText(DocumentModificationType.Typing, e.Text, DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly);
 		}
 
@@ -649,13 +655,30 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			TextRange range = textRange.NormalizedTextRange;
 			string text = document.GetSubstring(range.FirstOffset, range.AbsoluteLength, LineTerminator.Newline);
 			int offset = this.PositionToOffset(position);
-			if (move) {
-				if (!document.DeleteText(DocumentModificationType.DragAndDrop, range.FirstOffset, range.AbsoluteLength, DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly))
+			bool done;
+			if ((block) && (sourceView != null) && (sourceView.Selection.Mode == SelectionModes.Block)) {
+				// A block goes in as a block at the drop position's column, after a move has taken it out of its lines
+				text = sourceView.GetBlockText();
+				if ((move) && (!sourceView.ReplaceBlock(DocumentModificationType.DragAndDrop, string.Empty, null, DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly)))
 					return;
+				selection.StartEditPosition = position;
+				this.InsertBlock(text);
+				return;
+			}
+			if (move) {
+				// A move is one edit of the text from the drop position to the far end of the dragged text, so one undo step
+				int start = Math.Min(offset, range.FirstOffset);
+				int end = Math.Max(offset, range.LastOffset);
+				string moved = (offset < range.FirstOffset) ? text + document.GetSubstring(offset, range.FirstOffset - offset, LineTerminator.Newline)
+					: document.GetSubstring(range.LastOffset, offset - range.LastOffset, LineTerminator.Newline) + text;
+				done = (offset <= range.FirstOffset) || (offset >= range.LastOffset);
+				done = done && document.ReplaceText(DocumentModificationType.DragAndDrop, start, end - start, moved, DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly);
 				if (offset >= range.LastOffset)
 					offset -= range.AbsoluteLength;
 			}
-			if (document.InsertText(DocumentModificationType.DragAndDrop, offset, text, DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly))
+			else
+				done = document.InsertText(DocumentModificationType.DragAndDrop, offset, text, DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly);
+			if (done)
 				selection.SelectRange(reselect ? offset : offset + text.Length, reselect ? text.Length : 0);
 		}
 
@@ -778,7 +801,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			StringBuilder text = document.GetCoreTextBuffer();
 
 			// The selection, with one more character when it runs on past the line end
-			if ((!selection.IsZeroLength) && ((hasFocus) || (!syntaxEditor.HideSelection)) && (selection.FirstOffset <= end) && (selection.LastOffset > start)) {
+			if ((selection.Mode == SelectionModes.Block) && ((hasFocus) || (!syntaxEditor.HideSelection)))
+				this.PaintBlockSelection(g, renderer, index, y, lineHeight);
+			else if ((!selection.IsZeroLength) && ((hasFocus) || (!syntaxEditor.HideSelection)) && (selection.FirstOffset <= end) && (selection.LastOffset > start)) {
 				int first = Math.Max(start, selection.FirstOffset);
 				int right = this.GetX(this.GetColumn(index, Math.Min(end, selection.LastOffset))) + ((selection.LastOffset > end) ? (int)this.CharacterWidth : 0);
 				int left = this.GetX(this.GetColumn(index, first));
