@@ -86,7 +86,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				brush.CenterColor = UIColor.FromMix(ControlPaint.Light(backColor), Color.White, 0.7f).ToColor();
 				brush.SurroundColors = new Color[]{UIColor.FromMix(backColor, Color.White, 0.2f).ToColor()};
 				brush.CenterPoint = new System.Drawing.Point(ellipseBounds.X + ellipseBounds.Width / 3, ellipseBounds.Y + ellipseBounds.Height / 3);
-				e.Graphics.FillRectangle(brush, ellipseBounds);
+				e.Graphics.FillEllipse(brush, ellipseBounds);
 				brush.Dispose();
 				graphicsPath.Dispose();
 			}

@@ -14,6 +14,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		private int maxColumnCount;
 		private bool isValid;
 		private Document document;
+		private bool forPrinting;
 
 		/// <summary>
 		/// Initializes a new instance of the <c>DisplayLineCollection</c> class.
@@ -22,6 +23,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="forPrinting">Whether the lines are laid out for printing rather than for a view.</param>
 		internal DisplayLineCollection(SyntaxEditor syntaxEditor, bool forPrinting) {
 			this.syntaxEditor = syntaxEditor;
+			this.forPrinting = forPrinting;
 		}
 
 		/// <summary>
@@ -94,19 +96,99 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		/// <summary>
-		/// Lays the display lines out again from the document lines.
+		/// Lays the display lines out again from the document lines: the lines inside collapsed outlining nodes are left out
+		/// (except when printing), and with word wrap a line longer than the wrap width is broken into several display lines.
 		/// </summary>
 		internal void Rebuild() {
 			document = syntaxEditor.Document;
 			startOffsets.Clear();
 			endOffsets.Clear();
 			maxColumnCount = 0;
-			foreach (DocumentLine line in document.Lines) {
-				startOffsets.Add(line.StartOffset);
-				endOffsets.Add(line.EndOffset);
-				maxColumnCount = Math.Max(maxColumnCount, EditorView.GetColumn(document, line.StartOffset, line.EndOffset));
+			DocumentLineCollection lines = document.Lines;
+			List<int> hidden = new List<int>();
+			if (!forPrinting)
+				this.AddCollapsedLines(document.Outlining.RootNode, hidden);
+			WordWrapType wrapType = forPrinting ? WordWrapType.Word : syntaxEditor.WordWrap;
+			int characterWidth = syntaxEditor.RenderingCache.CharacterWidth;
+			int maxColumns = (wrapType == WordWrapType.None) ? int.MaxValue : Math.Max(1, (int)Math.Ceiling((double)wrapWidth / characterWidth));
+			int hiddenIndex = 0;
+			for (int lineIndex = 0; lineIndex < lines.Count; lineIndex++) {
+				while ((hiddenIndex < hidden.Count) && (hidden[hiddenIndex + 1] < lineIndex))
+					hiddenIndex += 2;
+				if ((hiddenIndex < hidden.Count) && (lineIndex >= hidden[hiddenIndex])) {
+					lineIndex = hidden[hiddenIndex + 1];
+					continue;
+				}
+				DocumentLine line = lines[lineIndex];
+				int start = line.StartOffset;
+				do {
+					int end = this.FindLineBreak(start, line.EndOffset, maxColumns, wrapType);
+					startOffsets.Add(start);
+					endOffsets.Add(end);
+					maxColumnCount = Math.Max(maxColumnCount, EditorView.GetColumn(document, start, end));
+					start = end;
+				} while (start < line.EndOffset);
 			}
 			isValid = true;
+		}
+
+		/// <summary>
+		/// Adds the first and last index of the document lines that each collapsed node hides: those after the line where
+		/// it starts, through the line of its last character.
+		/// </summary>
+		private void AddCollapsedLines(OutliningNode parentNode, List<int> hidden) {
+			foreach (OutliningNode node in parentNode) {
+				if (node.Expanded) {
+					this.AddCollapsedLines(node, hidden);
+					continue;
+				}
+				int first = document.Lines.IndexOf(node.StartOffset) + 1;
+				int last = document.Lines.IndexOf(Math.Max(node.StartOffset, node.EndOffset - 1));
+				if (last >= first) {
+					hidden.Add(first);
+					hidden.Add(last);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Returns where the display line that starts at an offset ends: at the line end, or before the first character that
+		/// does not fit in the wrap width, moved back to the start of its word or token as the wrap type asks.
+		/// </summary>
+		private int FindLineBreak(int start, int lineEnd, int maxColumns, WordWrapType wrapType) {
+			System.Text.StringBuilder text = document.GetCoreTextBuffer();
+			int tabSize = document.TabSize;
+			int column = 0;
+			for (int offset = start; offset < lineEnd; offset++) {
+				column = (text[offset] == '\t') ? (column / tabSize + 1) * tabSize : column + 1;
+				if ((column <= maxColumns) || (offset == start))
+					continue;
+				int breakOffset = offset;
+				if (wrapType == WordWrapType.Word) {
+					while ((breakOffset > start) && (!char.IsWhiteSpace(text[breakOffset - 1])))
+						breakOffset--;
+				}
+				else if (wrapType == WordWrapType.Token) {
+					IToken token = document.Tokens.GetTokenAtOffset(offset);
+					breakOffset = (token != null) ? token.StartOffset : start;
+				}
+				return (breakOffset > start) ? breakOffset : offset;
+			}
+			return lineEnd;
+		}
+
+		/// <summary>
+		/// Returns whether a display line ends in a soft line break, so that the next display line continues its document line.
+		/// </summary>
+		internal bool EndsWithSoftBreak(int index) {
+			return (index + 1 < this.Count) && (startOffsets[index + 1] == endOffsets[index]);
+		}
+
+		/// <summary>
+		/// Returns whether a display line is the first of its document line.
+		/// </summary>
+		internal bool StartsDocumentLine(int index) {
+			return (index == 0) || (!this.EndsWithSoftBreak(index - 1));
 		}
 
 		private void EnsureValid() {

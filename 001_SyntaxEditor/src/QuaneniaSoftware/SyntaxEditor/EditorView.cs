@@ -15,7 +15,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 	/// vertical scroll bar on the right and the horizontal one below. Text is laid out in columns of the editor's character
 	/// width, with tabs up to the next tab stop of the document.
 	/// </remarks>
-	public class EditorView : IUIElement, IDisposable {
+	public partial class EditorView : IUIElement, IDisposable {
 		private const int TextPadding = 2;
 
 		private SyntaxEditor syntaxEditor;
@@ -52,6 +52,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			verticalScrollBar = syntaxEditor.GetScrollBar(position, Orientation.Vertical);
 			horizontalScrollBar.ValueChanged += new EventHandler(this.OnScrollBarValueChanged);
 			verticalScrollBar.ValueChanged += new EventHandler(this.OnScrollBarValueChanged);
+			verticalScrollBar.Scroll += new ScrollEventHandler(this.OnVerticalScrollBarScroll);
 		}
 
 		#region Properties
@@ -195,13 +196,6 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			get { return this.GetAreaBounds(4); }
 		}
 
-		/// <summary>
-		/// Gets the bounds of the word wrap margin right of the text area, which is empty until word wrap draws its glyphs there.
-		/// </summary>
-		public Rectangle WordWrapMarginBounds {
-			get { return Rectangle.Empty; }
-		}
-
 		private Rectangle ContentBounds {
 			get {
 				return new Rectangle(bounds.Left, bounds.Top,
@@ -263,9 +257,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				showVerticalScrollBar = this.IsScrollBarShown(Orientation.Vertical, displayLines.Count > this.VisibleDisplayLineCount);
 				showHorizontalScrollBar = this.IsScrollBarShown(Orientation.Horizontal, textWidth > this.TextAreaBounds.Width);
 				Rectangle content = this.ContentBounds;
-				verticalScrollBar.Bounds = new Rectangle(content.Right, content.Top, bounds.Right - content.Right, content.Height);
+				verticalScrollBar.Bounds = this.ArrangeButtonLinks(new Rectangle(content.Right, content.Top, bounds.Right - content.Right, content.Height), Orientation.Vertical);
 				verticalScrollBar.Visible = showVerticalScrollBar;
-				horizontalScrollBar.Bounds = new Rectangle(content.Left, content.Bottom, content.Width, bounds.Bottom - content.Bottom);
+				horizontalScrollBar.Bounds = this.ArrangeButtonLinks(new Rectangle(content.Left, content.Bottom, content.Width, bounds.Bottom - content.Bottom), Orientation.Horizontal);
 				horizontalScrollBar.Visible = showHorizontalScrollBar;
 				if (vertical) {
 					// A document that shrank may leave the top line past the last one the view can scroll to
@@ -387,7 +381,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			for (int index = 0; index < area; index++)
 				left += this.GetMarginWidth(index);
 			left = Math.Min(left, content.Right);
-			int width = (area < 4) ? Math.Min(this.GetMarginWidth(area), content.Right - left) : content.Right - left;
+			int right = ((area == 4) && (!this.WordWrapMarginBounds.IsEmpty)) ? this.WordWrapMarginBounds.Left : content.Right;
+			int width = (area < 4) ? Math.Min(this.GetMarginWidth(area), content.Right - left) : right - left;
 			return new Rectangle(left, content.Top, width, content.Height);
 		}
 
@@ -662,6 +657,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Repaints the view after the document text changed.
 		/// </summary>
 		public void OnDocumentModified(DocumentModificationEventArgs e) {
+			bracketHighlighting.Update();
 			this.InvalidateArea(bounds);
 			selection.UpdateCaret(false);
 		}
@@ -671,6 +667,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		internal void OnSelectionChanged() {
 			preferredX = -1;
+			bracketHighlighting.Update();
 			this.InvalidateArea(bounds);
 			selection.UpdateCaret(false);
 			if (this == syntaxEditor.SelectedView)
@@ -729,11 +726,15 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				if ((y + lineHeight <= e.ClipRectangle.Top) || (y >= e.ClipRectangle.Bottom))
 					continue;
 				this.PaintMargins(g, renderer, index, y, lineHeight);
+				this.PaintMarginAdornments(e, index, y, lineHeight);
 				Region clip = g.Clip;
 				g.IntersectClip(textArea);
+				this.PaintLineBackground(g, index, y, lineHeight);
 				this.PaintLine(g, renderer, textBackColor, index, y, lineHeight);
+				this.PaintLineAdornments(g, index, y, lineHeight);
 				g.Clip = clip;
 			}
+			this.PaintViewAdornments(e);
 
 			Caret caret = syntaxEditor.Caret;
 			if ((caret.IsPainted) && ((this == syntaxEditor.SelectedView) || (isDropSite)) && (textArea.IntersectsWith(caret.Bounds)))
@@ -801,10 +802,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					else
 						runEnd = Math.Min(end, token.StartOffset);
 				}
-				if (runEnd > offset) {
-					resolver.Reset(style);
-					column = this.PaintRun(g, resolver, textBackColor, text, offset, runEnd, column, y, lineHeight);
-				}
+				if (runEnd > offset)
+					column = this.PaintIndicatedRun(g, resolver, style, textBackColor, text, offset, runEnd, column, y, lineHeight);
 				offset = Math.Max(offset, runEnd);
 			}
 		}
@@ -886,6 +885,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		PointHitTestResult IUIElement.HitTest(PointHitTestParameters hitTestParameters) {
 			if (((IUIElement)scrollBarBlock).Bounds.Contains(hitTestParameters.Point))
 				return new PointHitTestResult(scrollBarBlock);
+			if (this.GetButtonLinkAt(hitTestParameters.Point) != null)
+				return new PointHitTestResult(this.GetButtonLinkAt(hitTestParameters.Point));
 			return new PointHitTestResult(bounds.Contains(hitTestParameters.Point) ? this : null);
 		}
 
@@ -893,6 +894,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			syntaxEditor.SetSelectedView(this);
 			syntaxEditor.HandleViewMouseDown(new EditorViewMouseEventArgs(this, e));
 			mouseDownLocation = e.Location;
+			if (this.HandleFeatureMouseDown(e))
+				return;
 			bool inText = this.TextAreaBounds.Contains(e.Location);
 			bool inMargin = (this.SelectionMarginBounds.Contains(e.Location)) || (this.LineNumberMarginBounds.Contains(e.Location));
 			if ((!inText) && (!inMargin))
@@ -963,6 +966,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public void Dispose() {
 			horizontalScrollBar.ValueChanged -= new EventHandler(this.OnScrollBarValueChanged);
 			verticalScrollBar.ValueChanged -= new EventHandler(this.OnScrollBarValueChanged);
+			verticalScrollBar.Scroll -= new ScrollEventHandler(this.OnVerticalScrollBarScroll);
 			horizontalScrollBar.Visible = false;
 			verticalScrollBar.Visible = false;
 		}

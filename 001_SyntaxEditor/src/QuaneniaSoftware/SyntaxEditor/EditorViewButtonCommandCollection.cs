@@ -21,6 +21,49 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		/// <summary>
+		/// Gets the side of the scroll bars where the links appear.
+		/// </summary>
+		public Sides Side {
+			get { return side; }
+		}
+
+		/// <summary>
+		/// Gets the command at an index.
+		/// </summary>
+		public EditorViewButtonCommand this[int index] {
+			get { return (EditorViewButtonCommand)List[index]; }
+		}
+
+		/// <summary>
+		/// Adds a command.
+		/// </summary>
+		/// <returns>The index of the command.</returns>
+		public int Add(EditorViewButtonCommand command) {
+			return List.Add(command);
+		}
+
+		/// <summary>
+		/// Lays the links out again after a command was added.
+		/// </summary>
+		protected override void OnInsertComplete(int index, object value) {
+			syntaxEditor.ApplyRefreshAction(global::RefreshFlags.Layout);
+		}
+
+		/// <summary>
+		/// Lays the links out again after a command was removed.
+		/// </summary>
+		protected override void OnRemoveComplete(int index, object value) {
+			syntaxEditor.ApplyRefreshAction(global::RefreshFlags.Layout);
+		}
+
+		/// <summary>
+		/// Lays the links out again after the commands were cleared.
+		/// </summary>
+		protected override void OnClearComplete() {
+			syntaxEditor.ApplyRefreshAction(global::RefreshFlags.Layout);
+		}
+
+		/// <summary>
 		/// Releases the collection.
 		/// </summary>
 		public void Dispose() {

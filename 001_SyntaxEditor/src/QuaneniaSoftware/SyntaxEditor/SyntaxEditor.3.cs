@@ -443,6 +443,9 @@ namespace QuaneniaSoftware.SyntaxEditor
 				if ((this.RefreshFlags) && (editorView.UserMarginBounds.Contains(point)))
 					return new SyntaxEditorHitTestResult(SyntaxEditorHitTestTarget.UserMargin, editorView, editorView, point);
 
+				if (editorView.GetOutliningNodeAt(point) != null)
+					return new SyntaxEditorHitTestResult(SyntaxEditorHitTestTarget.SelectionMarginOutliningNodeIndicatorBox, editorView, editorView.GetOutliningNodeAt(point), point);
+
 				if (editorView.SelectionMarginBounds.Contains(point))
 					return new SyntaxEditorHitTestResult(SyntaxEditorHitTestTarget.SelectionMargin, editorView, editorView, point);
 		

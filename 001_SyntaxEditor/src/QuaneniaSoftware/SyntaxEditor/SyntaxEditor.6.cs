@@ -337,10 +337,13 @@ namespace QuaneniaSoftware.SyntaxEditor
 			if (HasViews) {
 				if (HasViewAt(EditorViewDefaults.BottomLeft))
 					ClearView(EditorViewDefaults.BottomLeft);
-				if (HasViewAt(EditorViewDefaults.TopLeft))
-					ClearView(EditorViewDefaults.TopLeft);
+				if (HasViewAt(EditorViewDefaults.TopRight))
+					ClearView(EditorViewDefaults.TopRight);
 				if (HasViewAt(EditorViewDefaults.BottomRight))
 					ClearView(EditorViewDefaults.BottomRight);
+				// With only the top left view left, there is no split any more
+				horizontalSplitTop = leftPaneWidth = 0;
+				zoomFactor = splitRatio = 0f;
 			} else {
 				this.AddEditorView(EditorViewDefaults.TopLeft);
 			}

@@ -219,9 +219,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			this.printConfiguration = new PrintSettings(this);
 
 			// Create user interface features
-			this.scrollBarBottomButtons = new EditorViewButtonCommandCollection(this, Sides.Left);
-			this.scrollBarLeftButtons = new EditorViewButtonCommandCollection(this, Sides.Right);
-			this.bottomLeftButtonCommands = new EditorViewButtonCommandCollection(this, Sides.Bottom);
+			this.scrollBarBottomButtons = new EditorViewButtonCommandCollection(this, Sides.Bottom);
+			this.scrollBarLeftButtons = new EditorViewButtonCommandCollection(this, Sides.Left);
+			this.bottomLeftButtonCommands = new EditorViewButtonCommandCollection(this, Sides.Right);
 			this.bottomRightButtonCommands = new EditorViewButtonCommandCollection(this, Sides.Top);
 
 			// Hook into these events internally
@@ -297,6 +297,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (A_1.Indicator is CodeSnippetIndicator) {
 				return;
 			}
+			this.Invalidate();
 			OnDocumentIndicatorAdded(A_1);
 		}
 
@@ -316,6 +317,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (A_1.Indicator is CodeSnippetIndicator) {
 				return;
 			}
+			this.Invalidate();
 			OnDocumentIndicatorRemoved(A_1);
 		}
 
@@ -323,6 +325,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (A_1.Indicator is CodeSnippetIndicator) {
 				return;
 			}
+			this.Invalidate();
 			OnDocumentIndicatorResized(A_1);
 		}
 

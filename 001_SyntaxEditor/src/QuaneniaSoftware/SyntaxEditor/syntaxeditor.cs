@@ -114,11 +114,11 @@ namespace QuaneniaSoftware.SyntaxEditor
 			if (this.isDraggingHorizontal)
 				this.selectedRange = new QuaneniaSoftware.Drawing.Range(bounds.Top - this.dragOrigin.Y + (int)System.Math.Ceiling((double)this.splitPosition/2), bounds.Bottom - this.dragOrigin.Y - this.minimumPaneHeight);
 			if (this.dragAllowsVertical)
-				this.selectedRange = new QuaneniaSoftware.Drawing.Range(bounds.Left - this.dragOrigin.X + (int)System.Math.Ceiling((double)this.splitPosition/2), bounds.Right - this.dragOrigin.X - this.minimumPaneHeight);
+				this.verticalDragRange = new QuaneniaSoftware.Drawing.Range(bounds.Left - this.dragOrigin.X + (int)System.Math.Ceiling((double)this.splitPosition/2), bounds.Right - this.dragOrigin.X - this.minimumPaneHeight);
 
-			// A drag starts only when the allowed range is non-empty. A control too small to hold
+			// A drag starts only when each allowed range is non-empty. A control too small to hold
 			// a minimum pane gives an empty range.
-			if (selectedRange.Min < this.selectedRange.Max)
+			if ((!horizontal || selectedRange.Min < this.selectedRange.Max) && (!vertical || verticalDragRange.Min < verticalDragRange.Max))
 				this.isResizingSplitter = true;
 			return this.isResizingSplitter;
 		}
@@ -142,7 +142,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					}
 					if (this.dragAllowsVertical) 
 					{
-						this.dragOffset = System.Math.Max(this.selectedRange.Min, System.Math.Min(this.selectedRange.Max, x - this.dragOrigin.X));
+						this.dragOffset = System.Math.Max(this.verticalDragRange.Min, System.Math.Min(this.verticalDragRange.Max, x - this.dragOrigin.X));
 						VerticalSplitPosition = PointToClient(new Point(this.dragOrigin.X, 0)).X + this.dragOffset;
 					}
 				}
@@ -517,7 +517,12 @@ namespace QuaneniaSoftware.SyntaxEditor
 					if ((flags & global::RefreshFlags.InvalidateViewLayout) == global::RefreshFlags.InvalidateViewLayout) 
 					{
 						foreach (EditorView view in Views)
+						{
+							// The display lines may have changed, so the scroll ranges and the caret follow them
+							view.UpdateScrollBars(true, true);
+							view.Selection.UpdateCaret(false);
 							view.InvalidateArea(view.Bounds);
+						}
 					}
 					break;
 			}
