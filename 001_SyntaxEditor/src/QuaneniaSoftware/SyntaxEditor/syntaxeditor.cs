@@ -516,9 +516,11 @@ namespace QuaneniaSoftware.SyntaxEditor
 					}
 					if ((flags & global::RefreshFlags.InvalidateViewLayout) == global::RefreshFlags.InvalidateViewLayout) 
 					{
+						// The views are placed again (at once, or when painting resumes), and as their display lines may
+						// have changed, their scroll ranges and carets follow
+						Invalidate(QuaneniaSoftware.WinUICore.InvalidationLevels.Content, QuaneniaSoftware.WinUICore.InvalidationTypes.Layout);
 						foreach (EditorView view in Views)
 						{
-							// The display lines may have changed, so the scroll ranges and the caret follow them
 							view.UpdateScrollBars(true, true);
 							view.Selection.UpdateCaret(false);
 							view.InvalidateArea(view.Bounds);
