@@ -29,6 +29,10 @@ namespace SyntaxEditor.Tests {
 				this.OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, location.X, location.Y, 0));
 			}
 
+			public void Type(char character) {
+				this.OnKeyPress(new KeyPressEventArgs(character));
+			}
+
 			public Bitmap Paint() {
 				Bitmap bitmap = new Bitmap(this.Width, this.Height);
 				this.DrawToBitmap(bitmap, new Rectangle(Point.Empty, this.Size));
@@ -195,6 +199,29 @@ namespace SyntaxEditor.Tests {
 
 				editor.HorizontalSplitPosition = 150;
 				Assert.Equal(SyntaxEditorHitTestTarget.HorizontalSplitter, editor.HitTest(new Point(100, 150)).Target);
+			}
+		}
+
+		[Theory]
+		// A click past a line end or below the last line puts the caret there only with virtual space; typing fills the gap
+		[InlineData(true, false, 0, 5, "ab   x\r\ncd")]
+		[InlineData(false, false, 0, 5, "abx\r\ncd")]
+		[InlineData(true, true, 3, 2, "ab\r\ncd\r\n\r\n  x")]
+		[InlineData(false, true, 3, 2, "ab\r\ncd\r\n\r\nx")]
+		[InlineData(false, false, 3, 2, "ab\r\ncdx")]
+		public void VirtualSpaceTakesTheCaretPastTheText(bool lineEnd, bool documentEnd, int line, int column, string expected) {
+			using (ViewEditor editor = new ViewEditor("ab\r\ncd")) {
+				editor.VirtualSpaceAtLineEndEnabled = lineEnd;
+				editor.VirtualSpaceAtDocumentEndEnabled = documentEnd;
+				EditorView view = editor.SelectedView;
+				int height = view.GetCharacterBounds(new EditPosition(0, 0)).Height;
+				Point location = new Point(view.SelectionMarginBounds.Right + 3 + (int)(column * editor.RenderingCache.ExactCharacterWidth), view.TextAreaBounds.Top + line * height + height / 2);
+				editor.Mouse(location, location);
+				editor.Release(location);
+				if (lineEnd || documentEnd)
+					Assert.Equal(new EditPosition(line, lineEnd ? column : 0), view.Selection.EndEditPosition);
+				editor.Type('x');
+				Assert.Equal(expected, editor.Document.Text);
 			}
 		}
 

@@ -22,6 +22,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		private ArrayList verticalButtonLinks = new ArrayList();
 		private ArrayList horizontalButtonLinks = new ArrayList();
 		private ToolTip scrollBarHint;
+		private EditPosition virtualCaret = EditPosition.Empty;
 
 		#region Bounds
 
@@ -365,7 +366,79 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				node.Expanded = !node.Expanded;
 				return true;
 			}
-			return false;
+			EditPosition position = this.GetVirtualPositionAt(e.Location);
+			if ((position.IsEmpty) || (e.Clicks != 1) || ((Control.ModifierKeys & Keys.Shift) == Keys.Shift))
+				return false;
+			selection.StartOffset = (position.Line >= syntaxEditor.Document.Lines.Count) ? syntaxEditor.Document.Length : this.PositionToOffset(position);
+			virtualCaret = position;
+			selection.UpdateCaret(false);
+			return true;
+		}
+
+		#endregion
+
+		#region Virtual space
+
+		/// <summary>
+		/// Gets the position of the caret when it lies in virtual space, past the end of its line or below the last line, or
+		/// <see cref="EditPosition.Empty"/>.
+		/// </summary>
+		internal EditPosition VirtualCaretPosition {
+			get {
+				if ((!virtualCaret.IsEmpty) && (virtualCaret.Line >= syntaxEditor.Document.Lines.Count ? syntaxEditor.VirtualSpaceAtDocumentEndEnabled : syntaxEditor.VirtualSpaceAtLineEndEnabled))
+					return virtualCaret;
+				return EditPosition.Empty;
+			}
+		}
+
+		/// <summary>
+		/// Returns the virtual space position under a location of the text area, past the end of a line when virtual space at
+		/// line ends is on, or below the last line when virtual space at the document end is on; otherwise
+		/// <see cref="EditPosition.Empty"/>.
+		/// </summary>
+		private EditPosition GetVirtualPositionAt(Point location) {
+			Rectangle textArea = this.TextAreaBounds;
+			if (!textArea.Contains(location))
+				return EditPosition.Empty;
+			int index = firstVisibleDisplayLineIndex + (location.Y - textArea.Top) / this.DisplayLineHeight;
+			int column = Math.Max(0, (int)Math.Round((location.X - this.TextLeft) / this.CharacterWidth));
+			DocumentLineCollection lines = syntaxEditor.Document.Lines;
+			if (index >= displayLines.Count) {
+				if (!syntaxEditor.VirtualSpaceAtDocumentEndEnabled)
+					return EditPosition.Empty;
+				return new EditPosition(lines.Count - 1 + index - displayLines.Count + 1, syntaxEditor.VirtualSpaceAtLineEndEnabled ? column : 0);
+			}
+			int end = displayLines.GetEndOffset(index);
+			int endColumn = this.GetColumn(index, end);
+			if ((!syntaxEditor.VirtualSpaceAtLineEndEnabled) || (displayLines.EndsWithSoftBreak(index)) || (column <= endColumn))
+				return EditPosition.Empty;
+			EditPosition position = this.OffsetToPosition(end);
+			return new EditPosition(position.Line, position.Character + column - endColumn);
+		}
+
+		/// <summary>
+		/// Returns how far a position lies in virtual space from the offset it is taken to: the columns past its line end, and
+		/// the lines past the document end.
+		/// </summary>
+		private Size GetVirtualExtent(EditPosition position, int index, int offset) {
+			DocumentLineCollection lines = syntaxEditor.Document.Lines;
+			if (position.Line >= lines.Count)
+				return new Size(position.Character - this.GetColumn(index, offset), position.Line - lines.Count + 1);
+			return new Size(Math.Max(0, position.Character - (offset - lines[Math.Max(0, position.Line)].StartOffset)), 0);
+		}
+
+		/// <summary>
+		/// Returns the text that fills the virtual space before the caret, so that text typed there lands where the caret is:
+		/// line breaks down to its line and spaces out to its column.
+		/// </summary>
+		internal string GetVirtualSpaceFill() {
+			EditPosition position = this.VirtualCaretPosition;
+			if ((position.IsEmpty) || (!selection.IsZeroLength))
+				return string.Empty;
+			DocumentLineCollection lines = syntaxEditor.Document.Lines;
+			if (position.Line >= lines.Count)
+				return new string('\n', position.Line - lines.Count + 1) + new string(' ', position.Character);
+			return new string(' ', Math.Max(0, position.Character - lines[position.Line].Length));
 		}
 
 		/// <summary>

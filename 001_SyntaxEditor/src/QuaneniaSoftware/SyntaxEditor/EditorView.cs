@@ -484,7 +484,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public Rectangle GetCharacterBounds(EditPosition position) {
 			int offset = this.PositionToOffset(position);
 			int index = displayLines.IndexOf(offset);
-			return new Rectangle(this.GetX(this.GetColumn(index, offset)), this.TextAreaBounds.Top + (index - firstVisibleDisplayLineIndex) * this.DisplayLineHeight,
+			Size extent = this.GetVirtualExtent(position, index, offset);
+			return new Rectangle(this.GetX(this.GetColumn(index, offset) + extent.Width), this.TextAreaBounds.Top + (index + extent.Height - firstVisibleDisplayLineIndex) * this.DisplayLineHeight,
 				(int)Math.Ceiling(this.CharacterWidth), this.DisplayLineHeight);
 		}
 
@@ -667,6 +668,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		internal void OnSelectionChanged() {
 			preferredX = -1;
+			virtualCaret = EditPosition.Empty;
 			bracketHighlighting.Update();
 			this.InvalidateArea(bounds);
 			selection.UpdateCaret(false);
@@ -967,6 +969,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			horizontalScrollBar.ValueChanged -= new EventHandler(this.OnScrollBarValueChanged);
 			verticalScrollBar.ValueChanged -= new EventHandler(this.OnScrollBarValueChanged);
 			verticalScrollBar.Scroll -= new ScrollEventHandler(this.OnVerticalScrollBarScroll);
+			if (scrollBarHint != null)
+				scrollBarHint.Dispose();
 			horizontalScrollBar.Visible = false;
 			verticalScrollBar.Visible = false;
 		}

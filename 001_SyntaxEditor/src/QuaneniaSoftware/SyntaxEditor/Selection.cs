@@ -104,10 +104,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		/// <summary>
-		/// Gets the position of the caret.
+		/// Gets the position of the caret, which may lie in virtual space.
 		/// </summary>
 		public EditPosition EndEditPosition {
-			get { return view.OffsetToPosition(endOffset); }
+			get { return view.VirtualCaretPosition.IsEmpty ? view.OffsetToPosition(endOffset) : view.VirtualCaretPosition; }
 		}
 
 		/// <summary>
