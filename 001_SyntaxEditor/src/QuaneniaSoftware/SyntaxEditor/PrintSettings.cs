@@ -12,7 +12,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class PrintSettings : IDisposable {
 		private SyntaxEditor syntaxEditor;
-		private PrintDocument printDocument = new PrintDocument();
+		private PrintDocument printDocument;
 		private DisplayLineCollection displayLines;
 		private float characterWidth;
 		private float lineHeight;
@@ -26,16 +26,22 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="syntaxEditor">The <see cref="SyntaxEditor"/> that prints.</param>
 		public PrintSettings(SyntaxEditor syntaxEditor) {
 			this.syntaxEditor = syntaxEditor;
-			printDocument.BeginPrint += new PrintEventHandler(this.OnBeginPrint);
-			printDocument.PrintPage += new PrintPageEventHandler(this.OnPrintPage);
 		}
 
 		/// <summary>
-		/// Gets the document the print, print preview and page setup dialogs use.
+		/// Gets the document the print, print preview and page setup dialogs use; it is made when first asked for, as making
+		/// one looks the printers up.
 		/// </summary>
 		[Browsable(false)]
 		public PrintDocument PrintDocument {
-			get { return printDocument; }
+			get {
+				if (printDocument == null) {
+					printDocument = new PrintDocument();
+					printDocument.BeginPrint += new PrintEventHandler(this.OnBeginPrint);
+					printDocument.PrintPage += new PrintPageEventHandler(this.OnPrintPage);
+				}
+				return printDocument;
+			}
 		}
 
 		/// <summary>
@@ -44,7 +50,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		[Browsable(false)]
 		public int TotalPageCount {
 			get {
-				PageSettings page = printDocument.DefaultPageSettings;
+				PageSettings page = this.PrintDocument.DefaultPageSettings;
 				Margins margins = page.Margins;
 				Size size = page.Landscape ? new Size(page.PaperSize.Height, page.PaperSize.Width) : new Size(page.PaperSize.Width, page.PaperSize.Height);
 				this.LayOut(Rectangle.FromLTRB(margins.Left, margins.Top, size.Width - margins.Right, size.Height - margins.Bottom));
@@ -138,7 +144,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Releases the print document.
 		/// </summary>
 		public void Dispose() {
-			printDocument.Dispose();
+			if (printDocument != null)
+				printDocument.Dispose();
 		}
 	}
 }
