@@ -142,25 +142,37 @@ namespace SyntaxEditor.Tests {
 			}
 		}
 
+		/// <summary>A line indicator whose glyph is a green square.</summary>
+		class MarkIndicator : LineIndicator {
+			public MarkIndicator() : base("Mark") {}
+			public override bool HasGlyph => true;
+			public override void DrawGlyph(PaintEventArgs e, Rectangle bounds) => e.Graphics.FillRectangle(Brushes.Lime, bounds.Left + 2, bounds.Top + 2, 8, 8);
+		}
+
 		[Fact]
-		public void ASpanIndicatorPaintsOverItsRangeAndItsGlyphInTheIndicatorMargin() {
-			using (ViewEditor editor = new ViewEditor("plain stop plain")) {
+		public void IndicatorsPaintOverTheirRangeAndTheirGlyphsInTheIndicatorMargin() {
+			using (ViewEditor editor = new ViewEditor("plain stop plain\r\nsecond")) {
 				SpanIndicatorLayer layer = new SpanIndicatorLayer("test", 1);
 				editor.Document.SpanIndicatorLayers.Add(layer);
 				List<Indicator> added = new List<Indicator>();
 				editor.DocumentIndicatorAdded += (s, e) => added.Add(e.Indicator);
 				BreakpointSpanIndicator breakpoint = new BreakpointSpanIndicator();
 				layer.Add(breakpoint, new TextRange(6, 10));
-				Assert.Same(breakpoint, Assert.Single(added));
+				MarkIndicator mark = new MarkIndicator();
+				editor.Document.LineIndicators.Add(mark, 1);
+				Assert.Equal(new Indicator[] { breakpoint, mark }, added);
 
 				EditorView view = editor.SelectedView;
 				Rectangle stop = Rectangle.Union(view.GetCharacterBounds(new EditPosition(0, 6)), view.GetCharacterBounds(new EditPosition(0, 9)));
 				Rectangle plain = Rectangle.Union(view.GetCharacterBounds(new EditPosition(0, 0)), view.GetCharacterBounds(new EditPosition(0, 4)));
 				Rectangle margin = new Rectangle(view.IndicatorMarginBounds.Left, stop.Top, view.IndicatorMarginBounds.Width, stop.Height);
+				Rectangle secondMargin = new Rectangle(margin.Left, margin.Bottom, margin.Width, margin.Height);
 				using (Bitmap bitmap = editor.Paint()) {
 					Assert.True(Count(bitmap, stop, c => (c.R > 100) && (c.G < 40) && (c.B < 40)) > stop.Width * stop.Height / 2);
 					Assert.Equal(0, Count(bitmap, plain, c => (c.R > 100) && (c.G < 40)));
 					Assert.True(Count(bitmap, margin, c => c.R > c.G + 60) > 10);
+					Assert.Equal(0, Count(bitmap, margin, c => c.G > c.R + 100));
+					Assert.True(Count(bitmap, secondMargin, c => c.G > c.R + 100) > 30);
 				}
 			}
 		}

@@ -342,10 +342,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		/// <summary>
-		/// Scrolls the caret into view at once.
+		/// Places the caret again, as the lines may have moved, and scrolls it into view at once.
 		/// </summary>
 		public void EnsureCaretVisibleNow() {
-			this.ScrollToCaret();
+			selection.UpdateCaret(true);
 		}
 
 		/// <summary>
