@@ -74,7 +74,13 @@ namespace SyntaxEditor.Tests {
 				EditorView topLeft = editor.SelectedView;
 				editor.HorizontalSplitPosition = 150;
 				editor.VerticalSplitPosition = 200;
+				// Removing other views leaves the selected view selected
+				EditorView bottomLeft = editor.Views.Cast<EditorView>().Single(v => v.Bounds.Location == new Point(0, 152));
+				bottomLeft.Focus();
+				editor.VerticalSplitPosition = 0;
+				Assert.Same(bottomLeft, editor.SelectedView);
 				editor.ResetViews();
+				Assert.Same(topLeft, editor.SelectedView);
 				Assert.Same(topLeft, Assert.Single(editor.Views.Cast<EditorView>()));
 				Assert.False(editor.HasHorizontalSplit || editor.HasVerticalSplit);
 				Assert.Equal(editor.ClientRectangle, topLeft.Bounds);

@@ -5,7 +5,6 @@ using System.Drawing.Drawing2D;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using QuaneniaSoftware.Drawing;
 using QuaneniaSoftware.WinUICore;
 
 namespace QuaneniaSoftware.SyntaxEditor {

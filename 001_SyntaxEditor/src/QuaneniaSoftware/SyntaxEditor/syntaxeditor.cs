@@ -35,12 +35,12 @@ namespace QuaneniaSoftware.SyntaxEditor
 					break;
 			}
 
-			// This runs while the view is still in Views. If it is the first view, the selection
-			// is cleared; otherwise selection moves to the first view.
-			if (Views.IndexOf(view) == 0) 
+			// This runs while the view is still in Views. Only a selected view hands the selection
+			// on, to the first view that stays; the last view leaves none selected.
+			if ((view == selectedView) && (Views.Count == 1)) 
 				selectedView = null;
-			else
-				SetSelectedView(Views[0]);
+			else if (view == selectedView)
+				SetSelectedView(Views[(Views.IndexOf(view) == 0) ? 1 : 0]);
 
 			Views.RemoveInternal(view);
 			view.Dispose();
