@@ -53,6 +53,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			verticalScrollBar = syntaxEditor.GetScrollBar(position, Orientation.Vertical);
 			horizontalScrollBar.ValueChanged += new EventHandler(this.OnScrollBarValueChanged);
 			verticalScrollBar.ValueChanged += new EventHandler(this.OnScrollBarValueChanged);
+			verticalScrollBar.Scroll += new ScrollEventHandler(this.OnVerticalScrollBarScroll);
 		}
 
 		#region Properties
@@ -196,13 +197,6 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			get { return this.GetAreaBounds(4); }
 		}
 
-		/// <summary>
-		/// Gets the bounds of the word wrap margin right of the text area, which is empty until word wrap draws its glyphs there.
-		/// </summary>
-		public Rectangle WordWrapMarginBounds {
-			get { return Rectangle.Empty; }
-		}
-
 		private Rectangle ContentBounds {
 			get {
 				return new Rectangle(bounds.Left, bounds.Top,
@@ -264,9 +258,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				showVerticalScrollBar = this.IsScrollBarShown(Orientation.Vertical, displayLines.Count > this.VisibleDisplayLineCount);
 				showHorizontalScrollBar = this.IsScrollBarShown(Orientation.Horizontal, textWidth > this.TextAreaBounds.Width);
 				Rectangle content = this.ContentBounds;
-				verticalScrollBar.Bounds = new Rectangle(content.Right, content.Top, bounds.Right - content.Right, content.Height);
+				verticalScrollBar.Bounds = this.ArrangeButtonLinks(new Rectangle(content.Right, content.Top, bounds.Right - content.Right, content.Height), Orientation.Vertical);
 				verticalScrollBar.Visible = showVerticalScrollBar;
-				horizontalScrollBar.Bounds = new Rectangle(content.Left, content.Bottom, content.Width, bounds.Bottom - content.Bottom);
+				horizontalScrollBar.Bounds = this.ArrangeButtonLinks(new Rectangle(content.Left, content.Bottom, content.Width, bounds.Bottom - content.Bottom), Orientation.Horizontal);
 				horizontalScrollBar.Visible = showHorizontalScrollBar;
 				if (vertical) {
 					// A document that shrank may leave the top line past the last one the view can scroll to
@@ -348,10 +342,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		/// <summary>
-		/// Scrolls the caret into view at once.
+		/// Places the caret again, as the lines may have moved, and scrolls it into view at once.
 		/// </summary>
 		public void EnsureCaretVisibleNow() {
-			this.ScrollToCaret();
+			selection.UpdateCaret(true);
 		}
 
 		/// <summary>
@@ -388,7 +382,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			for (int index = 0; index < area; index++)
 				left += this.GetMarginWidth(index);
 			left = Math.Min(left, content.Right);
-			int width = (area < 4) ? Math.Min(this.GetMarginWidth(area), content.Right - left) : content.Right - left;
+			int right = ((area == 4) && (!this.WordWrapMarginBounds.IsEmpty)) ? this.WordWrapMarginBounds.Left : content.Right;
+			int width = (area < 4) ? Math.Min(this.GetMarginWidth(area), content.Right - left) : right - left;
 			return new Rectangle(left, content.Top, width, content.Height);
 		}
 
@@ -490,7 +485,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public Rectangle GetCharacterBounds(EditPosition position) {
 			int offset = this.PositionToOffset(position);
 			int index = displayLines.IndexOf(offset);
-			return new Rectangle(this.GetX(this.GetColumn(index, offset)), this.TextAreaBounds.Top + (index - firstVisibleDisplayLineIndex) * this.DisplayLineHeight,
+			Size extent = this.GetVirtualExtent(position, index, offset);
+			return new Rectangle(this.GetX(this.GetColumn(index, offset) + extent.Width), this.TextAreaBounds.Top + (index + extent.Height - firstVisibleDisplayLineIndex) * this.DisplayLineHeight,
 				(int)Math.Ceiling(this.CharacterWidth), this.DisplayLineHeight);
 		}
 
@@ -686,6 +682,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Repaints the view after the document text changed.
 		/// </summary>
 		public void OnDocumentModified(DocumentModificationEventArgs e) {
+			bracketHighlighting.Update();
 			this.InvalidateArea(bounds);
 			selection.UpdateCaret(false);
 		}
@@ -695,6 +692,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		internal void OnSelectionChanged() {
 			preferredX = -1;
+			virtualCaret = EditPosition.Empty;
+			bracketHighlighting.Update();
 			this.InvalidateArea(bounds);
 			selection.UpdateCaret(false);
 			if (this == syntaxEditor.SelectedView)
@@ -750,20 +749,26 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			// The margins of each visible line, then its text, clipped to the text area
 			int lineHeight = this.DisplayLineHeight;
 			int lastIndex = Math.Min(displayLines.Count, firstVisibleDisplayLineIndex + (textArea.Height + lineHeight - 1) / lineHeight);
-			for (int index = firstVisibleDisplayLineIndex; index < lastIndex; index++)
+			for (int index = firstVisibleDisplayLineIndex; index < lastIndex; index++) {
 				this.PaintMargins(g, renderer, index, textArea.Top + (index - firstVisibleDisplayLineIndex) * lineHeight, lineHeight);
+				this.PaintMarginAdornments(e, index, textArea.Top + (index - firstVisibleDisplayLineIndex) * lineHeight, lineHeight);
+			}
 			GraphicsState state = g.Save();
 			g.IntersectClip(textArea);
 			for (int index = firstVisibleDisplayLineIndex; index < lastIndex; index++) {
 				int y = textArea.Top + (index - firstVisibleDisplayLineIndex) * lineHeight;
-				if ((y + lineHeight > e.ClipRectangle.Top) && (y < e.ClipRectangle.Bottom))
+				if ((y + lineHeight > e.ClipRectangle.Top) && (y < e.ClipRectangle.Bottom)) {
+					this.PaintLineBackground(g, index, y, lineHeight);
 					this.PaintLine(g, renderer, textBackColor, index, y, lineHeight);
+					this.PaintLineAdornments(g, index, y, lineHeight);
+				}
 			}
 
 			Caret caret = syntaxEditor.Caret;
 			if ((caret.IsPainted) && ((this == syntaxEditor.SelectedView) || (isDropSite)))
 				g.FillRectangle(SystemBrushes.WindowText, caret.Bounds);
 			g.Restore(state);
+			this.PaintViewAdornments(e);
 		}
 
 		private void PaintMargins(Graphics g, ISyntaxEditorRenderer renderer, int index, int y, int lineHeight) {
@@ -829,10 +834,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					else
 						runEnd = Math.Min(end, token.StartOffset);
 				}
-				if (runEnd > offset) {
-					resolver.Reset(style);
-					column = this.PaintRun(g, resolver, textBackColor, text, offset, runEnd, column, y, lineHeight);
-				}
+				if (runEnd > offset)
+					column = this.PaintIndicatedRun(g, resolver, style, textBackColor, text, offset, runEnd, column, y, lineHeight);
 				offset = Math.Max(offset, runEnd);
 			}
 		}
@@ -914,6 +917,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		PointHitTestResult IUIElement.HitTest(PointHitTestParameters hitTestParameters) {
 			if (((IUIElement)scrollBarBlock).Bounds.Contains(hitTestParameters.Point))
 				return new PointHitTestResult(scrollBarBlock);
+			if (this.GetButtonLinkAt(hitTestParameters.Point) != null)
+				return new PointHitTestResult(this.GetButtonLinkAt(hitTestParameters.Point));
 			return new PointHitTestResult(bounds.Contains(hitTestParameters.Point) ? this : null);
 		}
 
@@ -921,6 +926,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			syntaxEditor.SetSelectedView(this);
 			syntaxEditor.HandleViewMouseDown(new EditorViewMouseEventArgs(this, e));
 			mouseDownLocation = e.Location;
+			if (this.HandleFeatureMouseDown(e))
+				return;
 			bool inText = this.TextAreaBounds.Contains(e.Location);
 			bool inMargin = (this.SelectionMarginBounds.Contains(e.Location)) || (this.LineNumberMarginBounds.Contains(e.Location));
 			if ((!inText) && (!inMargin))
@@ -991,6 +998,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public void Dispose() {
 			horizontalScrollBar.ValueChanged -= new EventHandler(this.OnScrollBarValueChanged);
 			verticalScrollBar.ValueChanged -= new EventHandler(this.OnScrollBarValueChanged);
+			verticalScrollBar.Scroll -= new ScrollEventHandler(this.OnVerticalScrollBarScroll);
+			if (scrollBarHint != null)
+				scrollBarHint.Dispose();
 			horizontalScrollBar.Visible = false;
 			verticalScrollBar.Visible = false;
 		}

@@ -221,9 +221,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			this.printConfiguration = new PrintSettings(this);
 
 			// Create user interface features
-			this.scrollBarBottomButtons = new EditorViewButtonCommandCollection(this, Sides.Left);
-			this.scrollBarLeftButtons = new EditorViewButtonCommandCollection(this, Sides.Right);
-			this.bottomLeftButtonCommands = new EditorViewButtonCommandCollection(this, Sides.Bottom);
+			this.scrollBarBottomButtons = new EditorViewButtonCommandCollection(this, Sides.Bottom);
+			this.scrollBarLeftButtons = new EditorViewButtonCommandCollection(this, Sides.Left);
+			this.bottomLeftButtonCommands = new EditorViewButtonCommandCollection(this, Sides.Right);
 			this.bottomRightButtonCommands = new EditorViewButtonCommandCollection(this, Sides.Top);
 
 			// Hook into these events internally
@@ -299,6 +299,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (A_1.Indicator is CodeSnippetIndicator) {
 				return;
 			}
+			this.Invalidate();
 			OnDocumentIndicatorAdded(A_1);
 		}
 
@@ -318,6 +319,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (A_1.Indicator is CodeSnippetIndicator) {
 				return;
 			}
+			this.Invalidate();
 			OnDocumentIndicatorRemoved(A_1);
 		}
 
@@ -325,6 +327,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (A_1.Indicator is CodeSnippetIndicator) {
 				return;
 			}
+			this.Invalidate();
 			OnDocumentIndicatorResized(A_1);
 		}
 
