@@ -4,7 +4,6 @@ namespace QuaneniaSoftware.SyntaxEditor {
 	/// <see cref="SyntaxEditor.BracketHighlightingVisible"/>: the bracket next to the caret and the bracket that matches it.
 	/// </summary>
 	public class BracketHighlighting {
-		private const string Brackets = "()[]{}";
 		private EditorView view;
 		private int bracketOffset = -1;
 		private int matchOffset = -1;
@@ -53,42 +52,16 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			syntaxEditor.HandleViewBracketHighlightingUpdate(new EditorViewBracketHighlightingEventArgs(view));
 			int caret = view.Selection.EndOffset;
 			for (int offset = caret; offset >= caret - 1; offset--) {
-				int kind = ((offset >= 0) && (offset < syntaxEditor.Document.Length)) ? Brackets.IndexOf(syntaxEditor.Document[offset]) : -1;
+				int kind = ((offset >= 0) && (offset < syntaxEditor.Document.Length)) ? EditorView.Brackets.IndexOf(syntaxEditor.Document[offset]) : -1;
 				if ((kind < 0) || (((kind % 2 == 0) != (offset == caret)) && (!syntaxEditor.BracketHighlightingInclusive)))
 					continue;
-				int match = this.FindMatch(offset, kind);
+				int match = view.FindMatchingBracket(offset);
 				if (match >= 0) {
 					bracketOffset = offset;
 					matchOffset = match;
 					return;
 				}
 			}
-		}
-
-		/// <summary>
-		/// Returns the offset of the bracket that matches a bracket, counting only brackets of its lexical state, or -1.
-		/// </summary>
-		private int FindMatch(int offset, int kind) {
-			Document document = view.SyntaxEditor.Document;
-			bool forward = (kind % 2 == 0);
-			char open = Brackets[kind & ~1];
-			char close = Brackets[kind | 1];
-			ILexicalState state = GetLexicalState(document, offset);
-			int depth = 0;
-			for (int index = offset; (index >= 0) && (index < document.Length); index += (forward ? 1 : -1)) {
-				char character = document[index];
-				if (((character != open) && (character != close)) || (GetLexicalState(document, index) != state))
-					continue;
-				depth += ((character == open) == forward) ? 1 : -1;
-				if (depth == 0)
-					return index;
-			}
-			return -1;
-		}
-
-		private static ILexicalState GetLexicalState(Document document, int offset) {
-			IToken token = document.Tokens.GetTokenAtOffset(offset);
-			return (token != null) ? token.LexicalState : null;
 		}
 	}
 }

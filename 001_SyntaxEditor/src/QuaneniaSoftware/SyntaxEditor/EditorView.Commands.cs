@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace QuaneniaSoftware.SyntaxEditor {
 	public partial class EditorView {
-		private const string Brackets = "()[]{}";
+		internal const string Brackets = "()[]{}";
 		private const DocumentModificationOptions EditOptions = DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly;
 
 		private Stack codeBlockSelections = new Stack();
