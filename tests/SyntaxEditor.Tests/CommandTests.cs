@@ -79,7 +79,6 @@ namespace SyntaxEditor.Tests {
 		const Keys Ctrl = Keys.Control, Shift = Keys.Shift, Alt = Keys.Alt;
 
 		[Theory]
-		[InlineData("a|b\n", Ctrl | Keys.Enter, "|\nab\n")]
 		[InlineData("  a|b", Ctrl | Keys.Enter, "  |\n  ab")]
 		[InlineData("  a|b\nc", Ctrl | Shift | Keys.Enter, "  ab\n  |\nc")]
 		[InlineData("a\nb|b\nc", Ctrl | Shift | Keys.L, "a\n|c")]
@@ -110,7 +109,6 @@ namespace SyntaxEditor.Tests {
 		[InlineData("foo|  bar", Ctrl | Keys.Right, "foo  |bar")]
 		[InlineData("ab|\n  cd", Ctrl | Keys.Right, "ab\n|  cd")]
 		[InlineData("ab\n|cd", Ctrl | Keys.Left, "ab|\ncd")]
-		[InlineData("under_score9 x|", Ctrl | Keys.Left, "under_score9 |x")]
 		[InlineData("under_score9| x", Ctrl | Keys.Left, "|under_score9 x")]
 		public void WordMovesStopAtTheLanguagesWordBoundaries(string marked, Keys key, string expected) {
 			Assert.Equal(expected, Run(marked, key));

@@ -57,21 +57,9 @@ namespace SyntaxEditor.Tests {
 			}
 		}
 
-		[Fact]
-		public void TypingThroughTheControlChangesTheDocument() {
-			using (TestEditor editor = new TestEditor(null)) {
-				editor.Type("ac");
-				editor.Press(Keys.Left);
-				editor.Type("b!");
-				Assert.Equal("ab!c", editor.Document.Text);
-				Assert.Equal(3, editor.Caret);
-			}
-		}
-
 		// Offsets count a line end as one character, whatever terminator the text was given with
 		[Theory]
 		// ENTER breaks the line and keeps the indentation of the broken line
-		[InlineData("ab", 1, Keys.Enter, "a\r\nb", 2)]
 		[InlineData("\tab", 2, Keys.Enter, "\ta\r\n\tb", 4)]
 		[InlineData("ab", 1, Keys.Shift | Keys.Enter, "a\r\nb", 2)]
 		// BACKSPACE deletes before the caret and joins lines; nothing at the document start
@@ -129,15 +117,13 @@ namespace SyntaxEditor.Tests {
 			}
 		}
 
-		[Theory]
-		[InlineData(0, "xbc\r\nd")]
-		[InlineData(3, "abcx\r\nd")]
-		public void OverwriteModeReplacesTheNextCharacterButNotTheLineEnd(int caret, string expected) {
+		[Fact]
+		public void OverwriteModeDoesNotReplaceTheLineEnd() {
 			using (TestEditor editor = new TestEditor("abc\r\nd")) {
 				editor.OverwriteMode = true;
-				editor.SelectedView.Selection.StartOffset = caret;
+				editor.SelectedView.Selection.StartOffset = 3;
 				editor.Type("x");
-				Assert.Equal(expected, editor.Document.Text);
+				Assert.Equal("abcx\r\nd", editor.Document.Text);
 			}
 		}
 

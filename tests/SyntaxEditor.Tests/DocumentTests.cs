@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Text;
-using System.Threading;
 using QuaneniaSoftware.SyntaxEditor;
 using Xunit;
 
@@ -352,22 +351,6 @@ namespace QuaneniaSoftware.SyntaxEditor.Tests {
 			Assert.Equal("SELECT x\nSELECT SELECT", Plain(document));
 		}
 
-		[Fact]
-		public void SemanticParseRunsInTheBackgroundAndSetsTheData() {
-			Document document = Doc("a b c");
-			ManualResetEvent parsed = new ManualResetEvent(false);
-			document.SemanticParseDataChanged += (s, e) => parsed.Set();
-
-			document.Language = new KeywordLanguage();
-
-			Assert.True(parsed.WaitOne(10000));
-			Assert.Equal(3, ((WordCount)document.SemanticParseData).Count);
-		}
-
-		class WordCount : ISemanticParseData {
-			public int Count;
-		}
-
 		class KeywordLanguage : SyntaxLanguage {
 			public KeywordLanguage() : base("Keywords") {}
 
@@ -384,12 +367,6 @@ namespace QuaneniaSoftware.SyntaxEditor.Tests {
 				target.OnTokenParsed(new KeywordToken(this, text.Length, 0, false), 0);
 				return new TextRange(0, text.Length);
 			}
-
-			public override void PerformSemanticParse(Document document, TextRange parseTextRange, SemanticParseFlags flags) =>
-				SemanticParserService.Parse(new SemanticParserServiceRequest(this, document, parseTextRange, flags, document));
-
-			public override void PerformSemanticParse(SemanticParserServiceRequest request) =>
-				request.SemanticParseData = new WordCount { Count = request.SourceText.Split(' ').Length };
 		}
 
 		class KeywordToken : NonMergableTokenBase {

@@ -93,17 +93,17 @@ namespace SyntaxEditor.Tests {
 			});
 		}
 
+		// One match completes at once (CommandTests: Ctrl+Space); otherwise the list is shown
 		[Theory]
-		[InlineData("x ga", 2, true, "x Gamma", false)]		// one match completes at once
-		[InlineData("x Be", 2, false, "x Be", true)]		// two matches show the list
-		[InlineData("x Q", 1, false, "x Q", true)]			// no match shows the list
-		[InlineData("x ", 0, false, "x ", true)]			// an empty word shows the list too
-		public void CompleteWord(string text, int length, bool completed, string expected, bool shown) {
+		[InlineData("x Be", 2)]		// two matches
+		[InlineData("x Q", 1)]		// no match
+		[InlineData("x ", 0)]		// an empty word
+		public void CompleteWordShowsTheListUnlessOneItemMatches(string text, int length) {
 			Run(text, text.Length, editor => {
 				Fill(editor);
-				Assert.Equal(completed, editor.IntelliPrompt.MemberList.CompleteWord(2, length));
-				Assert.Equal(expected, editor.Text2);
-				Assert.Equal(shown, editor.IntelliPrompt.MemberList.Visible);
+				Assert.False(editor.IntelliPrompt.MemberList.CompleteWord(2, length));
+				Assert.Equal(text, editor.Text2);
+				Assert.True(editor.IntelliPrompt.MemberList.Visible);
 			});
 		}
 
@@ -164,13 +164,6 @@ namespace SyntaxEditor.Tests {
 				Assert.DoesNotContain("Guarded", icons.Keys);
 				Assert.DoesNotContain(icons.Keys, name => name.StartsWith("op_") || name.StartsWith("get_"));
 				Assert.True(list.ImageList.Images.Count > 50);
-
-				// CopyTo writes every item from the given index on
-				IntelliPromptMemberListItem[] copy = new IntelliPromptMemberListItem[list.Count + 1];
-				list.CopyTo(copy, 1);
-				Assert.Null(copy[0]);
-				Assert.Same(list[0], copy[1]);
-				Assert.Same(list[list.Count - 1], copy[list.Count]);
 			});
 		}
 

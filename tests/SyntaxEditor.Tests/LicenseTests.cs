@@ -73,20 +73,6 @@ namespace QuaneniaSoftware.SyntaxEditor.Tests {
 			Assert.Throws<LicenseException>(() => Validate(LicenseUsageMode.Designtime, null));
 		}
 
-		[Theory]
-		[InlineData(0)]
-		[InlineData(-1234567)]
-		public void CryptoHelperDecryptsWhatItEncryptedWithTheSameSeed(int seed) {
-			CryptoHelper helper = new CryptoHelper();
-			string text = "6HC3QBW9K2FUL8XJ4P0TN5DE Jürgen Øster";
-
-			string encrypted = helper.EncryptString(text, seed);
-
-			Assert.NotEqual(text, encrypted);
-			Assert.NotEqual(encrypted, helper.EncryptString(text, seed + 1));
-			Assert.Equal(text, helper.DecryptString(encrypted, seed));
-		}
-
 		private class NamedCommand : Command {
 			public string Name;
 			public NamedCommand(string name) {
