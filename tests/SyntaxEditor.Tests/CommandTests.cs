@@ -11,66 +11,12 @@ namespace SyntaxEditor.Tests {
 	[CollectionDefinition("Commands", DisableParallelization = true)]
 	public class CommandsCollection {}
 
-	/// <summary>
-	/// The default key bindings, sent as keys through the control's own key handlers. Texts mark the caret with '|' and
-	/// the anchor of a selection with '^'.
-	/// </summary>
+	/// <summary>The default key bindings, sent as keys through the control's own key handlers.</summary>
 	[Collection("Commands")]
 	public class CommandTests {
 
-		class KeyEditor : QuaneniaSoftware.SyntaxEditor.SyntaxEditor {
-			public KeyEditor(string marked) {
-				this.Size = new Size(400, 300);
-				this.CreateControl();
-				this.Set(marked);
-			}
-
-			public Selection Selection => this.SelectedView.Selection;
-
-			public void Set(string marked) {
-				string text = marked.Replace("|", "").Replace("^", "");
-				this.Document.Text = text;
-				int caret = marked.Replace("^", "").IndexOf('|');
-				int anchor = marked.Replace("|", "").IndexOf('^');
-				caret = (caret < 0) ? 0 : caret;
-				this.Selection.SelectRange((anchor < 0) ? caret : anchor, caret - ((anchor < 0) ? caret : anchor));
-			}
-
-			/// <summary>The document text with the selection marked.</summary>
-			public string Marked {
-				get {
-					string text = this.Document.GetText(LineTerminator.Newline);
-					int caret = this.Selection.EndOffset, anchor = this.Selection.StartOffset;
-					text = text.Insert(caret, "|");
-					return (anchor == caret) ? text : text.Insert(anchor + ((anchor > caret) ? 1 : 0), "^");
-				}
-			}
-
-			public void Press(params Keys[] keys) {
-				foreach (Keys key in keys)
-					this.OnKeyDown(new KeyEventArgs(key));
-			}
-
-			public void Type(string text) {
-				foreach (char ch in text)
-					this.OnKeyPress(new KeyPressEventArgs(ch));
-			}
-
-			public void Drag(IDataObject data, Point location, int keyState) {
-				Point screen = this.PointToScreen(location);
-				this.OnDragEnter(new DragEventArgs(data, keyState, screen.X, screen.Y, DragDropEffects.Copy | DragDropEffects.Move, DragDropEffects.None));
-				DragEventArgs e = new DragEventArgs(data, keyState, screen.X, screen.Y, DragDropEffects.Copy | DragDropEffects.Move, DragDropEffects.None);
-				this.OnDragOver(e);
-				this.OnDragDrop(new DragEventArgs(data, keyState, screen.X, screen.Y, DragDropEffects.Copy | DragDropEffects.Move, e.Effect));
-			}
-
-			public void Menu(Message message) {
-				this.WndProc(ref message);
-			}
-		}
-
 		static string Run(string marked, params Keys[] keys) {
-			using (KeyEditor editor = new KeyEditor(marked)) {
+			using (TestEditor editor = new TestEditor(marked)) {
 				editor.Press(keys);
 				return editor.Marked;
 			}
@@ -130,7 +76,7 @@ namespace SyntaxEditor.Tests {
 
 		[Fact]
 		public void PageAndVisibleLineKeysMoveByTheLinesTheViewShows() {
-			using (KeyEditor editor = new KeyEditor("|" + String.Join("\n", new string[100]).Replace("\n", "x\n"))) {
+			using (TestEditor editor = new TestEditor("|" + String.Join("\n", new string[100]).Replace("\n", "x\n"))) {
 				int page = editor.SelectedView.PageLineCount;
 				Assert.InRange(page, 5, 30);
 				editor.Press(Keys.PageDown);
@@ -178,7 +124,7 @@ namespace SyntaxEditor.Tests {
 
 		[Fact]
 		public void BlockSelectionCoversColumnsAndItsEditsActOnEachLine() {
-			using (KeyEditor editor = new KeyEditor("ab|cd\nx\nefgh\nijkl")) {
+			using (TestEditor editor = new TestEditor("ab|cd\nx\nefgh\nijkl")) {
 				editor.Press(Alt | Shift | Keys.Down, Alt | Shift | Keys.Down, Alt | Shift | Keys.Right);
 				Assert.Equal(SelectionModes.Block, editor.Selection.Mode);
 				Assert.Equal("c\r\n\r\ng", editor.SelectedView.SelectedText);
@@ -204,7 +150,7 @@ namespace SyntaxEditor.Tests {
 
 		[Fact]
 		public void ClipboardKeysRoundTripTheText() {
-			using (KeyEditor editor = new KeyEditor("^one| two\nthree")) {
+			using (TestEditor editor = new TestEditor("^one| two\nthree")) {
 				editor.Press(Ctrl | Keys.C);
 				Assert.Equal("one", Clipboard.GetText());
 				editor.Press(Ctrl | Keys.End, Ctrl | Keys.V);
@@ -224,7 +170,7 @@ namespace SyntaxEditor.Tests {
 
 		[Fact]
 		public void TypingIsUndoneAsOneStepAndRedoneAgain() {
-			using (KeyEditor editor = new KeyEditor("|")) {
+			using (TestEditor editor = new TestEditor("|")) {
 				editor.Type("abc");
 				editor.Press(Keys.Enter);
 				editor.Type("de");
@@ -246,7 +192,7 @@ namespace SyntaxEditor.Tests {
 		[InlineData(0, "worldhello |")]
 		[InlineData(8, "hello worldhello |")]
 		public void DroppingDraggedTextMovesItOrCopiesItWithControl(int keyState, string expected) {
-			using (KeyEditor editor = new KeyEditor("^hello |world")) {
+			using (TestEditor editor = new TestEditor("^hello |world")) {
 				Type dragType = typeof(Document).Assembly.GetType("QuaneniaSoftware.SyntaxEditor.DragDataObject");
 				object dragData = Activator.CreateInstance(dragType, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null,
 					new object[] { editor.Document.Guid, editor.Selection.EditPositionRange, editor.Selection.TextRange }, null);
@@ -261,7 +207,7 @@ namespace SyntaxEditor.Tests {
 
 		[Fact]
 		public void TextDroppedFromElsewhereIsInsertedAfterThePasteDragDropEvent() {
-			using (KeyEditor editor = new KeyEditor("ab|")) {
+			using (TestEditor editor = new TestEditor("ab|")) {
 				editor.PasteDragDrop += delegate(object sender, PasteDragDropEventArgs e) { if (e.Text != null) e.Text = e.Text.ToUpper(); };
 				editor.Drag(new DataObject(DataFormats.UnicodeText, "xy"), editor.SelectedView.GetCharacterBounds(new EditPosition(0, 1)).Location, 0);
 				Assert.Equal("aXY|b", editor.Marked);
@@ -281,7 +227,7 @@ namespace SyntaxEditor.Tests {
 		[InlineData(Ctrl | Keys.Enter)]
 		[InlineData(Ctrl | Keys.Z)]
 		public void ReadOnlyTextRefusesEveryEdit(Keys key) {
-			using (KeyEditor editor = new KeyEditor("a^bc|d")) {
+			using (TestEditor editor = new TestEditor("a^bc|d")) {
 				editor.Type("!");
 				Clipboard.SetText("pasted");
 				editor.Document.ReadOnly = true;
@@ -293,7 +239,7 @@ namespace SyntaxEditor.Tests {
 
 		[Fact]
 		public void KeyEventsSeeAndMaySwapOrCancelTheCommand() {
-			using (KeyEditor editor = new KeyEditor("ab|")) {
+			using (TestEditor editor = new TestEditor("ab|")) {
 				string seen = "";
 				editor.KeyTyping += delegate(object sender, KeyTypingEventArgs e) {
 					if (e.KeyChar == 'q')
@@ -311,7 +257,7 @@ namespace SyntaxEditor.Tests {
 
 		[Fact]
 		public void TypedTriggerCharactersPerformAutoReplaceAndActivateKeyPressTriggers() {
-			using (KeyEditor editor = new KeyEditor("|")) {
+			using (TestEditor editor = new TestEditor("|")) {
 				editor.Document.LoadLanguageFromXml(new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes(
 					@"<SyntaxLanguage Key=""T"" LanguageDefinitionVersion=""4.0"" xmlns=""http://QuaneniaSoftware/SyntaxEditor/4.0/LanguageDefinition""><States><State Key=""S""/></States></SyntaxLanguage>")), 0);
 				ILexicalState state = editor.Document.Tokens[0].LexicalState;
@@ -338,7 +284,7 @@ namespace SyntaxEditor.Tests {
 
 		[Fact]
 		public void InsertTogglesOverwriteModeAndTypingThenReplaces() {
-			using (KeyEditor editor = new KeyEditor("|abc")) {
+			using (TestEditor editor = new TestEditor("|abc")) {
 				int changes = 0;
 				editor.OverwriteModeChanged += delegate { changes++; };
 				editor.Press(Keys.Insert);
@@ -352,7 +298,7 @@ namespace SyntaxEditor.Tests {
 
 		[Fact]
 		public void SmartIndentAndSelectionChangedFollowTheKeys() {
-			using (KeyEditor editor = new KeyEditor("\tif|")) {
+			using (TestEditor editor = new TestEditor("\tif|")) {
 				int selectionChanges = 0;
 				editor.IndentType = IndentType.Smart;
 				editor.SmartIndent += delegate(object sender, SmartIndentEventArgs e) { e.IndentAmount++; };
@@ -366,7 +312,7 @@ namespace SyntaxEditor.Tests {
 
 		[Fact]
 		public void IncrementalSearchSelectsMatchesAsCharactersAreTyped() {
-			using (KeyEditor editor = new KeyEditor("|Abc abd\nabd ab")) {
+			using (TestEditor editor = new TestEditor("|Abc abd\nabd ab")) {
 				string events = "";
 				editor.IncrementalSearch += delegate(object sender, IncrementalSearchEventArgs e) { events += (e.Active ? "" : "end ") + e.FindText + (e.Found ? " " : "? "); };
 				editor.Press(Ctrl | Keys.I);
@@ -388,7 +334,7 @@ namespace SyntaxEditor.Tests {
 
 		[Fact]
 		public void IntelliPromptKeysCompleteTheWordAndShowParameterInfo() {
-			using (KeyEditor editor = new KeyEditor("x ga|")) {
+			using (TestEditor editor = new TestEditor("x ga|")) {
 				editor.Press(Ctrl | Keys.Space);
 				Assert.Equal("x ga|", editor.Marked);
 				editor.IntelliPrompt.MemberList.AddRange(new[] { new IntelliPromptMemberListItem("Gamma", 0), new IntelliPromptMemberListItem("Beta", 0) });
@@ -404,7 +350,7 @@ namespace SyntaxEditor.Tests {
 
 		[Fact]
 		public void MacroRecordingPlaysBackTheRecordedKeys() {
-			using (KeyEditor editor = new KeyEditor("|a\nb\nc")) {
+			using (TestEditor editor = new TestEditor("|a\nb\nc")) {
 				int stateChanges = 0;
 				editor.MacroRecordingStateChanged += delegate { stateChanges++; };
 				editor.MacroRecording.Record();
@@ -422,7 +368,7 @@ namespace SyntaxEditor.Tests {
 
 		[Fact]
 		public void RaiseCommandRunsEditCommandsUnlessForwarded() {
-			using (KeyEditor editor = new KeyEditor("a|b")) {
+			using (TestEditor editor = new TestEditor("a|b")) {
 				Assert.True(editor.RaiseCommand(new QuaneniaSoftware.SyntaxEditor.Commands.MoveToLineEndCommand()));
 				Assert.Equal("ab|", editor.Marked);
 			}
@@ -430,7 +376,7 @@ namespace SyntaxEditor.Tests {
 
 		[Fact]
 		public void ContextMenuOffersTheEditsTheSelectionAllows() {
-			using (KeyEditor editor = new KeyEditor("a^b|c")) {
+			using (TestEditor editor = new TestEditor("a^b|c")) {
 				editor.Type("x");
 				ContextMenu menu = editor.GetDefaultContextMenu();
 				Assert.Equal(new[] { true, false, true, true, true }, new[] { menu.MenuItems[0].Enabled, menu.MenuItems[1].Enabled, menu.MenuItems[3].Enabled, menu.MenuItems[4].Enabled, menu.MenuItems[6].Enabled });

@@ -11,38 +11,6 @@ namespace SyntaxEditor.Tests {
 
 	public class ControlTests {
 
-		/// <summary>A SyntaxEditor whose key and mouse input the tests send through the control's own handlers.</summary>
-		class TestEditor : QuaneniaSoftware.SyntaxEditor.SyntaxEditor {
-			public TestEditor(string text) {
-				this.Size = new Size(400, 300);
-				this.CreateControl();
-				if (text != null)
-					this.Document.Text = text;
-			}
-
-			public void Press(Keys keyData) {
-				this.OnKeyDown(new KeyEventArgs(keyData));
-			}
-
-			public void Type(string text) {
-				foreach (char ch in text)
-					this.OnKeyPress(new KeyPressEventArgs(ch));
-			}
-
-			public void Click(Point location, int clicks = 1) {
-				this.OnMouseDown(new MouseEventArgs(MouseButtons.Left, clicks, location.X, location.Y, 0));
-				this.OnMouseUp(new MouseEventArgs(MouseButtons.Left, clicks, location.X, location.Y, 0));
-			}
-
-			public void Drag(Point from, Point to) {
-				this.OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, from.X, from.Y, 0));
-				this.OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, to.X, to.Y, 0));
-				this.OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, to.X, to.Y, 0));
-			}
-
-			public int Caret => this.SelectedView.Selection.EndOffset;
-		}
-
 		/// <summary>Plain text whose words starting with a capital letter are painted red.</summary>
 		class CapitalWordLanguage : PlainTextSyntaxLanguage {
 			static readonly HighlightingStyle style = new HighlightingStyle("Capital", null, Color.Red, Color.Empty);
@@ -80,7 +48,7 @@ namespace SyntaxEditor.Tests {
 		[InlineData("abc\r\nefg", 1, Keys.Up, "abc\r\nefg", 1)]
 		public void EditAndMoveKeysDoWhatTheirNamesSay(string text, int caret, Keys key, string expectedText, int expectedCaret) {
 			using (TestEditor editor = new TestEditor(text)) {
-				editor.SelectedView.Selection.StartOffset = caret;
+				editor.Selection.StartOffset = caret;
 				editor.Press(key);
 				Assert.Equal(expectedText, editor.Document.Text);
 				Assert.Equal(expectedCaret, editor.Caret);
@@ -90,7 +58,7 @@ namespace SyntaxEditor.Tests {
 		[Fact]
 		public void VerticalMovesKeepTheColumnPastAShortLine() {
 			using (TestEditor editor = new TestEditor("abc\r\nd\r\nefg")) {
-				editor.SelectedView.Selection.StartOffset = 2;
+				editor.Selection.StartOffset = 2;
 				editor.Press(Keys.Down);
 				editor.Press(Keys.Down);
 				Assert.Equal(8, editor.Caret);
@@ -106,14 +74,14 @@ namespace SyntaxEditor.Tests {
 		[InlineData(Keys.Right, "abcd", 3)]
 		public void KeysActOnTheSelection(Keys key, string expectedText, int expectedCaret) {
 			using (TestEditor editor = new TestEditor("abcd")) {
-				editor.SelectedView.Selection.SelectRange(3, -2);
+				editor.Selection.SelectRange(3, -2);
 				if (key == Keys.None)
 					editor.Type("X");
 				else
 					editor.Press(key);
 				Assert.Equal(expectedText, editor.Document.Text);
 				Assert.Equal(expectedCaret, editor.Caret);
-				Assert.True(editor.SelectedView.Selection.IsZeroLength);
+				Assert.True(editor.Selection.IsZeroLength);
 			}
 		}
 
@@ -121,7 +89,7 @@ namespace SyntaxEditor.Tests {
 		public void OverwriteModeDoesNotReplaceTheLineEnd() {
 			using (TestEditor editor = new TestEditor("abc\r\nd")) {
 				editor.OverwriteMode = true;
-				editor.SelectedView.Selection.StartOffset = 3;
+				editor.Selection.StartOffset = 3;
 				editor.Type("x");
 				Assert.Equal("abcx\r\nd", editor.Document.Text);
 			}
@@ -131,7 +99,7 @@ namespace SyntaxEditor.Tests {
 		public void LeftStaysAtALineStartWhenMovingToThePreviousLineIsOff() {
 			using (TestEditor editor = new TestEditor("ab\r\ncd")) {
 				editor.MoveCaretToPreviousLineAtLineStart = false;
-				editor.SelectedView.Selection.StartOffset = 3;
+				editor.Selection.StartOffset = 3;
 				editor.Press(Keys.Left);
 				Assert.Equal(3, editor.Caret);
 			}
@@ -147,7 +115,8 @@ namespace SyntaxEditor.Tests {
 				Assert.True(view.Selection.IsZeroLength);
 
 				Rectangle end = view.GetCharacterBounds(new EditPosition(2, 2));
-				editor.Drag(new Point(character.Left + 1, character.Top + 2), new Point(end.Left + 1, end.Top + 2));
+				editor.Mouse(new Point(character.Left + 1, character.Top + 2), new Point(end.Left + 1, end.Top + 2));
+				editor.Release(new Point(end.Left + 1, end.Top + 2));
 				Assert.Equal("ond line\r\nth", view.SelectedText);
 
 				editor.Click(new Point(end.Left + 1, end.Top + 2), 2);
@@ -162,23 +131,12 @@ namespace SyntaxEditor.Tests {
 				EditorView view = editor.SelectedView;
 				Rectangle red = Rectangle.Union(view.GetCharacterBounds(new EditPosition(0, 6)), view.GetCharacterBounds(new EditPosition(0, 8)));
 				Rectangle plain = Rectangle.Union(view.GetCharacterBounds(new EditPosition(0, 0)), view.GetCharacterBounds(new EditPosition(0, 4)));
-				using (Bitmap bitmap = new Bitmap(editor.Width, editor.Height)) {
-					editor.DrawToBitmap(bitmap, new Rectangle(Point.Empty, editor.Size));
-					Assert.True(CountReddish(bitmap, red) > 5);
-					Assert.Equal(0, CountReddish(bitmap, plain));
+				Func<Color, bool> reddish = c => (c.R > 150) && (c.G < 100) && (c.B < 100);
+				using (Bitmap bitmap = editor.Paint()) {
+					Assert.True(TestEditor.Count(bitmap, red, reddish) > 5);
+					Assert.Equal(0, TestEditor.Count(bitmap, plain, reddish));
 				}
 			}
-		}
-
-		static int CountReddish(Bitmap bitmap, Rectangle area) {
-			int count = 0;
-			for (int x = area.Left; x < area.Right; x++)
-				for (int y = area.Top; y < area.Bottom; y++) {
-					Color color = bitmap.GetPixel(x, y);
-					if ((color.R > 150) && (color.G < 100) && (color.B < 100))
-						count++;
-				}
-			return count;
 		}
 
 		[Fact]

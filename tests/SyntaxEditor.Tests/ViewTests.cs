@@ -12,39 +12,11 @@ namespace SyntaxEditor.Tests {
 
 	public class ViewTests {
 
-		/// <summary>A 400 x 300 SyntaxEditor whose mouse input the tests send through the control's own handlers.</summary>
-		class ViewEditor : QuaneniaSoftware.SyntaxEditor.SyntaxEditor {
-			public ViewEditor(string text) {
-				this.Size = new Size(400, 300);
-				this.CreateControl();
-				this.Document.Text = text;
-			}
-
-			public void Mouse(Point down, Point move) {
-				this.OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, down.X, down.Y, 0));
-				this.OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, move.X, move.Y, 0));
-			}
-
-			public void Release(Point location) {
-				this.OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, location.X, location.Y, 0));
-			}
-
-			public void Type(char character) {
-				this.OnKeyPress(new KeyPressEventArgs(character));
-			}
-
-			public Bitmap Paint() {
-				Bitmap bitmap = new Bitmap(this.Width, this.Height);
-				this.DrawToBitmap(bitmap, new Rectangle(Point.Empty, this.Size));
-				return bitmap;
-			}
-		}
-
 		static Point Middle(Rectangle area) => new Point(area.Left + area.Width / 2, area.Top + 8);
 
 		[Fact]
 		public void SplitPositionsArrangeTwoAndFourViewsAndRaiseTheSplitEvents() {
-			using (ViewEditor editor = new ViewEditor("text")) {
+			using (TestEditor editor = new TestEditor("text")) {
 				List<string> events = new List<string>();
 				editor.ViewSplitAdded += (s, e) => events.Add("added " + e.Orientation);
 				editor.ViewSplitMoved += (s, e) => events.Add("moved " + e.Orientation);
@@ -70,7 +42,7 @@ namespace SyntaxEditor.Tests {
 
 		[Fact]
 		public void ResetViewsKeepsTheTopLeftViewAndEndsTheSplits() {
-			using (ViewEditor editor = new ViewEditor("text")) {
+			using (TestEditor editor = new TestEditor("text")) {
 				EditorView topLeft = editor.SelectedView;
 				editor.HorizontalSplitPosition = 150;
 				editor.VerticalSplitPosition = 200;
@@ -89,7 +61,7 @@ namespace SyntaxEditor.Tests {
 
 		[Fact]
 		public void AFourWayDragClampsEachSplitToItsOwnRange() {
-			using (ViewEditor editor = new ViewEditor("text")) {
+			using (TestEditor editor = new TestEditor("text")) {
 				editor.HorizontalSplitPosition = 150;
 				editor.VerticalSplitPosition = 200;
 				// Dragged far above the control, the horizontal split stays where half the splitter is still inside
@@ -109,7 +81,7 @@ namespace SyntaxEditor.Tests {
 		[InlineData(WordWrapType.Word, new[] { "aaa bbb ", "ccc ddd" })]
 		[InlineData(WordWrapType.None, new[] { "aaa bbb ccc ddd" })]
 		public void ALongLineWrapsIntoSeveralDisplayLines(WordWrapType type, string[] expected) {
-			using (ViewEditor editor = new ViewEditor("aaa bbb ccc ddd\r\nx")) {
+			using (TestEditor editor = new TestEditor("aaa bbb ccc ddd\r\nx")) {
 				editor.WordWrapColumnIndex = 10;
 				editor.WordWrap = type;
 				DisplayLineCollection lines = editor.SelectedView.DisplayLines;
@@ -123,7 +95,7 @@ namespace SyntaxEditor.Tests {
 
 		[Fact]
 		public void CollapsingANodeHidesItsLinesAndItsBoxTogglesIt() {
-			using (ViewEditor editor = new ViewEditor("class A {\r\n\tint a;\r\n\tint b;\r\n}\r\nend")) {
+			using (TestEditor editor = new TestEditor("class A {\r\n\tint a;\r\n\tint b;\r\n}\r\nend")) {
 				Document document = editor.Document;
 				document.Outlining.Mode = OutliningMode.Manual;
 				OutliningNode node = new OutliningNode(new TextRange(8, 27));
@@ -157,7 +129,7 @@ namespace SyntaxEditor.Tests {
 
 		[Fact]
 		public void IndicatorsPaintOverTheirRangeAndTheirGlyphsInTheIndicatorMargin() {
-			using (ViewEditor editor = new ViewEditor("plain stop plain\r\nsecond")) {
+			using (TestEditor editor = new TestEditor("plain stop plain\r\nsecond")) {
 				SpanIndicatorLayer layer = new SpanIndicatorLayer("test", 1);
 				editor.Document.SpanIndicatorLayers.Add(layer);
 				List<Indicator> added = new List<Indicator>();
@@ -174,27 +146,18 @@ namespace SyntaxEditor.Tests {
 				Rectangle margin = new Rectangle(view.IndicatorMarginBounds.Left, stop.Top, view.IndicatorMarginBounds.Width, stop.Height);
 				Rectangle secondMargin = new Rectangle(margin.Left, margin.Bottom, margin.Width, margin.Height);
 				using (Bitmap bitmap = editor.Paint()) {
-					Assert.True(Count(bitmap, stop, c => (c.R > 100) && (c.G < 40) && (c.B < 40)) > stop.Width * stop.Height / 2);
-					Assert.Equal(0, Count(bitmap, plain, c => (c.R > 100) && (c.G < 40)));
-					Assert.True(Count(bitmap, margin, c => c.R > c.G + 60) > 10);
-					Assert.Equal(0, Count(bitmap, margin, c => c.G > c.R + 100));
-					Assert.True(Count(bitmap, secondMargin, c => c.G > c.R + 100) > 30);
+					Assert.True(TestEditor.Count(bitmap, stop, c => (c.R > 100) && (c.G < 40) && (c.B < 40)) > stop.Width * stop.Height / 2);
+					Assert.Equal(0, TestEditor.Count(bitmap, plain, c => (c.R > 100) && (c.G < 40)));
+					Assert.True(TestEditor.Count(bitmap, margin, c => c.R > c.G + 60) > 10);
+					Assert.Equal(0, TestEditor.Count(bitmap, margin, c => c.G > c.R + 100));
+					Assert.True(TestEditor.Count(bitmap, secondMargin, c => c.G > c.R + 100) > 30);
 				}
 			}
 		}
 
-		static int Count(Bitmap bitmap, Rectangle area, Func<Color, bool> test) {
-			int count = 0;
-			for (int x = area.Left; x < area.Right; x++)
-				for (int y = area.Top; y < area.Bottom; y++)
-					if (test(bitmap.GetPixel(x, y)))
-						count++;
-			return count;
-		}
-
 		[Fact]
 		public void HitTestNamesTheMarginTheTextAreaTheScrollBarTheLinkAndTheSplitterUnderAPoint() {
-			using (ViewEditor editor = new ViewEditor("text")) {
+			using (TestEditor editor = new TestEditor("text")) {
 				editor.LineNumberMarginVisible = true;
 				editor.UserMarginVisible = true;
 				EditorViewButtonCommand command = new EditorViewButtonCommand("T", null);
@@ -228,7 +191,7 @@ namespace SyntaxEditor.Tests {
 		[InlineData(false, true, 3, 2, "ab\r\ncd\r\n\r\nx")]
 		[InlineData(false, false, 3, 2, "ab\r\ncdx")]
 		public void VirtualSpaceTakesTheCaretPastTheText(bool lineEnd, bool documentEnd, int line, int column, string expected) {
-			using (ViewEditor editor = new ViewEditor("ab\r\ncd")) {
+			using (TestEditor editor = new TestEditor("ab\r\ncd")) {
 				editor.VirtualSpaceAtLineEndEnabled = lineEnd;
 				editor.VirtualSpaceAtDocumentEndEnabled = documentEnd;
 				EditorView view = editor.SelectedView;
@@ -238,7 +201,7 @@ namespace SyntaxEditor.Tests {
 				editor.Release(location);
 				if (lineEnd || documentEnd)
 					Assert.Equal(new EditPosition(line, lineEnd ? column : 0), view.Selection.EndEditPosition);
-				editor.Type('x');
+				editor.Type("x");
 				Assert.Equal(expected, editor.Document.Text);
 			}
 		}
@@ -251,7 +214,7 @@ namespace SyntaxEditor.Tests {
 		[InlineData(2, true, 1, 3)]
 		[InlineData(3, true, 3, 1)]
 		public void BracketHighlightingFindsTheBracketNextToTheCaretAndItsMatch(int caret, bool inclusive, int bracket, int match) {
-			using (ViewEditor editor = new ViewEditor("a(b)c((")) {
+			using (TestEditor editor = new TestEditor("a(b)c((")) {
 				int updates = 0;
 				editor.ViewBracketHighlightingUpdate += (s, e) => updates++;
 				editor.BracketHighlightingInclusive = inclusive;
@@ -270,7 +233,7 @@ namespace SyntaxEditor.Tests {
 		[InlineData(8, 1, 1)]
 		[InlineData(9, 1, 2)]
 		public void ThePrintDocumentPrintsTheDocumentOnTheExpectedNumberOfPages(int lineCount, int longLines, int expectedPages) {
-			using (ViewEditor editor = new ViewEditor(string.Join("\r\n", Enumerable.Range(0, lineCount).Select(i => (i < longLines) ? new string('x', 120) : "line " + i)))) {
+			using (TestEditor editor = new TestEditor(string.Join("\r\n", Enumerable.Range(0, lineCount).Select(i => (i < longLines) ? new string('x', 120) : "line " + i)))) {
 				float lineHeight = editor.Font.GetHeight(100f);
 				float characterWidth = editor.RenderingCache.ExactCharacterWidth * lineHeight / editor.RenderingCache.LineHeight;
 				Rectangle marginBounds = new Rectangle(50, 50, (int)(40 * characterWidth) + 1, (int)(10 * lineHeight) + 1);
