@@ -25,6 +25,17 @@ namespace SyntaxEditor.Tests {
 		const Keys Ctrl = Keys.Control, Shift = Keys.Shift, Alt = Keys.Alt;
 
 		[Theory]
+		// ENTER breaks the line and keeps its indentation; BACKSPACE and DELETE join lines and do nothing at the document ends
+		[InlineData("\ta|b", Keys.Enter, "\ta\n\t|b")]
+		[InlineData("a|b", Shift | Keys.Enter, "a\n|b")]
+		[InlineData("ab|", Keys.Back, "a|")]
+		[InlineData("a\n|b", Keys.Back, "a|b")]
+		[InlineData("|ab", Keys.Back, "|ab")]
+		[InlineData("|ab", Keys.Delete, "|b")]
+		[InlineData("a|\nb", Keys.Delete, "a|b")]
+		[InlineData("ab|", Keys.Delete, "ab|")]
+		[InlineData("a|bc^d", Keys.Back, "a|d")]
+		[InlineData("a|bc^d", Keys.Delete, "a|d")]
 		[InlineData("  a|b", Ctrl | Keys.Enter, "  |\n  ab")]
 		[InlineData("  a|b\nc", Ctrl | Shift | Keys.Enter, "  ab\n  |\nc")]
 		[InlineData("a\nb|b\nc", Ctrl | Shift | Keys.L, "a\n|c")]
@@ -61,6 +72,16 @@ namespace SyntaxEditor.Tests {
 		}
 
 		[Theory]
+		// the arrows move across line ends, collapse a selection to its end and keep the column on vertical moves
+		[InlineData("a|b\ncd", Keys.Right, "ab|\ncd")]
+		[InlineData("ab|\ncd", Keys.Right, "ab\n|cd")]
+		[InlineData("ab\n|cd", Keys.Left, "ab|\ncd")]
+		[InlineData("|ab\ncd", Keys.Left, "|ab\ncd")]
+		[InlineData("a|bc^d", Keys.Left, "a|bcd")]
+		[InlineData("a|bc^d", Keys.Right, "abc|d")]
+		[InlineData("ab|c\nd\nefg", Keys.Down, "abc\nd|\nefg")]
+		[InlineData("abc\nef|g", Keys.Up, "ab|c\nefg")]
+		[InlineData("a|bc\nefg", Keys.Up, "a|bc\nefg")]
 		[InlineData("  ab|c", Keys.Home, "  |abc")]
 		[InlineData("  |abc", Keys.Home, "|  abc")]
 		[InlineData("a|bc\nd", Keys.End, "abc|\nd")]
@@ -72,6 +93,11 @@ namespace SyntaxEditor.Tests {
 		[InlineData("f(a|b", Ctrl | Keys.OemCloseBrackets, "f(a|b")]
 		public void MoveKeysDoWhatTheirNamesSay(string marked, Keys key, string expected) {
 			Assert.Equal(expected, Run(marked, key));
+		}
+
+		[Fact]
+		public void VerticalMovesKeepTheColumnPastAShortLine() {
+			Assert.Equal("abc\nd\nef|g", Run("ab|c\nd\nefg", Keys.Down, Keys.Down));
 		}
 
 		[Fact]
@@ -165,6 +191,14 @@ namespace SyntaxEditor.Tests {
 				// Nothing selected: the caret's line is copied
 				editor.Press(Ctrl | Keys.Home, Ctrl | Keys.Insert);
 				Assert.Equal("threeonene two\r\n", Clipboard.GetText());
+			}
+		}
+
+		[Fact]
+		public void TypingReplacesTheSelection() {
+			using (TestEditor editor = new TestEditor("a|bc^d")) {
+				editor.Type("X");
+				Assert.Equal("aX|d", editor.Marked);
 			}
 		}
 

@@ -25,66 +25,6 @@ namespace SyntaxEditor.Tests {
 			}
 		}
 
-		// Offsets count a line end as one character, whatever terminator the text was given with
-		[Theory]
-		// ENTER breaks the line and keeps the indentation of the broken line
-		[InlineData("\tab", 2, Keys.Enter, "\ta\r\n\tb", 4)]
-		[InlineData("ab", 1, Keys.Shift | Keys.Enter, "a\r\nb", 2)]
-		// BACKSPACE deletes before the caret and joins lines; nothing at the document start
-		[InlineData("ab", 2, Keys.Back, "a", 1)]
-		[InlineData("a\r\nb", 2, Keys.Back, "ab", 1)]
-		[InlineData("ab", 0, Keys.Back, "ab", 0)]
-		// DELETE deletes after the caret; nothing at the document end
-		[InlineData("ab", 0, Keys.Delete, "b", 0)]
-		[InlineData("a\r\nb", 1, Keys.Delete, "ab", 1)]
-		[InlineData("ab", 2, Keys.Delete, "ab", 2)]
-		// the arrows move the caret, across line ends and keeping the column on vertical moves
-		[InlineData("ab\r\ncd", 1, Keys.Right, "ab\r\ncd", 2)]
-		[InlineData("ab\r\ncd", 2, Keys.Right, "ab\r\ncd", 3)]
-		[InlineData("ab\r\ncd", 3, Keys.Left, "ab\r\ncd", 2)]
-		[InlineData("ab\r\ncd", 0, Keys.Left, "ab\r\ncd", 0)]
-		[InlineData("abc\r\nd\r\nefg", 2, Keys.Down, "abc\r\nd\r\nefg", 5)]
-		[InlineData("abc\r\nefg", 6, Keys.Up, "abc\r\nefg", 2)]
-		[InlineData("abc\r\nefg", 1, Keys.Up, "abc\r\nefg", 1)]
-		public void EditAndMoveKeysDoWhatTheirNamesSay(string text, int caret, Keys key, string expectedText, int expectedCaret) {
-			using (TestEditor editor = new TestEditor(text)) {
-				editor.Selection.StartOffset = caret;
-				editor.Press(key);
-				Assert.Equal(expectedText, editor.Document.Text);
-				Assert.Equal(expectedCaret, editor.Caret);
-			}
-		}
-
-		[Fact]
-		public void VerticalMovesKeepTheColumnPastAShortLine() {
-			using (TestEditor editor = new TestEditor("abc\r\nd\r\nefg")) {
-				editor.Selection.StartOffset = 2;
-				editor.Press(Keys.Down);
-				editor.Press(Keys.Down);
-				Assert.Equal(8, editor.Caret);
-			}
-		}
-
-		[Theory]
-		// a selection is replaced by a typed character, and deleted by BACKSPACE and DELETE; LEFT and RIGHT collapse it to an end
-		[InlineData(Keys.None, "aXd", 2)]
-		[InlineData(Keys.Back, "ad", 1)]
-		[InlineData(Keys.Delete, "ad", 1)]
-		[InlineData(Keys.Left, "abcd", 1)]
-		[InlineData(Keys.Right, "abcd", 3)]
-		public void KeysActOnTheSelection(Keys key, string expectedText, int expectedCaret) {
-			using (TestEditor editor = new TestEditor("abcd")) {
-				editor.Selection.SelectRange(3, -2);
-				if (key == Keys.None)
-					editor.Type("X");
-				else
-					editor.Press(key);
-				Assert.Equal(expectedText, editor.Document.Text);
-				Assert.Equal(expectedCaret, editor.Caret);
-				Assert.True(editor.Selection.IsZeroLength);
-			}
-		}
-
 		[Fact]
 		public void OverwriteModeDoesNotReplaceTheLineEnd() {
 			using (TestEditor editor = new TestEditor("abc\r\nd")) {
