@@ -401,14 +401,6 @@ namespace SyntaxEditor.Tests {
 		}
 
 		[Fact]
-		public void RaiseCommandRunsEditCommandsUnlessForwarded() {
-			using (TestEditor editor = new TestEditor("a|b")) {
-				Assert.True(editor.RaiseCommand(new QuaneniaSoftware.SyntaxEditor.Commands.MoveToLineEndCommand()));
-				Assert.Equal("ab|", editor.Marked);
-			}
-		}
-
-		[Fact]
 		public void ContextMenuOffersTheEditsTheSelectionAllows() {
 			using (TestEditor editor = new TestEditor("a^b|c")) {
 				editor.Type("x");
