@@ -6,16 +6,9 @@ namespace QuaneniaSoftware.Properties {
 	internal class Localized {
 
 		/// <summary>
-		/// Gets the font family the editor is reset to.
+		/// Gets the font family the editor is reset to, which its font is also compared with to decide whether it is persisted.
 		/// </summary>
 		internal static string BackColor {
-			get { return "Courier New"; }
-		}
-
-		/// <summary>
-		/// Gets the font family the editor's font is compared with to decide whether it is persisted.
-		/// </summary>
-		internal static string Background {
 			get { return "Courier New"; }
 		}
 
