@@ -157,10 +157,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		private int FindLineBreak(int start, int lineEnd, int maxColumns, WordWrapType wrapType) {
 			System.Text.StringBuilder text = document.GetCoreTextBuffer();
-			int tabSize = document.TabSize;
 			int column = 0;
 			for (int offset = start; offset < lineEnd; offset++) {
-				column = (text[offset] == '\t') ? (column / tabSize + 1) * tabSize : column + 1;
+				column = EditorView.GetNextColumn(document, text[offset], column);
 				if ((column <= maxColumns) || (offset == start))
 					continue;
 				int breakOffset = offset;

@@ -187,7 +187,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			int offset = line.StartOffset;
 			int current = 0;
 			while ((offset < line.EndOffset) && (current < column))
-				current = (document[offset++] == '\t') ? (current / document.TabSize + 1) * document.TabSize : current + 1;
+				current = GetNextColumn(document, document[offset++], current);
 			return offset;
 		}
 

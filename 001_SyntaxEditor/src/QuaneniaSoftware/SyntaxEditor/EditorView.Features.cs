@@ -177,7 +177,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				int column = 0;
 				int indent = -1;
 				for (int offset = start; offset < end; offset++) {
-					int next = (text[offset] == '\t') ? (column / document.TabSize + 1) * document.TabSize : column + 1;
+					int next = GetNextColumn(document, text[offset], column);
 					if ((text[offset] == ' ') && (syntaxEditor.WhitespaceSpacesVisible))
 						g.FillRectangle(brush, this.GetX(column) + width / 2 - 1, middle - 1, 2, 2);
 					else if ((text[offset] == '\t') && (syntaxEditor.WhitespaceTabsVisible)) {

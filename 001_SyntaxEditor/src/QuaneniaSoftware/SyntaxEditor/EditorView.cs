@@ -413,11 +413,17 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		internal static int GetColumn(Document document, int lineStartOffset, int offset) {
 			StringBuilder text = document.GetCoreTextBuffer();
-			int tabSize = document.TabSize;
 			int column = 0;
 			for (int index = lineStartOffset; index < offset; index++)
-				column = (text[index] == '\t') ? (column / tabSize + 1) * tabSize : column + 1;
+				column = GetNextColumn(document, text[index], column);
 			return column;
+		}
+
+		/// <summary>
+		/// Returns the column after a character that stands at a column: a tab reaches the next tab stop.
+		/// </summary>
+		internal static int GetNextColumn(Document document, char character, int column) {
+			return (character == '\t') ? (column / document.TabSize + 1) * document.TabSize : column + 1;
 		}
 
 		private int GetColumn(int displayLineIndex, int offset) {
@@ -471,7 +477,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			int startColumn = 0;
 			int end = displayLines.GetEndOffset(index);
 			for (int offset = displayLines.GetStartOffset(index); offset < end; offset++) {
-				int endColumn = (text[offset] == '\t') ? (startColumn / document.TabSize + 1) * document.TabSize : startColumn + 1;
+				int endColumn = GetNextColumn(document, text[offset], startColumn);
 				if (column < (bestFit ? (startColumn + endColumn) / 2f : endColumn))
 					return offset;
 				startColumn = endColumn;
@@ -841,10 +847,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		private int PaintRun(Graphics g, HighlightingStyleResolver resolver, Color textBackColor, StringBuilder text, int start, int end, int column, int y, int lineHeight) {
-			int tabSize = syntaxEditor.Document.TabSize;
+			Document document = syntaxEditor.Document;
 			int endColumn = column;
 			for (int offset = start; offset < end; offset++)
-				endColumn = (text[offset] == '\t') ? (endColumn / tabSize + 1) * tabSize : endColumn + 1;
+				endColumn = GetNextColumn(document, text[offset], endColumn);
 
 			int left = this.GetX(column);
 			int right = this.GetX(endColumn);
@@ -867,7 +873,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					pieceColumn += offset - pieceStart;
 					pieceStart = offset;
 					if (text[offset] == '\t') {
-						pieceColumn = (pieceColumn / tabSize + 1) * tabSize;
+						pieceColumn = GetNextColumn(document, '\t', pieceColumn);
 						pieceStart++;
 					}
 				}

@@ -126,7 +126,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					IToken token = tokens.GetTokenAtOffset(offset);
 					resolver.Reset((token != null) ? ((token.Language != null) ? token.Language : document.Language).GetHighlightingStyle(token) : null);
 					float x = e.MarginBounds.Left + column * characterWidth;
-					column = (text[offset] == '\t') ? (column / document.TabSize + 1) * document.TabSize : column + 1;
+					column = EditorView.GetNextColumn(document, text[offset], column);
 					if (resolver.BackColor != Color.White) {
 						using (SolidBrush brush = new SolidBrush(resolver.BackColor))
 							e.Graphics.FillRectangle(brush, x, y, (column * characterWidth) + e.MarginBounds.Left - x, lineHeight);
