@@ -511,19 +511,6 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			return this.TextLeft + (int)(column * this.CharacterWidth);
 		}
 
-		/// <summary>
-		/// Moves the caret up or down by display lines, keeping its horizontal location.
-		/// </summary>
-		/// <param name="lines">The number of lines to move; negative moves up.</param>
-		internal void MoveCaretVertically(int lines) {
-			int index = displayLines.IndexOf(selection.EndOffset);
-			int x = (preferredX >= 0) ? preferredX : this.GetX(this.GetColumn(index, selection.EndOffset)) + horizontalScrollOffset;
-			int target = Math.Max(0, Math.Min(displayLines.Count - 1, index + lines));
-			int y = this.TextAreaBounds.Top + (target - firstVisibleDisplayLineIndex) * this.DisplayLineHeight;
-			selection.StartOffset = this.LocationToOffset(new Point(x - horizontalScrollOffset, y), true);
-			preferredX = x;
-		}
-
 		#endregion
 
 		#region Editing

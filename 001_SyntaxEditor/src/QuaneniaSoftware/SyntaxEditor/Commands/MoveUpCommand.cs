@@ -7,7 +7,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 		/// Moves the caret of a view up.
 		/// </summary>
 		public override void Execute(EditorView view) {
-			view.MoveCaretVertically(-1);
+			view.MoveCaretByLines(-1, false);
 		}
 	}
 }
