@@ -49,7 +49,7 @@ namespace QuaneniaSoftware.Security.Cryptography {
 		/// <summary>
 		/// Combines the data with the key stream of a seed; applying it twice gives the data back.
 		/// </summary>
-		private static void ApplyKeyStream(byte[] data, int seed) {
+		internal static void ApplyKeyStream(byte[] data, int seed) {
 			uint state = (uint)seed;
 			for (int index = 0; index < data.Length; index++) {
 				state = unchecked(state * 1103515245u + 12345u);

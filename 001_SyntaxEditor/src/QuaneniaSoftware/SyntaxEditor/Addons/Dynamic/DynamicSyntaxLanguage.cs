@@ -7,6 +7,7 @@ using System.IO;
 using System.Text;
 using System.Xml;
 using QuaneniaSoftware.ComponentModel;
+using QuaneniaSoftware.Security.Cryptography;
 
 #endregion
 
@@ -213,15 +214,11 @@ namespace QuaneniaSoftware.SyntaxEditor.Addons.Dynamic {
 		}
 
 		/// <summary>
-		/// Encrypts or decrypts the bytes of a file: each byte is combined with the next value of a sequence that
-		/// starts from the key, so doing it twice restores the bytes.
+		/// Encrypts or decrypts the bytes of a file with the key stream of <see cref="CryptoHelper"/>, which starts from the
+		/// key, so doing it twice restores the bytes.
 		/// </summary>
 		private static byte[] Crypt(byte[] data, int encryptionKey) {
-			int value = encryptionKey;
-			for (int index = 0; index < data.Length; index++) {
-				value = unchecked(value * 1103515245 + 12345);
-				data[index] ^= (byte)(value >> 16);
-			}
+			CryptoHelper.ApplyKeyStream(data, encryptionKey);
 			return data;
 		}
 
