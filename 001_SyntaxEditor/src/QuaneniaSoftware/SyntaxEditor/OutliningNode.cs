@@ -104,13 +104,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		/// <param name="modification">The modification that was applied.</param>
 		internal void ApplyModification(DocumentModification modification) {
-			int offset = modification.StartOffset, deletedEnd = modification.DeletedEndOffset, delta = modification.LengthDelta;
 			for (int i = nodes.Count - 1; i >= 0; i--) {
 				OutliningNode node = nodes[i];
-				if (node.endOffset < offset)
+				if (node.endOffset < modification.StartOffset)
 					continue;
-				node.startOffset = (node.startOffset < offset) ? node.startOffset : ((node.startOffset >= deletedEnd) ? node.startOffset + delta : offset);
-				node.endOffset = Math.Max(node.startOffset, (node.endOffset <= offset) ? node.endOffset : ((node.endOffset >= deletedEnd) ? node.endOffset + delta : offset));
+				node.startOffset = modification.MoveOffset(node.startOffset, false);
+				node.endOffset = Math.Max(node.startOffset, modification.MoveOffset(node.endOffset, true));
 				if (node.endOffset == node.startOffset)
 					nodes.RemoveAt(i);
 				else

@@ -175,8 +175,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="e">The modification data.</param>
 		public void ApplyModification(DocumentModificationEventArgs e) {
 			DocumentModification modification = e.Modification;
-			int start = ShiftOffset(startOffset, modification);
-			int end = ShiftOffset(endOffset, modification);
+			int start = modification.MoveOffset(startOffset, true);
+			int end = modification.MoveOffset(endOffset, true);
 			if ((modification.Source != null) && (modification.Source.Target == view) && (!modification.HasFlag(DocumentModificationFlags.RetainSelection)))
 				start = end = modification.InsertedEndOffset;
 			if ((!modification.SelectionRange.IsDeleted) && (view == view.SyntaxEditor.SelectedView)) {
@@ -194,14 +194,6 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			view.UpdateCaretBounds(this.EndEditPosition);
 			if (scrollToCaret)
 				view.ScrollToCaret();
-		}
-
-		private static int ShiftOffset(int offset, DocumentModification modification) {
-			if (offset <= modification.StartOffset)
-				return offset;
-			if (offset >= modification.DeletedEndOffset)
-				return offset + modification.LengthDelta;
-			return modification.StartOffset;
 		}
 
 		private void SetRange(int start, int end, SelectionModes mode) {

@@ -123,13 +123,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		/// <param name="modification">The modification that was applied.</param>
 		internal void ApplyModification(DocumentModification modification) {
-			int offset = modification.StartOffset, deletedEnd = modification.DeletedEndOffset, delta = modification.LengthDelta;
 			for (int i = indicators.Count - 1; i >= 0; i--) {
 				TextRange range = indicators[i].TextRange;
-				if (range.EndOffset < offset)
+				if (range.EndOffset < modification.StartOffset)
 					continue;
-				int start = (range.StartOffset < offset) ? range.StartOffset : ((range.StartOffset >= deletedEnd) ? range.StartOffset + delta : offset);
-				int end = Math.Max(start, (range.EndOffset <= offset) ? range.EndOffset : ((range.EndOffset >= deletedEnd) ? range.EndOffset + delta : offset));
+				int start = modification.MoveOffset(range.StartOffset, false);
+				int end = Math.Max(start, modification.MoveOffset(range.EndOffset, true));
 				indicators[i].TextRange = new TextRange(start, end);
 				if ((end == start) && (range.EndOffset > range.StartOffset))
 					this.RemoveAt(i);

@@ -20,8 +20,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				this = TextRange.Deleted;
 				return overlaps;
 			}
-			int start = ((first < offset) || ((first == offset) && (includeStart))) ? first : ((first >= deletedEnd) ? first + modification.LengthDelta : offset);
-			int end = ((last < offset) || ((last == offset) && (!includeEnd))) ? last : ((last >= deletedEnd) ? last + modification.LengthDelta : offset);
+			int start = modification.MoveOffset(first, includeStart);
+			int end = modification.MoveOffset(last, !includeEnd);
 			this = new TextRange(start, Math.Max(start, end));
 			return overlaps;
 		}
