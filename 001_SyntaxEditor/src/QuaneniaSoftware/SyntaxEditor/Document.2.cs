@@ -54,8 +54,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					if (currentParseTextRange.IsDeleted)
 						currentParseTextRange = dirtyTextRange;
 					else {
-						int pendingEndOffset = currentParseTextRange.LastOffset;
-						pendingEndOffset = (pendingEndOffset >= modification.DeletedEndOffset) ? pendingEndOffset + modification.LengthDelta : Math.Min(pendingEndOffset, offset);
+						int pendingEndOffset = modification.MoveOffset(currentParseTextRange.LastOffset, false);
 						currentParseTextRange = new TextRange(Math.Min(currentParseTextRange.FirstOffset, offset), Math.Max(pendingEndOffset, dirtyTextRange.EndOffset));
 					}
 				}
