@@ -144,8 +144,14 @@ namespace SyntaxEditor.Tests {
 		}
 
 		[Fact]
-		public void CodeBlockContractGoesBackThroughTheExpansions() {
-			Assert.Equal("f(a, b|c)", Run("f(a, b|c)", Ctrl | Keys.Add, Ctrl | Keys.Add, Ctrl | Keys.Subtract, Ctrl | Keys.Subtract));
+		public void CodeBlockContractGoesBackThroughTheExpansionsAndTypesNoSign() {
+			using (TestEditor editor = new TestEditor("f(a, b|c)")) {
+				editor.Press(Ctrl | Keys.Add, '+');
+				editor.Press(Ctrl | Keys.Add, '+');
+				editor.Press(Ctrl | Keys.Subtract, '-');
+				editor.Press(Ctrl | Keys.Subtract, '-');
+				Assert.Equal("f(a, b|c)", editor.Marked);
+			}
 		}
 
 		[Fact]
@@ -218,7 +224,9 @@ namespace SyntaxEditor.Tests {
 				editor.Press(Ctrl | Keys.Z, Ctrl | Keys.Z);
 				Assert.Equal("|", editor.Marked);
 				editor.Press(Ctrl | Keys.Y, Ctrl | Shift | Keys.Z);
-				Assert.Equal("abc\n", editor.Document.GetText(LineTerminator.Newline));
+				Assert.Equal("abc\n|", editor.Marked);
+				editor.Press(Keys.Back, Ctrl | Keys.Z);
+				Assert.Equal("abc\n|", editor.Marked);
 			}
 		}
 
@@ -268,6 +276,15 @@ namespace SyntaxEditor.Tests {
 				editor.Press(key);
 				editor.Type("x");
 				Assert.Equal("a!d", editor.Document.GetText(LineTerminator.Newline));
+			}
+		}
+
+		[Fact]
+		public void DeleteOnReadOnlyTextLeavesTheCaret() {
+			using (TestEditor editor = new TestEditor("ab|c")) {
+				editor.Document.ReadOnly = true;
+				editor.Press(Keys.Delete);
+				Assert.Equal("ab|c", editor.Marked);
 			}
 		}
 
@@ -354,15 +371,16 @@ namespace SyntaxEditor.Tests {
 				Assert.Equal("^Ab|c abd\nabd ab", editor.Marked);
 				editor.Type("d");
 				Assert.Equal("Abc ^abd|\nabd ab", editor.Marked);
-				editor.Press(Ctrl | Keys.I);
+				// a modifier key pressed alone goes on with the search
+				editor.Press(Keys.ControlKey | Ctrl, Ctrl | Keys.I);
 				Assert.Equal("Abc abd\n^abd| ab", editor.Marked);
-				editor.Press(Ctrl | Shift | Keys.I);
+				editor.Press(Keys.ShiftKey | Ctrl | Shift, Ctrl | Shift | Keys.I);
 				Assert.Equal("Abc |abd^\nabd ab", editor.Marked);
-				editor.Press(Keys.Back);
-				editor.Type("x");
+				editor.Press(Keys.Back, Keys.ShiftKey | Shift);
+				editor.Type("X");
 				editor.Press(Keys.Escape, Keys.Right);
 				Assert.Equal("Abc ab|d\nabd ab", editor.Marked);
-				Assert.Equal(" a ab abd abd abd ab abx? end abx ", events);
+				Assert.Equal(" a ab abd abd abd ab abX? end abX ", events);
 			}
 		}
 

@@ -44,6 +44,14 @@ namespace SyntaxEditor.Tests {
 				this.OnKeyDown(new KeyEventArgs(key));
 		}
 
+		/// <summary>Sends a key and then, unless its key-down suppresses it, the character it types, as Mono does.</summary>
+		public void Press(Keys key, char keyChar) {
+			KeyEventArgs e = new KeyEventArgs(key);
+			this.OnKeyDown(e);
+			if (!e.SuppressKeyPress)
+				this.OnKeyPress(new KeyPressEventArgs(keyChar));
+		}
+
 		public void Type(string text) {
 			foreach (char ch in text)
 				this.OnKeyPress(new KeyPressEventArgs(ch));

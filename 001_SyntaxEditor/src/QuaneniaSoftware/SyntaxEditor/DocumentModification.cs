@@ -104,10 +104,6 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		internal void AddFlag(DocumentModificationFlags flag) => flags |= flag;
 
 		/// <summary>
-		/// Returns the modification that reverses this one.
-		/// </summary>
-		/// <returns>A modification that deletes the inserted text and inserts the deleted text.</returns>
-		/// <summary>
 		/// Returns where an offset moves with the modification: one before the start offset, or at it with
 		/// <paramref name="staysAtStart"/>, stays; one inside the deleted text goes to the start offset; one at or past the
 		/// end of the deleted text shifts by the length delta.
@@ -115,6 +111,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		internal int MoveOffset(int offset, bool staysAtStart) =>
 			((offset < startOffset) || ((staysAtStart) && (offset == startOffset))) ? offset : ((offset >= this.DeletedEndOffset) ? offset + this.LengthDelta : startOffset);
 
+		/// <summary>
+		/// Returns the modification that reverses this one.
+		/// </summary>
+		/// <returns>A modification that deletes the inserted text and inserts the deleted text.</returns>
 		internal DocumentModification CreateReverse() => new DocumentModification(document, type, startOffset, insertedText, deletedText, flags & DocumentModificationFlags.RetainSelection);
 
 		private static int CountLines(string text) {

@@ -566,13 +566,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Deletes the selected text or, with nothing selected, the character after the caret.
 		/// </summary>
 		public void Delete() {
-			if (selection.IsZeroLength) {
-				Document document = syntaxEditor.Document;
-				if (selection.EndOffset >= document.Length)
-					return;
-				selection.SelectRange(selection.EndOffset, 1);
-			}
-			this.DeleteSelectedText(DocumentModificationType.Typing);
+			if (!selection.IsZeroLength)
+				this.DeleteSelectedText(DocumentModificationType.Typing);
+			else if (selection.EndOffset < syntaxEditor.Document.Length)
+				syntaxEditor.Document.DeleteText(DocumentModificationType.Typing, selection.EndOffset, 1,
+					DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly, new WeakReference(this));
 		}
 
 		/// <summary>

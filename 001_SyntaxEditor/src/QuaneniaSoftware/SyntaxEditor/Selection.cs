@@ -170,7 +170,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <summary>
 		/// Moves the selection with a document modification: offsets after the changed text shift with it, offsets inside
 		/// deleted text go to its start, and the caret of the view that made the change goes after the inserted text. An undo
-		/// or redo brings back the selection it recorded, in the selected view.
+		/// or redo places the caret of the selected view after the text it brings back, or where the text it removes was.
 		/// </summary>
 		/// <param name="e">The modification data.</param>
 		public void ApplyModification(DocumentModificationEventArgs e) {

@@ -656,7 +656,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				if (isTypedCharacter)
 					return;
 
-				e.Handled = this.ProcessKeyTyping(this.SelectedView, e.KeyData, '\0', this.OverwriteMode);
+				e.SuppressKeyPress = this.ProcessKeyTyping(this.SelectedView, e.KeyData, '\0', this.OverwriteMode);
 			}
 		}
 

@@ -134,7 +134,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			try {
 				for (int i = 0; i < step.Count; i++) {
 					DocumentModification modification = step[reverse ? step.Count - 1 - i : i];
-					document.PerformModification(reverse ? modification.CreateReverse() : modification.CreateReverse().CreateReverse(), true);
+					modification = reverse ? modification.CreateReverse() : modification.CreateReverse().CreateReverse();
+					modification.SelectionRange = new TextRange(modification.InsertedEndOffset);
+					document.PerformModification(modification, true);
 				}
 			}
 			finally {

@@ -88,6 +88,9 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 			}
 
 			void ISmartTagListener.HandleKeyTyping(KeyTypingEventArgs e) {
+				Keys key = e.KeyData & Keys.KeyCode;
+				if ((key == Keys.ControlKey) || (key == Keys.ShiftKey) || (key == Keys.Menu))
+					return;
 				if ((e.KeyData == Keys.None) || (e.KeyData == Keys.Back)) {
 					if (e.KeyData == Keys.Back)
 						findText = findText.Substring(0, Math.Max(0, findText.Length - 1));
