@@ -83,6 +83,8 @@ namespace SyntaxEditor.Tests {
 		public void ALongLineWrapsIntoSeveralDisplayLines(WordWrapType type, string[] expected) {
 			using (TestEditor editor = new TestEditor("aaa bbb ccc ddd\r\nx")) {
 				editor.WordWrapColumnIndex = 10;
+				// Laid out first with the other wrap type, at the same width unless the type is None
+				editor.WordWrap = (type == WordWrapType.Word) ? WordWrapType.Character : WordWrapType.Word;
 				editor.WordWrap = type;
 				DisplayLineCollection lines = editor.SelectedView.DisplayLines;
 				string[] shown = Enumerable.Range(0, lines.Count - 1).Select(i => editor.Document.GetSubstring(lines.GetStartOffset(i), lines.GetEndOffset(i) - lines.GetStartOffset(i))).ToArray();

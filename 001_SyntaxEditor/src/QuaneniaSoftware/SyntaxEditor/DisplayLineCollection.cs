@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace QuaneniaSoftware.SyntaxEditor {
 	/// <summary>
 	/// Holds the lines an <see cref="EditorView"/> shows, each a range of one document line. The views of one pane row
-	/// share a collection. It is rebuilt from the document lines whenever the text, the outlining or the wrap width changes.
+	/// share a collection. It is rebuilt from the document lines whenever the text, the outlining or the wrap width or type changes.
 	/// </summary>
 	public class DisplayLineCollection {
 		private SyntaxEditor syntaxEditor;
@@ -13,6 +13,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		private int wrapWidth = int.MaxValue;
 		private int maxColumnCount;
 		private bool isValid;
+		private WordWrapType wrapType;
 		private Document document;
 		private bool forPrinting;
 
@@ -44,10 +45,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		/// <summary>
-		/// Gets whether the lines are up to date with the editor's document.
+		/// Gets whether the lines are up to date with the editor's document and word wrap type.
 		/// </summary>
 		internal bool IsValid {
-			get { return (isValid) && (document == syntaxEditor.Document); }
+			get { return (isValid) && (document == syntaxEditor.Document) && (wrapType == (forPrinting ? WordWrapType.Word : syntaxEditor.WordWrap)); }
 		}
 
 		/// <summary>
@@ -108,7 +109,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			List<int> hidden = new List<int>();
 			if (!forPrinting)
 				this.AddCollapsedLines(document.Outlining.RootNode, hidden);
-			WordWrapType wrapType = forPrinting ? WordWrapType.Word : syntaxEditor.WordWrap;
+			wrapType = forPrinting ? WordWrapType.Word : syntaxEditor.WordWrap;
 			int characterWidth = syntaxEditor.RenderingCache.CharacterWidth;
 			int maxColumns = (wrapType == WordWrapType.None) ? int.MaxValue : Math.Max(1, (int)Math.Ceiling((double)wrapWidth / characterWidth));
 			int hiddenIndex = 0;
