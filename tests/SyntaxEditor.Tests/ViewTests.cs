@@ -119,6 +119,10 @@ namespace SyntaxEditor.Tests {
 				Assert.True(node.Expanded);
 				Assert.Equal(5, view.DisplayLines.Count);
 				Assert.Equal(new[] { false, true }, changes);
+				// Outlining switched off with the node collapsed removes the node and shows every line
+				node.Expanded = false;
+				document.Outlining.Mode = OutliningMode.None;
+				Assert.Equal(5, view.DisplayLines.Count);
 			}
 		}
 

@@ -522,13 +522,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		internal void HandleOutliningModeChanged(EventArgs e) {
-			this.OnOutliningModeChanged(e);
 			if (this.outlining.Mode == OutliningMode.Automatic) {
 				this.Reparse();
 			}
 			else {
 				this.outlining.Clear();
 			}
+			this.OnOutliningModeChanged(e);
 		}
 
 		internal void ResumeParsing() {

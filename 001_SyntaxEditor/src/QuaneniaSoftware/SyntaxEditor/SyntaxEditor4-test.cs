@@ -340,7 +340,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		private void HandleRefreshRequestWithFlag(object A_0, EventArgs A_1) {
-			this.ApplyRefreshAction(global::RefreshFlags.Views);
+			this.RefreshOutlining();
 		}
 
 		private void HandleOutliningNodeExpandedChanged(object A_0, OutliningNodeEventArgs A_1) {
