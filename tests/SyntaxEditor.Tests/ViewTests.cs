@@ -233,7 +233,9 @@ namespace SyntaxEditor.Tests {
 		}
 
 		[Theory]
-		// Ten lines fit on a page; a line three page widths long prints on three lines
+		// Ten lines fit on a page; a line three page widths long prints on three lines. Drawn in a page unit other than the
+		// device's, as on Mono's PostScript pages, a full first page's text still reaches its tenth line and stops at the
+		// bottom margin
 		[InlineData(100, 0, 10)]
 		[InlineData(101, 0, 11)]
 		[InlineData(8, 1, 1)]
@@ -250,12 +252,16 @@ namespace SyntaxEditor.Tests {
 				int pages = 0;
 				using (Bitmap bitmap = new Bitmap(900, 1100))
 				using (Graphics graphics = Graphics.FromImage(bitmap)) {
+					graphics.PageUnit = GraphicsUnit.Point;
+					float dots = graphics.DpiY / 72;
 					PrintPageEventArgs e;
 					do {
 						e = new PrintPageEventArgs(graphics, marginBounds, new Rectangle(0, 0, 900, 1100), null);
 						printPage.Invoke(printDocument, new object[] { e });
 						pages++;
 					} while ((e.HasMorePages) && (pages < 100));
+					Assert.True(TestEditor.Count(bitmap, new Rectangle((int)(50 * dots), (int)((50 + 9 * lineHeight) * dots), (int)(marginBounds.Width * dots), (int)(lineHeight * dots)), c => c.A > 0) > 0);
+					Assert.Equal(0, TestEditor.Count(bitmap, new Rectangle(0, (int)(marginBounds.Bottom * dots), 900, (int)(2 * lineHeight * dots)), c => c.A > 0));
 				}
 				Assert.Equal(expectedPages, pages);
 			}

@@ -109,7 +109,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		/// <summary>
-		/// Prints the lines that fit on one page, each token in the colors and font of its highlighting style.
+		/// Prints the lines that fit on one page, each token in the colors and font of its highlighting style. A character is
+		/// drawn at the origin of a transform moved to its place, as Mono takes the point text is drawn at in device units,
+		/// whatever the page unit (on PostScript pages 100/72 of the place, off the page it is counted on), but moves the
+		/// transform in page units, as for fills.
 		/// </summary>
 		private void OnPrintPage(object sender, PrintPageEventArgs e) {
 			Document document = syntaxEditor.Document;
@@ -132,8 +135,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 							e.Graphics.FillRectangle(brush, x, y, (column * characterWidth) + e.MarginBounds.Left - x, lineHeight);
 					}
 					if (!char.IsWhiteSpace(text[offset])) {
+						e.Graphics.TranslateTransform(x, y);
 						using (SolidBrush brush = new SolidBrush(resolver.ForeColor))
-							e.Graphics.DrawString(text[offset].ToString(), resolver.Font, brush, x, y, StringFormat.GenericTypographic);
+							e.Graphics.DrawString(text[offset].ToString(), resolver.Font, brush, 0, 0, StringFormat.GenericTypographic);
+						e.Graphics.TranslateTransform(-x, -y);
 					}
 				}
 			}
