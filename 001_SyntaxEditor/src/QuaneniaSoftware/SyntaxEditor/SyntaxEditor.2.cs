@@ -112,6 +112,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <param name="showDialog">Set to <c>true</c> to show a print dialog before printing.</param>
 		public void Print(bool showDialog)
 		{
+			// Mono's print dialog wraps the document's print controller and leaves it so; it is put back after printing
+			System.Drawing.Printing.PrintController printController = printConfiguration.PrintDocument.PrintController;
 			// Create and configure print dialog
 			if (showDialog)
 			{
@@ -127,7 +129,14 @@ namespace QuaneniaSoftware.SyntaxEditor
 			}
 
 			// Print the document
-			printConfiguration.PrintDocument.Print();
+			try
+			{
+				printConfiguration.PrintDocument.Print();
+			}
+			finally
+			{
+				printConfiguration.PrintDocument.PrintController = printController;
+			}
 		}
 
 		/// <summary>
@@ -135,9 +144,12 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// </summary>
 		public void PrintPreview()
 		{
+			System.Drawing.Printing.PrintController printController = printConfiguration.PrintDocument.PrintController;
 			PrintPreviewDialog dialog = new PrintPreviewDialog();
 			dialog.Document = printConfiguration.PrintDocument;
 			dialog.ShowDialog();
+			// Mono's preview leaves its own print controller on the document, which would print the next job to a preview
+			printConfiguration.PrintDocument.PrintController = printController;
 		}
 
 		/// <summary>
