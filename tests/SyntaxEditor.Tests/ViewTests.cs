@@ -83,6 +83,8 @@ namespace SyntaxEditor.Tests {
 		public void ALongLineWrapsIntoSeveralDisplayLines(WordWrapType type, string[] expected) {
 			using (TestEditor editor = new TestEditor("aaa bbb ccc ddd\r\nx")) {
 				editor.WordWrapColumnIndex = 10;
+				// Laid out first with the other wrap type, at the same width unless the type is None
+				editor.WordWrap = (type == WordWrapType.Word) ? WordWrapType.Character : WordWrapType.Word;
 				editor.WordWrap = type;
 				DisplayLineCollection lines = editor.SelectedView.DisplayLines;
 				string[] shown = Enumerable.Range(0, lines.Count - 1).Select(i => editor.Document.GetSubstring(lines.GetStartOffset(i), lines.GetEndOffset(i) - lines.GetStartOffset(i))).ToArray();
@@ -117,6 +119,10 @@ namespace SyntaxEditor.Tests {
 				Assert.True(node.Expanded);
 				Assert.Equal(5, view.DisplayLines.Count);
 				Assert.Equal(new[] { false, true }, changes);
+				// Outlining switched off with the node collapsed removes the node and shows every line
+				node.Expanded = false;
+				document.Outlining.Mode = OutliningMode.None;
+				Assert.Equal(5, view.DisplayLines.Count);
 			}
 		}
 
@@ -227,7 +233,9 @@ namespace SyntaxEditor.Tests {
 		}
 
 		[Theory]
-		// Ten lines fit on a page; a line three page widths long prints on three lines
+		// Ten lines fit on a page; a line three page widths long prints on three lines. Drawn in a page unit other than the
+		// device's, as on Mono's PostScript pages, a full first page's text still reaches its tenth line and stops at the
+		// bottom margin
 		[InlineData(100, 0, 10)]
 		[InlineData(101, 0, 11)]
 		[InlineData(8, 1, 1)]
@@ -244,12 +252,16 @@ namespace SyntaxEditor.Tests {
 				int pages = 0;
 				using (Bitmap bitmap = new Bitmap(900, 1100))
 				using (Graphics graphics = Graphics.FromImage(bitmap)) {
+					graphics.PageUnit = GraphicsUnit.Point;
+					float dots = graphics.DpiY / 72;
 					PrintPageEventArgs e;
 					do {
 						e = new PrintPageEventArgs(graphics, marginBounds, new Rectangle(0, 0, 900, 1100), null);
 						printPage.Invoke(printDocument, new object[] { e });
 						pages++;
 					} while ((e.HasMorePages) && (pages < 100));
+					Assert.True(TestEditor.Count(bitmap, new Rectangle((int)(50 * dots), (int)((50 + 9 * lineHeight) * dots), (int)(marginBounds.Width * dots), (int)(lineHeight * dots)), c => c.A > 0) > 0);
+					Assert.Equal(0, TestEditor.Count(bitmap, new Rectangle(0, (int)(marginBounds.Bottom * dots), 900, (int)(2 * lineHeight * dots)), c => c.A > 0));
 				}
 				Assert.Equal(expectedPages, pages);
 			}
