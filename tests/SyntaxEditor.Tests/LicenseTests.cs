@@ -41,11 +41,11 @@ namespace QuaneniaSoftware.SyntaxEditor.Tests {
 			}
 		}
 
-		private static License Validate(LicenseUsageMode mode, string savedKey) {
+		private static License Validate(LicenseUsageMode mode, string savedKey, object instance) {
 			LicenseContext previous = LicenseManager.CurrentContext;
 			LicenseManager.CurrentContext = new TestLicenseContext(mode, savedKey);
 			try {
-				return LicenseManager.Validate(typeof(Licensed), new Licensed());
+				return LicenseManager.Validate(typeof(Licensed), instance);
 			}
 			finally {
 				LicenseManager.CurrentContext = previous;
@@ -60,7 +60,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Tests {
 		public void RunTimeGrantsTheLicenseWithItsFailedStatus(string key, string licensee, int status) {
 			string savedKey = (key == null ? null : new CryptoHelper().EncryptString(key + licensee, 0));
 
-			QuaneniaLicense license = Validate(LicenseUsageMode.Runtime, savedKey) as QuaneniaLicense;
+			QuaneniaLicense license = Validate(LicenseUsageMode.Runtime, savedKey, new Licensed()) as QuaneniaLicense;
 
 			Assert.NotNull(license);
 			Assert.False(license.IsValid);
@@ -68,9 +68,10 @@ namespace QuaneniaSoftware.SyntaxEditor.Tests {
 			Assert.Equal(licensee, license.Licensee);
 		}
 
+		// A designer validates the type, with no instance.
 		[Fact]
 		public void DesignTimeRefusesAnInvalidLicense() {
-			Assert.Throws<LicenseException>(() => Validate(LicenseUsageMode.Designtime, null));
+			Assert.Throws<LicenseException>(() => Validate(LicenseUsageMode.Designtime, null, null));
 		}
 
 		private class NamedCommand : Command {

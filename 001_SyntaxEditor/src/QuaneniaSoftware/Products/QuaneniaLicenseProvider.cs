@@ -73,7 +73,7 @@ namespace QuaneniaSoftware.Products {
 				if (license != null)
 					license.Dispose();
 				if (allowExceptions)
-					throw new LicenseException(type, instance);
+					throw (instance == null ? new LicenseException(type) : new LicenseException(type, instance));
 				return null;
 			}
 			return license;
