@@ -25,6 +25,8 @@ namespace QuaneniaSoftware.ComponentModel {
 				case "Global.ArgumentArrayLengthMismatch": text = "The arrays '{0}' and '{1}' must have the same length."; break;
 				case "Global.ArgumentMustBeGreaterThanOrEqualTo0Error": text = "The argument must be greater than or equal to 0."; break;
 				case "IntelliPrompt.NoItemsInListMembers": text = "There are no items in the member list."; break;
+				case "SyntaxEditor.AstNodeStateFormat": text = "[{0}-{1}] {2}"; break;
+				case "SyntaxEditor.InfiniteNodeParentError": text = "A node cannot be its own parent: {0}."; break;
 				default: return name;
 			}
 			return (args.Length > 0 ? string.Format(text, args) : text);

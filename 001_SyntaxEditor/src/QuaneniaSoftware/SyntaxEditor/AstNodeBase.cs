@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using QuaneniaSoftware.ComponentModel;
 
 namespace QuaneniaSoftware.SyntaxEditor {
 
@@ -269,7 +270,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			set { 
 				// Ensure the parent node is not itself
 				if (value == this)
-					throw new ApplicationException(String.Format("SyntaxEditor.InfiniteNodeParentError", this));
+					throw new ApplicationException(SR.GetString("SyntaxEditor.InfiniteNodeParentError", this));
 				this.parentNode = value;
 			}
 		}
@@ -317,7 +318,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <summary>Returns a string that represents the current node and its state.</summary>
 		/// <returns>A <see cref="string"/> that represents the current node and its state..</returns>
 		public override string ToString() {
-			return String.Format("SyntaxEditor.AstNodeStateFormat", startOffset, endOffset, this.GetType().Name);
+			return SR.GetString("SyntaxEditor.AstNodeStateFormat", startOffset, endOffset, this.GetType().Name);
 		}
 
 		/// <summary>Returns a string that represents the current node and its descendants using indentation.</summary>
