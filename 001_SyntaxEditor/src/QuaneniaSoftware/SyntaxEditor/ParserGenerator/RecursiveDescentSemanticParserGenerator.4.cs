@@ -48,7 +48,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 					case AstNodeDefinition.AstPropertyKind.ReadOnlyProperty:
 						string constantName = property.Name;
 						if (property.Category == AstNodeDefinition.AstPropertyKind.ReadOnlyProperty && constantName.EndsWith("_")) constantName = constantName.Substring(0, constantName.Length - 1);
-						builder.Append(this.ConvertForVisualBasic(grammar, "\t" + this.ToCamelCase(property.Name) + "\t"));
+						builder.Append(this.ConvertForVisualBasic(grammar, "\t" + this.ToCamelCase(property.DefaultValue ?? string.Empty) + "\t"));
 						if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
 							builder.Append("\t" + constantName + "\t" + options.AstNamespace + "\t" + baseTypeName + "\t" + baseTypeName + "\t" + (childIndex > 0 ? "" + childIndex : string.Empty) + "\n");
 						}
@@ -96,8 +96,8 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 			foreach (AstNodeDefinition.AstPropertyDefinition property in node.Properties) {
 				switch (property.Category) {
 					case AstNodeDefinition.AstPropertyKind.Property:
-						if (property.Name != null) {
-							builder.Append(this.ConvertForVisualBasic(grammar, "\t" + this.ToCamelCase(property.Name) + "\t" + property.Name + "\n"));
+						if (property.DefaultValue != null) {
+							builder.Append(this.ConvertForVisualBasic(grammar, "\t" + this.ToCamelCase(property.DefaultValue) + "\t" + property.DefaultValue + "\n"));
 						}
 						if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
 							builder.Append("\t\t" + property.Name + "_\t" + property.Type + "\t" + node.Name + "\t" + property.Name + "\t" + property.Type + "\t" + property.Type + "\t" + node.Name + "\t" + property.Name + "\n");
@@ -107,8 +107,8 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 						}
 						break;
 					case AstNodeDefinition.AstPropertyKind.ReadOnlyProperty:
-						if (property.Name != null) {
-							builder.Append(this.ConvertForVisualBasic(grammar, "\t" + this.ToCamelCase(property.Name) + "\t"));
+						if (property.DefaultValue != null) {
+							builder.Append(this.ConvertForVisualBasic(grammar, "\t" + this.ToCamelCase(property.DefaultValue) + "\t"));
 						}
 						string propertyName = property.Name;
 						if (propertyName.EndsWith("_")) propertyName = propertyName.Substring(0, propertyName.Length - 1);
@@ -120,8 +120,8 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 						}
 						break;
 					case AstNodeDefinition.AstPropertyKind.Field:
-						if (property.Name != null) {
-							builder.Append(this.ConvertForVisualBasic(grammar, "\t" + this.ToCamelCase(property.Name) + "\t" + property.Name + "\n"));
+						if (property.DefaultValue != null) {
+							builder.Append(this.ConvertForVisualBasic(grammar, "\t" + this.ToCamelCase(property.DefaultValue) + "\t" + property.DefaultValue + "\n"));
 						}
 						if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
 							builder.Append("\t\t\t" + property.Name + "\t" + property.Type + "\t" + this.ToCamelCase(property.Name) + "\t" + this.ToCamelCase(property.Name) + "\n");
