@@ -304,7 +304,7 @@ internal partial class DynamicSyntaxLanguageXmlReader
             flag = false;
             foreach (FieldInfo info in language.TokenIDType.GetFields())
             {
-                if (info.IsStatic && (info.FieldType.IsEnum || (info.IsLiteral && (info.FieldType == typeof(int)))) && ((info.Name == text) || ((text.Length > 7) && text.EndsWith("TokenID") && (info.Name == text.Substring(0, text.Length - 7)))))
+                if (info.IsStatic && (info.FieldType.IsEnum || (info.IsLiteral && (info.FieldType == typeof(int)))) && ((info.Name == text) || ((text.Length > 5) && text.EndsWith("Token") && (info.Name == text.Substring(0, text.Length - 5)))))
                 {
                     item.TokenID = (int) info.GetValue(null);
                     flag = true;

@@ -22,7 +22,7 @@ namespace SyntaxEditor.Tests {
 		const string LanguageXml = Head + @"
 		<State Key=""DefaultState"" Style=""TextStyle"" TokenKey=""Text"" TokenID=""9"">
 			<PatternGroups>
-				<Group Token=""KeywordTokenID"" CaseSensitivity=""AutoCorrect""><Pattern Expression=""int""/><Pattern Expression=""return""/></Group>
+				<Group Token=""KeywordToken"" CaseSensitivity=""AutoCorrect""><Pattern Expression=""int""/><Pattern Expression=""return""/></Group>
 				<Group Token=""Operator"" TokenID=""2""><Pattern Expression=""+""/><Pattern Expression=""+=""/><Group Token=""Assign""><Pattern Expression=""=""/></Group></Group>
 			</PatternGroups>
 			<Scopes/>
@@ -56,9 +56,9 @@ namespace SyntaxEditor.Tests {
 		[Fact]
 		public void LoadsLanguageFromXmlAndLexesItsTokens() {
 			Document document = LoadDocument("int x += Int;\nreturn x=1");
-			Assert.Equal("KeywordTokenID:int Operator:+= KeywordTokenID:Int KeywordTokenID:return Operator:=", Lex(document));
+			Assert.Equal("KeywordToken:int Operator:+= KeywordToken:Int KeywordToken:return Operator:=", Lex(document));
 
-			// The ID comes from the TokenIDType constant named by the token without its "TokenID" suffix
+			// The ID comes from the TokenIDType constant named by the token without its "Token" suffix
 			IToken keyword = document.Tokens[0];
 			Assert.Equal(1, keyword.ID);
 			Assert.Equal("DefaultState", ((DynamicLexicalState)keyword.LexicalState).Key);
@@ -82,7 +82,7 @@ namespace SyntaxEditor.Tests {
 			IToken first = document.Tokens[0];
 			IToken last = document.Tokens[document.Tokens.IndexOf(7)];
 			document.InsertText(DocumentModificationType.Typing, 4, "t");
-			Assert.Equal("KeywordTokenID:int", Lex(document));
+			Assert.Equal("KeywordToken:int", Lex(document));
 			// The tokens of the lines around the edit are kept, moved
 			Assert.Same(first, document.Tokens[0]);
 			Assert.Same(last, document.Tokens[document.Tokens.IndexOf(8)]);
@@ -129,7 +129,7 @@ namespace SyntaxEditor.Tests {
 			Document document = new Document();
 			document.LoadLanguageFromXml(new MemoryStream(data), 77);
 			document.Text = "int x += Int;\nreturn x=1";
-			Assert.Equal("KeywordTokenID:int Operator:+= KeywordTokenID:Int KeywordTokenID:return Operator:=", Lex(document));
+			Assert.Equal("KeywordToken:int Operator:+= KeywordToken:Int KeywordToken:return Operator:=", Lex(document));
 			Assert.Equal(1, document.Tokens[0].ID);
 			Assert.Equal(Color("Gray"), document.Tokens[0].HighlightingStyle.ForeColor);
 			Assert.Equal("int x;", ((DynamicSyntaxLanguage)document.Language).ExampleText);
