@@ -9,7 +9,7 @@ using System.Windows.Forms;
 namespace QuaneniaSoftware.Products {
 
 	/// <summary>
-	/// Draws the plain icons and cursors the products provide as resources.
+	/// Stands in for the products' image resources, which the first commit lacks: it draws plain icons and cursors in their place.
 	/// </summary>
 	internal class ResourceImages {
 

@@ -9,7 +9,8 @@ using System.Windows.Forms;
 namespace QuaneniaSoftware.Win32 {
 
 	/// <summary>
-	/// Watches the mouse messages of the application's message loop and reports them to a callback, which may swallow them.
+	/// Stands in for a Windows mouse hook (user32 <c>SetWindowsHookEx</c>), which Mono does not provide: it watches the
+	/// mouse messages of the application's message loop and reports them to a callback, which may swallow them.
 	/// </summary>
 	/// <remarks>
 	/// The hook is an <see cref="IMessageFilter"/>, so it sees the mouse messages of every window of the application's
