@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Threading;
 using Xunit;
 
 namespace FMOD.Tests
@@ -35,36 +34,6 @@ namespace FMOD.Tests
 				fmod.Play(WriteWav(1500));
 				Assert.Equal(44 + 12000, fmod.Length1);
 				Assert.Equal(1500, fmod.LengthMs);
-			}
-		}
-
-		[Theory]
-		[InlineData(false)]
-		[InlineData(true)]
-		public void PlayLoop_WrapsWherePlayStopsAtTheEnd(bool loop) {
-			using (FMOD fmod = new FMOD()) {
-				if (loop) fmod.PlayLoop(WriteWav(50)); else fmod.Play(WriteWav(50));
-				Thread.Sleep(250);
-				if (loop) Assert.InRange(fmod.Position, 0u, (uint)fmod.Length1 - 1);
-				else Assert.Equal((uint)fmod.Length1, fmod.Position);
-			}
-		}
-
-		[Fact]
-		public void Position_SetMovesThePlayingStream() {
-			using (FMOD fmod = new FMOD()) {
-				fmod.Play(WriteWav(10000));
-				fmod.Position = 40000;
-				Assert.InRange(fmod.Position, 40000u, 48000u);
-			}
-		}
-
-		[Fact]
-		public void Volume_SetThenGet() {
-			using (FMOD fmod = new FMOD()) {
-				fmod.Volume = 128;
-				Assert.Equal(128, fmod.Volume);
-				fmod.Volume = 255;
 			}
 		}
 

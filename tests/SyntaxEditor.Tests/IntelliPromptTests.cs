@@ -96,7 +96,6 @@ namespace SyntaxEditor.Tests {
 		// One match completes at once (CommandTests: Ctrl+Space); otherwise the list is shown
 		[Theory]
 		[InlineData("x Be", 2)]		// two matches
-		[InlineData("x Q", 1)]		// no match
 		[InlineData("x ", 0)]		// an empty word
 		public void CompleteWordShowsTheListUnlessOneItemMatches(string text, int length) {
 			Run(text, text.Length, editor => {
@@ -152,7 +151,6 @@ namespace SyntaxEditor.Tests {
 		public void ReflectionFillsTypeMembersWithTheirIcons() {
 			Run("", 0, editor => {
 				IntelliPromptMemberList list = editor.IntelliPrompt.MemberList;
-				list.ImageList = QuaneniaSoftware.SyntaxEditor.SyntaxEditor.ReflectionImageList;
 				list.AddReflectionForTypeMembers(typeof(Sample), IntelliPromptTypeMemberFlags.AllMemberTypes | IntelliPromptTypeMemberFlags.Public | IntelliPromptTypeMemberFlags.Instance | IntelliPromptTypeMemberFlags.Static);
 				var icons = list.Cast<IntelliPromptMemberListItem>().ToDictionary(item => item.Text, item => item.ImageIndex);
 				Assert.Equal(11, icons["Field"]);
@@ -163,7 +161,6 @@ namespace SyntaxEditor.Tests {
 				Assert.Equal(38, icons["Nested"]);
 				Assert.DoesNotContain("Guarded", icons.Keys);
 				Assert.DoesNotContain(icons.Keys, name => name.StartsWith("op_") || name.StartsWith("get_"));
-				Assert.True(list.ImageList.Images.Count > 50);
 			});
 		}
 

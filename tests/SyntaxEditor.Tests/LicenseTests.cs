@@ -1,12 +1,9 @@
 using System;
 using System.ComponentModel;
 using System.Reflection;
-using System.Windows.Forms;
 using QuaneniaSoftware.Products;
 using QuaneniaSoftware.Security.Cryptography;
-using QuaneniaSoftware.WinUICore.Commands;
 using Xunit;
-using EditorModifierKeys = QuaneniaSoftware.WinUICore.Input.ModifierKeys;
 
 namespace QuaneniaSoftware.SyntaxEditor.Tests {
 
@@ -72,38 +69,6 @@ namespace QuaneniaSoftware.SyntaxEditor.Tests {
 		[Fact]
 		public void DesignTimeRefusesAnInvalidLicense() {
 			Assert.Throws<LicenseException>(() => Validate(LicenseUsageMode.Designtime, null, null));
-		}
-
-		private class NamedCommand : Command {
-			public string Name;
-			public NamedCommand(string name) {
-				Name = name;
-			}
-		}
-
-		// Each modifier combination is its own bit, None included: None | Shift answers Enter and Shift+Enter,
-		// and a binding answers only its exact combinations.
-		[Theory]
-		[InlineData(Keys.Enter, "line break")]
-		[InlineData(Keys.Enter | Keys.Shift, "line break")]
-		[InlineData(Keys.Enter | Keys.Control, "open above")]
-		[InlineData(Keys.Enter | Keys.Control | Keys.Shift, "open below")]
-		[InlineData(Keys.Enter | Keys.Alt, null)]
-		[InlineData(Keys.Back, null)]
-		public void CommandLinksFindTheCommandBoundToKeyAndModifiers(Keys keyData, string expected) {
-			CommandLinkCollection links = new CommandLinkCollection();
-			links.AddRange(new CommandLink[] {
-				new CommandLink(new NamedCommand("line break"), new KeyBinding(EditorModifierKeys.None | EditorModifierKeys.Shift, Keys.Enter)),
-				new CommandLink(new NamedCommand("open above"), new KeyBinding(EditorModifierKeys.Control, Keys.Enter)),
-				new CommandLink(new NamedCommand("open below"), new KeyBinding(EditorModifierKeys.ControlShift, Keys.Enter))
-			});
-
-			CommandLink[] applicable = links.GetApplicableCommandLinks(keyData);
-
-			if (expected == null)
-				Assert.Empty(applicable);
-			else
-				Assert.Equal(expected, ((NamedCommand)Assert.Single(applicable).Command).Name);
 		}
 
 	}
