@@ -92,13 +92,6 @@ namespace QuaneniaSoftware.Products {
 		}
 
 		/// <summary>
-		/// Gets where the licensee and key were found; 0 when nowhere.
-		/// </summary>
-		public QuaneniaLicenseSourceLocation SourceLocation {
-			get { return sourceLocation; }
-		}
-
-		/// <summary>
 		/// Gets the status of the check; 0 for a good key, otherwise the reason the key failed.
 		/// </summary>
 		public int Status {

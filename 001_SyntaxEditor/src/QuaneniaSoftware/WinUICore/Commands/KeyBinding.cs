@@ -33,13 +33,6 @@ namespace QuaneniaSoftware.WinUICore.Commands {
 		}
 
 		/// <summary>
-		/// Gets the modifier combinations that are accepted.
-		/// </summary>
-		public ModifierKeys Modifiers {
-			get { return modifiers; }
-		}
-
-		/// <summary>
 		/// Returns whether the specified key data, a key code combined with modifier flags, triggers this binding.
 		/// </summary>
 		/// <param name="keyData">The key data, as in <see cref="KeyEventArgs.KeyData"/>.</param>
