@@ -8,7 +8,6 @@ namespace QuaneniaSoftware.SyntaxEditor {
 	/// </summary>
 	public class EditorViewButtonCommandCollection : CollectionBase, IDisposable {
 		private SyntaxEditor syntaxEditor;
-		private Sides side;
 
 		/// <summary>
 		/// Initializes a new instance of the <c>EditorViewButtonCommandCollection</c> class.
@@ -17,14 +16,6 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="side">The side of the scroll bars where the links appear.</param>
 		internal EditorViewButtonCommandCollection(SyntaxEditor syntaxEditor, Sides side) {
 			this.syntaxEditor = syntaxEditor;
-			this.side = side;
-		}
-
-		/// <summary>
-		/// Gets the side of the scroll bars where the links appear.
-		/// </summary>
-		public Sides Side {
-			get { return side; }
 		}
 
 		/// <summary>
