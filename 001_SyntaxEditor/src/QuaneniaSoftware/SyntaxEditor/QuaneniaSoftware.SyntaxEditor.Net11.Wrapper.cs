@@ -101,6 +101,8 @@ namespace QuaneniaSoftware.SyntaxEditor
     private Point dragOrigin;
     private int dragOffset;
     private QuaneniaSoftware.Drawing.Range selectedRange;
+    // The range of a vertical splitter drag; selectedRange holds the horizontal one
+    private QuaneniaSoftware.Drawing.Range verticalDragRange;
     private bool dragAllowsVertical;
     private bool isResizingSplitter;
     private SyntaxEditorSplitType splitType;
