@@ -75,7 +75,8 @@ internal partial class DynamicSyntaxLanguageXmlReader
     {
         string text;
         text = this.GetRequiredAttribute(language, reader, "Char", "Value");
-        charClass.Add(text[0]);
+        if ((text != null) && (text.Length > 0))
+            charClass.Add(text[0]);
         if (!reader.IsEmptyElement)
         {
             int depth;

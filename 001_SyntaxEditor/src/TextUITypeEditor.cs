@@ -34,11 +34,12 @@ internal class TextUITypeEditor : UITypeEditor {
 				textBox.Multiline = true;
 				textBox.ScrollBars = ScrollBars.Both;
 				textBox.Size = new Size(400, 300);
-				textBox.Text = value.ToString();
+				textBox.Text = Convert.ToString(value);
 
 				// Drop down the editor.
 				windowsFormsEditorService.DropDownControl(textBox);
 				value = textBox.Text;
+				textBox.Dispose();
 			}
 		}
 		return value;

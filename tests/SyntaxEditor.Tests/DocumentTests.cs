@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Design;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Windows.Forms;
+using System.Windows.Forms.Design;
 using QuaneniaSoftware.SyntaxEditor;
 using Xunit;
 
@@ -284,17 +288,38 @@ namespace QuaneniaSoftware.SyntaxEditor.Tests {
 
 		[Fact]
 		public void RtfExportColorsTheTextAndEscapesIt() {
-			Document document = Doc("a{b}\\\nc");
+			Document document = Doc("a{b}\\\ncé");
 			Font font = new Font(FontFamily.GenericMonospace, 10);
 
 			string rtf = document.GetTextAsRtf(font, LineTerminator.CarriageReturnNewline);
 
-			Assert.Equal(@"{\rtf1\ansi{\fonttbl\f0\fswiss " + font.FontFamily.Name + @";}\colortbl;\red0\green0\blue0;\deflang1033\pard\plain\f0\fs20 \cf1a\{b\}\\\par c}", rtf);
-			Assert.EndsWith(@"\cf1\}\\\par c}", document.GetSubstringAsRtf(font, 3, 9, LineTerminator.Newline));
+			Assert.Equal(@"{\rtf1\ansi{\fonttbl\f0\fswiss " + font.FontFamily.Name + @";}\colortbl;\red0\green0\blue0;\deflang1033\pard\plain\f0\fs20 \cf1a\{b\}\\\par c\u233?}", rtf);
+			Assert.EndsWith(@"\cf1\}\\\par c}", document.GetSubstringAsRtf(font, 3, 4, LineTerminator.Newline));
 			string path = Path.GetTempFileName();
 			document.SaveFileAsRtf(path, font, LineTerminator.CarriageReturnNewline);
 			Assert.Equal(rtf, File.ReadAllText(path));
 			File.Delete(path);
+		}
+
+		// A designer's context that drops the editor's text box down and types into it
+		class DropDown : ITypeDescriptorContext, IWindowsFormsEditorService {
+			public object Instance { get; set; }
+			public IContainer Container => null;
+			public PropertyDescriptor PropertyDescriptor => null;
+			public bool OnComponentChanging() => true;
+			public void OnComponentChanged() {}
+			public object GetService(Type serviceType) => this;
+			public void CloseDropDown() {}
+			public void DropDownControl(Control control) => control.Text += "typed";
+			public DialogResult ShowDialog(Form dialog) => DialogResult.None;
+		}
+
+		[Fact]
+		public void TextPropertyWithNoTextIsEditedInTheDropDown() {
+			Document document = new Document();
+			DropDown dropDown = new DropDown { Instance = document };
+			UITypeEditor editor = (UITypeEditor)TypeDescriptor.GetProperties(document)["FooterText"].GetEditor(typeof(UITypeEditor));
+			Assert.Equal("typed", editor.EditValue(dropDown, dropDown, document.FooterText));
 		}
 
 		[Fact]

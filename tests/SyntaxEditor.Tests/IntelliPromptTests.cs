@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Specialized;
+using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -175,6 +176,10 @@ namespace SyntaxEditor.Tests {
 			Assert.Equal(38, types.Single(item => item.Text == "IntelliPromptTypeMemberFlags").ImageIndex);
 			Assert.Same(typeof(SmartTag), types.Single(item => item.Text == "SmartTag").Tag);
 			Assert.DoesNotContain(types, item => item.Text == "MemberListPopup");
+			// An interface as the base keeps the types that implement it
+			var components = IntelliPromptMemberList.GetItemReflectionForAssemblyNamespacesAndTypes(new[] { assembly }, new[] { flags }, new StringCollection { "QuaneniaSoftware.SyntaxEditor" }, typeof(IComponent), false);
+			Assert.Contains(components, item => item.Text == "SyntaxEditor");
+			Assert.DoesNotContain(components, item => item.Text == "SmartTag");
 			Assert.Throws<ApplicationException>(() => IntelliPromptMemberList.GetItemReflectionForAssemblyNamespacesAndTypes(new[] { assembly }, new IntelliPromptNamespaceAndTypeFlags[0], null, null, false));
 		}
 

@@ -48,13 +48,14 @@ namespace SyntaxEditor.Tests {
 			Assert.Contains("GetLexicalStateKey", states);
 
 			string parser = output.SemanticParserCode.Replace("\r", "");
-			Assert.Contains("CalcParser", parser);
+			Assert.Contains(language == "VB" ? "Public Class Calc\n" : "public class Calc : ", parser);
 			Assert.Contains("\"Start\"", parser);
 			Assert.Contains(startMethod, parser);
 			Assert.Contains(listMethod, parser);
 			Assert.Contains(loop, parser);
 			Assert.Contains(methodEnd, parser);
 			Assert.Contains(alternativeElse, parser);
+			Assert.Contains(language == "VB" ? "\tElseIf " : "\telse if (", parser);
 			// A token in braces becomes its test; the text after it stays
 			Assert.Contains("F\";", parser);
 			Assert.Contains("// list read", parser);

@@ -1323,7 +1323,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 						builder.Append(ch);
 						break;
 					default: {
-						builder.Append(ch);
+						// The header declares ANSI text, so other characters go as Unicode escapes
+						if (ch > 127)
+							builder.Append(@"\u" + (short)ch + "?");
+						else
+							builder.Append(ch);
 						break;
 					}
 				}
@@ -1700,8 +1704,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="path">The file to be loaded.</param>
 		/// <returns>The line terminator instance that the file was encoded with.</returns>
 		public LineTerminator LoadFile(string path) {
-			this.Filename = path;
 			StreamReader streamReader = File.OpenText(path);
+			this.Filename = path;
 			string text = streamReader.ReadToEnd();
 			streamReader.Close();
 			this.Text = text;
@@ -1714,8 +1718,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="encoding">The <see cref="Encoding"/> object to use.</param>
 		/// <returns>The line terminator instance that the file was encoded with.</returns>
 		public LineTerminator LoadFile(string path, Encoding encoding) {
-			this.Filename = path;
 			FileStream fileStream = File.OpenRead(path);
+			this.Filename = path;
 			LineTerminator lineTerminator = LoadFile(fileStream, encoding);
 			fileStream.Close();
 			return lineTerminator;

@@ -354,11 +354,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 							// text area is highlighted.
 							g.FillRectangle(SystemBrushes.Window, new Rectangle(e.Bounds.Left, e.Bounds.Top, e.Bounds.Height + 3, e.Bounds.Height));
 							g.FillRectangle(SystemBrushes.Highlight, new Rectangle(e.Bounds.Left + e.Bounds.Height + 4, e.Bounds.Top + 1, e.Bounds.Width - (e.Bounds.Left + e.Bounds.Height) - 5, e.Bounds.Height - 2));
-							g.DrawRectangle(new Pen(SystemColors.Window), new Rectangle(e.Bounds.Left + e.Bounds.Height + 3, e.Bounds.Top, e.Bounds.Width - e.Bounds.Height - 4, e.Bounds.Height - 1));
+							g.DrawRectangle(SystemPens.Window, new Rectangle(e.Bounds.Left + e.Bounds.Height + 3, e.Bounds.Top, e.Bounds.Width - e.Bounds.Height - 4, e.Bounds.Height - 1));
 						}
 						else {
 							g.FillRectangle(SystemBrushes.Highlight, new Rectangle(e.Bounds.Left + 1, e.Bounds.Top + 1, e.Bounds.Width - 2, e.Bounds.Height - 2));
-							g.DrawRectangle(new Pen(SystemColors.Window), new Rectangle(e.Bounds.Left, e.Bounds.Top, e.Bounds.Width - 1, e.Bounds.Height - 1));
+							g.DrawRectangle(SystemPens.Window, new Rectangle(e.Bounds.Left, e.Bounds.Top, e.Bounds.Width - 1, e.Bounds.Height - 1));
 						}
 					}
 

@@ -148,6 +148,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			PrintPreviewDialog dialog = new PrintPreviewDialog();
 			dialog.Document = printConfiguration.PrintDocument;
 			dialog.ShowDialog();
+			dialog.Dispose();
 			// Mono's preview leaves its own print controller on the document, which would print the next job to a preview
 			printConfiguration.PrintDocument.PrintController = printController;
 		}

@@ -281,7 +281,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		}
 
 		public bool ShouldSerializeFont() {
-			return (!this.Font.Equals(new Font(Localized.BackColor, 10f)));
+			using (Font font = new Font(Localized.BackColor, 10f))
+				return (!this.Font.Equals(font));
 		}
 
 		/// <summary>

@@ -24,7 +24,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// </returns>
 		public bool ShouldSerializeLineNumberMarginFont()
 		{
-			return !(this.LineNumberMarginFont.Equals(new Font("Courier New", 10)));
+			using (Font font = new Font("Courier New", 10))
+				return !(this.LineNumberMarginFont.Equals(font));
 		}
 
 		/// <summary>Gets or sets whether to show the line number margin.</summary>

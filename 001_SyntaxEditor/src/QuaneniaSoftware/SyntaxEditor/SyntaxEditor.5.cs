@@ -331,7 +331,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 			// changes carry over to later printing.
 			pageSetupDialog.Document = this.printConfiguration.PrintDocument;
 			// The caller gets the dialog result to tell whether the user accepted or cancelled.
-			return pageSetupDialog.ShowDialog(owner);
+			using (pageSetupDialog)
+				return pageSetupDialog.ShowDialog(owner);
 		}
 
 		/// <summary>

@@ -142,7 +142,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <c>true</c> if the UserMarginFont property should be serialized; otherwise, <c>false</c>.
 		/// </returns>
 		public bool ShouldSerializeUserMarginFont() {
-			return !UserMarginFont.Equals(new Font("", 10));
+			using (Font font = new Font("", 10))
+				return !UserMarginFont.Equals(font);
 		}
 
 		/// <summary>

@@ -51,7 +51,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 					Hashtable alreadySeen = new Hashtable();
 					foreach (GrammarSymbol child in node.childNodes) {
 						code.Append(new string('\t', indent));
-						if (count++ > 0) code.Append(isVisualBasic ? "Else" : "else");
+						if (count++ > 0) code.Append(isVisualBasic ? "Else" : "else ");
 						code.Append(isVisualBasic ? "If " : "if (");
 						stateStack.Push(DescribeNode(node, false));
 						code.Append(BuildRuleCode(context, child, rule, alreadySeen, stateStack, null));

@@ -342,9 +342,9 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 			builder.Append(ConvertForVisualBasic(parserTables, "/// Specifies a semantic parser for the " + nodeParserId + " language." + Environment.NewLine));
 			builder.Append(ConvertForVisualBasic(parserTables, "/// </summary>" + Environment.NewLine));
 			if (isVB) {
-				builder.Append("Public Class " + nodeParserNamespace + Environment.NewLine + "\tInherits QuaneniaSoftware.SyntaxEditor.ParserGenerator.RecursiveDescentSemanticParser" + Environment.NewLine + Environment.NewLine);
+				builder.Append("Public Class " + nodeParserId + Environment.NewLine + "\tInherits QuaneniaSoftware.SyntaxEditor.ParserGenerator.RecursiveDescentSemanticParser" + Environment.NewLine + Environment.NewLine);
 			} else {
-				builder.Append("public class " + nodeParserNamespace + " : QuaneniaSoftware.SyntaxEditor.ParserGenerator.RecursiveDescentSemanticParser {" + Environment.NewLine + Environment.NewLine);
+				builder.Append("public class " + nodeParserId + " : QuaneniaSoftware.SyntaxEditor.ParserGenerator.RecursiveDescentSemanticParser {" + Environment.NewLine + Environment.NewLine);
 			}
 
 			if (nodeParserParent != null) 
