@@ -304,7 +304,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					
 					//get types
 					if ((currentFlags & IntelliPromptNamespaceAndTypeFlags.Types) != IntelliPromptNamespaceAndTypeFlags.Types) continue;
-					if ((mustInheritFrom != null) && (!(type.IsSubclassOf(mustInheritFrom) || ((mustInheritFrom.IsInterface) && (type != mustInheritFrom) && (mustInheritFrom.IsAssignableFrom(type)))))) continue;
+					if ((mustInheritFrom != null) && ((type == mustInheritFrom) || (!mustInheritFrom.IsAssignableFrom(type)))) continue;
 
 					foreach (string namespaceName in namespaceNames) {
 						if (string.Compare(type.Namespace, namespaceName, ignoreCase) != 0)
