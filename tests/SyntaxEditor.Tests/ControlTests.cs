@@ -80,6 +80,16 @@ namespace SyntaxEditor.Tests {
 		}
 
 		[Fact]
+		public void AProportionalFontIsReportedAsVariableWidth() {
+			using (TestEditor editor = new TestEditor("text")) {
+				editor.Font = new Font(FontFamily.GenericMonospace, 10);
+				Assert.False(editor.VariableWidthFont);
+				editor.Font = new Font(FontFamily.GenericSansSerif, 10);
+				Assert.True(editor.VariableWidthFont);
+			}
+		}
+
+		[Fact]
 		public void AtRunTimeTheControlHoldsAnInvalidLicence() {
 			using (TestEditor editor = new TestEditor("")) {
 				FieldInfo field = typeof(QuaneniaSoftware.SyntaxEditor.SyntaxEditor).GetField("license", BindingFlags.Instance | BindingFlags.NonPublic);
