@@ -78,7 +78,6 @@ namespace FMOD
                 // Any exception during disposal is recorded and then cleared, so Dispose never
                 // throws.
                 ProjectData.SetProjectError(ex);
-                Exception err = ex;
                 ProjectData.ClearProjectError();
             }
         }
@@ -145,10 +144,9 @@ namespace FMOD
 
         /// <summary>
         /// Play a track stream.
-        ///     f = stream open mode flags
         /// </summary>
-        /// <param name="f"></param>
-        private void play_track(int f)
+        /// <param name="mode">stream open mode flags</param>
+        private void play_track(int mode)
         {
             // Closing any earlier stream and shutting the engine down first lets Init below run on
             // a fresh engine for every play.
@@ -156,12 +154,11 @@ namespace FMOD
             // The result of Init is not checked; 44100 is the mix rate and 32 the number of
             // software channels.
             getfmod_Init(44100, 32, 0);
-            IntPtr dataIntPtr = fmod_getStream(currentSoundTrack);
-            // f is passed as the open mode; Play(string) uses 0 and PlayLoop uses 2.
-            soundHandle = getfmod_Open(dataIntPtr, f, 0, 0);
+            // Play(string) uses open mode 0 and PlayLoop uses 2.
+            soundHandle = getfmod_Open(fmod_getStream(currentSoundTrack), mode, 0, 0);
             // The pin is released only after the stream is opened, so the name's address stays
             // valid for the whole open call.
-            if (streamNameHandle.IsAllocated == true)
+            if (streamNameHandle.IsAllocated)
             {
                 streamNameHandle.Free();
             }
@@ -202,14 +199,11 @@ namespace FMOD
             // Encoding.Default is the system ANSI code page, so characters outside it are lost.
             // The appended '\0' gives the native side a C-style terminated string, e.g. "a.mp3"
             // becomes 6 bytes.
-            byte[] filenameASCII = Encoding.Default.GetBytes(filename + '\0');
-            IntPtr dataIntPtr;
+            byte[] filenameBytes = Encoding.Default.GetBytes(filename + '\0');
             // The name is pinned so the garbage collector cannot move the array while native code
             // holds its address. The handle is kept in a field so play_track can free it.
-            GCHandle GCH = GCHandle.Alloc(filenameASCII, GCHandleType.Pinned);
-            dataIntPtr = GCH.AddrOfPinnedObject();
-            streamNameHandle = GCH;
-            return dataIntPtr;
+            streamNameHandle = GCHandle.Alloc(filenameBytes, GCHandleType.Pinned);
+            return streamNameHandle.AddrOfPinnedObject();
         }
 
     }
