@@ -453,7 +453,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					currentDocument.TextChanged -= new DocumentModificationEventHandler(this.HandleDocumentTextChanged);
 					currentDocument.TextChanging -= new DocumentModificationEventHandler(this.HandleDocumentTextChanging);
 					currentDocument.UndoRedoStateChanged -= new UndoRedoStateChangedEventHandler(this.HandleUndoRedoStateChanged);
-					currentDocument.UserInterfaceCommand -= new UserInterfaceCommandEventHandler(this.HandleSemanticParseDataChanged);
+					currentDocument.UserInterfaceCommand -= new UserInterfaceCommandEventHandler(this.PerformUserInterfaceCommand);
 				}
 
 				currentDocument = value;
@@ -477,7 +477,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					currentDocument.TextChanged += new DocumentModificationEventHandler(this.HandleDocumentTextChanged);
 					currentDocument.TextChanging += new DocumentModificationEventHandler(this.HandleDocumentTextChanging);
 					currentDocument.UndoRedoStateChanged += new UndoRedoStateChangedEventHandler(this.HandleUndoRedoStateChanged);
-					currentDocument.UserInterfaceCommand += new UserInterfaceCommandEventHandler(this.HandleSemanticParseDataChanged);
+					currentDocument.UserInterfaceCommand += new UserInterfaceCommandEventHandler(this.PerformUserInterfaceCommand);
 
 					this.core.Initialize(true);
 					ApplyRefreshAction(global::RefreshFlags.Measure | global::RefreshFlags.Reset);
