@@ -45,10 +45,10 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 			int index = view.DisplayLines.IndexOf(view.Selection.EndOffset);
 			int start = view.DisplayLines.GetStartOffset(index);
 			int end = view.DisplayLines.GetEndOffset(index);
-			int text = start;
-			while ((text < end) && ((document[text] == ' ') || (document[text] == '\t')))
-				text++;
-			return (view.Selection.EndOffset == text) ? start : text;
+			int firstNonBlank = start;
+			while ((firstNonBlank < end) && ((document[firstNonBlank] == ' ') || (document[firstNonBlank] == '\t')))
+				firstNonBlank++;
+			return (view.Selection.EndOffset == firstNonBlank) ? start : firstNonBlank;
 		}
 	}
 
