@@ -559,7 +559,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Deletes the selected text, unless it is read-only.
 		/// </summary>
 		public bool DeleteSelectedText(DocumentModificationType type) {
-			return this.ReplaceSelectedText(type, string.Empty, DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly);
+			return this.ReplaceSelectedText(type, string.Empty, EditOptions);
 		}
 
 		/// <summary>
@@ -570,7 +570,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				this.DeleteSelectedText(DocumentModificationType.Typing);
 			else if (selection.EndOffset < syntaxEditor.Document.Length)
 				syntaxEditor.Document.DeleteText(DocumentModificationType.Typing, selection.EndOffset, 1,
-					DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly, new WeakReference(this));
+					EditOptions, new WeakReference(this));
 		}
 
 		/// <summary>
@@ -625,7 +625,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if ((e.Text != null) && (Clipboard.GetDataObject().GetDataPresent(typeof(BlockSelectionMarker).FullName)))
 				this.InsertBlock(e.Text);
 			else if (e.Text != null)
-				this.ReplaceSelectedText(DocumentModificationType.Typing, e.Text, DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly);
+				this.ReplaceSelectedText(DocumentModificationType.Typing, e.Text, EditOptions);
 		}
 
 		/// <summary>
@@ -646,7 +646,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if ((block) && (sourceView != null) && (sourceView.Selection.Mode == SelectionModes.Block)) {
 				// A block goes in as a block at the drop position's column, after a move has taken it out of its lines
 				text = sourceView.GetBlockText();
-				if ((move) && (!sourceView.ReplaceBlock(DocumentModificationType.DragAndDrop, string.Empty, null, DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly)))
+				if ((move) && (!sourceView.ReplaceBlock(DocumentModificationType.DragAndDrop, string.Empty, null, EditOptions)))
 					return;
 				selection.StartEditPosition = position;
 				this.InsertBlock(text);
@@ -659,12 +659,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				string moved = (offset < range.FirstOffset) ? text + document.GetSubstring(offset, range.FirstOffset - offset, LineTerminator.Newline)
 					: document.GetSubstring(range.LastOffset, offset - range.LastOffset, LineTerminator.Newline) + text;
 				done = (offset <= range.FirstOffset) || (offset >= range.LastOffset);
-				done = done && document.ReplaceText(DocumentModificationType.DragAndDrop, start, end - start, moved, DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly);
+				done = done && document.ReplaceText(DocumentModificationType.DragAndDrop, start, end - start, moved, EditOptions);
 				if (offset >= range.LastOffset)
 					offset -= range.AbsoluteLength;
 			}
 			else
-				done = document.InsertText(DocumentModificationType.DragAndDrop, offset, text, DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly);
+				done = document.InsertText(DocumentModificationType.DragAndDrop, offset, text, EditOptions);
 			if (done)
 				selection.SelectRange(reselect ? offset : offset + text.Length, reselect ? text.Length : 0);
 		}
