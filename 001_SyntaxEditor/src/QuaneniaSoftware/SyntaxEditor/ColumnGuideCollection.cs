@@ -65,7 +65,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		/// <summary>
-		/// Repaints the editor after a guide was added or removed.
+		/// Repaints the editor after a guide was added.
 		/// </summary>
 		protected override void OnInsertComplete(int index, object value) {
 			syntaxEditor.Invalidate();

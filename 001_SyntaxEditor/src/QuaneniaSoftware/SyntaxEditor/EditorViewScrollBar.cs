@@ -3,7 +3,7 @@ using System.Windows.Forms;
 namespace QuaneniaSoftware.SyntaxEditor {
 	/// <summary>
 	/// Represents a scroll bar drawn as an element of an <see cref="EditorView"/>; the views use
-	/// <see cref="QuaneniaSoftware.WinUICore.ScrollBar"/> controls, so a hit test does not return one yet.
+	/// <see cref="QuaneniaSoftware.WinUICore.ScrollBar"/> controls, so a hit test does not return one.
 	/// </summary>
 	public class EditorViewScrollBar {
 		private Orientation orientation;
