@@ -8,7 +8,7 @@ using System;
 
 namespace QuaneniaSoftware.SyntaxEditor {
 	/// <summary>
-	/// Represents the method that handles the Selection event of a <see cref="SyntaxEditor">SyntaxEditor</see>.
+	/// Represents the method that handles the SelectionChanged event of a <see cref="SyntaxEditor">SyntaxEditor</see>.
 	/// </summary>
 	/// <param name="sender">The event source.</param>
 	/// <param name="e">A <see cref="SelectionEventArgs">SelectionEventArgs</see> that contains the event data.</param>

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 namespace QuaneniaSoftware.SyntaxEditor {
 	/// <summary>
-	/// Represents the method that handles the Split event of a <see cref="SyntaxEditor">SyntaxEditor</see>.
+	/// Represents the method that handles the ViewSplitAdded, ViewSplitMoved and ViewSplitRemoved events of a <see cref="SyntaxEditor">SyntaxEditor</see>.
 	/// </summary>
 	/// <param name="sender">The event source.</param>
 	/// <param name="e">A <see cref="SyntaxEditorSplitEventArgs">SyntaxEditorSplitEventArgs</see> that contains the event data.</param>
