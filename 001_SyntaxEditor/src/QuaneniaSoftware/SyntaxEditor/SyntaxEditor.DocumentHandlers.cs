@@ -234,15 +234,15 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 		}
 
-		private void MarshalDocumentModification(object A_0, DocumentModificationEventArgs A_1) {
+		private void MarshalDocumentModification(object sender, DocumentModificationEventArgs e) {
 			if (!base.IsDisposed) {
-				if (A_1.DirtyTextRange != TextRange.Deleted) {
+				if (e.DirtyTextRange != TextRange.Deleted) {
 					try {
 						if (base.InvokeRequired) {
-							SemanticParserService.InvokeOnUIThread(this, new DocumentModificationEventHandler(this.UpdateDisplayLinesAfterModification), new object[] {A_0, A_1}, false);
+							SemanticParserService.InvokeOnUIThread(this, new DocumentModificationEventHandler(this.UpdateDisplayLinesAfterModification), new object[] {sender, e}, false);
 						}
 						else {
-							this.UpdateDisplayLinesAfterModification(A_0, A_1);
+							this.UpdateDisplayLinesAfterModification(sender, e);
 						}
 					}
 					catch (ObjectDisposedException) {
@@ -251,13 +251,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			}
 		}
 
-		private void UpdateDisplayLinesAfterModification(object A_0, DocumentModificationEventArgs A_1) {
+		private void UpdateDisplayLinesAfterModification(object sender, DocumentModificationEventArgs e) {
 			if (base.IsDisposed) {
 				return;
 			}
 			if (this.displayLines != null) {
 				int count = this.displayLines.Count;
-				this.displayLines.RefreshRange(A_1.DirtyTextRange);
+				this.displayLines.RefreshRange(e.DirtyTextRange);
 				if (count != this.displayLines.Count) {
 					if (this.bottomRightView != null) {
 						this.bottomRightView.UpdateScrollBars(false, true);
@@ -269,7 +269,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			}
 			if (bottomRightDisplayLines != null) {
 				int count = bottomRightDisplayLines.Count;
-				bottomRightDisplayLines.RefreshRange(A_1.DirtyTextRange);
+				bottomRightDisplayLines.RefreshRange(e.DirtyTextRange);
 				if (count != bottomRightDisplayLines.Count) {
 					if (secondaryView != null) {
 						secondaryView.UpdateScrollBars(false, true);
@@ -279,165 +279,165 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					}
 				}
 			}
-			OnDocumentAutomaticOutliningComplete(A_1);
+			OnDocumentAutomaticOutliningComplete(e);
 			this.Invalidate();
 		}
 
-		private void HandleIndicatorAdded(object A_0, IndicatorEventArgs A_1) {
-			if (A_1.Indicator.HasFontChange) {
-				if (A_1.Indicator is SpanIndicator) {
-					this.core.InvalidateRange(((SpanIndicator) A_1.Indicator).TextRange);
+		private void HandleIndicatorAdded(object sender, IndicatorEventArgs e) {
+			if (e.Indicator.HasFontChange) {
+				if (e.Indicator is SpanIndicator) {
+					this.core.InvalidateRange(((SpanIndicator) e.Indicator).TextRange);
 					if (this.displayLines != null) {
-						this.displayLines.RefreshIndicator(A_1.Indicator as SpanIndicator);
+						this.displayLines.RefreshIndicator(e.Indicator as SpanIndicator);
 					}
 					if (bottomRightDisplayLines != null) {
-						bottomRightDisplayLines.RefreshIndicator(A_1.Indicator as SpanIndicator);
+						bottomRightDisplayLines.RefreshIndicator(e.Indicator as SpanIndicator);
 					}
 				}
 			}
 			
-			if (A_1.Indicator is CodeSnippetIndicator) {
+			if (e.Indicator is CodeSnippetIndicator) {
 				return;
 			}
 			this.Invalidate();
-			OnDocumentIndicatorAdded(A_1);
+			OnDocumentIndicatorAdded(e);
 		}
 
-		private void HandleIndicatorRemoved(object A_0, IndicatorEventArgs A_1) {
-			if (A_1.Indicator.HasFontChange) {
-				if (A_1.Indicator is SpanIndicator) {
-					this.core.InvalidateRange(((SpanIndicator) A_1.Indicator).TextRange);
+		private void HandleIndicatorRemoved(object sender, IndicatorEventArgs e) {
+			if (e.Indicator.HasFontChange) {
+				if (e.Indicator is SpanIndicator) {
+					this.core.InvalidateRange(((SpanIndicator) e.Indicator).TextRange);
 					if (this.displayLines != null) {
-						this.displayLines.RefreshIndicator(A_1.Indicator as SpanIndicator);
+						this.displayLines.RefreshIndicator(e.Indicator as SpanIndicator);
 					}
 					if (bottomRightDisplayLines != null) {
-						bottomRightDisplayLines.RefreshIndicator(A_1.Indicator as SpanIndicator);
+						bottomRightDisplayLines.RefreshIndicator(e.Indicator as SpanIndicator);
 					}
 				}
 			}
 			
-			if (A_1.Indicator is CodeSnippetIndicator) {
+			if (e.Indicator is CodeSnippetIndicator) {
 				return;
 			}
 			this.Invalidate();
-			OnDocumentIndicatorRemoved(A_1);
+			OnDocumentIndicatorRemoved(e);
 		}
 
-		private void HandleIndicatorResized(object A_0, IndicatorEventArgs A_1) {
-			if (A_1.Indicator is CodeSnippetIndicator) {
+		private void HandleIndicatorResized(object sender, IndicatorEventArgs e) {
+			if (e.Indicator is CodeSnippetIndicator) {
 				return;
 			}
 			this.Invalidate();
-			OnDocumentIndicatorResized(A_1);
+			OnDocumentIndicatorResized(e);
 		}
 
-		private void HandleDocumentModifiedChanged(object A_0, EventArgs A_1) {
-			OnDocumentModifiedChanged(A_1);
+		private void HandleDocumentModifiedChanged(object sender, EventArgs e) {
+			OnDocumentModifiedChanged(e);
 		}
 
-		private void HandleViewsRefreshRequest(object A_0, EventArgs A_1) {
+		private void HandleViewsRefreshRequest(object sender, EventArgs e) {
 			this.EditSelectedViews(false, false);
 		}
 
-		private void HandleRefreshRequestWithFlag(object A_0, EventArgs A_1) {
+		private void HandleRefreshRequestWithFlag(object sender, EventArgs e) {
 			this.RefreshOutlining();
 		}
 
-		private void HandleOutliningNodeExpandedChanged(object A_0, OutliningNodeEventArgs A_1) {
+		private void HandleOutliningNodeExpandedChanged(object sender, OutliningNodeEventArgs e) {
 			if (base.IsDisposed) {
 				return;
 			}
 			
 			try {
-				if (!A_1.OutliningNode.HasCollapsedAncestors) {
+				if (!e.OutliningNode.HasCollapsedAncestors) {
 					if (base.InvokeRequired) {
-						SemanticParserService.InvokeOnUIThread(this, new TextRangeAction(this.RefreshOutlining), new object[] {new TextRange(A_1.OutliningNode.StartOffset, A_1.OutliningNode.EndOffset)}, false);
+						SemanticParserService.InvokeOnUIThread(this, new TextRangeAction(this.RefreshOutlining), new object[] {new TextRange(e.OutliningNode.StartOffset, e.OutliningNode.EndOffset)}, false);
 					}
 					else {
-						this.RefreshOutlining(new TextRange(A_1.OutliningNode.StartOffset, A_1.OutliningNode.EndOffset));
+						this.RefreshOutlining(new TextRange(e.OutliningNode.StartOffset, e.OutliningNode.EndOffset));
 					}
 				}
-				OnDocumentOutliningNodeExpandedChanged(A_1);
+				OnDocumentOutliningNodeExpandedChanged(e);
 			}
 			catch (ObjectDisposedException) {
 			}
 		}
 
-		private void HandleDocumentModificationViews(object A_0, DocumentModificationEventArgs A_1) {
-			this.core.ApplyModification(A_1);
+		private void HandleDocumentModificationViews(object sender, DocumentModificationEventArgs e) {
+			this.core.ApplyModification(e);
 			if (this.displayLines != null) {
-				this.displayLines.ApplyModification(A_1);
+				this.displayLines.ApplyModification(e);
 			}
         
 			if (bottomRightDisplayLines != null) {
-				bottomRightDisplayLines.ApplyModification(A_1);
+				bottomRightDisplayLines.ApplyModification(e);
 			}
 
 			if (this.isReadOnly) {
-				int num1 = currentDocument.AutoLineNumberingBase + currentDocument.Lines.Count;
-				int num2 = num1.ToString().Length;
-				num1 = currentDocument.AutoLineNumberingBase + currentDocument.Lines.Count - A_1.Modification.LinesDelta;
-				if (num2 != num1.ToString().Length) {
+				int lastLineNumber = currentDocument.AutoLineNumberingBase + currentDocument.Lines.Count;
+				int digitCount = lastLineNumber.ToString().Length;
+				lastLineNumber = currentDocument.AutoLineNumberingBase + currentDocument.Lines.Count - e.Modification.LinesDelta;
+				if (digitCount != lastLineNumber.ToString().Length) {
 					this.ApplyRefreshAction(global::RefreshFlags.LineNumbers | global::RefreshFlags.Layout);
 				}
 			}
 
 			foreach (EditorView view in Views) {
 				view.UpdateScrollBars(true, true);
-				view.Selection.ApplyModification(A_1);
+				view.Selection.ApplyModification(e);
 			}
 			if (this.intelliPrompt.SmartTag.ClearOnDocumentModification) {
 				this.intelliPrompt.SmartTag.Clear();
 			}
         }
 
-		private void HandleDocumentPreTextChanging(object A_0, DocumentModificationEventArgs A_1) {
-			OnDocumentPreTextChanging(A_1);
+		private void HandleDocumentPreTextChanging(object sender, DocumentModificationEventArgs e) {
+			OnDocumentPreTextChanging(e);
         }
 
-		private void HandleSemanticParseRequested(object A_0, EventArgs A_1) {
+		private void HandleSemanticParseRequested(object sender, EventArgs e) {
 			if (base.IsDisposed) {
 				return;
 			}
 
 			try {
 				if (base.InvokeRequired) {
-					SemanticParserService.InvokeOnUIThread(this, new EventArgsAction(this.HandleSemanticParseDataChanged), new object[] {A_1}, false);
+					SemanticParserService.InvokeOnUIThread(this, new EventArgsAction(this.HandleSemanticParseDataChanged), new object[] {e}, false);
 				}
 				else {
-					this.HandleSemanticParseDataChanged(A_1);
+					this.HandleSemanticParseDataChanged(e);
 				}
 			}
 			catch (ObjectDisposedException) {
 			}
 		}
 
-		private void HandleSyntaxLanguageReset(object A_0, SyntaxLanguageEventArgs A_1) {
+		private void HandleSyntaxLanguageReset(object sender, SyntaxLanguageEventArgs e) {
 			this.core.Reset(true);
         }
         
-		private void HandleSyntaxLanguageLoaded(object A_0, SyntaxLanguageEventArgs A_1) {
-			this.HandleSyntaxLanguageReset(A_0, A_1);
-			this.OnDocumentSyntaxLanguageLoaded(A_1);
+		private void HandleSyntaxLanguageLoaded(object sender, SyntaxLanguageEventArgs e) {
+			this.HandleSyntaxLanguageReset(sender, e);
+			this.OnDocumentSyntaxLanguageLoaded(e);
 		}
 
-		private void HandleSyntaxLanguageLoading(object A_0, SyntaxLanguageEventArgs A_1) {
-			OnDocumentSyntaxLanguageLoading(A_1);
+		private void HandleSyntaxLanguageLoading(object sender, SyntaxLanguageEventArgs e) {
+			OnDocumentSyntaxLanguageLoading(e);
 		}
 
-		private void HandleDocumentTextChanged(object A_0, DocumentModificationEventArgs A_1) {
-			this.OnDocumentTextChanged(A_1);
+		private void HandleDocumentTextChanged(object sender, DocumentModificationEventArgs e) {
+			this.OnDocumentTextChanged(e);
 			this.OnTextChanged(EventArgs.Empty);
         
 			foreach (EditorView view in Views) {
-				view.OnDocumentModified(A_1);
+				view.OnDocumentModified(e);
 			}
         
-			OutliningNode node = currentDocument.Outlining.RootNode.FindNodeRecursive(A_1.Modification.StartOffset);
+			OutliningNode node = currentDocument.Outlining.RootNode.FindNodeRecursive(e.Modification.StartOffset);
 			if (node != null) {
 				while (!node.IsRoot) {
 					if (!node.Expanded) {
-						if ((node.StartOffset != A_1.Modification.StartOffset) || (!A_1.Modification.HasFlag(DocumentModificationFlags.TextReplacement))) {
+						if ((node.StartOffset != e.Modification.StartOffset) || (!e.Modification.HasFlag(DocumentModificationFlags.TextReplacement))) {
 							node.Expanded = true;
 						}
 					}
@@ -452,54 +452,54 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			}
         }
 
-		private void HandleDocumentTextChanging(object A_0, DocumentModificationEventArgs A_1) {
-			for (int num1 = (activeListeners.Count - 1); (num1 >= 0); num1--) {
-				if (num1 < activeListeners.Count) {
-					((ISmartTagListener) activeListeners[num1]).OnDocumentTextChanging(A_1);
+		private void HandleDocumentTextChanging(object sender, DocumentModificationEventArgs e) {
+			for (int index = (activeListeners.Count - 1); (index >= 0); index--) {
+				if (index < activeListeners.Count) {
+					((ISmartTagListener) activeListeners[index]).OnDocumentTextChanging(e);
 				}
 			}
-			OnDocumentTextChanging(A_1);
+			OnDocumentTextChanging(e);
 		}
 
-		private void HandleUndoRedoStateChanged(object A_0, UndoRedoStateChangedEventArgs A_1) {
-			OnDocumentUndoRedoStateChanged(A_1);
+		private void HandleUndoRedoStateChanged(object sender, UndoRedoStateChangedEventArgs e) {
+			OnDocumentUndoRedoStateChanged(e);
         }
         
-		private void HandleSemanticParseDataChanged(object A_0, SemanticParseEventArgs2 A_1) {
+		private void HandleSemanticParseDataChanged(object sender, SemanticParseEventArgs2 e) {
 			if (base.IsDisposed) {
 				return;
 			}
 
 			try {
 				if (base.InvokeRequired) {
-					SemanticParserService.InvokeOnUIThread(this, new InvalidationAction(this.ApplyRefreshAction), new object[] {A_1.GetRefreshFlags()}, (A_1.GetRefreshFlags() == global::RefreshFlags.Layout));
+					SemanticParserService.InvokeOnUIThread(this, new InvalidationAction(this.ApplyRefreshAction), new object[] {e.GetRefreshFlags()}, (e.GetRefreshFlags() == global::RefreshFlags.Layout));
 				}
 				else {
-					this.ApplyRefreshAction(A_1.GetRefreshFlags());
+					this.ApplyRefreshAction(e.GetRefreshFlags());
 				}
 			}
 			catch (ObjectDisposedException) {
 			}
 		}
 
-		private void HandleActiveFormChanged(object A_0, EventArgs A_1) {
+		private void HandleActiveFormChanged(object sender, EventArgs e) {
 			if (this.NativeCaret != null) {
 				if (Form.ActiveForm != this.NativeCaret) {
-					for (int num1 = (activeListeners.Count - 1); (num1 >= 0); num1--) {
-						if ((num1 < activeListeners.Count)  && ((ISmartTagListener) activeListeners[num1]).ShouldCloseOnDeactivate()) {
-							((ISmartTagListener) activeListeners[num1]).Close();
+					for (int index = (activeListeners.Count - 1); (index >= 0); index--) {
+						if ((index < activeListeners.Count)  && ((ISmartTagListener) activeListeners[index]).ShouldCloseOnDeactivate()) {
+							((ISmartTagListener) activeListeners[index]).Close();
 						}
 					}
 				}
 			}
 		}
 
-		private void HandleInvalidateRequested(object A_0, EventArgs A_1) {
+		private void HandleInvalidateRequested(object sender, EventArgs e) {
 			this.highlightingResolver = null;
 			this.Invalidate(InvalidationLevels.Content, InvalidationTypes.Content | InvalidationTypes.Layout);
 		}
 
-		private void HandleUpdateTimerTick(object A_0, EventArgs A_1) {
+		private void HandleUpdateTimerTick(object sender, EventArgs e) {
 			this.ProcessRefreshQueue();
 		}
 
@@ -534,14 +534,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			}
 		}
 
-		internal bool IsRefreshPending(int A_0) {
+		internal bool IsRefreshPending(int index) {
 			if (this.layoutState.entries == null) {
 				return false;
 			}
-			return (this.layoutState.entries[A_0].startLine > 0);
+			return (this.layoutState.entries[index].startLine > 0);
         }
         
-		private void RaiseUserInterfaceUpdate(SyntaxEditor A_0) {
+		private void RaiseUserInterfaceUpdate(SyntaxEditor editor) {
 			currentDocument.Language.RaiseUserInterfaceUpdate(this, EventArgs.Empty);
 			OnUserInterfaceUpdate(EventArgs.Empty);
         }
@@ -549,30 +549,30 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		private void ProcessRefreshQueue() {
 			this.layoutState.entryIndex++;
 			try {
-				int num1 = int.MaxValue;
-				for (int num2 = 0; (num2 < this.layoutState.entries.Length); num2++) {
-					TimedEntry elapsed1 = this.layoutState.entries[num2];
-					if (elapsed1.startLine > 0) {
-						int num3 = (int) DateTime.Now.Subtract(elapsed1.timestamp).TotalMilliseconds;
-						if (num3 >= elapsed1.startLine) {
-							elapsed1.startLine = 0;
-							if (elapsed1.callback != null) {
-								elapsed1.callback(this);
+				int nextInterval = int.MaxValue;
+				for (int index = 0; (index < this.layoutState.entries.Length); index++) {
+					TimedEntry entry = this.layoutState.entries[index];
+					if (entry.startLine > 0) {
+						int elapsed = (int) DateTime.Now.Subtract(entry.timestamp).TotalMilliseconds;
+						if (elapsed >= entry.startLine) {
+							entry.startLine = 0;
+							if (entry.callback != null) {
+								entry.callback(this);
 							}
 						}
-						if (elapsed1.startLine > 0) {
-							num3 = (int) DateTime.Now.Subtract(elapsed1.timestamp).TotalMilliseconds;
-							num1 = Math.Min(num1, Math.Max(50, elapsed1.startLine - num3));
+						if (entry.startLine > 0) {
+							elapsed = (int) DateTime.Now.Subtract(entry.timestamp).TotalMilliseconds;
+							nextInterval = Math.Min(nextInterval, Math.Max(50, entry.startLine - elapsed));
 						}
 					}
 				}
 
-				if ((num1 > 0) && (num1 != int.MaxValue)) {
-					this.layoutState.hintTimer.Interval = num1;
+				if ((nextInterval > 0) && (nextInterval != int.MaxValue)) {
+					this.layoutState.hintTimer.Interval = nextInterval;
 				}
 
 				try {
-					if ((num1 > 0) && (num1 != int.MaxValue)) {
+					if ((nextInterval > 0) && (nextInterval != int.MaxValue)) {
 						if (!this.layoutState.hintTimer.Enabled) {
 							this.layoutState.hintTimer.Start();
 						}
@@ -589,69 +589,69 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			}
 		}
 
-		internal void SetRefreshCallback(int A_0, EditorCallback A_1) {
+		internal void SetRefreshCallback(int index, EditorCallback callback) {
 			if (this.layoutState != null && this.layoutState.entries != null) {
-				this.layoutState.entries[A_0].callback = A_1;
+				this.layoutState.entries[index].callback = callback;
 			}
 		}
 
-		internal void ScheduleRefresh(int A_0) {
-			this.ScheduleRefreshWithDelay(A_0, this.layoutState.entries[A_0].endLine);
+		internal void ScheduleRefresh(int index) {
+			this.ScheduleRefreshWithDelay(index, this.layoutState.entries[index].endLine);
 		}
 
-		internal void ScheduleRefreshWithDelay(int A_0, int A_1) {
-			this.CancelRefresh(A_0);
-			this.layoutState.entries[A_0].startLine = (short) Math.Min(short.MaxValue, A_1);
-			this.layoutState.entries[A_0].endLine = this.layoutState.entries[A_0].startLine;
-			this.layoutState.entries[A_0].timestamp = DateTime.Now;
+		internal void ScheduleRefreshWithDelay(int index, int delay) {
+			this.CancelRefresh(index);
+			this.layoutState.entries[index].startLine = (short) Math.Min(short.MaxValue, delay);
+			this.layoutState.entries[index].endLine = this.layoutState.entries[index].startLine;
+			this.layoutState.entries[index].timestamp = DateTime.Now;
 			if (this.layoutState.entryIndex == 0) this.ProcessRefreshQueue();
 		}
 	
-		internal void CancelRefresh(int A_0) {
-			if (this.IsRefreshPending(A_0)) {
-				this.layoutState.entries[A_0].startLine = 0;
+		internal void CancelRefresh(int index) {
+			if (this.IsRefreshPending(index)) {
+				this.layoutState.entries[index].startLine = 0;
 				if (this.layoutState.entryIndex == 0) {
 			        this.ProcessRefreshQueue();
 		        }
 	        }
 		}
 		
-		private void HandleCopyRequested(object A_0, EventArgs A_1) {
+		private void HandleCopyRequested(object sender, EventArgs e) {
 			this.SelectedView.CopyToClipboard();
 		}
 
-		private void HandleCutRequested(object A_0, EventArgs A_1) {
+		private void HandleCutRequested(object sender, EventArgs e) {
 			this.SelectedView.CutToClipboard();
 		}
 
-		private void HandleDeleteRequested(object A_0, EventArgs A_1) {
+		private void HandleDeleteRequested(object sender, EventArgs e) {
 			this.SelectedView.Delete();
 		}
 
-		private void HandlePasteRequested(object A_0, EventArgs A_1) {
+		private void HandlePasteRequested(object sender, EventArgs e) {
 			this.SelectedView.PasteFromClipboard();
 		}
 
-		private void HandleRedoRequested(object A_0, EventArgs A_1) {
+		private void HandleRedoRequested(object sender, EventArgs e) {
 			this.currentDocument.UndoRedo.Redo();
 		}
 
-		private void HandleSelectAllRequested(object A_0, EventArgs A_1) {
+		private void HandleSelectAllRequested(object sender, EventArgs e) {
 			this.SelectedView.Selection.SelectAll();
 		}
 
-		private void HandleUndoRequested(object A_0, EventArgs A_1) {
+		private void HandleUndoRequested(object sender, EventArgs e) {
 			this.currentDocument.UndoRedo.Undo();
 		}
 
-		private bool ShowContextMenu(bool A_0) {
-			Point point1 = base.PointToClient(Control.MousePosition);
-			Point point2 = point1;
-			if (!A_0) {
-				Rectangle rectangle1 = this.SelectedView.GetCharacterBounds(this.SelectedView.Selection.EndEditPosition);
-				point2 = new Point(Math.Max(base.ClientRectangle.Left, Math.Min(base.ClientRectangle.Right - 1, rectangle1.Left)), Math.Max(base.ClientRectangle.Top, Math.Min(base.ClientRectangle.Bottom - 1, rectangle1.Bottom)));
+		private bool ShowContextMenu(bool mouseTriggered) {
+			Point mouseLocation = base.PointToClient(Control.MousePosition);
+			Point menuLocation = mouseLocation;
+			if (!mouseTriggered) {
+				Rectangle caretBounds = this.SelectedView.GetCharacterBounds(this.SelectedView.Selection.EndEditPosition);
+				menuLocation = new Point(Math.Max(base.ClientRectangle.Left, Math.Min(base.ClientRectangle.Right - 1, caretBounds.Left)), Math.Max(base.ClientRectangle.Top, Math.Min(base.ClientRectangle.Bottom - 1, caretBounds.Bottom)));
 			}
-			this.OnContextMenuRequested(new ContextMenuRequestEventArgs(point2, point1, A_0));
+			this.OnContextMenuRequested(new ContextMenuRequestEventArgs(menuLocation, mouseLocation, mouseTriggered));
 			bool hasContextMenu = (this.ContextMenu != null);
 			if (!this.isSmartIndentEnabled) {
 				return false;
@@ -659,43 +659,42 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (hasContextMenu) {
 				return false;
 			}
-			ContextMenu menu1 = this.GetDefaultContextMenu();
-			menu1.Show(this, point2);
+			ContextMenu menu = this.GetDefaultContextMenu();
+			menu.Show(this, menuLocation);
 			return true;
 		}
 
-		internal void SetSelectedView(EditorView A_0) {
-			if (A_0 == null) {
+		internal void SetSelectedView(EditorView view) {
+			if (view == null) {
 				return;
 			}
-			if (this.selectedView != A_0) {
-				EditorView view1 = this.selectedView;
-				this.selectedView = A_0;
-				if (view1 != null) {
-					view1.EndFocus();
+			if (this.selectedView != view) {
+				EditorView previousView = this.selectedView;
+				this.selectedView = view;
+				if (previousView != null) {
+					previousView.EndFocus();
 				}
 				this.SelectedView.BeginFocus();
-				EventArgs args1 = EventArgs.Empty;
-				for (int num1 = (this.activeListeners.Count - 1); (num1 >= 0); num1--) {
-					if (num1 < activeListeners.Count) {
-						((ISmartTagListener) this.activeListeners[num1]).OnSelectedViewChanged(args1);
+				for (int index = (this.activeListeners.Count - 1); (index >= 0); index--) {
+					if (index < activeListeners.Count) {
+						((ISmartTagListener) this.activeListeners[index]).OnSelectedViewChanged(EventArgs.Empty);
 					}
 				}
 				if (!this.caretSuppressed) {
-					this.OnSelectedViewChanged(args1);
+					this.OnSelectedViewChanged(EventArgs.Empty);
 					this.intelliPrompt.OnSelectedViewChanged();
 				}
 			}
 		}
 
-		private void AddEditorView(EditorViewDefaults A_0) {
-			if (this.HasViewAt(A_0)) {
+		private void AddEditorView(EditorViewDefaults position) {
+			if (this.HasViewAt(position)) {
 				return;
 			}
 
-			EditorView view = new EditorView(this, A_0);
+			EditorView view = new EditorView(this, position);
 			DisplayLineCollection lines;
-			if ((A_0 == EditorViewDefaults.BottomLeft) || (A_0 == EditorViewDefaults.BottomRight)) {
+			if ((position == EditorViewDefaults.BottomLeft) || (position == EditorViewDefaults.BottomRight)) {
 				if (this.displayLines == null) {
 					this.displayLines = new DisplayLineCollection(this, false);
 				}
@@ -711,7 +710,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			view.UpdateScrollBarType();
 			Views.AddInternal(view);
 
-			switch (A_0) {
+			switch (position) {
 			case EditorViewDefaults.TopLeft:
 				this.primaryView = view;
 				break;
