@@ -335,11 +335,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			OnDocumentModifiedChanged(e);
 		}
 
-		private void HandleViewsRefreshRequest(object sender, EventArgs e) {
-			this.EditSelectedViews(false, false);
+		private void HandleDocumentMultilineChanged(object sender, EventArgs e) {
+			this.UpdateViews(false, false);
 		}
 
-		private void HandleRefreshRequestWithFlag(object sender, EventArgs e) {
+		private void HandleDocumentOutliningModeChanged(object sender, EventArgs e) {
 			this.RefreshOutlining();
 		}
 
@@ -363,7 +363,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			}
 		}
 
-		private void HandleDocumentModificationViews(object sender, DocumentModificationEventArgs e) {
+		private void HandleDocumentPreTextChanged(object sender, DocumentModificationEventArgs e) {
 			this.core.ApplyModification(e);
 			if (this.displayLines != null) {
 				this.displayLines.ApplyModification(e);
@@ -395,7 +395,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			OnDocumentPreTextChanging(e);
         }
 
-		private void HandleSemanticParseRequested(object sender, EventArgs e) {
+		private void HandleDocumentSemanticParseDataChanged(object sender, EventArgs e) {
 			if (base.IsDisposed) {
 				return;
 			}
@@ -412,12 +412,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			}
 		}
 
-		private void HandleSyntaxLanguageReset(object sender, SyntaxLanguageEventArgs e) {
+		private void HandleSyntaxLanguageChanged(object sender, SyntaxLanguageEventArgs e) {
 			this.core.Reset(true);
         }
         
 		private void HandleSyntaxLanguageLoaded(object sender, SyntaxLanguageEventArgs e) {
-			this.HandleSyntaxLanguageReset(sender, e);
+			this.HandleSyntaxLanguageChanged(sender, e);
 			this.OnDocumentSyntaxLanguageLoaded(e);
 		}
 
@@ -465,7 +465,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			OnDocumentUndoRedoStateChanged(e);
         }
         
-		private void HandleSemanticParseDataChanged(object sender, SemanticParseEventArgs2 e) {
+		private void PerformUserInterfaceCommand(object sender, SemanticParseEventArgs2 e) {
 			if (base.IsDisposed) {
 				return;
 			}
@@ -482,7 +482,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			}
 		}
 
-		private void HandleActiveFormChanged(object sender, EventArgs e) {
+		private void HandleFormDeactivate(object sender, EventArgs e) {
 			if (this.NativeCaret != null) {
 				if (Form.ActiveForm != this.NativeCaret) {
 					for (int index = (activeListeners.Count - 1); (index >= 0); index--) {
@@ -494,7 +494,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			}
 		}
 
-		private void HandleInvalidateRequested(object sender, EventArgs e) {
+		private void HandleRendererPropertyChanged(object sender, EventArgs e) {
 			this.highlightingResolver = null;
 			this.Invalidate(InvalidationLevels.Content, InvalidationTypes.Content | InvalidationTypes.Layout);
 		}

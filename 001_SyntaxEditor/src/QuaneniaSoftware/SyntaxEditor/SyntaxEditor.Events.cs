@@ -789,7 +789,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{
 			const int cnMouseWheelDefaultScrollDelta = 120;
 
-			this.InvalidateViews();
+			this.FlushPendingRepaints();
 
 			bool handled = false;
 			for (int index = this.activeListeners.Count - 1; index >= 0; index--)
@@ -844,7 +844,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				try
 				{
 					if (this.NativeCaret != null)
-						this.NativeCaret.Deactivate -= new EventHandler(this.HandleActiveFormChanged);
+						this.NativeCaret.Deactivate -= new EventHandler(this.HandleFormDeactivate);
 				}
 				catch
 				{

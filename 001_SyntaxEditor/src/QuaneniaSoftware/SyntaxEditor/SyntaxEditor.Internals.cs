@@ -329,7 +329,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					UIRendererManager.IncrementUsageCount(typeof(ISyntaxEditorRenderer), new SyntaxEditorRendererFactory());
 					UIRendererManager.RendererData data = UIRendererManager.GetRendererData(typeof(ISyntaxEditorRenderer));
 					if (data != null)
-						data.RendererPropertyChanged += new EventHandler(this.HandleInvalidateRequested);
+						data.RendererPropertyChanged += new EventHandler(this.HandleRendererPropertyChanged);
 				}
 				else
 				{
@@ -340,7 +340,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					// The handler is detached before the usage count is dropped, while the
 					// renderer data can still be found.
 					if (data != null)
-						data.RendererPropertyChanged -= new EventHandler(this.HandleInvalidateRequested);
+						data.RendererPropertyChanged -= new EventHandler(this.HandleRendererPropertyChanged);
 					UIRendererManager.DecrementUsageCount(typeof(ISyntaxEditorRenderer));
 				}
 			}
@@ -427,7 +427,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			if (NativeCaret.IsMdiChild && NativeCaret.MdiParent != null)
 				NativeCaret = NativeCaret.MdiParent;
 
-			NativeCaret.Deactivate += new EventHandler(this.HandleActiveFormChanged);
+			NativeCaret.Deactivate += new EventHandler(this.HandleFormDeactivate);
 			hookedActivation = true;
 		}
 
@@ -443,7 +443,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				try
 				{
 					if (NativeCaret != null)
-						NativeCaret.Deactivate -= new EventHandler(this.HandleActiveFormChanged);
+						NativeCaret.Deactivate -= new EventHandler(this.HandleFormDeactivate);
 				}
 				catch {}
 				NativeCaret = null;
@@ -656,7 +656,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			} 
 		}
 
-		private void EditSelectedViews(bool invalidateWordWrap, bool notifySelections) 
+		private void UpdateViews(bool invalidateWordWrap, bool notifySelections) 
 		{
 			foreach (EditorView view in Views)
 				view.UpdateScrollBarType();

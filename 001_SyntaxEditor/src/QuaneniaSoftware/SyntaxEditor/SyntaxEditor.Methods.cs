@@ -441,19 +441,19 @@ namespace QuaneniaSoftware.SyntaxEditor
 					currentDocument.IndicatorRemoved -= new IndicatorEventHandler(this.HandleIndicatorRemoved);
 					currentDocument.IndicatorResized -= new IndicatorEventHandler(this.HandleIndicatorResized);
 					currentDocument.ModifiedChanged -= new System.EventHandler(this.HandleDocumentModifiedChanged);
-					currentDocument.MultilineChanged -= new System.EventHandler(this.HandleViewsRefreshRequest);
-					currentDocument.OutliningModeChanged -= new System.EventHandler(this.HandleRefreshRequestWithFlag);
+					currentDocument.MultilineChanged -= new System.EventHandler(this.HandleDocumentMultilineChanged);
+					currentDocument.OutliningModeChanged -= new System.EventHandler(this.HandleDocumentOutliningModeChanged);
 					currentDocument.OutliningNodeExpandedChanged -= new OutliningNodeEventHandler(this.HandleOutliningNodeExpandedChanged);
-					currentDocument.PreTextChanged -= new DocumentModificationEventHandler(this.HandleDocumentModificationViews);
+					currentDocument.PreTextChanged -= new DocumentModificationEventHandler(this.HandleDocumentPreTextChanged);
 					currentDocument.PreTextChanging -= new DocumentModificationEventHandler(this.HandleDocumentPreTextChanging);
-					currentDocument.SemanticParseDataChanged -= new System.EventHandler(this.HandleSemanticParseRequested);
-					currentDocument.SyntaxLanguageChanged -= new SyntaxLanguageEventHandler(this.HandleSyntaxLanguageReset);
+					currentDocument.SemanticParseDataChanged -= new System.EventHandler(this.HandleDocumentSemanticParseDataChanged);
+					currentDocument.SyntaxLanguageChanged -= new SyntaxLanguageEventHandler(this.HandleSyntaxLanguageChanged);
 					currentDocument.SyntaxLanguageLoaded -= new SyntaxLanguageEventHandler(this.HandleSyntaxLanguageLoaded);
 					currentDocument.SyntaxLanguageLoading -= new SyntaxLanguageEventHandler(this.HandleSyntaxLanguageLoading);
 					currentDocument.TextChanged -= new DocumentModificationEventHandler(this.HandleDocumentTextChanged);
 					currentDocument.TextChanging -= new DocumentModificationEventHandler(this.HandleDocumentTextChanging);
 					currentDocument.UndoRedoStateChanged -= new UndoRedoStateChangedEventHandler(this.HandleUndoRedoStateChanged);
-					currentDocument.UserInterfaceCommand -= new UserInterfaceCommandEventHandler(this.HandleSemanticParseDataChanged);
+					currentDocument.UserInterfaceCommand -= new UserInterfaceCommandEventHandler(this.PerformUserInterfaceCommand);
 				}
 
 				currentDocument = value;
@@ -465,19 +465,19 @@ namespace QuaneniaSoftware.SyntaxEditor
 					currentDocument.IndicatorRemoved += new IndicatorEventHandler(this.HandleIndicatorRemoved);
 					currentDocument.IndicatorResized += new IndicatorEventHandler(this.HandleIndicatorResized);
 					currentDocument.ModifiedChanged += new System.EventHandler(this.HandleDocumentModifiedChanged);
-					currentDocument.MultilineChanged += new System.EventHandler(this.HandleViewsRefreshRequest);
-					currentDocument.OutliningModeChanged += new System.EventHandler(this.HandleRefreshRequestWithFlag);
+					currentDocument.MultilineChanged += new System.EventHandler(this.HandleDocumentMultilineChanged);
+					currentDocument.OutliningModeChanged += new System.EventHandler(this.HandleDocumentOutliningModeChanged);
 					currentDocument.OutliningNodeExpandedChanged += new OutliningNodeEventHandler(this.HandleOutliningNodeExpandedChanged);
-					currentDocument.PreTextChanged += new DocumentModificationEventHandler(this.HandleDocumentModificationViews);
+					currentDocument.PreTextChanged += new DocumentModificationEventHandler(this.HandleDocumentPreTextChanged);
 					currentDocument.PreTextChanging += new DocumentModificationEventHandler(this.HandleDocumentPreTextChanging);
-					currentDocument.SemanticParseDataChanged += new System.EventHandler(this.HandleSemanticParseRequested);
-					currentDocument.SyntaxLanguageChanged += new SyntaxLanguageEventHandler(this.HandleSyntaxLanguageReset);
+					currentDocument.SemanticParseDataChanged += new System.EventHandler(this.HandleDocumentSemanticParseDataChanged);
+					currentDocument.SyntaxLanguageChanged += new SyntaxLanguageEventHandler(this.HandleSyntaxLanguageChanged);
 					currentDocument.SyntaxLanguageLoaded += new SyntaxLanguageEventHandler(this.HandleSyntaxLanguageLoaded);
 					currentDocument.SyntaxLanguageLoading += new SyntaxLanguageEventHandler(this.HandleSyntaxLanguageLoading);
 					currentDocument.TextChanged += new DocumentModificationEventHandler(this.HandleDocumentTextChanged);
 					currentDocument.TextChanging += new DocumentModificationEventHandler(this.HandleDocumentTextChanging);
 					currentDocument.UndoRedoStateChanged += new UndoRedoStateChangedEventHandler(this.HandleUndoRedoStateChanged);
-					currentDocument.UserInterfaceCommand += new UserInterfaceCommandEventHandler(this.HandleSemanticParseDataChanged);
+					currentDocument.UserInterfaceCommand += new UserInterfaceCommandEventHandler(this.PerformUserInterfaceCommand);
 
 					this.core.Initialize(true);
 					ApplyRefreshAction(global::RefreshFlags.Measure | global::RefreshFlags.Reset);
@@ -492,7 +492,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <summary>
 		/// Flushes pending repaints of all views.
 		/// </summary>
-		internal void InvalidateViews()
+		internal void FlushPendingRepaints()
 		{
 			if (primaryView != null)
 				primaryView.FlushPendingRepaint();

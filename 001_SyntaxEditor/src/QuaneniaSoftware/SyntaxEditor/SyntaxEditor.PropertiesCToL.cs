@@ -227,7 +227,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				return;
 
 			if (renderer != null) {
-				RendererResolved.PropertyChanged -= new EventHandler(this.HandleInvalidateRequested);
+				RendererResolved.PropertyChanged -= new EventHandler(this.HandleRendererPropertyChanged);
 				renderer = null;
 			}
 
@@ -246,7 +246,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				if (value == null) value = new Document();
 				SetDocument(value);
 		
-				EditSelectedViews(true, true);
+				UpdateViews(true, true);
 			}
 		}
 

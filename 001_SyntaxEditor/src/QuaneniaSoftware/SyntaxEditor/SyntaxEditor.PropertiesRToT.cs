@@ -81,7 +81,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					// property changes would keep reaching this control after it is no longer in
 					// use.
 					if (this.renderer != null)
-						((IUIRenderer)this.renderer).PropertyChanged -= new EventHandler(this.HandleInvalidateRequested);
+						((IUIRenderer)this.renderer).PropertyChanged -= new EventHandler(this.HandleRendererPropertyChanged);
 
 					this.renderer = value;
 					// An explicit renderer takes over, so the global registration path is switched
@@ -89,7 +89,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					if (this.renderer != null)
 						this.SetRendererRegistration(false);
 					if (this.renderer != null)
-						((IUIRenderer)this.renderer).PropertyChanged += new EventHandler(this.HandleInvalidateRequested);
+						((IUIRenderer)this.renderer).PropertyChanged += new EventHandler(this.HandleRendererPropertyChanged);
 
 					// The scrollbars get the resolved renderer rather than the raw value, so they
 					// follow the global fallback when Renderer is null. A non-null resolved
@@ -154,12 +154,12 @@ namespace QuaneniaSoftware.SyntaxEditor
 			get { return this.scrollBarMode; }
 			set 
 			{
-				// Assigning the current value does nothing, so views are edited only on a real
+				// Assigning the current value does nothing, so views are updated only on a real
 				// change.
 				if (this.scrollBarMode != value) 
 				{
 					this.scrollBarMode = value;
-					this.EditSelectedViews(false, false);
+					this.UpdateViews(false, false);
 				}
 			}
 		}

@@ -563,7 +563,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					}
 						
 					wordWrapType = value;
-					EditSelectedViews(false, false);
+					UpdateViews(false, false);
 					OnWordWrapChanged(EventArgs.Empty);
 				}
 			}
@@ -586,7 +586,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			set {
 				if (wordWrapColumnIdx != value) {
 					wordWrapColumnIdx = value;
-					EditSelectedViews(false, false);
+					UpdateViews(false, false);
 				}
 			}
 		}
