@@ -476,7 +476,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				if (previousView != null)
 					this.focusedView.IsDropSite = false;
 
-				QuaneniaSoftware.WinUICore.HitTestResult result = (QuaneniaSoftware.WinUICore.HitTestResult)((IUIElement)this).HitTest(new PointHitTestParameters(position));
+				QuaneniaSoftware.WinUICore.HitTestResult result = ((IUIElement)this).HitTest(new PointHitTestParameters(position));
 				this.focusedView = result.Element as EditorView;
 
 				// Determine whether a valid drop site

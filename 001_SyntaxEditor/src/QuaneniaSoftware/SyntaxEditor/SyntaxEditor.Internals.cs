@@ -498,7 +498,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 						core.ClearCache();
 
 					if ((flags & global::RefreshFlags.InvalidateRenderer) == global::RefreshFlags.InvalidateRenderer)
-						Invalidate((QuaneniaSoftware.WinUICore.InvalidationLevels)24, (QuaneniaSoftware.WinUICore.InvalidationTypes)7);
+						Invalidate(QuaneniaSoftware.WinUICore.InvalidationLevels.Content | QuaneniaSoftware.WinUICore.InvalidationLevels.ChildControls, QuaneniaSoftware.WinUICore.InvalidationTypes.Content | QuaneniaSoftware.WinUICore.InvalidationTypes.Layout | QuaneniaSoftware.WinUICore.InvalidationTypes.Measure);
 
 					if ((flags & global::RefreshFlags.ProcessWordWrap) == global::RefreshFlags.ProcessWordWrap) 
 					{

@@ -81,7 +81,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					// property changes would keep reaching this control after it is no longer in
 					// use.
 					if (this.renderer != null)
-						((IUIRenderer)this.renderer).PropertyChanged -= new EventHandler(this.HandleRendererPropertyChanged);
+						this.renderer.PropertyChanged -= new EventHandler(this.HandleRendererPropertyChanged);
 
 					this.renderer = value;
 					// An explicit renderer takes over, so the global registration path is switched
@@ -89,7 +89,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					if (this.renderer != null)
 						this.SetRendererRegistration(false);
 					if (this.renderer != null)
-						((IUIRenderer)this.renderer).PropertyChanged += new EventHandler(this.HandleRendererPropertyChanged);
+						this.renderer.PropertyChanged += new EventHandler(this.HandleRendererPropertyChanged);
 
 					// The scrollbars get the resolved renderer rather than the raw value, so they
 					// follow the global fallback when Renderer is null. A non-null resolved
@@ -114,7 +114,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 						this.bottomVerticalScrollBar.Renderer = (IScrollBarRenderer)resolvedRenderer;
 
 					// Everything is invalidated once, after all scrollbars hold the new renderer.
-					base.Invalidate((InvalidationLevels)24, (InvalidationTypes)15);
+					base.Invalidate(InvalidationLevels.Content | InvalidationLevels.ChildControls, InvalidationTypes.Content | InvalidationTypes.Layout | InvalidationTypes.Measure | InvalidationTypes.Renderer);
 				}
 			}
 		}
