@@ -96,10 +96,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 				}
 			}
 
-			KeyTypedEventArgs e2 = new KeyTypedEventArgs(e.KeyData, e.KeyChar, e.Overwrite, e.Command);
+			KeyTypedEventArgs typedArgs = new KeyTypedEventArgs(e.KeyData, e.KeyChar, e.Overwrite, e.Command);
 			// Perform added custom handlers
-			currentLanguage.OnSyntaxEditorKeyTyped(this, e2);
-			this.OnKeyTyped(e2);
+			currentLanguage.OnSyntaxEditorKeyTyped(this, typedArgs);
+			this.OnKeyTyped(typedArgs);
 
 			return result;
 		}
