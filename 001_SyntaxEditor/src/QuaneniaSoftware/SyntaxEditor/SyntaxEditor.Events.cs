@@ -476,7 +476,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				if (previousView != null)
 					this.focusedView.IsDropSite = false;
 
-				QuaneniaSoftware.WinUICore.HitTestResult result = (QuaneniaSoftware.WinUICore.HitTestResult)((IUIElement)this).HitTest(new PointHitTestParameters(position));
+				QuaneniaSoftware.WinUICore.HitTestResult result = ((IUIElement)this).HitTest(new PointHitTestParameters(position));
 				this.focusedView = result.Element as EditorView;
 
 				// Determine whether a valid drop site
@@ -789,7 +789,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{
 			const int cnMouseWheelDefaultScrollDelta = 120;
 
-			this.InvalidateViews();
+			this.FlushPendingRepaints();
 
 			bool handled = false;
 			for (int index = this.activeListeners.Count - 1; index >= 0; index--)
@@ -844,7 +844,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				try
 				{
 					if (this.NativeCaret != null)
-						this.NativeCaret.Deactivate -= new EventHandler(this.HandleActiveFormChanged);
+						this.NativeCaret.Deactivate -= new EventHandler(this.HandleFormDeactivate);
 				}
 				catch
 				{

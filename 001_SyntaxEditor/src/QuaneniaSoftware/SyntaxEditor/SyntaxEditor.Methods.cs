@@ -96,10 +96,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 				}
 			}
 
-			KeyTypedEventArgs e2 = new KeyTypedEventArgs(e.KeyData, e.KeyChar, e.Overwrite, e.Command);
+			KeyTypedEventArgs typedArgs = new KeyTypedEventArgs(e.KeyData, e.KeyChar, e.Overwrite, e.Command);
 			// Perform added custom handlers
-			currentLanguage.OnSyntaxEditorKeyTyped(this, e2);
-			this.OnKeyTyped(e2);
+			currentLanguage.OnSyntaxEditorKeyTyped(this, typedArgs);
+			this.OnKeyTyped(typedArgs);
 
 			return result;
 		}
@@ -441,13 +441,13 @@ namespace QuaneniaSoftware.SyntaxEditor
 					currentDocument.IndicatorRemoved -= new IndicatorEventHandler(this.HandleIndicatorRemoved);
 					currentDocument.IndicatorResized -= new IndicatorEventHandler(this.HandleIndicatorResized);
 					currentDocument.ModifiedChanged -= new System.EventHandler(this.HandleDocumentModifiedChanged);
-					currentDocument.MultilineChanged -= new System.EventHandler(this.HandleViewsRefreshRequest);
-					currentDocument.OutliningModeChanged -= new System.EventHandler(this.HandleRefreshRequestWithFlag);
+					currentDocument.MultilineChanged -= new System.EventHandler(this.HandleDocumentMultilineChanged);
+					currentDocument.OutliningModeChanged -= new System.EventHandler(this.HandleDocumentOutliningModeChanged);
 					currentDocument.OutliningNodeExpandedChanged -= new OutliningNodeEventHandler(this.HandleOutliningNodeExpandedChanged);
-					currentDocument.PreTextChanged -= new DocumentModificationEventHandler(this.HandleDocumentModificationViews);
+					currentDocument.PreTextChanged -= new DocumentModificationEventHandler(this.HandleDocumentPreTextChanged);
 					currentDocument.PreTextChanging -= new DocumentModificationEventHandler(this.HandleDocumentPreTextChanging);
-					currentDocument.SemanticParseDataChanged -= new System.EventHandler(this.HandleSemanticParseRequested);
-					currentDocument.SyntaxLanguageChanged -= new SyntaxLanguageEventHandler(this.HandleSyntaxLanguageReset);
+					currentDocument.SemanticParseDataChanged -= new System.EventHandler(this.HandleDocumentSemanticParseDataChanged);
+					currentDocument.SyntaxLanguageChanged -= new SyntaxLanguageEventHandler(this.HandleSyntaxLanguageChanged);
 					currentDocument.SyntaxLanguageLoaded -= new SyntaxLanguageEventHandler(this.HandleSyntaxLanguageLoaded);
 					currentDocument.SyntaxLanguageLoading -= new SyntaxLanguageEventHandler(this.HandleSyntaxLanguageLoading);
 					currentDocument.TextChanged -= new DocumentModificationEventHandler(this.HandleDocumentTextChanged);
@@ -465,13 +465,13 @@ namespace QuaneniaSoftware.SyntaxEditor
 					currentDocument.IndicatorRemoved += new IndicatorEventHandler(this.HandleIndicatorRemoved);
 					currentDocument.IndicatorResized += new IndicatorEventHandler(this.HandleIndicatorResized);
 					currentDocument.ModifiedChanged += new System.EventHandler(this.HandleDocumentModifiedChanged);
-					currentDocument.MultilineChanged += new System.EventHandler(this.HandleViewsRefreshRequest);
-					currentDocument.OutliningModeChanged += new System.EventHandler(this.HandleRefreshRequestWithFlag);
+					currentDocument.MultilineChanged += new System.EventHandler(this.HandleDocumentMultilineChanged);
+					currentDocument.OutliningModeChanged += new System.EventHandler(this.HandleDocumentOutliningModeChanged);
 					currentDocument.OutliningNodeExpandedChanged += new OutliningNodeEventHandler(this.HandleOutliningNodeExpandedChanged);
-					currentDocument.PreTextChanged += new DocumentModificationEventHandler(this.HandleDocumentModificationViews);
+					currentDocument.PreTextChanged += new DocumentModificationEventHandler(this.HandleDocumentPreTextChanged);
 					currentDocument.PreTextChanging += new DocumentModificationEventHandler(this.HandleDocumentPreTextChanging);
-					currentDocument.SemanticParseDataChanged += new System.EventHandler(this.HandleSemanticParseRequested);
-					currentDocument.SyntaxLanguageChanged += new SyntaxLanguageEventHandler(this.HandleSyntaxLanguageReset);
+					currentDocument.SemanticParseDataChanged += new System.EventHandler(this.HandleDocumentSemanticParseDataChanged);
+					currentDocument.SyntaxLanguageChanged += new SyntaxLanguageEventHandler(this.HandleSyntaxLanguageChanged);
 					currentDocument.SyntaxLanguageLoaded += new SyntaxLanguageEventHandler(this.HandleSyntaxLanguageLoaded);
 					currentDocument.SyntaxLanguageLoading += new SyntaxLanguageEventHandler(this.HandleSyntaxLanguageLoading);
 					currentDocument.TextChanged += new DocumentModificationEventHandler(this.HandleDocumentTextChanged);
@@ -492,7 +492,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <summary>
 		/// Flushes pending repaints of all views.
 		/// </summary>
-		internal void InvalidateViews()
+		internal void FlushPendingRepaints()
 		{
 			if (primaryView != null)
 				primaryView.FlushPendingRepaint();
