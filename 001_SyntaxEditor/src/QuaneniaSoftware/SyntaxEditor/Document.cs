@@ -487,7 +487,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Raises the UserInterfaceCommand event.
 		/// </summary>
 		/// <param name="e">The event data describing what should be updated.</param>
-		internal void RaiseViewUpdate(SemanticParseEventArgs2 e) => this.UserInterfaceCommand?.Invoke(this, e);
+		internal void RaiseViewUpdate(UserInterfaceCommandEventArgs e) => this.UserInterfaceCommand?.Invoke(this, e);
 
 		private TextRange PerformAutomaticOutlining(TextRange initialTextRange, AutomaticOutliningBehavior behavior, DocumentModification modification, bool isProgrammaticTextReplacement) {
 			if ((this.outlining != null)) {
@@ -714,7 +714,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 	      	if ((value) && (!autoCaseCorrectOnlyOnModification)) {
 		        // Perform initial case-correct
 		        if (!this.CaseCorrectText(0, this.lineCollection.Count - 1).IsDeleted)
-		        	this.RaiseViewUpdate(new SemanticParseEventArgs2(RefreshFlags.Paint));
+		        	this.RaiseViewUpdate(new UserInterfaceCommandEventArgs(RefreshFlags.Paint));
 		      	}
 		     }
       }
@@ -774,7 +774,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
       set {
         if (this.autoLineNumberingBase != value) {
           this.autoLineNumberingBase = value;
-				  this.RaiseViewUpdate(new SemanticParseEventArgs2(RefreshFlags.Layout));
+				  this.RaiseViewUpdate(new UserInterfaceCommandEventArgs(RefreshFlags.Layout));
 		    }
       }
     }
@@ -868,7 +868,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				if (line.SelectionMarginMarkColor == from)
 					line.SelectionMarginMarkColor = to;
 			}
-			this.RaiseViewUpdate(new SemanticParseEventArgs2(RefreshFlags.Paint));
+			this.RaiseViewUpdate(new UserInterfaceCommandEventArgs(RefreshFlags.Paint));
 		}
 
     [
@@ -1540,7 +1540,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <summary>
 		/// Performs a repaint on any views that are attached to the Document object.
 		/// </summary>
-		public void InvalidatePaint() => this.RaiseViewUpdate(new SemanticParseEventArgs2(RefreshFlags.Paint));
+		public void InvalidatePaint() => this.RaiseViewUpdate(new UserInterfaceCommandEventArgs(RefreshFlags.Paint));
 		#endregion
 
 		/// <summary>
@@ -1646,7 +1646,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 						// Clear any automatic outlining
 						if (this.outlining.Mode == OutliningMode.Automatic)
 							this.outlining.Clear();
-						this.RaiseViewUpdate(new SemanticParseEventArgs2(RefreshFlags.Layout));
+						this.RaiseViewUpdate(new UserInterfaceCommandEventArgs(RefreshFlags.Layout));
 					}
 				}
 			}
@@ -1680,7 +1680,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				if (lineModificationMarkingEnabled != value) {
 					lineModificationMarkingEnabled = value;
 					this.undoRedo.ResetModificationMarks();
-					this.RaiseViewUpdate(new SemanticParseEventArgs2(RefreshFlags.Paint));
+					this.RaiseViewUpdate(new UserInterfaceCommandEventArgs(RefreshFlags.Paint));
 				}
 			}
 		}
@@ -1768,7 +1768,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 						this.undoRedo.ClearModificationState();
 					}
 					
-					this.RaiseViewUpdate(new SemanticParseEventArgs2(RefreshFlags.Paint));
+					this.RaiseViewUpdate(new UserInterfaceCommandEventArgs(RefreshFlags.Paint));
 					this.OnModifiedChanged(EventArgs.Empty);
 				}
 			}
@@ -1948,7 +1948,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			set {
 				if (this.readOnly != value) {
 					this.readOnly = value;
-					this.RaiseViewUpdate(new SemanticParseEventArgs2(RefreshFlags.Paint));
+					this.RaiseViewUpdate(new UserInterfaceCommandEventArgs(RefreshFlags.Paint));
 				}
 			}
 		}
@@ -1973,7 +1973,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			}
 
 			// Cause recalculation of lines
-			this.RaiseViewUpdate(new SemanticParseEventArgs2(RefreshFlags.Layout));
+			this.RaiseViewUpdate(new UserInterfaceCommandEventArgs(RefreshFlags.Layout));
 
 			if (this.semanticParsingEnabled) {
 				if (!this.ParsingSuspended) {
@@ -1989,7 +1989,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				}
 			}
 
-			this.RaiseViewUpdate(new SemanticParseEventArgs2(RefreshFlags.All));
+			this.RaiseViewUpdate(new UserInterfaceCommandEventArgs(RefreshFlags.All));
 
 		}
 		/// <summary>
@@ -2203,7 +2203,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				}
 				if (tabSize != value) {
 					tabSize = value;
-					this.RaiseViewUpdate(new SemanticParseEventArgs2(RefreshFlags.Layout));
+					this.RaiseViewUpdate(new UserInterfaceCommandEventArgs(RefreshFlags.Layout));
 				}
 			}
 		}

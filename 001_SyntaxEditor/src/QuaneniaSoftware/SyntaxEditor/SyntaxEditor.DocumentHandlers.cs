@@ -465,7 +465,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			OnDocumentUndoRedoStateChanged(A_1);
         }
         
-		private void HandleSemanticParseDataChanged(object A_0, SemanticParseEventArgs2 A_1) {
+		private void HandleSemanticParseDataChanged(object A_0, UserInterfaceCommandEventArgs A_1) {
 			if (base.IsDisposed) {
 				return;
 			}
