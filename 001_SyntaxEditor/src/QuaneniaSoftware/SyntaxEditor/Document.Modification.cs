@@ -20,8 +20,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (!undoRedo.IsExecuting) {
 				// Apply the text settings to the inserted text
 				string text = modification.InsertedText;
-				if (autoCharacterFormat != CharacterCasing.Normal)
-					text = (autoCharacterFormat == CharacterCasing.Upper) ? text.ToUpper() : text.ToLower();
+				if (autoCharacterCasing != CharacterCasing.Normal)
+					text = (autoCharacterCasing == CharacterCasing.Upper) ? text.ToUpper() : text.ToLower();
 				if ((!multiline) && (text.IndexOf('\n') != -1))
 					text = text.Substring(0, text.IndexOf('\n'));
 				if (isProgrammatic && autoTrimTrailingWhitespaceOnTextReplacement)

@@ -745,10 +745,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		DefaultValue(CharacterCasing.Normal)
 		]
 		public CharacterCasing AutoCharacterCasing {
-			get => autoCharacterFormat;
-			set => autoCharacterFormat = value;
+			get => autoCharacterCasing;
+			set => autoCharacterCasing = value;
     }
-	  private CharacterCasing autoCharacterFormat = CharacterCasing.Normal;
+	  private CharacterCasing autoCharacterCasing = CharacterCasing.Normal;
 
     /// <summary>
     /// Gets or sets a value indicating whether to convert tabs to spaces when the Tab key is pressed or indenting occurs.
