@@ -298,7 +298,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			}
 
       // Create the modification
-			DocumentModification modification = new DocumentModification(this, modificationType, offset, this.GetSubstring(offset, length, LineTerminator.Newline), text, (DocumentModificationFlags)((options & DocumentModificationOptions.RetainSelection) == DocumentModificationOptions.RetainSelection ? DocumentModificationFlags.RetainSelection : DocumentModificationFlags.None));
+			DocumentModification modification = new DocumentModification(this, modificationType, offset, this.GetSubstring(offset, length, LineTerminator.Newline), text, (options & DocumentModificationOptions.RetainSelection) == DocumentModificationOptions.RetainSelection ? DocumentModificationFlags.RetainSelection : DocumentModificationFlags.None);
 			modification.Source = source;
 
 			// Perform the modification
