@@ -518,7 +518,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 			// Record the action for line modification marking
 			if (this.lineModificationMarkingEnabled)
-				this.undoRedo.AddExecutableAction(delayUndoGroupingCheck, action.CloneModificationInformation());
+				this.undoRedo.MarkModifiedLines(delayUndoGroupingCheck, action.CloneModificationInformation());
 		}
 
 		internal void HandleOutliningModeChanged(EventArgs e) {

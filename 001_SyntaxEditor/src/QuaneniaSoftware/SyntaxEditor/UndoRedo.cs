@@ -73,7 +73,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		/// <param name="delayUndoGroupingCheck">Whether the action joined the last undo step.</param>
 		/// <param name="action">The information of the action.</param>
-		internal void AddExecutableAction(bool delayUndoGroupingCheck, EditAction action) {
+		internal void MarkModifiedLines(bool delayUndoGroupingCheck, EditAction action) {
 			DocumentLineCollection lines = document.Lines;
 			int lastIndex = lines.IndexOf(action.Offset + action.Text.Length);
 			for (int i = lines.IndexOf(action.Offset); i <= lastIndex; i++)
