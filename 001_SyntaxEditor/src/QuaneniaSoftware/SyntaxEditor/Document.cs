@@ -274,7 +274,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 		#endregion
     
-		#region Ontology
+		#region Implementation
 
 		void ISemanticParseDataTarget.NotifySemanticParseComplete(SemanticParserServiceRequest request) {
 			if (this.IsDisposed) return;
