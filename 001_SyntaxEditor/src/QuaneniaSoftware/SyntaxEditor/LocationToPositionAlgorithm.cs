@@ -7,7 +7,7 @@
 
 namespace QuaneniaSoftware.SyntaxEditor {
 	/// <summary>
-	/// Indicates which algorithm to use during <see cref="TextViewArea.LocationToPosition">TextViewArea.LocationToPosition</see> that deals with the exact middle of a character.
+	/// Indicates which algorithm to use during <see cref="EditorView.LocationToPosition">EditorView.LocationToPosition</see> that deals with the exact middle of a character.
 	/// </summary>
 	public enum LocationToPositionAlgorithm {
 
