@@ -886,7 +886,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		/// <param name="type">The DocumentModificationType that is causing the text modification.</param>
 		/// <param name="textRange">A TextRange indicating the range of text to delete.</param>
-		/// <returns><b>true</b> if the text could be inserted; otherwise, <b>false</b>.</returns>
+		/// <returns><b>true</b> if the text could be deleted; otherwise, <b>false</b>.</returns>
 		public bool DeleteText(DocumentModificationType type, TextRange textRange) => this.DeleteText(type, textRange.FirstOffset, textRange.AbsoluteLength);
 		/// <summary>
 		/// Deletes a range of text at an offset in the document.
@@ -894,7 +894,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="type">The DocumentModificationType that is causing the text modification.</param>
 		/// <param name="textRange">A TextRange indicating the range of text to delete.</param>
 		/// <param name="options">A bitwise combination of DocumentModificationOptions values.</param>
-		/// <returns><b>true</b> if the text could be inserted; otherwise, <b>false</b>.</returns>
+		/// <returns><b>true</b> if the text could be deleted; otherwise, <b>false</b>.</returns>
 		public bool DeleteText(DocumentModificationType type, TextRange textRange, DocumentModificationOptions options) => this.DeleteText(type, textRange.FirstOffset, textRange.AbsoluteLength, options);
 		/// <summary>
 		/// Deletes a range of text at an offset in the document.
@@ -902,7 +902,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="type">The DocumentModificationType that is causing the text modification.</param>
 		/// <param name="offset">The text offset to initialize the range to delete.</param>
 		/// <param name="length">The number of characters to delete.</param>
-		/// <returns><b>true</b> if the text could be inserted; otherwise, <b>false</b>.</returns>
+		/// <returns><b>true</b> if the text could be deleted; otherwise, <b>false</b>.</returns>
 		public bool DeleteText(DocumentModificationType type, int offset, int length) => this.DeleteText(type, offset, length, DocumentModificationOptions.None);
 		/// <summary>
 		/// Deletes a range of text at an offset in the document.
@@ -911,7 +911,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="offset">The text offset to initialize the range to delete.</param>
 		/// <param name="length">The number of characters to delete.</param>
 		/// <param name="options">A bitwise combination of DocumentModificationOptions values.</param>
-		/// <returns><b>true</b> if the text could be inserted; otherwise, <b>false</b>.</returns>
+		/// <returns><b>true</b> if the text could be deleted; otherwise, <b>false</b>.</returns>
 		public bool DeleteText(DocumentModificationType type, int offset, int length, DocumentModificationOptions options) => this.DeleteText(type, offset, length, options, null);
 		/// <summary>
 		/// Deletes a range of text at an offset in the document.
@@ -1048,16 +1048,16 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public StringBuilder GetCoreTextBuffer() => this.textBuilder;
 
 		/// <summary>
-		/// Replaces a specified number of characters by beginning at the specified position with the specified length of text.
+		/// Gets a string representing the contents in the underlying buffer at the specified range.
 		/// </summary>
 		/// <param name="offset">The text offset to start retrieving characters from.</param>
-		/// <param name="length">The number of characters to replace.</param>
+		/// <param name="length">The number of characters to retrieve.</param>
 		/// <returns>
 		///	A string that contains the text of the object.
 		/// </returns>
 		public string GetSubstring(int offset, int length) => this.GetSubstring(new TextRange(offset, offset + length), LineTerminator.CarriageReturnNewline);
 		/// <summary>
-		/// Replaces a specified number of characters by beginning at the specified position with the specified length of text.
+		/// Gets a string representing the contents in the underlying buffer at the specified range.
 		/// </summary>
 		/// <param name="textRange">The text range to retrieve characters from.</param>
 		/// <returns>
