@@ -49,7 +49,7 @@ namespace SyntaxEditor.Tests {
 				list.Show();
 				Assert.True(list.Visible);
 				Assert.Equal("Alpha", list[0].Text);
-				Assert.Equal(0, ((ListBox)((Control)Popup(list, "tempForm")).Controls[0]).TopIndex);
+				Assert.Equal(0, ((ListBox)((Control)Popup(list, "popup")).Controls[0]).TopIndex);
 
 				editor.Type("be");
 				Assert.Equal("Beta", list.SelectedItem.Text);
@@ -116,7 +116,7 @@ namespace SyntaxEditor.Tests {
 				Fill(editor);
 				list.Show();
 				editor.Type("Beta");
-				Control tip = (Control)Popup(Popup(list, "tempForm"), "descriptionTip");
+				Control tip = (Control)Popup(Popup(list, "popup"), "descriptionTip");
 				Assert.True(tip.Visible);
 				Assert.Equal(0, requested);
 				editor.Key(Keys.Down);
@@ -126,7 +126,7 @@ namespace SyntaxEditor.Tests {
 
 				// A click on the popup keeps the list, a click outside the editor and the popup aborts it
 				IMouseHookCallback hook = list;
-				Rectangle bounds = ((Control)Popup(list, "tempForm")).Bounds;
+				Rectangle bounds = ((Control)Popup(list, "popup")).Bounds;
 				hook.OnMouseHookEvent(new MouseHookEventArgs(WinApi.WM_LBUTTONDOWN, new Point(bounds.X + 5, bounds.Y + 5)));
 				Assert.True(list.Visible);
 				Rectangle editorBounds = editor.RectangleToScreen(editor.ClientRectangle);

@@ -31,7 +31,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		private int								autoCompleteLength;
 		private MouseHook						mouseHook;
 		private int								startOffset;
-		private MemberListPopup					tempForm;
+		private MemberListPopup					popup;
 		private object							tag;
 
 		internal IntelliPromptMemberList(IntelliPrompt intelliPrompt) : base() {
@@ -48,43 +48,43 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				Keys keyCode = e.KeyData;
 				switch (keyCode) {
 					case Keys.Up:
-						if (this.tempForm.GetMemberList().IsSelectionVirtual) {
-							this.tempForm.GetMemberList().SelectedIndex = this.tempForm.GetMemberList().SelectedIndex;
-							this.tempForm.GetMemberList().Invalidate();
-							this.tempForm.RefreshSelection();
+						if (this.popup.GetMemberList().IsSelectionVirtual) {
+							this.popup.GetMemberList().SelectedIndex = this.popup.GetMemberList().SelectedIndex;
+							this.popup.GetMemberList().Invalidate();
+							this.popup.RefreshSelection();
 						}
 						else {
-							if (this.tempForm.GetMemberList().SelectedIndex > 0) {
-								this.tempForm.GetMemberList().SelectedIndex--;
+							if (this.popup.GetMemberList().SelectedIndex > 0) {
+								this.popup.GetMemberList().SelectedIndex--;
 							}
 						}
 						e.Cancel = true;
 						break;
 					case Keys.Down:
-						if (this.tempForm.GetMemberList().IsSelectionVirtual) {
-							this.tempForm.GetMemberList().SelectedIndex = this.tempForm.GetMemberList().SelectedIndex;
-							this.tempForm.GetMemberList().Invalidate();
-							this.tempForm.RefreshSelection();
+						if (this.popup.GetMemberList().IsSelectionVirtual) {
+							this.popup.GetMemberList().SelectedIndex = this.popup.GetMemberList().SelectedIndex;
+							this.popup.GetMemberList().Invalidate();
+							this.popup.RefreshSelection();
 						}
 						else {
-							if (this.tempForm.GetMemberList().SelectedIndex < this.tempForm.GetMemberList().Items.Count - 1) {
-								this.tempForm.GetMemberList().SelectedIndex++;
+							if (this.popup.GetMemberList().SelectedIndex < this.popup.GetMemberList().Items.Count - 1) {
+								this.popup.GetMemberList().SelectedIndex++;
 							}
 						}
 						e.Cancel = true;
 						break;
 					case Keys.PageUp:
-						if (this.tempForm.GetMemberList().SelectedIndex >= this.descriptionTipTextLength)
-							this.tempForm.GetMemberList().SelectedIndex -= this.descriptionTipTextLength;
-						else if (this.tempForm.GetMemberList().SelectedIndex > 0)
-							this.tempForm.GetMemberList().SelectedIndex = 0;
+						if (this.popup.GetMemberList().SelectedIndex >= this.descriptionTipTextLength)
+							this.popup.GetMemberList().SelectedIndex -= this.descriptionTipTextLength;
+						else if (this.popup.GetMemberList().SelectedIndex > 0)
+							this.popup.GetMemberList().SelectedIndex = 0;
 						e.Cancel = true;
 						break;
 					case Keys.PageDown:
-						if (this.tempForm.GetMemberList().SelectedIndex < this.tempForm.GetMemberList().Items.Count - descriptionTipTextLength - 1)
-							this.tempForm.GetMemberList().SelectedIndex += this.descriptionTipTextLength;
-						else if (this.tempForm.GetMemberList().SelectedIndex < this.tempForm.GetMemberList().Items.Count - 1)
-							this.tempForm.GetMemberList().SelectedIndex = this.tempForm.GetMemberList().Items.Count - 1;
+						if (this.popup.GetMemberList().SelectedIndex < this.popup.GetMemberList().Items.Count - descriptionTipTextLength - 1)
+							this.popup.GetMemberList().SelectedIndex += this.descriptionTipTextLength;
+						else if (this.popup.GetMemberList().SelectedIndex < this.popup.GetMemberList().Items.Count - 1)
+							this.popup.GetMemberList().SelectedIndex = this.popup.GetMemberList().Items.Count - 1;
 						e.Cancel = true;
 						break;
 					case Keys.Escape:
@@ -98,7 +98,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 						}
 						break;
 					case Keys.Enter:
-						if (!this.tempForm.GetMemberList().IsSelectionVirtual) {
+						if (!this.popup.GetMemberList().IsSelectionVirtual) {
 							this.Complete();
 							e.Cancel = true;
 						}
@@ -110,7 +110,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				// Characters that are not part of an item name commit the list
 				if (e.KeyChar != 0) {
 					if ((!char.IsLetterOrDigit(e.KeyChar)) && (!this.allowedCharacters.Contains(e.KeyChar))) {
-						if (this.tempForm.GetMemberList().IsSelectionVirtual)
+						if (this.popup.GetMemberList().IsSelectionVirtual)
 							this.Abort();
 						else
 							this.Complete();
@@ -130,12 +130,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					if (this.Visible) {
 						if (this.intelliPrompt.SyntaxEditor.RectangleToScreen(this.intelliPrompt.SyntaxEditor.ClientRectangle).Contains(e.Position))
 							break;
-						if (this.tempForm == null)
+						if (this.popup == null)
 							break;
-						if (this.tempForm.Bounds.Contains(e.Position))
+						if (this.popup.Bounds.Contains(e.Position))
 							break;
 
-						if (this.tempForm.ContainsScreenPoint(e.Position))
+						if (this.popup.ContainsScreenPoint(e.Position))
 							e.Handled = true;
 						this.Abort();
 					}
@@ -145,7 +145,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		
 		void ISmartTagListener.HandleLostFocus(EventArgs e) {
 			if (!this.intelliPrompt.SyntaxEditor.AcceptsTab) {
-				if ((this.tempForm != null) && (this.tempForm.ContainsFocus))
+				if ((this.popup != null) && (this.popup.ContainsFocus))
 					return;
 				if (!this.intelliPrompt.SyntaxEditor.ContainsFocus)
 					this.Abort();
@@ -157,11 +157,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 		
 		bool ISmartTagListener.HandleMouseWheel(MouseEventArgs e) {
-			if (this.tempForm != null) {
+			if (this.popup != null) {
 				if (e.Delta > 0)
-					this.tempForm.GetMemberList().ScrollUp();
+					this.popup.GetMemberList().ScrollUp();
 				else 
-					this.tempForm.GetMemberList().ScrollDown();
+					this.popup.GetMemberList().ScrollDown();
 			}
 			return true;
 		}
@@ -200,7 +200,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			return this.hideOnParentFormDeactivate;
 		}
 
-		private void intelliPromptMemberListForm_Hiding(object sender, EventArgs e) {
+		private void popup_Hiding(object sender, EventArgs e) {
 			if (this.mouseHook != null) {
 				this.mouseHook.Dispose();
 				this.mouseHook = null;
@@ -209,11 +209,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			this.intelliPrompt.SyntaxEditor.UnregisterActivationListener(this);
 		}
 
-		private void prepareTempForm() {
-			if (this.tempForm == null) {
-				this.tempForm = new MemberListPopup(this.intelliPrompt, new MemberListPopupOwner(this), 2);
-				this.tempForm.SetDropShadowEnabled(this.intelliPrompt.DropShadowEnabled);			
-				this.tempForm.Hiding+=new EventHandler(intelliPromptMemberListForm_Hiding);
+		private void CreatePopup() {
+			if (this.popup == null) {
+				this.popup = new MemberListPopup(this.intelliPrompt, new MemberListPopupOwner(this), 2);
+				this.popup.SetDropShadowEnabled(this.intelliPrompt.DropShadowEnabled);			
+				this.popup.Hiding+=new EventHandler(popup_Hiding);
 			}
 		}
 
@@ -241,8 +241,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		internal void UpdatePopupDropShadow(bool value) {
-			if (this.tempForm != null)
-				this.tempForm.SetDropShadowEnabled(value);
+			if (this.popup != null)
+				this.popup.SetDropShadowEnabled(value);
 		}
 		
 		/// <summary>
@@ -628,12 +628,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void Abort() {
-			if (this.tempForm == null)
+			if (this.popup == null)
 				return;
 			
-			if (this.tempForm.Visible) {
-				this.tempForm.DialogResult = DialogResult.Cancel;
-				this.tempForm.HidePopup();
+			if (this.popup.Visible) {
+				this.popup.DialogResult = DialogResult.Cancel;
+				this.popup.HidePopup();
 			}
 		}
 		
@@ -642,8 +642,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		/// <param name="item">The <see cref="IntelliPromptMemberListItem"/> to add.</param>
 		public void Add(IntelliPromptMemberListItem item) {
-			this.prepareTempForm();
-			tempForm.GetMemberList().Items.Add(item);
+			this.CreatePopup();
+			popup.GetMemberList().Items.Add(item);
 		}
 
 		/// <summary>
@@ -651,11 +651,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		/// <param name="items">An array of <see cref="IntelliPromptMemberListItem"/> objects to add to the end of the internal collection.</param>
 		public void AddRange(IntelliPromptMemberListItem[] items) {
-			this.prepareTempForm();
+			this.CreatePopup();
 			
 			if (items != null) {
 				if (items.Length > 0)
-					tempForm.GetMemberList().Items.AddRange(items);
+					popup.GetMemberList().Items.AddRange(items);
 			}
 		}
 
@@ -708,14 +708,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		[Description("Whether to match items using case sensitive comparisons."), DefaultValue(true), Category("Behavior")]
 		public bool CaseSensitiveMatch {
 			get { 
-				if (this.tempForm != null)
-					return this.tempForm.GetMemberList().CaseSensitiveMatch;
+				if (this.popup != null)
+					return this.popup.GetMemberList().CaseSensitiveMatch;
 				else 
 					return true; 
 			}
 			set {
-				this.prepareTempForm();
-				this.tempForm.GetMemberList().CaseSensitiveMatch = value;
+				this.CreatePopup();
+				this.popup.GetMemberList().CaseSensitiveMatch = value;
 			}
 		}
 
@@ -723,8 +723,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Removes all items from the member list.
 		/// </summary>
 		public void Clear() {
-			if (tempForm != null)
-				tempForm.GetMemberList().Items.Clear();
+			if (popup != null)
+				popup.GetMemberList().Items.Clear();
 		}
 
 		/// <summary>
@@ -732,19 +732,19 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void Complete() {
-			if (this.tempForm == null)
+			if (this.popup == null)
 				return;
 
-			if (!tempForm.Visible)
+			if (!popup.Visible)
 				return;
 			
-			if (tempForm.GetMemberList().SelectedIndex == -1) {
+			if (popup.GetMemberList().SelectedIndex == -1) {
 				Abort();
 				return;
 			}
 		
-			tempForm.DialogResult = DialogResult.OK;
-			tempForm.HidePopup();
+			popup.DialogResult = DialogResult.OK;
+			popup.HidePopup();
 		}
 
 		/// <summary>
@@ -758,9 +758,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			string itemText;
 			bool nextItemMatches;
 
-			if (this.tempForm == null)
+			if (this.popup == null)
 				return false;
-			if (this.tempForm.GetMemberList().Items.Count == 0)
+			if (this.popup.GetMemberList().Items.Count == 0)
 				throw new ApplicationException(SR.GetString("IntelliPrompt.NoItemsInListMembers"));
 
 			this.view = this.intelliPrompt.SyntaxEditor.SelectedView;
@@ -777,14 +777,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 			this.text = matchSubstring;
 
-			this.tempForm.GetMemberList().SelectMatchingItem(matchBasedOnItemPreText, this.descriptionTipTextLength, matchSubstring);
+			this.popup.GetMemberList().SelectMatchingItem(matchBasedOnItemPreText, this.descriptionTipTextLength, matchSubstring);
 
-			if ((tempForm.GetMemberList().SelectedIndex != -1) && (!this.tempForm.GetMemberList().IsSelectionVirtual)) {
+			if ((popup.GetMemberList().SelectedIndex != -1) && (!this.popup.GetMemberList().IsSelectionVirtual)) {
 				//only complete when the following item doesn't match as well
 				nextItemMatches = false;
-				int nextIndex = tempForm.GetMemberList().SelectedIndex + 1;
-				if (nextIndex < tempForm.GetMemberList().Items.Count) {
-					itemText = tempForm.GetMemberList().GetItemText(tempForm.GetMemberList().Items[nextIndex]);
+				int nextIndex = popup.GetMemberList().SelectedIndex + 1;
+				if (nextIndex < popup.GetMemberList().Items.Count) {
+					itemText = popup.GetMemberList().GetItemText(popup.GetMemberList().Items[nextIndex]);
 					if (matchSubstring.Length <= itemText.Length)
 						nextItemMatches = (string.Compare(matchSubstring, itemText.Substring(0, matchSubstring.Length), true) == 0);
 				}
@@ -832,10 +832,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="array">The one-dimensional <see cref="System.Array"/> that is the destination of the values copied from <see cref="IntelliPromptMemberList"/>.</param>
 		/// <param name="startIndex">The zero-based index in <paramref name="array"/> at which copying begins.</param>
 		public virtual void CopyTo(Array array, int startIndex) {
-			this.prepareTempForm();
+			this.CreatePopup();
 			
 			for (int i = 0; i < this.Count; i++)
-				array.SetValue(tempForm.GetMemberList().Items[i], startIndex + i);
+				array.SetValue(popup.GetMemberList().Items[i], startIndex + i);
 		}
 		
 		/// <summary>
@@ -845,8 +845,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
 		public virtual int Count {
 			get {
-				if (tempForm != null)
-					return tempForm.GetMemberList().Items.Count;
+				if (popup != null)
+					return popup.GetMemberList().Items.Count;
 				else 
 					return 0;
 			}
@@ -859,12 +859,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
 		public Font DescriptionTipFont {
 			get { 
-				this.prepareTempForm();
-				return this.tempForm.GetDescriptionTipFont();
+				this.CreatePopup();
+				return this.popup.GetDescriptionTipFont();
 			}
 			set {
-				this.prepareTempForm();
-				this.tempForm.SetDescriptionTipFont(value);
+				this.CreatePopup();
+				this.popup.SetDescriptionTipFont(value);
 			}
 		}
 		
@@ -879,10 +879,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				}
 
 				this.view = null;
-				if (this.tempForm != null) {
-					this.tempForm.Hiding-=new EventHandler(this.intelliPromptMemberListForm_Hiding);
-					this.tempForm.Dispose();
-					this.tempForm = null;
+				if (this.popup != null) {
+					this.popup.Hiding-=new EventHandler(this.popup_Hiding);
+					this.popup.Dispose();
+					this.popup = null;
 				}
 			}
 			base.Dispose (disposing);
@@ -895,12 +895,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
 		public Font Font {
 			get { 
-				this.prepareTempForm();
-				return this.tempForm.GetMemberList().Font;
+				this.CreatePopup();
+				return this.popup.GetMemberList().Font;
 			}
 			set {
-				this.prepareTempForm();
-				this.tempForm.GetMemberList().Font = value;
+				this.CreatePopup();
+				this.popup.GetMemberList().Font = value;
 			}
 		}
 		
@@ -909,8 +909,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		/// <returns>An <see cref="IEnumerator"/> instance that is used to iterate through the member list.</returns>
 		public virtual IEnumerator GetEnumerator() {
-			this.prepareTempForm();
-			return this.tempForm.GetMemberList().Items.GetEnumerator();
+			this.CreatePopup();
+			return this.popup.GetMemberList().Items.GetEnumerator();
 		}
 
 		/// <summary>
@@ -930,14 +930,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
 		public ImageList ImageList {
 			get {
-				if (tempForm != null)
-					return tempForm.GetMemberList().ImageList;
+				if (popup != null)
+					return popup.GetMemberList().ImageList;
 				else
 					return null;
 			}
 			set {
-				this.prepareTempForm();
-				tempForm.GetMemberList().ImageList = value;
+				this.CreatePopup();
+				popup.GetMemberList().ImageList = value;
 			}
 		}
 		
@@ -947,8 +947,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="value">The <see cref="IntelliPromptMemberListItem"/> to locate in the <see cref="IntelliPromptMemberList"/>.</param>
 		/// <returns>The zero-based index of the item found in the <see cref="IntelliPromptMemberList"/>.  If the <paramref name="value"/> was not found, -1 is returned.</returns>
 		public virtual int IndexOf(IntelliPromptMemberListItem value) {
-			if (this.tempForm != null)
-				return tempForm.GetMemberList().Items.IndexOf(value);
+			if (this.popup != null)
+				return popup.GetMemberList().Items.IndexOf(value);
 			else
 				return -1;
 		}
@@ -960,8 +960,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public bool IsSelectionVirtual {
 			get { 
-				if (this.tempForm != null)
-					return this.tempForm.GetMemberList().IsSelectionVirtual;
+				if (this.popup != null)
+					return this.popup.GetMemberList().IsSelectionVirtual;
 				else
 					return false; 
 			}
@@ -991,8 +991,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		/// <param name="item">The <see cref="IntelliPromptMemberListItem"/> to remove from the member list.</param>
 		public void Remove(IntelliPromptMemberListItem item) {
-			if (this.tempForm != null)
-				tempForm.GetMemberList().Items.Remove(item);
+			if (this.popup != null)
+				popup.GetMemberList().Items.Remove(item);
 		}
 
 		/// <summary>
@@ -1000,8 +1000,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		/// <param name="index">The index to remove.</param>
 		public void RemoveAt(int index) {
-			if (this.tempForm != null)
-				tempForm.GetMemberList().Items.RemoveAt(index);
+			if (this.popup != null)
+				popup.GetMemberList().Items.RemoveAt(index);
 		}
 
 		/// <summary>
@@ -1011,14 +1011,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public IntelliPromptMemberListItem SelectedItem {
 			get { 
-				if (this.tempForm != null)
-					return (IntelliPromptMemberListItem)tempForm.GetMemberList().SelectedItem;
+				if (this.popup != null)
+					return (IntelliPromptMemberListItem)popup.GetMemberList().SelectedItem;
 				else
 					return null;
 			}
 			set {
-				this.prepareTempForm();
-				tempForm.GetMemberList().SelectedItem = value;
+				this.CreatePopup();
+				popup.GetMemberList().SelectedItem = value;
 			}
 		}
 
@@ -1037,10 +1037,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="length">The number of characters to be deleted after the offset when a selection is made.</param>
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void Show(int offset, int length) {
-			this.prepareTempForm();		
+			this.CreatePopup();		
 			
 			// Do not show list if there are no items.
-			if (this.tempForm.GetMemberList().Items.Count <= 0)
+			if (this.popup.GetMemberList().Items.Count <= 0)
 				throw new ApplicationException(SR.GetString("IntelliPrompt.NoItemsInListMembers"));
 
 			bool	originalFocus = this.intelliPrompt.SyntaxEditor.Focused;
@@ -1060,7 +1060,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 			this.text = matchSubstring;
 
-			this.tempForm.GetMemberList().SelectMatchingItem(matchBasedOnItemPreText, this.descriptionTipTextLength, matchSubstring);
+			this.popup.GetMemberList().SelectMatchingItem(matchBasedOnItemPreText, this.descriptionTipTextLength, matchSubstring);
 
 			if (this.Visible)
 				return;
@@ -1070,12 +1070,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			charRect = this.view.GetCharacterBounds(offset);
 
 			//Determine the size of the list
-			int width = this.tempForm.GetMemberList().IdealWidth + 8 + SystemInformation.VerticalScrollBarWidth;
+			int width = this.popup.GetMemberList().IdealWidth + 8 + SystemInformation.VerticalScrollBarWidth;
 			int height;
-			if (this.tempForm.GetMemberList().Items.Count > this.descriptionTipTextLength)
-				height = this.tempForm.GetMemberList().ItemHeight * this.descriptionTipTextLength;
+			if (this.popup.GetMemberList().Items.Count > this.descriptionTipTextLength)
+				height = this.popup.GetMemberList().ItemHeight * this.descriptionTipTextLength;
 			else
-				height = this.tempForm.GetMemberList().ItemHeight * this.tempForm.GetMemberList().Items.Count;
+				height = this.popup.GetMemberList().ItemHeight * this.popup.GetMemberList().Items.Count;
 			Size size = new Size(width, height + 8);
 			
 			//Determine the location to show
@@ -1105,12 +1105,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (location.Y < screen.WorkingArea.Top)
 				location.Y = screen.WorkingArea.Top;
 
-			//show the temp form
-			this.tempForm.Bounds = new Rectangle(location, size);
-			this.tempForm.DialogResult = DialogResult.None;
-			this.tempForm.ShowPopup(this.intelliPrompt.SyntaxEditor, false);
-			if (this.tempForm.Size != size)
-				this.tempForm.Size = size;
+			//show the popup
+			this.popup.Bounds = new Rectangle(location, size);
+			this.popup.DialogResult = DialogResult.None;
+			this.popup.ShowPopup(this.intelliPrompt.SyntaxEditor, false);
+			if (this.popup.Size != size)
+				this.popup.Size = size;
 
 			if (originalFocus)
 				this.intelliPrompt.SyntaxEditor.Focus();
@@ -1127,14 +1127,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		[DefaultValue(true), Category("Behavior"), Description("Whether to auto-sort the contents of the list.")]
 		public bool Sorted {
 			get { 
-				if (this.tempForm != null)
-					return this.tempForm.GetMemberList().Sorted;
+				if (this.popup != null)
+					return this.popup.GetMemberList().Sorted;
 				else
 					return true;
 			}
 			set {
-				this.prepareTempForm();
-				this.tempForm.GetMemberList().Sorted = value; 
+				this.CreatePopup();
+				this.popup.GetMemberList().Sorted = value; 
 			}
 		}
 
@@ -1163,14 +1163,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <value>A specific <see cref="IntelliPromptMemberListItem"/> in the member list.</value>
 		public IntelliPromptMemberListItem this[int index] {
 			get { 
-				if (this.tempForm != null)
-					return (IntelliPromptMemberListItem)tempForm.GetMemberList().Items[index];
+				if (this.popup != null)
+					return (IntelliPromptMemberListItem)popup.GetMemberList().Items[index];
 				else
 					return null; 
 			}
 			set {
-				this.prepareTempForm();
-				tempForm.GetMemberList().Items[index] = value;
+				this.CreatePopup();
+				popup.GetMemberList().Items[index] = value;
 			}
 		}
 		
@@ -1178,8 +1178,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Updates the member list description tip.
 		/// </summary>
 		public void UpdateDescriptionTip() {
-			if (this.tempForm != null)
-				this.tempForm.UpdateDescriptionTip();
+			if (this.popup != null)
+				this.popup.UpdateDescriptionTip();
 		}
 
 		/// <summary>
@@ -1189,8 +1189,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public bool Visible {
 			get { 
-				if (this.tempForm != null)
-					return tempForm.Visible;
+				if (this.popup != null)
+					return popup.Visible;
 				else
 					return false; 
 			}
