@@ -23,7 +23,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		private object				context = null;
 		private bool				hideOnParentFormDeactivate = true;
 		private bool				matchBasedOnItemPreText = true;
-		private int					descriptionTipTextLength = 10;
+		private int					visibleItemCount = 10;
 		private IntelliPrompt		intelliPrompt;
 		private EditorView			view;
 		private string				text;
@@ -74,15 +74,15 @@ namespace QuaneniaSoftware.SyntaxEditor {
 						e.Cancel = true;
 						break;
 					case Keys.PageUp:
-						if (this.popup.GetMemberList().SelectedIndex >= this.descriptionTipTextLength)
-							this.popup.GetMemberList().SelectedIndex -= this.descriptionTipTextLength;
+						if (this.popup.GetMemberList().SelectedIndex >= this.visibleItemCount)
+							this.popup.GetMemberList().SelectedIndex -= this.visibleItemCount;
 						else if (this.popup.GetMemberList().SelectedIndex > 0)
 							this.popup.GetMemberList().SelectedIndex = 0;
 						e.Cancel = true;
 						break;
 					case Keys.PageDown:
-						if (this.popup.GetMemberList().SelectedIndex < this.popup.GetMemberList().Items.Count - descriptionTipTextLength - 1)
-							this.popup.GetMemberList().SelectedIndex += this.descriptionTipTextLength;
+						if (this.popup.GetMemberList().SelectedIndex < this.popup.GetMemberList().Items.Count - visibleItemCount - 1)
+							this.popup.GetMemberList().SelectedIndex += this.visibleItemCount;
 						else if (this.popup.GetMemberList().SelectedIndex < this.popup.GetMemberList().Items.Count - 1)
 							this.popup.GetMemberList().SelectedIndex = this.popup.GetMemberList().Items.Count - 1;
 						e.Cancel = true;
@@ -777,7 +777,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 			this.text = matchSubstring;
 
-			this.popup.GetMemberList().SelectMatchingItem(matchBasedOnItemPreText, this.descriptionTipTextLength, matchSubstring);
+			this.popup.GetMemberList().SelectMatchingItem(matchBasedOnItemPreText, this.visibleItemCount, matchSubstring);
 
 			if ((popup.GetMemberList().SelectedIndex != -1) && (!this.popup.GetMemberList().IsSelectionVirtual)) {
 				//only complete when the following item doesn't match as well
@@ -1060,7 +1060,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 			this.text = matchSubstring;
 
-			this.popup.GetMemberList().SelectMatchingItem(matchBasedOnItemPreText, this.descriptionTipTextLength, matchSubstring);
+			this.popup.GetMemberList().SelectMatchingItem(matchBasedOnItemPreText, this.visibleItemCount, matchSubstring);
 
 			if (this.Visible)
 				return;
@@ -1072,8 +1072,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			//Determine the size of the list
 			int width = this.popup.GetMemberList().IdealWidth + 8 + SystemInformation.VerticalScrollBarWidth;
 			int height;
-			if (this.popup.GetMemberList().Items.Count > this.descriptionTipTextLength)
-				height = this.popup.GetMemberList().ItemHeight * this.descriptionTipTextLength;
+			if (this.popup.GetMemberList().Items.Count > this.visibleItemCount)
+				height = this.popup.GetMemberList().ItemHeight * this.visibleItemCount;
 			else
 				height = this.popup.GetMemberList().ItemHeight * this.popup.GetMemberList().Items.Count;
 			Size size = new Size(width, height + 8);
