@@ -48,43 +48,43 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				Keys keyCode = e.KeyData;
 				switch (keyCode) {
 					case Keys.Up:
-						if (this.popup.GetMemberList().IsSelectionVirtual) {
-							this.popup.GetMemberList().SelectedIndex = this.popup.GetMemberList().SelectedIndex;
-							this.popup.GetMemberList().Invalidate();
+						if (this.popup.GetListBox().IsSelectionVirtual) {
+							this.popup.GetListBox().SelectedIndex = this.popup.GetListBox().SelectedIndex;
+							this.popup.GetListBox().Invalidate();
 							this.popup.RefreshSelection();
 						}
 						else {
-							if (this.popup.GetMemberList().SelectedIndex > 0) {
-								this.popup.GetMemberList().SelectedIndex--;
+							if (this.popup.GetListBox().SelectedIndex > 0) {
+								this.popup.GetListBox().SelectedIndex--;
 							}
 						}
 						e.Cancel = true;
 						break;
 					case Keys.Down:
-						if (this.popup.GetMemberList().IsSelectionVirtual) {
-							this.popup.GetMemberList().SelectedIndex = this.popup.GetMemberList().SelectedIndex;
-							this.popup.GetMemberList().Invalidate();
+						if (this.popup.GetListBox().IsSelectionVirtual) {
+							this.popup.GetListBox().SelectedIndex = this.popup.GetListBox().SelectedIndex;
+							this.popup.GetListBox().Invalidate();
 							this.popup.RefreshSelection();
 						}
 						else {
-							if (this.popup.GetMemberList().SelectedIndex < this.popup.GetMemberList().Items.Count - 1) {
-								this.popup.GetMemberList().SelectedIndex++;
+							if (this.popup.GetListBox().SelectedIndex < this.popup.GetListBox().Items.Count - 1) {
+								this.popup.GetListBox().SelectedIndex++;
 							}
 						}
 						e.Cancel = true;
 						break;
 					case Keys.PageUp:
-						if (this.popup.GetMemberList().SelectedIndex >= this.visibleItemCount)
-							this.popup.GetMemberList().SelectedIndex -= this.visibleItemCount;
-						else if (this.popup.GetMemberList().SelectedIndex > 0)
-							this.popup.GetMemberList().SelectedIndex = 0;
+						if (this.popup.GetListBox().SelectedIndex >= this.visibleItemCount)
+							this.popup.GetListBox().SelectedIndex -= this.visibleItemCount;
+						else if (this.popup.GetListBox().SelectedIndex > 0)
+							this.popup.GetListBox().SelectedIndex = 0;
 						e.Cancel = true;
 						break;
 					case Keys.PageDown:
-						if (this.popup.GetMemberList().SelectedIndex < this.popup.GetMemberList().Items.Count - visibleItemCount - 1)
-							this.popup.GetMemberList().SelectedIndex += this.visibleItemCount;
-						else if (this.popup.GetMemberList().SelectedIndex < this.popup.GetMemberList().Items.Count - 1)
-							this.popup.GetMemberList().SelectedIndex = this.popup.GetMemberList().Items.Count - 1;
+						if (this.popup.GetListBox().SelectedIndex < this.popup.GetListBox().Items.Count - visibleItemCount - 1)
+							this.popup.GetListBox().SelectedIndex += this.visibleItemCount;
+						else if (this.popup.GetListBox().SelectedIndex < this.popup.GetListBox().Items.Count - 1)
+							this.popup.GetListBox().SelectedIndex = this.popup.GetListBox().Items.Count - 1;
 						e.Cancel = true;
 						break;
 					case Keys.Escape:
@@ -98,7 +98,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 						}
 						break;
 					case Keys.Enter:
-						if (!this.popup.GetMemberList().IsSelectionVirtual) {
+						if (!this.popup.GetListBox().IsSelectionVirtual) {
 							this.Complete();
 							e.Cancel = true;
 						}
@@ -110,7 +110,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				// Characters that are not part of an item name commit the list
 				if (e.KeyChar != 0) {
 					if ((!char.IsLetterOrDigit(e.KeyChar)) && (!this.allowedCharacters.Contains(e.KeyChar))) {
-						if (this.popup.GetMemberList().IsSelectionVirtual)
+						if (this.popup.GetListBox().IsSelectionVirtual)
 							this.Abort();
 						else
 							this.Complete();
@@ -159,9 +159,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		bool ISmartTagListener.HandleMouseWheel(MouseEventArgs e) {
 			if (this.popup != null) {
 				if (e.Delta > 0)
-					this.popup.GetMemberList().ScrollUp();
+					this.popup.GetListBox().ScrollUp();
 				else 
-					this.popup.GetMemberList().ScrollDown();
+					this.popup.GetListBox().ScrollDown();
 			}
 			return true;
 		}
@@ -643,7 +643,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="item">The <see cref="IntelliPromptMemberListItem"/> to add.</param>
 		public void Add(IntelliPromptMemberListItem item) {
 			this.CreatePopup();
-			popup.GetMemberList().Items.Add(item);
+			popup.GetListBox().Items.Add(item);
 		}
 
 		/// <summary>
@@ -655,7 +655,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			
 			if (items != null) {
 				if (items.Length > 0)
-					popup.GetMemberList().Items.AddRange(items);
+					popup.GetListBox().Items.AddRange(items);
 			}
 		}
 
@@ -709,13 +709,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public bool CaseSensitiveMatch {
 			get { 
 				if (this.popup != null)
-					return this.popup.GetMemberList().CaseSensitiveMatch;
+					return this.popup.GetListBox().CaseSensitiveMatch;
 				else 
 					return true; 
 			}
 			set {
 				this.CreatePopup();
-				this.popup.GetMemberList().CaseSensitiveMatch = value;
+				this.popup.GetListBox().CaseSensitiveMatch = value;
 			}
 		}
 
@@ -724,7 +724,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		public void Clear() {
 			if (popup != null)
-				popup.GetMemberList().Items.Clear();
+				popup.GetListBox().Items.Clear();
 		}
 
 		/// <summary>
@@ -738,7 +738,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (!popup.Visible)
 				return;
 			
-			if (popup.GetMemberList().SelectedIndex == -1) {
+			if (popup.GetListBox().SelectedIndex == -1) {
 				Abort();
 				return;
 			}
@@ -760,7 +760,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 			if (this.popup == null)
 				return false;
-			if (this.popup.GetMemberList().Items.Count == 0)
+			if (this.popup.GetListBox().Items.Count == 0)
 				throw new ApplicationException(SR.GetString("IntelliPrompt.NoItemsInListMembers"));
 
 			this.view = this.intelliPrompt.SyntaxEditor.SelectedView;
@@ -777,14 +777,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 			this.text = matchSubstring;
 
-			this.popup.GetMemberList().SelectMatchingItem(matchBasedOnItemPreText, this.visibleItemCount, matchSubstring);
+			this.popup.GetListBox().SelectMatchingItem(matchBasedOnItemPreText, this.visibleItemCount, matchSubstring);
 
-			if ((popup.GetMemberList().SelectedIndex != -1) && (!this.popup.GetMemberList().IsSelectionVirtual)) {
+			if ((popup.GetListBox().SelectedIndex != -1) && (!this.popup.GetListBox().IsSelectionVirtual)) {
 				//only complete when the following item doesn't match as well
 				nextItemMatches = false;
-				int nextIndex = popup.GetMemberList().SelectedIndex + 1;
-				if (nextIndex < popup.GetMemberList().Items.Count) {
-					itemText = popup.GetMemberList().GetItemText(popup.GetMemberList().Items[nextIndex]);
+				int nextIndex = popup.GetListBox().SelectedIndex + 1;
+				if (nextIndex < popup.GetListBox().Items.Count) {
+					itemText = popup.GetListBox().GetItemText(popup.GetListBox().Items[nextIndex]);
 					if (matchSubstring.Length <= itemText.Length)
 						nextItemMatches = (string.Compare(matchSubstring, itemText.Substring(0, matchSubstring.Length), true) == 0);
 				}
@@ -835,7 +835,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			this.CreatePopup();
 			
 			for (int i = 0; i < this.Count; i++)
-				array.SetValue(popup.GetMemberList().Items[i], startIndex + i);
+				array.SetValue(popup.GetListBox().Items[i], startIndex + i);
 		}
 		
 		/// <summary>
@@ -846,7 +846,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public virtual int Count {
 			get {
 				if (popup != null)
-					return popup.GetMemberList().Items.Count;
+					return popup.GetListBox().Items.Count;
 				else 
 					return 0;
 			}
@@ -896,11 +896,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public Font Font {
 			get { 
 				this.CreatePopup();
-				return this.popup.GetMemberList().Font;
+				return this.popup.GetListBox().Font;
 			}
 			set {
 				this.CreatePopup();
-				this.popup.GetMemberList().Font = value;
+				this.popup.GetListBox().Font = value;
 			}
 		}
 		
@@ -910,7 +910,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <returns>An <see cref="IEnumerator"/> instance that is used to iterate through the member list.</returns>
 		public virtual IEnumerator GetEnumerator() {
 			this.CreatePopup();
-			return this.popup.GetMemberList().Items.GetEnumerator();
+			return this.popup.GetListBox().Items.GetEnumerator();
 		}
 
 		/// <summary>
@@ -931,13 +931,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public ImageList ImageList {
 			get {
 				if (popup != null)
-					return popup.GetMemberList().ImageList;
+					return popup.GetListBox().ImageList;
 				else
 					return null;
 			}
 			set {
 				this.CreatePopup();
-				popup.GetMemberList().ImageList = value;
+				popup.GetListBox().ImageList = value;
 			}
 		}
 		
@@ -948,7 +948,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <returns>The zero-based index of the item found in the <see cref="IntelliPromptMemberList"/>.  If the <paramref name="value"/> was not found, -1 is returned.</returns>
 		public virtual int IndexOf(IntelliPromptMemberListItem value) {
 			if (this.popup != null)
-				return popup.GetMemberList().Items.IndexOf(value);
+				return popup.GetListBox().Items.IndexOf(value);
 			else
 				return -1;
 		}
@@ -961,7 +961,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public bool IsSelectionVirtual {
 			get { 
 				if (this.popup != null)
-					return this.popup.GetMemberList().IsSelectionVirtual;
+					return this.popup.GetListBox().IsSelectionVirtual;
 				else
 					return false; 
 			}
@@ -992,7 +992,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="item">The <see cref="IntelliPromptMemberListItem"/> to remove from the member list.</param>
 		public void Remove(IntelliPromptMemberListItem item) {
 			if (this.popup != null)
-				popup.GetMemberList().Items.Remove(item);
+				popup.GetListBox().Items.Remove(item);
 		}
 
 		/// <summary>
@@ -1001,7 +1001,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="index">The index to remove.</param>
 		public void RemoveAt(int index) {
 			if (this.popup != null)
-				popup.GetMemberList().Items.RemoveAt(index);
+				popup.GetListBox().Items.RemoveAt(index);
 		}
 
 		/// <summary>
@@ -1012,13 +1012,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public IntelliPromptMemberListItem SelectedItem {
 			get { 
 				if (this.popup != null)
-					return (IntelliPromptMemberListItem)popup.GetMemberList().SelectedItem;
+					return (IntelliPromptMemberListItem)popup.GetListBox().SelectedItem;
 				else
 					return null;
 			}
 			set {
 				this.CreatePopup();
-				popup.GetMemberList().SelectedItem = value;
+				popup.GetListBox().SelectedItem = value;
 			}
 		}
 
@@ -1040,7 +1040,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			this.CreatePopup();		
 			
 			// Do not show list if there are no items.
-			if (this.popup.GetMemberList().Items.Count <= 0)
+			if (this.popup.GetListBox().Items.Count <= 0)
 				throw new ApplicationException(SR.GetString("IntelliPrompt.NoItemsInListMembers"));
 
 			bool	originalFocus = this.intelliPrompt.SyntaxEditor.Focused;
@@ -1060,7 +1060,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 			this.text = matchSubstring;
 
-			this.popup.GetMemberList().SelectMatchingItem(matchBasedOnItemPreText, this.visibleItemCount, matchSubstring);
+			this.popup.GetListBox().SelectMatchingItem(matchBasedOnItemPreText, this.visibleItemCount, matchSubstring);
 
 			if (this.Visible)
 				return;
@@ -1070,12 +1070,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			charRect = this.view.GetCharacterBounds(offset);
 
 			//Determine the size of the list
-			int width = this.popup.GetMemberList().IdealWidth + 8 + SystemInformation.VerticalScrollBarWidth;
+			int width = this.popup.GetListBox().IdealWidth + 8 + SystemInformation.VerticalScrollBarWidth;
 			int height;
-			if (this.popup.GetMemberList().Items.Count > this.visibleItemCount)
-				height = this.popup.GetMemberList().ItemHeight * this.visibleItemCount;
+			if (this.popup.GetListBox().Items.Count > this.visibleItemCount)
+				height = this.popup.GetListBox().ItemHeight * this.visibleItemCount;
 			else
-				height = this.popup.GetMemberList().ItemHeight * this.popup.GetMemberList().Items.Count;
+				height = this.popup.GetListBox().ItemHeight * this.popup.GetListBox().Items.Count;
 			Size size = new Size(width, height + 8);
 			
 			//Determine the location to show
@@ -1128,13 +1128,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public bool Sorted {
 			get { 
 				if (this.popup != null)
-					return this.popup.GetMemberList().Sorted;
+					return this.popup.GetListBox().Sorted;
 				else
 					return true;
 			}
 			set {
 				this.CreatePopup();
-				this.popup.GetMemberList().Sorted = value; 
+				this.popup.GetListBox().Sorted = value; 
 			}
 		}
 
@@ -1164,13 +1164,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public IntelliPromptMemberListItem this[int index] {
 			get { 
 				if (this.popup != null)
-					return (IntelliPromptMemberListItem)popup.GetMemberList().Items[index];
+					return (IntelliPromptMemberListItem)popup.GetListBox().Items[index];
 				else
 					return null; 
 			}
 			set {
 				this.CreatePopup();
-				popup.GetMemberList().Items[index] = value;
+				popup.GetListBox().Items[index] = value;
 			}
 		}
 		

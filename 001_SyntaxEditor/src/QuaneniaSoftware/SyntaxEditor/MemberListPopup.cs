@@ -17,7 +17,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		private int borderWidth;
 		private ParameterInfoPopup descriptionTip;
 		private DialogResult dialogResult = DialogResult.None;
-		private IntelliPromptMemberListBox memberList = new IntelliPromptMemberListBox();
+		private IntelliPromptMemberListBox listBox = new IntelliPromptMemberListBox();
 		private MemberListPopupOwner owner;
 
 		/// <summary>
@@ -30,16 +30,16 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			this.owner = owner;
 			this.borderWidth = borderWidth;
 			this.BackColor = SystemColors.Control;
-			this.memberList.IntegralHeight = false;
-			this.memberList.Sorted = true;
-			this.memberList.SelectedIndexChanged += new EventHandler(this.memberList_SelectedIndexChanged);
-			this.memberList.Click += new EventHandler(this.memberList_Click);
-			this.memberList.DoubleClick += new EventHandler(this.memberList_DoubleClick);
-			this.Controls.Add(this.memberList);
+			this.listBox.IntegralHeight = false;
+			this.listBox.Sorted = true;
+			this.listBox.SelectedIndexChanged += new EventHandler(this.listBox_SelectedIndexChanged);
+			this.listBox.Click += new EventHandler(this.listBox_Click);
+			this.listBox.DoubleClick += new EventHandler(this.listBox_DoubleClick);
+			this.Controls.Add(this.listBox);
 			this.descriptionTip = new ParameterInfoPopup(intelliPrompt);
 
 			// Start at the size of ten rows, so the list scrolls sensibly to a selection made before the first sizing
-			this.Size = new Size(200, 10 * this.memberList.ItemHeight + 2 * borderWidth + 4);
+			this.Size = new Size(200, 10 * this.listBox.ItemHeight + 2 * borderWidth + 4);
 		}
 
 		/// <summary>
@@ -81,8 +81,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Returns the list box that holds the items.
 		/// </summary>
 		/// <returns>The <see cref="IntelliPromptMemberListBox"/>.</returns>
-		internal IntelliPromptMemberListBox GetMemberList() {
-			return this.memberList;
+		internal IntelliPromptMemberListBox GetListBox() {
+			return this.listBox;
 		}
 
 		/// <summary>
@@ -95,18 +95,18 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			this.owner.OnClosed(this.dialogResult == DialogResult.OK);
 		}
 
-		private void memberList_Click(object sender, EventArgs e) {
+		private void listBox_Click(object sender, EventArgs e) {
 			if (this.owner.MemberList.CompleteOnSingleClickEnabled)
 				this.owner.MemberList.Complete();
 			this.IntelliPrompt.SyntaxEditor.Focus();
 		}
 
-		private void memberList_DoubleClick(object sender, EventArgs e) {
+		private void listBox_DoubleClick(object sender, EventArgs e) {
 			this.owner.MemberList.Complete();
 			this.IntelliPrompt.SyntaxEditor.Focus();
 		}
 
-		private void memberList_SelectedIndexChanged(object sender, EventArgs e) {
+		private void listBox_SelectedIndexChanged(object sender, EventArgs e) {
 			this.IntelliPrompt.SyntaxEditor.OnIntelliPromptMemberListSelectedItemChanged(EventArgs.Empty);
 			this.UpdateDescriptionTip();
 		}
@@ -117,7 +117,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="e">An <see cref="EventArgs"/> that contains the event data.</param>
 		protected override void OnResize(EventArgs e) {
 			base.OnResize(e);
-			this.memberList.Bounds = new Rectangle(this.borderWidth, this.borderWidth, this.Width - 2 * this.borderWidth, this.Height - 2 * this.borderWidth);
+			this.listBox.Bounds = new Rectangle(this.borderWidth, this.borderWidth, this.Width - 2 * this.borderWidth, this.Height - 2 * this.borderWidth);
 		}
 
 		/// <summary>
@@ -159,7 +159,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// item has none; hides the tip when there is nothing to show.
 		/// </summary>
 		internal void UpdateDescriptionTip() {
-			IntelliPromptMemberListItem item = (this.memberList.IsSelectionVirtual ? null : (IntelliPromptMemberListItem)this.memberList.SelectedItem);
+			IntelliPromptMemberListItem item = (this.listBox.IsSelectionVirtual ? null : (IntelliPromptMemberListItem)this.listBox.SelectedItem);
 			if ((item != null) && (item.Description == null) && (this.Visible))
 				this.IntelliPrompt.SyntaxEditor.HandleIntelliPromptMemberListItemDescriptionRequested(EventArgs.Empty);
 			if ((item == null) || (!this.Visible) || (string.IsNullOrEmpty(item.Description))) {
@@ -172,7 +172,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			this.descriptionTip.SetMaximumWidth(workingArea.Width / 3);
 			this.descriptionTip.SetText(item.Description);
 			this.descriptionTip.MeasureAndResize();
-			Point location = new Point(this.Right + 2, this.memberList.PointToScreen(this.memberList.GetItemRectangle(this.memberList.SelectedIndex).Location).Y);
+			Point location = new Point(this.Right + 2, this.listBox.PointToScreen(this.listBox.GetItemRectangle(this.listBox.SelectedIndex).Location).Y);
 			if (location.X + this.descriptionTip.Width > workingArea.Right)
 				location.X = this.Left - this.descriptionTip.Width - 2;
 			this.descriptionTip.Location = location;
