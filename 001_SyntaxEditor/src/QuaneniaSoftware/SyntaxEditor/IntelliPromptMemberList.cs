@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using QuaneniaSoftware.ComponentModel;
+using QuaneniaSoftware.Products.SyntaxEditor;
 using QuaneniaSoftware.WinUICore;
 using QuaneniaSoftware.Win32;
 
@@ -314,33 +315,33 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 						if (type.IsEnum) {
 							if ((type.IsNotPublic) && (includeNonPublic))
-								icon = 36;
+								icon = (int)IconResource.InternalEnumeration;
 							else if ((type.IsPublic) && (includePublic))
-								icon = 38;
+								icon = (int)IconResource.PublicEnumeration;
 						}
 						else if (type.IsInterface) {
 							if ((type.IsNotPublic) && (includeNonPublic))
-								icon = 32;
+								icon = (int)IconResource.InternalInterface;
 							else if ((type.IsPublic) && (includePublic))
-								icon = 34;
+								icon = (int)IconResource.PublicInterface;
 						}
 						else if (type.IsValueType) {
 							if ((type.IsNotPublic) && (includeNonPublic))
-								icon = 28;
+								icon = (int)IconResource.InternalStructure;
 							else if ((type.IsPublic) && (includePublic))
-								icon = 30;
+								icon = (int)IconResource.PublicStructure;
 						}
 						else if (type.IsSubclassOf(typeof(Delegate))) {
 							if ((type.IsNotPublic) && (includeNonPublic))
-								icon = 40;
+								icon = (int)IconResource.InternalDelegate;
 							else if ((type.IsPublic) && (includePublic))
-								icon = 42;
+								icon = (int)IconResource.PublicDelegate;
 						}
 						else {
 							if ((type.IsNotPublic) && (includeNonPublic))
-								icon = 24;
+								icon = (int)IconResource.InternalClass;
 							else if ((type.IsPublic) && (includePublic))
-								icon = 26;
+								icon = (int)IconResource.PublicClass;
 						}
 						
 						if (icon != -1) {
@@ -384,7 +385,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			}
 			
 			for (int i = 0; i < itemNamespaces.Count; i++) 
-				items.Add(new IntelliPromptMemberListItem(itemNamespaces[i], 22, itemTypes[i]));
+				items.Add(new IntelliPromptMemberListItem(itemNamespaces[i], (int)IconResource.Namespace, itemTypes[i]));
 
 			IntelliPromptMemberListItem[] result = new IntelliPromptMemberListItem[items.Count];
 			if (items.Count > 0)
@@ -442,13 +443,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
 						//add event access
 						methodBase = ((EventInfo)member).GetAddMethod(nonPublic);
 						if ((methodBase.IsFamily) && (includeFamily))
-							icon = 6;
+							icon = (int)IconResource.ProtectedEvent;
 						else if ((methodBase.IsFamilyOrAssembly || methodBase.IsFamilyAndAssembly || methodBase.IsAssembly) && (includeAssembly))
-							icon = 5;
+							icon = (int)IconResource.InternalEvent;
 						else if ((methodBase.IsPrivate) && (includePrivate))
-							icon = 4;
+							icon = (int)IconResource.PrivateEvent;
 						else if ((methodBase.IsPublic) && (includePublic))
-							icon = 7;
+							icon = (int)IconResource.PublicEvent;
 						break;
 					case "field":
 						//get fields
@@ -460,26 +461,26 @@ namespace QuaneniaSoftware.SyntaxEditor {
 								continue;
 
 							if ((fieldInfo.IsFamily) && (includeFamily))
-								icon = 2;
+								icon = (int)IconResource.ProtectedConstant;
 							else if ((fieldInfo.IsFamilyOrAssembly || fieldInfo.IsFamilyAndAssembly || fieldInfo.IsAssembly) && (includeAssembly))
-								icon = 1;
+								icon = (int)IconResource.InternalConstant;
 							else if ((fieldInfo.IsPrivate) && (includePrivate))
-								icon = 0;
+								icon = (int)IconResource.PrivateConstant;
 							else if ((fieldInfo.IsPublic) && (includePublic))
-								icon = (isEnum ? 50 : 3);
+								icon = (int)(isEnum ? IconResource.EnumerationItem : IconResource.PublicConstant);
 						}
 						else {
 							if ((flags & IntelliPromptTypeMemberFlags.Fields) != IntelliPromptTypeMemberFlags.Fields)
 								continue;
 
 							if ((fieldInfo.IsFamily) && (includeFamily))
-								icon = 10;
+								icon = (int)IconResource.ProtectedField;
 							else if ((fieldInfo.IsFamilyOrAssembly || fieldInfo.IsFamilyAndAssembly || fieldInfo.IsAssembly) && (includeAssembly))
-								icon = 9;
+								icon = (int)IconResource.InternalField;
 							else if ((fieldInfo.IsPrivate) && (includePrivate))
-								icon = 8;
+								icon = (int)IconResource.PrivateField;
 							else if ((fieldInfo.IsPublic) && (includePublic))
-								icon = 11;
+								icon = (int)IconResource.PublicField;
 						}
 						break;
 					case "property":
@@ -502,13 +503,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
 							methodBase = propertyInfo.GetSetMethod(nonPublic);
 
 						if ((methodBase.IsFamily) && (includeFamily))
-							icon = 18;
+							icon = (int)IconResource.ProtectedProperty;
 						else if ((methodBase.IsFamilyOrAssembly || methodBase.IsFamilyAndAssembly || methodBase.IsAssembly) && (includeAssembly))
-							icon = 17;
+							icon = (int)IconResource.InternalProperty;
 						else if ((methodBase.IsPrivate) && (includePrivate))
-							icon = 16;
+							icon = (int)IconResource.PrivateProperty;
 						else if ((methodBase.IsPublic) && (includePublic))
-							icon = 19;
+							icon = (int)IconResource.PublicProperty;
 						break;
 					default:
 						if (member.MemberType == MemberTypes.Method) {
@@ -533,13 +534,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
 							methodBase = (MethodBase)member;
 
 							if ((methodBase.IsFamily) && (includeFamily))
-								icon = 14;
+								icon = (int)IconResource.ProtectedMethod;
 							else if ((methodBase.IsFamilyOrAssembly || methodBase.IsFamilyAndAssembly || methodBase.IsAssembly) && (includeAssembly))
-								icon = 13;
+								icon = (int)IconResource.InternalMethod;
 							else if ((methodBase.IsPrivate) && (includePrivate))
-								icon = 12;
+								icon = (int)IconResource.PrivateMethod;
 							else if ((methodBase.IsPublic) && (includePublic))
-								icon = 15;
+								icon = (int)IconResource.PublicMethod;
 						}
 						else if (member.MemberType == MemberTypes.NestedType) {
 							if (isEnum)
@@ -554,53 +555,53 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 							if (nestedType.IsEnum) {
 								if ((nestedType.IsNestedFamily) && (includeFamily))
-									icon = 37;
+									icon = (int)IconResource.ProtectedEnumeration;
 								else if ((isNestedAssembly) && (includeAssembly))
-									icon = 36;
+									icon = (int)IconResource.InternalEnumeration;
 								else if ((nestedType.IsNestedPrivate) && (includePrivate))
-									icon = 35;
+									icon = (int)IconResource.PrivateEnumeration;
 								else if ((nestedType.IsNestedPublic) && (includePublic))
-									icon = 38;
+									icon = (int)IconResource.PublicEnumeration;
 							}
 							else if (nestedType.IsInterface) {
 								if ((nestedType.IsNestedFamily) && (includeFamily))
-									icon = 33;
+									icon = (int)IconResource.ProtectedInterface;
 								else if ((isNestedAssembly) && (includeAssembly))
-									icon = 32;
+									icon = (int)IconResource.InternalInterface;
 								else if ((nestedType.IsNestedPrivate) && (includePrivate))
-									icon = 31;
+									icon = (int)IconResource.PrivateInterface;
 								else if ((nestedType.IsNestedPublic) && (includePublic))
-									icon = 34;
+									icon = (int)IconResource.PublicInterface;
 							}
 							else if (nestedType.IsValueType) {
 								if ((nestedType.IsNestedFamily) && (includeFamily))
-									icon = 29;
+									icon = (int)IconResource.ProtectedStructure;
 								else if ((isNestedAssembly) && (includeAssembly))
-									icon = 28;
+									icon = (int)IconResource.InternalStructure;
 								else if ((nestedType.IsNestedPrivate) && (includePrivate))
-									icon = 27;
+									icon = (int)IconResource.PrivateStructure;
 								else if ((nestedType.IsNestedPublic) && (includePublic))
-									icon = 30;
+									icon = (int)IconResource.PublicStructure;
 							}
 							else if (nestedType.IsSubclassOf(typeof(Delegate))) {
 								if ((nestedType.IsNestedFamily) && (includeFamily))
-									icon = 41;
+									icon = (int)IconResource.ProtectedDelegate;
 								else if ((isNestedAssembly) && (includeAssembly))
-									icon = 40;
+									icon = (int)IconResource.InternalDelegate;
 								else if ((nestedType.IsNestedPrivate) && (includePrivate))
-									icon = 39;
+									icon = (int)IconResource.PrivateDelegate;
 								else if ((nestedType.IsNestedPublic) && (includePublic))
-									icon = 42;
+									icon = (int)IconResource.PublicDelegate;
 							}
 							else {
 								if ((nestedType.IsNestedFamily) && (includeFamily))
-									icon = 25;
+									icon = (int)IconResource.ProtectedClass;
 								else if ((isNestedAssembly) && (includeAssembly))
-									icon = 24;
+									icon = (int)IconResource.InternalClass;
 								else if ((nestedType.IsNestedPrivate) && (includePrivate))
-									icon = 23;
+									icon = (int)IconResource.PrivateClass;
 								else if ((nestedType.IsNestedPublic) && (includePublic))
-									icon = 26;
+									icon = (int)IconResource.PublicClass;
 							}
 						}
 						break;
