@@ -274,7 +274,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				if (this.isPopupDisplayed != value) {
 					this.isPopupDisplayed = value;
 					if (this.smartTagPopup != null)
-						this.smartTagPopup.PopulateMenu();
+						this.smartTagPopup.RefreshDisplay();
 				}
 			}
 		}
@@ -332,7 +332,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			this.BuildPopup();
 
 			this.activeSmartTag = smartTag;
-			this.smartTagPopup.PopulateMenu();
+			this.smartTagPopup.RefreshDisplay();
 
 			offset = Math.Max(0, Math.Min(this.intelliPrompt.SyntaxEditor.Document.Length - 1, offset));
 			Rectangle characterBounds = this.intelliPrompt.SyntaxEditor.SelectedView.GetCharacterBounds(offset);

@@ -56,7 +56,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <summary>
 		/// Refreshes the popup for the active smart tag and the display state of its menu.
 		/// </summary>
-		internal void PopulateMenu() {
+		internal void RefreshDisplay() {
 			this.Invalidate();
 		}
 	}
