@@ -341,7 +341,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			else {
 				IntelliPromptMemberListItem item = (IntelliPromptMemberListItem)base.Items[e.Index];
 
-				if (((int)e.State & (int)DrawItemState.Selected) == (int)DrawItemState.Selected) {
+				if ((e.State & DrawItemState.Selected) == DrawItemState.Selected) {
 					// See if the selection is virtual (not really selected in the list)
 					if (this.isSelectionVirtual) {
 						// A virtual selection keeps the normal background; only the dotted outline
@@ -363,11 +363,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					}
 
 					// The dotted focus outline is drawn for both real and virtual selections.
-					Pen indentationPen = new Pen(SystemColors.WindowText);
-					indentationPen.DashStyle = DashStyle.Dot;
-					if (this.ImageList != null) g.DrawRectangle(indentationPen, new Rectangle(e.Bounds.Left + e.Bounds.Height + 3, e.Bounds.Top, e.Bounds.Width - (e.Bounds.Left + e.Bounds.Height) - 4, e.Bounds.Height - 1));
-					else g.DrawRectangle(indentationPen, new Rectangle(e.Bounds.Left, e.Bounds.Top, e.Bounds.Width - 1, e.Bounds.Height - 1));
-					indentationPen.Dispose();
+					Pen focusPen = new Pen(SystemColors.WindowText);
+					focusPen.DashStyle = DashStyle.Dot;
+					if (this.ImageList != null) g.DrawRectangle(focusPen, new Rectangle(e.Bounds.Left + e.Bounds.Height + 3, e.Bounds.Top, e.Bounds.Width - (e.Bounds.Left + e.Bounds.Height) - 4, e.Bounds.Height - 1));
+					else g.DrawRectangle(focusPen, new Rectangle(e.Bounds.Left, e.Bounds.Top, e.Bounds.Width - 1, e.Bounds.Height - 1));
+					focusPen.Dispose();
 				}
 				else {
 					g.FillRectangle(SystemBrushes.Window, e.Bounds);

@@ -239,7 +239,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			// Text starts Height+5 px in when images are shown, for example 21 px with 16-px rows,
 			// and 1 px otherwise. HighlightText is used only for a real selection, because a
 			// virtual one keeps the window background.
-			bool isSelected = (((int)e.State & (int)DrawItemState.Selected) == (int)DrawItemState.Selected);
+			bool isSelected = ((e.State & DrawItemState.Selected) == DrawItemState.Selected);
 
 			// Draw the text
 			if (isSelected && !listBox.IsSelectionVirtual) DrawingHelper.DrawString(g, this.text, listBox.Font, SystemColors.HighlightText, new Rectangle(e.Bounds.Left + (listBox.ImageList != null ? e.Bounds.Height + 5 : 1), e.Bounds.Top, e.Bounds.Width, e.Bounds.Height), stringFormat);
