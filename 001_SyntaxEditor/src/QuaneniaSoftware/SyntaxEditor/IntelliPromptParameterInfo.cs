@@ -42,7 +42,7 @@ namespace QuaneniaSoftware.SyntaxEditor
     }
 
     /// <summary>
-    /// Occurs when a mouse event occurs within the primary editor.
+    /// Occurs when the mouse pointer hovers over a view of the primary editor.
     /// </summary>
     /// <param name="e">An EditorViewMouseEventArgs that contains the event data.</param>
     /// <returns>
@@ -94,7 +94,7 @@ namespace QuaneniaSoftware.SyntaxEditor
     }
 
     /// <summary>
-    /// Occurs when a mouse event occurs within the parameter info tips popup.
+    /// Occurs when a mouse button is pressed within the primary editor.
     /// </summary>
     /// <param name="e">A System.Windows.Forms.MouseEventArgs that contains the event data.</param>
     /// <returns>
@@ -119,16 +119,19 @@ namespace QuaneniaSoftware.SyntaxEditor
     }
 
     /// <summary>
-    /// Occurs when the mouse pointer enters the parameter info tips popup.
+    /// Occurs when the mouse wheel turns within the primary editor.
     /// </summary>
     /// <param name="e">A System.Windows.Forms.MouseEventArgs that contains the event data.</param>
+    /// <returns>
+    /// <c>true</c> if the event is handled and the editor should discontinue event processing; otherwise, <c>false</c>.
+    /// </returns>
     bool ISmartTagListener.HandleMouseWheel(MouseEventArgs e)
     {
       return false;
     }
 
     /// <summary>
-    /// Occurs when the mouse pointer leaves the parameter info tips popup.
+    /// Occurs when another view of the primary editor is selected.
     /// </summary>
     /// <param name="e">An EventArgs that contains the event data.</param>
     void ISmartTagListener.OnSelectedViewChanged(EventArgs e)
@@ -156,7 +159,7 @@ namespace QuaneniaSoftware.SyntaxEditor
     }
 
     /// <summary>
-    /// Occurs when the document of the primary editor has been modified.
+    /// Occurs when the document of the primary editor is about to be modified.
     /// </summary>
     /// <param name="e">A DocumentModificationEventArgs that contains the event data.</param>
     void ISmartTagListener.OnDocumentTextChanging(DocumentModificationEventArgs e)
@@ -184,7 +187,7 @@ namespace QuaneniaSoftware.SyntaxEditor
     }
 
     /// <summary>
-    /// Occurs when the primary editor document has been reset.
+    /// Occurs when the parent form is deactivated and the tip is to close.
     /// </summary>
     void ISmartTagListener.Close()
     {
@@ -193,7 +196,7 @@ namespace QuaneniaSoftware.SyntaxEditor
     }
 
     /// <summary>
-    /// Occurs when the parent form is deactivated.
+    /// Returns whether the tip closes when the parent form is deactivated.
     /// </summary>
     bool ISmartTagListener.ShouldCloseOnDeactivate()
     {
@@ -330,7 +333,7 @@ namespace QuaneniaSoftware.SyntaxEditor
     /// </summary>
     public void Hide()
     {
-      this.intelliPrompt.SyntaxEditor.UnregisterActivationListener((ISmartTagListener)this);
+      this.intelliPrompt.SyntaxEditor.UnregisterActivationListener(this);
 
       if ((this.popupWindow == null) || (!this.popupWindow.Visible))
         return;
@@ -548,7 +551,7 @@ namespace QuaneniaSoftware.SyntaxEditor
           this.intelliPrompt.SyntaxEditor.Focus();
 
         // Add the pool to pass events onto for key processing, etc
-        this.intelliPrompt.SyntaxEditor.RegisterActivationListener((ISmartTagListener)this);
+        this.intelliPrompt.SyntaxEditor.RegisterActivationListener(this);
       }
     }
 
