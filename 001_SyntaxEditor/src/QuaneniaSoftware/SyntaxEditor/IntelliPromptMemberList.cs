@@ -46,8 +46,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		
 		void ISmartTagListener.HandleKeyTyping(KeyTypingEventArgs e) {
 			if (this.Visible) {
-				Keys keyCode = e.KeyData;
-				switch (keyCode) {
+				switch (e.KeyData) {
 					case Keys.Up:
 						if (this.popup.GetListBox().IsSelectionVirtual) {
 							this.popup.GetListBox().SelectedIndex = this.popup.GetListBox().SelectedIndex;
