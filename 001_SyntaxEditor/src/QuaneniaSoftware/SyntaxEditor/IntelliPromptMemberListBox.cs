@@ -237,9 +237,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		/// <summary>
-		/// Gets or sets the selected item.
+		/// Gets or sets the index of the selected item; setting it makes the selection virtual.
 		/// </summary>
-		/// <value>The selected item.</value>
+		/// <value>The zero-based index of the selected item.</value>
 		internal int VirtualSelectedIndex {
 			get {
 				return base.SelectedIndex;
@@ -398,9 +398,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		/// <summary>
-		/// Gets or sets the selected item.
+		/// Gets or sets the index of the selected item; setting it makes the selection real.
 		/// </summary>
-		/// <value>The selected item.</value>
+		/// <value>The zero-based index of the selected item.</value>
 		public override int SelectedIndex {
 			get {
 				return base.SelectedIndex;
