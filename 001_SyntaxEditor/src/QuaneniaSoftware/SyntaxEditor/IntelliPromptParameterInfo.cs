@@ -550,7 +550,7 @@ namespace QuaneniaSoftware.SyntaxEditor
         if (hasFocus)
           this.intelliPrompt.SyntaxEditor.Focus();
 
-        // Add the pool to pass events onto for key processing, etc
+        // Register with the editor, which passes its keys, mouse presses and changes to the tip first
         this.intelliPrompt.SyntaxEditor.RegisterActivationListener(this);
       }
     }
