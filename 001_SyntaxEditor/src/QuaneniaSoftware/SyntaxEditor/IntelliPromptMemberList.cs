@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using QuaneniaSoftware.ComponentModel;
+using QuaneniaSoftware.Products.SyntaxEditor;
 using QuaneniaSoftware.WinUICore;
 using QuaneniaSoftware.Win32;
 
@@ -23,7 +24,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		private object				context = null;
 		private bool				hideOnParentFormDeactivate = true;
 		private bool				matchBasedOnItemPreText = true;
-		private int					descriptionTipTextLength = 10;
+		private int					visibleItemCount = 10;
 		private IntelliPrompt		intelliPrompt;
 		private EditorView			view;
 		private string				text;
@@ -31,7 +32,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		private int								autoCompleteLength;
 		private MouseHook						mouseHook;
 		private int								startOffset;
-		private MemberListPopup					tempForm;
+		private MemberListPopup					popup;
 		private object							tag;
 
 		internal IntelliPromptMemberList(IntelliPrompt intelliPrompt) : base() {
@@ -45,46 +46,45 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		
 		void ISmartTagListener.HandleKeyTyping(KeyTypingEventArgs e) {
 			if (this.Visible) {
-				Keys keyCode = e.KeyData;
-				switch (keyCode) {
+				switch (e.KeyData) {
 					case Keys.Up:
-						if (this.tempForm.GetMemberList().IsSelectionVirtual) {
-							this.tempForm.GetMemberList().SelectedIndex = this.tempForm.GetMemberList().SelectedIndex;
-							this.tempForm.GetMemberList().Invalidate();
-							this.tempForm.RefreshSelection();
+						if (this.popup.GetListBox().IsSelectionVirtual) {
+							this.popup.GetListBox().SelectedIndex = this.popup.GetListBox().SelectedIndex;
+							this.popup.GetListBox().Invalidate();
+							this.popup.RefreshSelection();
 						}
 						else {
-							if (this.tempForm.GetMemberList().SelectedIndex > 0) {
-								this.tempForm.GetMemberList().SelectedIndex--;
+							if (this.popup.GetListBox().SelectedIndex > 0) {
+								this.popup.GetListBox().SelectedIndex--;
 							}
 						}
 						e.Cancel = true;
 						break;
 					case Keys.Down:
-						if (this.tempForm.GetMemberList().IsSelectionVirtual) {
-							this.tempForm.GetMemberList().SelectedIndex = this.tempForm.GetMemberList().SelectedIndex;
-							this.tempForm.GetMemberList().Invalidate();
-							this.tempForm.RefreshSelection();
+						if (this.popup.GetListBox().IsSelectionVirtual) {
+							this.popup.GetListBox().SelectedIndex = this.popup.GetListBox().SelectedIndex;
+							this.popup.GetListBox().Invalidate();
+							this.popup.RefreshSelection();
 						}
 						else {
-							if (this.tempForm.GetMemberList().SelectedIndex < this.tempForm.GetMemberList().Items.Count - 1) {
-								this.tempForm.GetMemberList().SelectedIndex++;
+							if (this.popup.GetListBox().SelectedIndex < this.popup.GetListBox().Items.Count - 1) {
+								this.popup.GetListBox().SelectedIndex++;
 							}
 						}
 						e.Cancel = true;
 						break;
 					case Keys.PageUp:
-						if (this.tempForm.GetMemberList().SelectedIndex >= this.descriptionTipTextLength)
-							this.tempForm.GetMemberList().SelectedIndex -= this.descriptionTipTextLength;
-						else if (this.tempForm.GetMemberList().SelectedIndex > 0)
-							this.tempForm.GetMemberList().SelectedIndex = 0;
+						if (this.popup.GetListBox().SelectedIndex >= this.visibleItemCount)
+							this.popup.GetListBox().SelectedIndex -= this.visibleItemCount;
+						else if (this.popup.GetListBox().SelectedIndex > 0)
+							this.popup.GetListBox().SelectedIndex = 0;
 						e.Cancel = true;
 						break;
 					case Keys.PageDown:
-						if (this.tempForm.GetMemberList().SelectedIndex < this.tempForm.GetMemberList().Items.Count - descriptionTipTextLength - 1)
-							this.tempForm.GetMemberList().SelectedIndex += this.descriptionTipTextLength;
-						else if (this.tempForm.GetMemberList().SelectedIndex < this.tempForm.GetMemberList().Items.Count - 1)
-							this.tempForm.GetMemberList().SelectedIndex = this.tempForm.GetMemberList().Items.Count - 1;
+						if (this.popup.GetListBox().SelectedIndex < this.popup.GetListBox().Items.Count - visibleItemCount - 1)
+							this.popup.GetListBox().SelectedIndex += this.visibleItemCount;
+						else if (this.popup.GetListBox().SelectedIndex < this.popup.GetListBox().Items.Count - 1)
+							this.popup.GetListBox().SelectedIndex = this.popup.GetListBox().Items.Count - 1;
 						e.Cancel = true;
 						break;
 					case Keys.Escape:
@@ -98,7 +98,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 						}
 						break;
 					case Keys.Enter:
-						if (!this.tempForm.GetMemberList().IsSelectionVirtual) {
+						if (!this.popup.GetListBox().IsSelectionVirtual) {
 							this.Complete();
 							e.Cancel = true;
 						}
@@ -110,7 +110,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				// Characters that are not part of an item name commit the list
 				if (e.KeyChar != 0) {
 					if ((!char.IsLetterOrDigit(e.KeyChar)) && (!this.allowedCharacters.Contains(e.KeyChar))) {
-						if (this.tempForm.GetMemberList().IsSelectionVirtual)
+						if (this.popup.GetListBox().IsSelectionVirtual)
 							this.Abort();
 						else
 							this.Complete();
@@ -130,12 +130,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					if (this.Visible) {
 						if (this.intelliPrompt.SyntaxEditor.RectangleToScreen(this.intelliPrompt.SyntaxEditor.ClientRectangle).Contains(e.Position))
 							break;
-						if (this.tempForm == null)
+						if (this.popup == null)
 							break;
-						if (this.tempForm.Bounds.Contains(e.Position))
+						if (this.popup.Bounds.Contains(e.Position))
 							break;
 
-						if (this.tempForm.ContainsScreenPoint(e.Position))
+						if (this.popup.ContainsScreenPoint(e.Position))
 							e.Handled = true;
 						this.Abort();
 					}
@@ -145,7 +145,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		
 		void ISmartTagListener.HandleLostFocus(EventArgs e) {
 			if (!this.intelliPrompt.SyntaxEditor.AcceptsTab) {
-				if ((this.tempForm != null) && (this.tempForm.ContainsFocus))
+				if ((this.popup != null) && (this.popup.ContainsFocus))
 					return;
 				if (!this.intelliPrompt.SyntaxEditor.ContainsFocus)
 					this.Abort();
@@ -157,11 +157,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 		
 		bool ISmartTagListener.HandleMouseWheel(MouseEventArgs e) {
-			if (this.tempForm != null) {
+			if (this.popup != null) {
 				if (e.Delta > 0)
-					this.tempForm.GetMemberList().ScrollUp();
+					this.popup.GetListBox().ScrollUp();
 				else 
-					this.tempForm.GetMemberList().ScrollDown();
+					this.popup.GetListBox().ScrollDown();
 			}
 			return true;
 		}
@@ -200,7 +200,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			return this.hideOnParentFormDeactivate;
 		}
 
-		private void intelliPromptMemberListForm_Hiding(object sender, EventArgs e) {
+		private void popup_Hiding(object sender, EventArgs e) {
 			if (this.mouseHook != null) {
 				this.mouseHook.Dispose();
 				this.mouseHook = null;
@@ -209,11 +209,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			this.intelliPrompt.SyntaxEditor.UnregisterActivationListener(this);
 		}
 
-		private void prepareTempForm() {
-			if (this.tempForm == null) {
-				this.tempForm = new MemberListPopup(this.intelliPrompt, new MemberListPopupOwner(this), 2);
-				this.tempForm.SetDropShadowEnabled(this.intelliPrompt.DropShadowEnabled);			
-				this.tempForm.Hiding+=new EventHandler(intelliPromptMemberListForm_Hiding);
+		private void CreatePopup() {
+			if (this.popup == null) {
+				this.popup = new MemberListPopup(this.intelliPrompt, new MemberListPopupOwner(this), 2);
+				this.popup.SetDropShadowEnabled(this.intelliPrompt.DropShadowEnabled);			
+				this.popup.Hiding+=new EventHandler(popup_Hiding);
 			}
 		}
 
@@ -241,8 +241,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		internal void UpdatePopupDropShadow(bool value) {
-			if (this.tempForm != null)
-				this.tempForm.SetDropShadowEnabled(value);
+			if (this.popup != null)
+				this.popup.SetDropShadowEnabled(value);
 		}
 		
 		/// <summary>
@@ -314,33 +314,33 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 						if (type.IsEnum) {
 							if ((type.IsNotPublic) && (includeNonPublic))
-								icon = 36;
+								icon = (int)IconResource.InternalEnumeration;
 							else if ((type.IsPublic) && (includePublic))
-								icon = 38;
+								icon = (int)IconResource.PublicEnumeration;
 						}
 						else if (type.IsInterface) {
 							if ((type.IsNotPublic) && (includeNonPublic))
-								icon = 32;
+								icon = (int)IconResource.InternalInterface;
 							else if ((type.IsPublic) && (includePublic))
-								icon = 34;
+								icon = (int)IconResource.PublicInterface;
 						}
 						else if (type.IsValueType) {
 							if ((type.IsNotPublic) && (includeNonPublic))
-								icon = 28;
+								icon = (int)IconResource.InternalStructure;
 							else if ((type.IsPublic) && (includePublic))
-								icon = 30;
+								icon = (int)IconResource.PublicStructure;
 						}
 						else if (type.IsSubclassOf(typeof(Delegate))) {
 							if ((type.IsNotPublic) && (includeNonPublic))
-								icon = 40;
+								icon = (int)IconResource.InternalDelegate;
 							else if ((type.IsPublic) && (includePublic))
-								icon = 42;
+								icon = (int)IconResource.PublicDelegate;
 						}
 						else {
 							if ((type.IsNotPublic) && (includeNonPublic))
-								icon = 24;
+								icon = (int)IconResource.InternalClass;
 							else if ((type.IsPublic) && (includePublic))
-								icon = 26;
+								icon = (int)IconResource.PublicClass;
 						}
 						
 						if (icon != -1) {
@@ -384,7 +384,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			}
 			
 			for (int i = 0; i < itemNamespaces.Count; i++) 
-				items.Add(new IntelliPromptMemberListItem(itemNamespaces[i], 22, itemTypes[i]));
+				items.Add(new IntelliPromptMemberListItem(itemNamespaces[i], (int)IconResource.Namespace, itemTypes[i]));
 
 			IntelliPromptMemberListItem[] result = new IntelliPromptMemberListItem[items.Count];
 			if (items.Count > 0)
@@ -442,13 +442,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
 						//add event access
 						methodBase = ((EventInfo)member).GetAddMethod(nonPublic);
 						if ((methodBase.IsFamily) && (includeFamily))
-							icon = 6;
+							icon = (int)IconResource.ProtectedEvent;
 						else if ((methodBase.IsFamilyOrAssembly || methodBase.IsFamilyAndAssembly || methodBase.IsAssembly) && (includeAssembly))
-							icon = 5;
+							icon = (int)IconResource.InternalEvent;
 						else if ((methodBase.IsPrivate) && (includePrivate))
-							icon = 4;
+							icon = (int)IconResource.PrivateEvent;
 						else if ((methodBase.IsPublic) && (includePublic))
-							icon = 7;
+							icon = (int)IconResource.PublicEvent;
 						break;
 					case "field":
 						//get fields
@@ -460,26 +460,26 @@ namespace QuaneniaSoftware.SyntaxEditor {
 								continue;
 
 							if ((fieldInfo.IsFamily) && (includeFamily))
-								icon = 2;
+								icon = (int)IconResource.ProtectedConstant;
 							else if ((fieldInfo.IsFamilyOrAssembly || fieldInfo.IsFamilyAndAssembly || fieldInfo.IsAssembly) && (includeAssembly))
-								icon = 1;
+								icon = (int)IconResource.InternalConstant;
 							else if ((fieldInfo.IsPrivate) && (includePrivate))
-								icon = 0;
+								icon = (int)IconResource.PrivateConstant;
 							else if ((fieldInfo.IsPublic) && (includePublic))
-								icon = (isEnum ? 50 : 3);
+								icon = (int)(isEnum ? IconResource.EnumerationItem : IconResource.PublicConstant);
 						}
 						else {
 							if ((flags & IntelliPromptTypeMemberFlags.Fields) != IntelliPromptTypeMemberFlags.Fields)
 								continue;
 
 							if ((fieldInfo.IsFamily) && (includeFamily))
-								icon = 10;
+								icon = (int)IconResource.ProtectedField;
 							else if ((fieldInfo.IsFamilyOrAssembly || fieldInfo.IsFamilyAndAssembly || fieldInfo.IsAssembly) && (includeAssembly))
-								icon = 9;
+								icon = (int)IconResource.InternalField;
 							else if ((fieldInfo.IsPrivate) && (includePrivate))
-								icon = 8;
+								icon = (int)IconResource.PrivateField;
 							else if ((fieldInfo.IsPublic) && (includePublic))
-								icon = 11;
+								icon = (int)IconResource.PublicField;
 						}
 						break;
 					case "property":
@@ -502,13 +502,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
 							methodBase = propertyInfo.GetSetMethod(nonPublic);
 
 						if ((methodBase.IsFamily) && (includeFamily))
-							icon = 18;
+							icon = (int)IconResource.ProtectedProperty;
 						else if ((methodBase.IsFamilyOrAssembly || methodBase.IsFamilyAndAssembly || methodBase.IsAssembly) && (includeAssembly))
-							icon = 17;
+							icon = (int)IconResource.InternalProperty;
 						else if ((methodBase.IsPrivate) && (includePrivate))
-							icon = 16;
+							icon = (int)IconResource.PrivateProperty;
 						else if ((methodBase.IsPublic) && (includePublic))
-							icon = 19;
+							icon = (int)IconResource.PublicProperty;
 						break;
 					default:
 						if (member.MemberType == MemberTypes.Method) {
@@ -533,13 +533,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
 							methodBase = (MethodBase)member;
 
 							if ((methodBase.IsFamily) && (includeFamily))
-								icon = 14;
+								icon = (int)IconResource.ProtectedMethod;
 							else if ((methodBase.IsFamilyOrAssembly || methodBase.IsFamilyAndAssembly || methodBase.IsAssembly) && (includeAssembly))
-								icon = 13;
+								icon = (int)IconResource.InternalMethod;
 							else if ((methodBase.IsPrivate) && (includePrivate))
-								icon = 12;
+								icon = (int)IconResource.PrivateMethod;
 							else if ((methodBase.IsPublic) && (includePublic))
-								icon = 15;
+								icon = (int)IconResource.PublicMethod;
 						}
 						else if (member.MemberType == MemberTypes.NestedType) {
 							if (isEnum)
@@ -554,53 +554,53 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 							if (nestedType.IsEnum) {
 								if ((nestedType.IsNestedFamily) && (includeFamily))
-									icon = 37;
+									icon = (int)IconResource.ProtectedEnumeration;
 								else if ((isNestedAssembly) && (includeAssembly))
-									icon = 36;
+									icon = (int)IconResource.InternalEnumeration;
 								else if ((nestedType.IsNestedPrivate) && (includePrivate))
-									icon = 35;
+									icon = (int)IconResource.PrivateEnumeration;
 								else if ((nestedType.IsNestedPublic) && (includePublic))
-									icon = 38;
+									icon = (int)IconResource.PublicEnumeration;
 							}
 							else if (nestedType.IsInterface) {
 								if ((nestedType.IsNestedFamily) && (includeFamily))
-									icon = 33;
+									icon = (int)IconResource.ProtectedInterface;
 								else if ((isNestedAssembly) && (includeAssembly))
-									icon = 32;
+									icon = (int)IconResource.InternalInterface;
 								else if ((nestedType.IsNestedPrivate) && (includePrivate))
-									icon = 31;
+									icon = (int)IconResource.PrivateInterface;
 								else if ((nestedType.IsNestedPublic) && (includePublic))
-									icon = 34;
+									icon = (int)IconResource.PublicInterface;
 							}
 							else if (nestedType.IsValueType) {
 								if ((nestedType.IsNestedFamily) && (includeFamily))
-									icon = 29;
+									icon = (int)IconResource.ProtectedStructure;
 								else if ((isNestedAssembly) && (includeAssembly))
-									icon = 28;
+									icon = (int)IconResource.InternalStructure;
 								else if ((nestedType.IsNestedPrivate) && (includePrivate))
-									icon = 27;
+									icon = (int)IconResource.PrivateStructure;
 								else if ((nestedType.IsNestedPublic) && (includePublic))
-									icon = 30;
+									icon = (int)IconResource.PublicStructure;
 							}
 							else if (nestedType.IsSubclassOf(typeof(Delegate))) {
 								if ((nestedType.IsNestedFamily) && (includeFamily))
-									icon = 41;
+									icon = (int)IconResource.ProtectedDelegate;
 								else if ((isNestedAssembly) && (includeAssembly))
-									icon = 40;
+									icon = (int)IconResource.InternalDelegate;
 								else if ((nestedType.IsNestedPrivate) && (includePrivate))
-									icon = 39;
+									icon = (int)IconResource.PrivateDelegate;
 								else if ((nestedType.IsNestedPublic) && (includePublic))
-									icon = 42;
+									icon = (int)IconResource.PublicDelegate;
 							}
 							else {
 								if ((nestedType.IsNestedFamily) && (includeFamily))
-									icon = 25;
+									icon = (int)IconResource.ProtectedClass;
 								else if ((isNestedAssembly) && (includeAssembly))
-									icon = 24;
+									icon = (int)IconResource.InternalClass;
 								else if ((nestedType.IsNestedPrivate) && (includePrivate))
-									icon = 23;
+									icon = (int)IconResource.PrivateClass;
 								else if ((nestedType.IsNestedPublic) && (includePublic))
-									icon = 26;
+									icon = (int)IconResource.PublicClass;
 							}
 						}
 						break;
@@ -628,12 +628,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void Abort() {
-			if (this.tempForm == null)
+			if (this.popup == null)
 				return;
 			
-			if (this.tempForm.Visible) {
-				this.tempForm.DialogResult = DialogResult.Cancel;
-				this.tempForm.HidePopup();
+			if (this.popup.Visible) {
+				this.popup.DialogResult = DialogResult.Cancel;
+				this.popup.HidePopup();
 			}
 		}
 		
@@ -642,8 +642,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		/// <param name="item">The <see cref="IntelliPromptMemberListItem"/> to add.</param>
 		public void Add(IntelliPromptMemberListItem item) {
-			this.prepareTempForm();
-			tempForm.GetMemberList().Items.Add(item);
+			this.CreatePopup();
+			popup.GetListBox().Items.Add(item);
 		}
 
 		/// <summary>
@@ -651,11 +651,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		/// <param name="items">An array of <see cref="IntelliPromptMemberListItem"/> objects to add to the end of the internal collection.</param>
 		public void AddRange(IntelliPromptMemberListItem[] items) {
-			this.prepareTempForm();
+			this.CreatePopup();
 			
 			if (items != null) {
 				if (items.Length > 0)
-					tempForm.GetMemberList().Items.AddRange(items);
+					popup.GetListBox().Items.AddRange(items);
 			}
 		}
 
@@ -708,14 +708,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		[Description("Whether to match items using case sensitive comparisons."), DefaultValue(true), Category("Behavior")]
 		public bool CaseSensitiveMatch {
 			get { 
-				if (this.tempForm != null)
-					return this.tempForm.GetMemberList().CaseSensitiveMatch;
+				if (this.popup != null)
+					return this.popup.GetListBox().CaseSensitiveMatch;
 				else 
 					return true; 
 			}
 			set {
-				this.prepareTempForm();
-				this.tempForm.GetMemberList().CaseSensitiveMatch = value;
+				this.CreatePopup();
+				this.popup.GetListBox().CaseSensitiveMatch = value;
 			}
 		}
 
@@ -723,8 +723,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Removes all items from the member list.
 		/// </summary>
 		public void Clear() {
-			if (tempForm != null)
-				tempForm.GetMemberList().Items.Clear();
+			if (popup != null)
+				popup.GetListBox().Items.Clear();
 		}
 
 		/// <summary>
@@ -732,19 +732,19 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void Complete() {
-			if (this.tempForm == null)
+			if (this.popup == null)
 				return;
 
-			if (!tempForm.Visible)
+			if (!popup.Visible)
 				return;
 			
-			if (tempForm.GetMemberList().SelectedIndex == -1) {
+			if (popup.GetListBox().SelectedIndex == -1) {
 				Abort();
 				return;
 			}
 		
-			tempForm.DialogResult = DialogResult.OK;
-			tempForm.HidePopup();
+			popup.DialogResult = DialogResult.OK;
+			popup.HidePopup();
 		}
 
 		/// <summary>
@@ -758,9 +758,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			string itemText;
 			bool nextItemMatches;
 
-			if (this.tempForm == null)
+			if (this.popup == null)
 				return false;
-			if (this.tempForm.GetMemberList().Items.Count == 0)
+			if (this.popup.GetListBox().Items.Count == 0)
 				throw new ApplicationException(SR.GetString("IntelliPrompt.NoItemsInListMembers"));
 
 			this.view = this.intelliPrompt.SyntaxEditor.SelectedView;
@@ -777,14 +777,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 			this.text = matchSubstring;
 
-			this.tempForm.GetMemberList().SelectMatchingItem(matchBasedOnItemPreText, this.descriptionTipTextLength, matchSubstring);
+			this.popup.GetListBox().SelectMatchingItem(matchBasedOnItemPreText, this.visibleItemCount, matchSubstring);
 
-			if ((tempForm.GetMemberList().SelectedIndex != -1) && (!this.tempForm.GetMemberList().IsSelectionVirtual)) {
+			if ((popup.GetListBox().SelectedIndex != -1) && (!this.popup.GetListBox().IsSelectionVirtual)) {
 				//only complete when the following item doesn't match as well
 				nextItemMatches = false;
-				int nextIndex = tempForm.GetMemberList().SelectedIndex + 1;
-				if (nextIndex < tempForm.GetMemberList().Items.Count) {
-					itemText = tempForm.GetMemberList().GetItemText(tempForm.GetMemberList().Items[nextIndex]);
+				int nextIndex = popup.GetListBox().SelectedIndex + 1;
+				if (nextIndex < popup.GetListBox().Items.Count) {
+					itemText = popup.GetListBox().GetItemText(popup.GetListBox().Items[nextIndex]);
 					if (matchSubstring.Length <= itemText.Length)
 						nextItemMatches = (string.Compare(matchSubstring, itemText.Substring(0, matchSubstring.Length), true) == 0);
 				}
@@ -832,10 +832,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="array">The one-dimensional <see cref="System.Array"/> that is the destination of the values copied from <see cref="IntelliPromptMemberList"/>.</param>
 		/// <param name="startIndex">The zero-based index in <paramref name="array"/> at which copying begins.</param>
 		public virtual void CopyTo(Array array, int startIndex) {
-			this.prepareTempForm();
+			this.CreatePopup();
 			
 			for (int i = 0; i < this.Count; i++)
-				array.SetValue(tempForm.GetMemberList().Items[i], startIndex + i);
+				array.SetValue(popup.GetListBox().Items[i], startIndex + i);
 		}
 		
 		/// <summary>
@@ -845,8 +845,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
 		public virtual int Count {
 			get {
-				if (tempForm != null)
-					return tempForm.GetMemberList().Items.Count;
+				if (popup != null)
+					return popup.GetListBox().Items.Count;
 				else 
 					return 0;
 			}
@@ -859,12 +859,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
 		public Font DescriptionTipFont {
 			get { 
-				this.prepareTempForm();
-				return this.tempForm.GetDescriptionTipFont();
+				this.CreatePopup();
+				return this.popup.GetDescriptionTipFont();
 			}
 			set {
-				this.prepareTempForm();
-				this.tempForm.SetDescriptionTipFont(value);
+				this.CreatePopup();
+				this.popup.SetDescriptionTipFont(value);
 			}
 		}
 		
@@ -879,10 +879,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				}
 
 				this.view = null;
-				if (this.tempForm != null) {
-					this.tempForm.Hiding-=new EventHandler(this.intelliPromptMemberListForm_Hiding);
-					this.tempForm.Dispose();
-					this.tempForm = null;
+				if (this.popup != null) {
+					this.popup.Hiding-=new EventHandler(this.popup_Hiding);
+					this.popup.Dispose();
+					this.popup = null;
 				}
 			}
 			base.Dispose (disposing);
@@ -895,12 +895,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
 		public Font Font {
 			get { 
-				this.prepareTempForm();
-				return this.tempForm.GetMemberList().Font;
+				this.CreatePopup();
+				return this.popup.GetListBox().Font;
 			}
 			set {
-				this.prepareTempForm();
-				this.tempForm.GetMemberList().Font = value;
+				this.CreatePopup();
+				this.popup.GetListBox().Font = value;
 			}
 		}
 		
@@ -909,8 +909,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		/// <returns>An <see cref="IEnumerator"/> instance that is used to iterate through the member list.</returns>
 		public virtual IEnumerator GetEnumerator() {
-			this.prepareTempForm();
-			return this.tempForm.GetMemberList().Items.GetEnumerator();
+			this.CreatePopup();
+			return this.popup.GetListBox().Items.GetEnumerator();
 		}
 
 		/// <summary>
@@ -930,14 +930,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
 		public ImageList ImageList {
 			get {
-				if (tempForm != null)
-					return tempForm.GetMemberList().ImageList;
+				if (popup != null)
+					return popup.GetListBox().ImageList;
 				else
 					return null;
 			}
 			set {
-				this.prepareTempForm();
-				tempForm.GetMemberList().ImageList = value;
+				this.CreatePopup();
+				popup.GetListBox().ImageList = value;
 			}
 		}
 		
@@ -947,8 +947,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="value">The <see cref="IntelliPromptMemberListItem"/> to locate in the <see cref="IntelliPromptMemberList"/>.</param>
 		/// <returns>The zero-based index of the item found in the <see cref="IntelliPromptMemberList"/>.  If the <paramref name="value"/> was not found, -1 is returned.</returns>
 		public virtual int IndexOf(IntelliPromptMemberListItem value) {
-			if (this.tempForm != null)
-				return tempForm.GetMemberList().Items.IndexOf(value);
+			if (this.popup != null)
+				return popup.GetListBox().Items.IndexOf(value);
 			else
 				return -1;
 		}
@@ -960,8 +960,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public bool IsSelectionVirtual {
 			get { 
-				if (this.tempForm != null)
-					return this.tempForm.GetMemberList().IsSelectionVirtual;
+				if (this.popup != null)
+					return this.popup.GetListBox().IsSelectionVirtual;
 				else
 					return false; 
 			}
@@ -991,8 +991,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		/// <param name="item">The <see cref="IntelliPromptMemberListItem"/> to remove from the member list.</param>
 		public void Remove(IntelliPromptMemberListItem item) {
-			if (this.tempForm != null)
-				tempForm.GetMemberList().Items.Remove(item);
+			if (this.popup != null)
+				popup.GetListBox().Items.Remove(item);
 		}
 
 		/// <summary>
@@ -1000,8 +1000,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		/// <param name="index">The index to remove.</param>
 		public void RemoveAt(int index) {
-			if (this.tempForm != null)
-				tempForm.GetMemberList().Items.RemoveAt(index);
+			if (this.popup != null)
+				popup.GetListBox().Items.RemoveAt(index);
 		}
 
 		/// <summary>
@@ -1011,14 +1011,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public IntelliPromptMemberListItem SelectedItem {
 			get { 
-				if (this.tempForm != null)
-					return (IntelliPromptMemberListItem)tempForm.GetMemberList().SelectedItem;
+				if (this.popup != null)
+					return (IntelliPromptMemberListItem)popup.GetListBox().SelectedItem;
 				else
 					return null;
 			}
 			set {
-				this.prepareTempForm();
-				tempForm.GetMemberList().SelectedItem = value;
+				this.CreatePopup();
+				popup.GetListBox().SelectedItem = value;
 			}
 		}
 
@@ -1037,10 +1037,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="length">The number of characters to be deleted after the offset when a selection is made.</param>
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void Show(int offset, int length) {
-			this.prepareTempForm();		
+			this.CreatePopup();		
 			
 			// Do not show list if there are no items.
-			if (this.tempForm.GetMemberList().Items.Count <= 0)
+			if (this.popup.GetListBox().Items.Count <= 0)
 				throw new ApplicationException(SR.GetString("IntelliPrompt.NoItemsInListMembers"));
 
 			bool	originalFocus = this.intelliPrompt.SyntaxEditor.Focused;
@@ -1060,7 +1060,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 			this.text = matchSubstring;
 
-			this.tempForm.GetMemberList().SelectMatchingItem(matchBasedOnItemPreText, this.descriptionTipTextLength, matchSubstring);
+			this.popup.GetListBox().SelectMatchingItem(matchBasedOnItemPreText, this.visibleItemCount, matchSubstring);
 
 			if (this.Visible)
 				return;
@@ -1070,12 +1070,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			charRect = this.view.GetCharacterBounds(offset);
 
 			//Determine the size of the list
-			int width = this.tempForm.GetMemberList().IdealWidth + 8 + SystemInformation.VerticalScrollBarWidth;
+			int width = this.popup.GetListBox().IdealWidth + 8 + SystemInformation.VerticalScrollBarWidth;
 			int height;
-			if (this.tempForm.GetMemberList().Items.Count > this.descriptionTipTextLength)
-				height = this.tempForm.GetMemberList().ItemHeight * this.descriptionTipTextLength;
+			if (this.popup.GetListBox().Items.Count > this.visibleItemCount)
+				height = this.popup.GetListBox().ItemHeight * this.visibleItemCount;
 			else
-				height = this.tempForm.GetMemberList().ItemHeight * this.tempForm.GetMemberList().Items.Count;
+				height = this.popup.GetListBox().ItemHeight * this.popup.GetListBox().Items.Count;
 			Size size = new Size(width, height + 8);
 			
 			//Determine the location to show
@@ -1105,12 +1105,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (location.Y < screen.WorkingArea.Top)
 				location.Y = screen.WorkingArea.Top;
 
-			//show the temp form
-			this.tempForm.Bounds = new Rectangle(location, size);
-			this.tempForm.DialogResult = DialogResult.None;
-			this.tempForm.ShowPopup(this.intelliPrompt.SyntaxEditor, false);
-			if (this.tempForm.Size != size)
-				this.tempForm.Size = size;
+			//show the popup
+			this.popup.Bounds = new Rectangle(location, size);
+			this.popup.DialogResult = DialogResult.None;
+			this.popup.ShowPopup(this.intelliPrompt.SyntaxEditor, false);
+			if (this.popup.Size != size)
+				this.popup.Size = size;
 
 			if (originalFocus)
 				this.intelliPrompt.SyntaxEditor.Focus();
@@ -1127,14 +1127,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		[DefaultValue(true), Category("Behavior"), Description("Whether to auto-sort the contents of the list.")]
 		public bool Sorted {
 			get { 
-				if (this.tempForm != null)
-					return this.tempForm.GetMemberList().Sorted;
+				if (this.popup != null)
+					return this.popup.GetListBox().Sorted;
 				else
 					return true;
 			}
 			set {
-				this.prepareTempForm();
-				this.tempForm.GetMemberList().Sorted = value; 
+				this.CreatePopup();
+				this.popup.GetListBox().Sorted = value; 
 			}
 		}
 
@@ -1163,14 +1163,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <value>A specific <see cref="IntelliPromptMemberListItem"/> in the member list.</value>
 		public IntelliPromptMemberListItem this[int index] {
 			get { 
-				if (this.tempForm != null)
-					return (IntelliPromptMemberListItem)tempForm.GetMemberList().Items[index];
+				if (this.popup != null)
+					return (IntelliPromptMemberListItem)popup.GetListBox().Items[index];
 				else
 					return null; 
 			}
 			set {
-				this.prepareTempForm();
-				tempForm.GetMemberList().Items[index] = value;
+				this.CreatePopup();
+				popup.GetListBox().Items[index] = value;
 			}
 		}
 		
@@ -1178,8 +1178,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Updates the member list description tip.
 		/// </summary>
 		public void UpdateDescriptionTip() {
-			if (this.tempForm != null)
-				this.tempForm.UpdateDescriptionTip();
+			if (this.popup != null)
+				this.popup.UpdateDescriptionTip();
 		}
 
 		/// <summary>
@@ -1189,8 +1189,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public bool Visible {
 			get { 
-				if (this.tempForm != null)
-					return tempForm.Visible;
+				if (this.popup != null)
+					return popup.Visible;
 				else
 					return false; 
 			}
