@@ -9,7 +9,7 @@ using System.Windows.Forms;
 namespace QuaneniaSoftware.Products {
 
 	/// <summary>
-	/// Stands in for the products' image resources, which the first commit lacks: it draws plain icons and cursors in their place.
+	/// Stands in for the products' image resources, the icons and cursors that the source does not include: it draws plain icons and cursors in their place.
 	/// </summary>
 	internal class ResourceImages {
 
