@@ -8,7 +8,7 @@ namespace QuaneniaSoftware.Properties {
 		/// <summary>
 		/// Gets the font family the editor is reset to, which its font is also compared with to decide whether it is persisted.
 		/// </summary>
-		internal static string BackColor {
+		internal static string DefaultFontFamilyName {
 			get { return "Courier New"; }
 		}
 

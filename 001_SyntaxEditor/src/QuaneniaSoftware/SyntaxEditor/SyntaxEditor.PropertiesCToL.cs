@@ -277,11 +277,11 @@ namespace QuaneniaSoftware.SyntaxEditor
 		}
 
 		public override void ResetFont() {
-			this.Font = new Font(Localized.BackColor, 10f);
+			this.Font = new Font(Localized.DefaultFontFamilyName, 10f);
 		}
 
 		public bool ShouldSerializeFont() {
-			using (Font font = new Font(Localized.BackColor, 10f))
+			using (Font font = new Font(Localized.DefaultFontFamilyName, 10f))
 				return (!this.Font.Equals(font));
 		}
 
