@@ -171,7 +171,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 					if (!char.IsLetter(currentChar)) 
 						throw new InvalidGrammarException(productionId, string.Format("Production '{0}' has an invalid ID.  The ID must contain alphabetic characters.", productionId));
 				}
-				parserTables.Productions.Add(new Production(3, productionId));
+				parserTables.Productions.Add(new Production(KindNonTerminal, productionId));
 			}
 			if (parserTables.Productions.Count == 0) 
 				throw new InvalidGrammarException("Productions are not specified in the grammar.");
@@ -188,18 +188,18 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 					string nodeName = stepNode.Name;
 					switch (nodeName) {
 						case "and": {
-								parserProduction.followNodes.Add(new GrammarSymbol(-1, 22));
+								parserProduction.followNodes.Add(new GrammarSymbol(-1, KindResetMarker));
 								break;
 						}
 						
 						case "ast": {
-								parserProduction.followNodes.Add(new GrammarSymbol(-1, 20, stepNode.InnerText));
+								parserProduction.followNodes.Add(new GrammarSymbol(-1, KindTerminalName, stepNode.InnerText));
 								break;
 						}
 
 						case "id": {
 								// Ensure this is a valid reference to a prexisting token ID
-								if (parserTables.TokenIDs.Contains(stepNode.InnerText)) parserProduction.followNodes.Add(new GrammarSymbol(-1, 21, stepNode.InnerText));
+								if (parserTables.TokenIDs.Contains(stepNode.InnerText)) parserProduction.followNodes.Add(new GrammarSymbol(-1, KindRuleName, stepNode.InnerText));
 								else throw new InvalidGrammarException(parserProduction.Identifier, string.Format("Production '{0}' references a tokenID '{1}' that could not be found.", parserProduction.Identifier, stepNode.InnerText));
 								break;
 						}
@@ -386,15 +386,15 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 				}
 				else builder.Append(ConvertForVisualBasic(parserTables, "\t/// <remarks>This production has no references.</remarks>" + Environment.NewLine));
 
-				int curlyBraceCount = 3;
+				int indent = 3;
 				if (isVB) {
 					builder.Append("\tPublic Function " + parserProduction.Identifier + "(" + (parserProduction.Parameters != null ? parserProduction.Parameters : string.Empty) + ") As Boolean" + Environment.NewLine);
-					AppendGrammarNode(builder, ref curlyBraceCount, parserTables, parserProduction, parserProduction.ImplementationCode, new Stack());
+					AppendGrammarNode(builder, ref indent, parserTables, parserProduction, parserProduction.ImplementationCode, new Stack());
 					builder.Append("\t\tReturn True" + Environment.NewLine);
 					builder.Append("\tEnd Function" + Environment.NewLine + Environment.NewLine);
 				} else {
 					builder.Append("\tpublic bool " + parserProduction.Identifier + "(" + (parserProduction.Parameters != null ? parserProduction.Parameters : string.Empty) + ") {" + Environment.NewLine);
-					AppendGrammarNode(builder, ref curlyBraceCount, parserTables, parserProduction, parserProduction.ImplementationCode, new Stack());
+					AppendGrammarNode(builder, ref indent, parserTables, parserProduction, parserProduction.ImplementationCode, new Stack());
 					builder.Append("\t\treturn true;" + Environment.NewLine);
 					builder.Append("\t}" + Environment.NewLine + Environment.NewLine);
 				}
