@@ -8,7 +8,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 	/// </summary>
 	public partial class RecursiveDescentSemanticParserGenerator {
 
-		private const int KindProductionReference = 2;
+		private const int KindTerminal = 2;
 		private const int KindNonTerminal = 3;
 		private const int KindSequence = 4;
 		private const int KindAlternation = 5;
@@ -40,58 +40,58 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 		/// <param name="code">The line of code to process.</param>
 		/// <returns>The processed code for the line.</returns>
 		private string IndentLines(GrammarDefinition grammar, ref int indent, string code) {
-			const string k_1spc = @" ";
-			string[] cca = code.Replace(k_1spc + k_1spc + k_1spc + k_1spc, string.Empty).Split('\n');
+			const string space = @" ";
+			string[] lines = code.Replace(space + space + space + space, string.Empty).Split('\n');
 			System.Text.StringBuilder result = new System.Text.StringBuilder();
-			bool bValid = false;
-			for (int i = 0; i < cca.Length; i++) {
-				string token = cca[i].Trim();
+			bool singleStatementBlock = false;
+			for (int i = 0; i < lines.Length; i++) {
+				string line = lines[i].Trim();
 				// End block
 				if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
-					if (token.StartsWith("End If") || token.StartsWith(""))
+					if (line.StartsWith("End If") || line.StartsWith(""))
 						indent = Math.Max(0, indent - 1);
 				}
-				else if (token.EndsWith("}")) {
+				else if (line.EndsWith("}")) {
 					indent = Math.Max(0, indent - 1);
 				}
 				result.Append(new string('\t', indent));
-				result.Append(token);
+				result.Append(line);
 				result.Append(Environment.NewLine);
 				// Need to end block
-				if (bValid) {
+				if (singleStatementBlock) {
 					indent = Math.Max(0, indent - 1);
-					bValid = false;
+					singleStatementBlock = false;
 				}
 				if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
 					// New block
-					if ((token == "") || (token == "") || (token == "") || token.StartsWith("") || token.EndsWith("") || token.StartsWith("")) {
+					if ((line == "") || (line == "") || (line == "") || line.StartsWith("") || line.EndsWith("") || line.StartsWith("")) {
 						indent++;
 					}
 					else {
-						int idx = token.IndexOf("");
+						int idx = line.IndexOf("");
 						if (idx == -1)
-							idx = token.IndexOf("");
+							idx = line.IndexOf("");
 						if (idx == -1)
-							idx = token.IndexOf("");
+							idx = line.IndexOf("");
 						if ((idx != -1) &&
-							(string.Compare(token.Substring(0, idx).Trim(), "", true) != 0) &&
-							(string.Compare(token.Substring(0, idx).Trim(), "", true) != 0))
+							(string.Compare(line.Substring(0, idx).Trim(), "", true) != 0) &&
+							(string.Compare(line.Substring(0, idx).Trim(), "", true) != 0))
 							indent++;
 					}
 				}
 				else { // C#
 					// New block
-					if (token.EndsWith("{")) {
+					if (line.EndsWith("{")) {
 						indent++;
 					}
 					// Single statement block
-					else if (token.EndsWith("") || (token == "")) {
+					else if (line.EndsWith("") || (line == "")) {
 						indent++;
-						bValid = true;
+						singleStatementBlock = true;
 					}
 				}
 			}
-			if (bValid)
+			if (singleStatementBlock)
 				indent = Math.Max(0, indent - 1);
 
 			return result.ToString();
@@ -167,18 +167,18 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 				// Build each rule's follow list
 				ArrayList rulesParsed = new ArrayList();
 				rulesParsed.Add(rule);
-				StringCollection sc = CollectTerminalNames(grammar, rule.ImplementationCode, rulesParsed);
-				foreach (string str in sc) {
+				StringCollection terminalNames = CollectTerminalNames(grammar, rule.ImplementationCode, rulesParsed);
+				foreach (string terminalName in terminalNames) {
 					bool found = false;
 					// Only add it once
 					foreach (GrammarSymbol nextNode in rule.followNodes) {
-						if ((nextNode.nodeType == KindTerminalName) && (nextNode.name == str)) {
+						if ((nextNode.nodeType == KindTerminalName) && (nextNode.name == terminalName)) {
 							found = true;
 							break;
 						}
 					}
 					if (!found)
-						rule.followNodes.Add(new GrammarSymbol(-1, KindTerminalName, str));
+						rule.followNodes.Add(new GrammarSymbol(-1, KindTerminalName, terminalName));
 				}
 			}
 		}
@@ -252,7 +252,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 						result.Or(ComputeFirstSet(grammar, rulesParsed, childNode, currentRule));
 					}
 					break;
-				case KindProductionReference:
+				case KindTerminal:
 					result[grammar.Terminals.IndexOf(grammarNode.typedReference)] = true;
 					break;
 				case KindNonTerminal: {
@@ -263,15 +263,15 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 						}
 						else {
 							if (rulesParsed.Contains(rule)) {
-								System.Text.StringBuilder str = new System.Text.StringBuilder();
-								str.Append("" + ((Production)rulesParsed.Peek()).Identifier + "" + Environment.NewLine);
-								int insertIndex = str.Length;
+								System.Text.StringBuilder message = new System.Text.StringBuilder();
+								message.Append("" + ((Production)rulesParsed.Peek()).Identifier + "" + Environment.NewLine);
+								int insertIndex = message.Length;
 								while (rulesParsed.Count > 0) {
-									str.Insert(insertIndex, ((Production)rulesParsed.Pop()).Identifier);
+									message.Insert(insertIndex, ((Production)rulesParsed.Pop()).Identifier);
 									if (rulesParsed.Count > 0)
-										str.Insert(insertIndex, "");
+										message.Insert(insertIndex, "");
 								}
-								throw new InvalidGrammarException(str.ToString());
+								throw new InvalidGrammarException(message.ToString());
 							}
 							rulesParsed.Push(rule);
 							ruleResults = ResolveFirstSet(grammar, rulesParsed, rule);
@@ -308,26 +308,26 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 				punc = (isVB ? "\r\n" : ";") + "";
 			//---
 			BitArray bits = ComputeFirstSet(grammar, null, node, currentRule);
-			int ce = 0;
-			for (int i = 1; i < bits.Count; i++) if (bits[i]) ce++;
+			int conditionCount = 0;
+			for (int i = 1; i < bits.Count; i++) if (bits[i]) conditionCount++;
 
-			ProductionList sem = SelectRules(grammar, bits);
+			ProductionList startRules = SelectRules(grammar, bits);
 			if (startNodes != null) {
-				for (int i = 0; i < sem.Count; i++) {
-					string initStr = ((Production)sem[i]).Identifier;
-					if (startNodes.ContainsKey(initStr)) {
-						System.Text.StringBuilder str = new System.Text.StringBuilder();
+				for (int i = 0; i < startRules.Count; i++) {
+					string ruleId = ((Production)startRules[i]).Identifier;
+					if (startNodes.ContainsKey(ruleId)) {
+						System.Text.StringBuilder states = new System.Text.StringBuilder();
 						while (rulesParsed.Count > 0)
-							str.Insert(0, rulesParsed.Pop());
+							states.Insert(0, rulesParsed.Pop());
 						throw new InvalidGrammarException(currentRule.Identifier, node.definedLine,
 							"Rule: " + currentRule.Identifier + Environment.NewLine +
-							"Start collision with node: " + initStr + Environment.NewLine +
-							str + Environment.NewLine +
-							startNodes[initStr] + Environment.NewLine +
+							"Start collision with node: " + ruleId + Environment.NewLine +
+							states + Environment.NewLine +
+							startNodes[ruleId] + Environment.NewLine +
 							DescribeNode(node, false));
 					}
 					else
-						startNodes.Add(initStr, DescribeNode(node, false));
+						startNodes.Add(ruleId, DescribeNode(node, false));
 				}
 			}
 
@@ -336,20 +336,20 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 				followNodes = node.typedReference.followNodes;
 			}
 			else {
-				StringCollection sc = CollectTerminalNames(grammar, node, new ArrayList());
-				if (sc.Count > 0) {
+				StringCollection terminalNames = CollectTerminalNames(grammar, node, new ArrayList());
+				if (terminalNames.Count > 0) {
 					followNodes = new ArrayList();
-					foreach (string str in sc)
-						followNodes.Add(new GrammarSymbol(-1, KindTerminalName, str));
+					foreach (string terminalName in terminalNames)
+						followNodes.Add(new GrammarSymbol(-1, KindTerminalName, terminalName));
 				}
 			}
 			if ((followNodes != null) && (followNodes.Count == 0))
 				followNodes = null;
 			//---
 			System.Text.StringBuilder generatedString = new System.Text.StringBuilder();
-			if (ce > 3) {
-				int condidx = grammar.getConditionalIndex(bits);
-				generatedString.Append((isVB ? "Select " : "switch (") + "" + condidx + "" + punc + "");
+			if (conditionCount > 3) {
+				int conditionIndex = grammar.getConditionalIndex(bits);
+				generatedString.Append((isVB ? "Select " : "switch (") + "" + conditionIndex + "" + punc + "");
 				if (followNodes != null) {
 					generatedString.Insert(0, "");
 					foreach (GrammarSymbol nextNode in followNodes) {
@@ -360,28 +360,28 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 				return generatedString.ToString();
 			}
 			//---
-			if (followNodes != null) ce += 2;
-			if (ce > 1) {
+			if (followNodes != null) conditionCount += 2;
+			if (conditionCount > 1) {
 				generatedString.Append("");
-				for (int i = 0; i < sem.Count; i++) {
-					string initStr = ((Production)sem[i]).Identifier;
+				for (int i = 0; i < startRules.Count; i++) {
+					string ruleId = ((Production)startRules[i]).Identifier;
 
 					if (i > 0)
 						generatedString.Append(isVB ? "' " : "// ");
-					generatedString.Append("" + (isVB ? "If LanguageSupport.Instance.CurrentToken = \"" : "if (LanguageSupport.Instance.CurrentToken == \"") + "" + punc + "" + grammar.synPrefix + "" + initStr +
+					generatedString.Append("" + (isVB ? "If LanguageSupport.Instance.CurrentToken = \"" : "if (LanguageSupport.Instance.CurrentToken == \"") + "" + punc + "" + grammar.synPrefix + "" + ruleId +
 						"\"");
 				}
 				if (followNodes != null) {
 					for (int i = 0; i < followNodes.Count; i++) {
 						GrammarSymbol followNode = ((GrammarSymbol)followNodes[i]);
-						generatedString.Append((sem.Count + i > 0 ? (isVB ? "' " : "// ") : string.Empty) + "" + followNode.name + "");
+						generatedString.Append((startRules.Count + i > 0 ? (isVB ? "' " : "// ") : string.Empty) + "" + followNode.name + "");
 					}
 				}
 				generatedString.Append("");
 			}
-			else if (sem.Count > 0) {
-				string str = ((Production)sem[0]).Identifier;
-				generatedString.Append((isVB ? "If LanguageSupport.Instance.CurrentToken =" : "if (LanguageSupport.Instance.CurrentToken ==") + "" + punc + "\"" + grammar.synPrefix + "" + str + "\"");
+			else if (startRules.Count > 0) {
+				string ruleId = ((Production)startRules[0]).Identifier;
+				generatedString.Append((isVB ? "If LanguageSupport.Instance.CurrentToken =" : "if (LanguageSupport.Instance.CurrentToken ==") + "" + punc + "\"" + grammar.synPrefix + "" + ruleId + "\"");
 			}
 			return generatedString.ToString();
 		}
@@ -419,7 +419,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 					result = node.name.Replace("\"", string.Empty).Replace("\"", string.Empty).Trim();
 					result = (node.nodeType == KindEmpty ? "" : "") + "" + result.Substring(0, Math.Min(30, result.Length)).Trim() + "";
 					break;
-				case KindProductionReference:
+				case KindTerminal:
 					result = "" + node.typedReference.Identifier + "";
 					break;
 				case KindNonTerminal:
@@ -435,13 +435,13 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 		/// <summary>
 		/// Merges one string collection into another.
 		/// </summary>
-		/// <param name="sc">The source collection to merge.</param>
-		/// <param name="dc">The destination collection.</param>
-		private void MergeInto(StringCollection sc, StringCollection dc) {
+		/// <param name="source">The source collection to merge.</param>
+		/// <param name="destination">The destination collection.</param>
+		private void MergeInto(StringCollection source, StringCollection destination) {
 			// Loop through string collection, adding values that don't exist already
-			foreach (string s in sc) {
-				if (!dc.Contains(s))
-					dc.Add(s);
+			foreach (string name in source) {
+				if (!destination.Contains(name))
+					destination.Add(name);
 			}
 		}
 
