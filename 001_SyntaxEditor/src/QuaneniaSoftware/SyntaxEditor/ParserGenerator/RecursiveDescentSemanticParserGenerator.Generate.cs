@@ -461,17 +461,17 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 				output.AstNamespace = ast.AstNamespace;
 				if (ast.AstNodeTypeEnumTypeName != null) {
 					builder = new StringBuilder();
-					AppendOutput(builder, parserTables, ast);
+					AppendAstNodeTypeEnum(builder, parserTables, ast);
 					output.AstNodeTypeEnumTypeName = ast.AstNodeTypeEnumTypeName;
 					output.AstNodeTypeCode = builder.ToString();
 				}
 				builder = new StringBuilder();
-				AppendRuleBody(builder, parserTables, ast);
+				AppendAstNodeBaseClass(builder, parserTables, ast);
 				output.AstNodeCode = builder.ToString();
 
 				if (ast.EnableVisitor) {
 					builder = new StringBuilder();
-					AppendSemanticStatements(builder, parserTables, ast);
+					AppendAstVisitor(builder, parserTables, ast);
 					output.AstVisitorCode = builder.ToString();
 				}
 
@@ -479,7 +479,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 				foreach (AstNodeDefinition astNodeType in ast) {
 					if (astNodeType.CustomCodeFilename != null) {
 						builder = new StringBuilder();
-						WriteParser(builder, parserTables, ast, astNodeType);
+						AppendAstNodeClass(builder, parserTables, ast, astNodeType);
 						output.AstCodes[astNodeType.CustomCodeFilename] = builder.ToString();
 					}
 				}

@@ -5,35 +5,35 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
     public partial class RecursiveDescentSemanticParserGenerator
     {
         /// <summary>
-        /// Appends the output for the AST node definitions of the indicated options.
+        /// Appends the code of the AST node type enumeration, with a member for each AST node class that is not abstract.
         /// </summary>
-        /// <param name="sb">The string builder to append to.</param>
+        /// <param name="builder">The string builder to append to.</param>
         /// <param name="grammar">The grammar whose output language is respected.</param>
         /// <param name="options">The AST generation options whose node definitions are written.</param>
-        private void AppendOutput(StringBuilder sb, GrammarDefinition grammar, AstGenerationOptions options)
+        private void AppendAstNodeTypeEnum(StringBuilder builder, GrammarDefinition grammar, AstGenerationOptions options)
         {
-            sb.Append(ConvertForVisualBasic(grammar, ""));
+            builder.Append(ConvertForVisualBasic(grammar, ""));
             if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
-                sb.Append("" + options.AstNodeTypeEnumTypeName + "");
+                builder.Append("" + options.AstNodeTypeEnumTypeName + "");
             else
-                sb.Append("" + options.AstNodeTypeEnumTypeName + "");
+                builder.Append("" + options.AstNodeTypeEnumTypeName + "");
 
             foreach (AstNodeDefinition node in options)
             {
                 if (node.Name == null || node.IsAbstract)
                     continue;
 
-                sb.Append(ConvertForVisualBasic(grammar, "" + node.Documentation + ""));
+                builder.Append(ConvertForVisualBasic(grammar, "" + node.Documentation + ""));
                 if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
-                    sb.Append("" + node.Name + "");
+                    builder.Append("" + node.Name + "");
                 else
-                    sb.Append("" + node.Name + "");
+                    builder.Append("" + node.Name + "");
             }
 
             if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
-                sb.Append("");
+                builder.Append("");
             else
-                sb.Append("");
+                builder.Append("");
         }
     }
 }

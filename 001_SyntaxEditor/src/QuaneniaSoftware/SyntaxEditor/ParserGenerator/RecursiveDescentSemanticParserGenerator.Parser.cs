@@ -4,7 +4,7 @@ using QuaneniaSoftware.SyntaxEditor;
 
 namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 	public partial class RecursiveDescentSemanticParserGenerator {
-		private void WriteParser(StringBuilder builder, GrammarDefinition grammar, AstGenerationOptions options, AstNodeDefinition node) {
+		private void AppendAstNodeClass(StringBuilder builder, GrammarDefinition grammar, AstGenerationOptions options, AstNodeDefinition node) {
 			string modifiers = string.Empty;
 			builder.Append(this.ConvertForVisualBasic(grammar, "\t" + (node.Documentation != null ? this.ToCamelCase(node.Documentation) : "") + "\n"));
 			if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
@@ -46,14 +46,14 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 				switch (property.Category) {
 					case AstNodeDefinition.AstPropertyKind.Property:
 					case AstNodeDefinition.AstPropertyKind.ReadOnlyProperty:
-						string constantName = property.Name;
-						if (property.Category == AstNodeDefinition.AstPropertyKind.ReadOnlyProperty && constantName.EndsWith("_")) constantName = constantName.Substring(0, constantName.Length - 1);
+						string propertyName = property.Name;
+						if (property.Category == AstNodeDefinition.AstPropertyKind.ReadOnlyProperty && propertyName.EndsWith("_")) propertyName = propertyName.Substring(0, propertyName.Length - 1);
 						builder.Append(this.ConvertForVisualBasic(grammar, "\t" + this.ToCamelCase(property.DefaultValue ?? string.Empty) + "\t"));
 						if (grammar.OutputLanguage == RecursiveDescentSemanticParserGeneratorOutputLanguage.VB) {
-							builder.Append("\t" + constantName + "\t" + options.AstNamespace + "\t" + baseTypeName + "\t" + baseTypeName + "\t" + (childIndex > 0 ? "" + childIndex : string.Empty) + "\n");
+							builder.Append("\t" + propertyName + "\t" + options.AstNamespace + "\t" + baseTypeName + "\t" + baseTypeName + "\t" + (childIndex > 0 ? "" + childIndex : string.Empty) + "\n");
 						}
 						else {
-							builder.Append("\t" + constantName + "\t" + options.AstNamespace + "\t" + baseTypeName + "\t::\t" + baseTypeName + "\t::\t" + (childIndex > 0 ? "" + childIndex : string.Empty) + "\n");
+							builder.Append("\t" + propertyName + "\t" + options.AstNamespace + "\t" + baseTypeName + "\t::\t" + baseTypeName + "\t::\t" + (childIndex > 0 ? "" + childIndex : string.Empty) + "\n");
 						}
 						childIndex++;
 						break;

@@ -7,8 +7,8 @@ using System.Text;
 namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 	public partial class RecursiveDescentSemanticParserGenerator {
 
-		// Append the body of the generated parser class
-		private void AppendRuleBody(StringBuilder stringBuilder, GrammarDefinition grammar, AstGenerationOptions options) {
+		// Appends the code of the AST node base class
+		private void AppendAstNodeBaseClass(StringBuilder stringBuilder, GrammarDefinition grammar, AstGenerationOptions options) {
 			int stringKey = 6;
 			int indent;
 			AstNodeDefinition nodeDefinition = options.GetNodeDefinition(null);

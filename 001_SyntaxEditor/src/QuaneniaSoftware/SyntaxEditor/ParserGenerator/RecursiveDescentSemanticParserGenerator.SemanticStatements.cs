@@ -4,7 +4,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 {
     public partial class RecursiveDescentSemanticParserGenerator
     {
-        private void AppendSemanticStatements(StringBuilder builder, GrammarDefinition grammar, AstGenerationOptions options)
+        private void AppendAstVisitor(StringBuilder builder, GrammarDefinition grammar, AstGenerationOptions options)
         {
             string name;
             name = string.Empty;
@@ -43,20 +43,20 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
             {
                 builder.Append("");
             }
-            foreach (AstNodeDefinition item in options)
+            foreach (AstNodeDefinition nodeDefinition in options)
             {
-                if (item.Name == null || item.IsAbstract)
+                if (nodeDefinition.Name == null || nodeDefinition.IsAbstract)
                 {
                     continue;
                 }
                 builder.Append(this.ConvertForVisualBasic(grammar, ""));
                 if (grammar.OutputLanguage != RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
                 {
-                    builder.Append("" + item.Name + "");
+                    builder.Append("" + nodeDefinition.Name + "");
                 }
                 else
                 {
-                    builder.Append("" + item.Name + "");
+                    builder.Append("" + nodeDefinition.Name + "");
                 }
             }
             if (grammar.OutputLanguage != RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
@@ -67,20 +67,20 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
             {
                 builder.Append("");
             }
-            foreach (AstNodeDefinition obj in options)
+            foreach (AstNodeDefinition nodeDefinition in options)
             {
-                if (obj.Name == null || obj.IsAbstract)
+                if (nodeDefinition.Name == null || nodeDefinition.IsAbstract)
                 {
                     continue;
                 }
                 builder.Append(this.ConvertForVisualBasic(grammar, ""));
                 if (grammar.OutputLanguage != RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)
                 {
-                    builder.Append("" + obj.Name + "");
+                    builder.Append("" + nodeDefinition.Name + "");
                 }
                 else
                 {
-                    builder.Append("" + obj.Name + "");
+                    builder.Append("" + nodeDefinition.Name + "");
                 }
             }
             if (grammar.OutputLanguage != RecursiveDescentSemanticParserGeneratorOutputLanguage.VB)

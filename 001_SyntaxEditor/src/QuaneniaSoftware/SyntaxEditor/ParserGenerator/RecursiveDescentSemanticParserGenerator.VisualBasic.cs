@@ -8,11 +8,11 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 		/// <summary>
 		/// Filters the specified string for substitution into an output template.
 		/// </summary>
-		/// <param name="info">A <see cref="GrammarDefinition"/> instance.</param>
+		/// <param name="grammar">A <see cref="GrammarDefinition"/> instance.</param>
 		/// <param name="value">The value to format.</param>
 		/// <returns>The formatted output.</returns>
-		private string ConvertForVisualBasic(GrammarDefinition info, string value) {
-			switch (info.OutputLanguage) {
+		private string ConvertForVisualBasic(GrammarDefinition grammar, string value) {
+			switch (grammar.OutputLanguage) {
 				case RecursiveDescentSemanticParserGeneratorOutputLanguage.VB:
 					return value.Replace("\"", "\"\"");
 				default:
