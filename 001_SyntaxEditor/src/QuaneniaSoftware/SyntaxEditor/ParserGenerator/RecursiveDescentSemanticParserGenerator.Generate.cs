@@ -87,24 +87,24 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 					foreach (XmlElement astNode in astNodes) {
 
 						// Get the AST node type class name
-						AstNodeDefinition nodeAstNodeData;
-						if (astNode.Attributes["id"] != null) nodeAstNodeData = new AstNodeDefinition(astNode.Attributes["id"].Value);
-						else nodeAstNodeData = new AstNodeDefinition(null);
+						AstNodeDefinition nodeDefinition;
+						if (astNode.Attributes["id"] != null) nodeDefinition = new AstNodeDefinition(astNode.Attributes["id"].Value);
+						else nodeDefinition = new AstNodeDefinition(null);
 
 						// Get the abstract flag
-						if (astNode.Attributes["abstract"] != null) nodeAstNodeData.IsAbstract = Convert.ToBoolean(astNode.Attributes["abstract"].Value);
+						if (astNode.Attributes["abstract"] != null) nodeDefinition.IsAbstract = Convert.ToBoolean(astNode.Attributes["abstract"].Value);
 
 						// Get the AST node type base class
-						if (astNode.Attributes["baseClass"] != null) nodeAstNodeData.BaseClass = astNode.Attributes["baseClass"].Value;
+						if (astNode.Attributes["baseClass"] != null) nodeDefinition.BaseClass = astNode.Attributes["baseClass"].Value;
 
 						// Get the type generic arguments
-						if (astNode.Attributes["genericTypeArguments"] != null) nodeAstNodeData.GenericTypeArguments = astNode.Attributes["genericTypeArguments"].Value;
+						if (astNode.Attributes["genericTypeArguments"] != null) nodeDefinition.GenericTypeArguments = astNode.Attributes["genericTypeArguments"].Value;
 
 						// Get the custom code filename
-						if (astNode.Attributes["customCodeFile"] != null) nodeAstNodeData.CustomCodeFilename = astNode.Attributes["customCodeFile"].Value;
+						if (astNode.Attributes["customCodeFile"] != null) nodeDefinition.CustomCodeFilename = astNode.Attributes["customCodeFile"].Value;
 
 						// Get the implemented interfaces
-						if (astNode.Attributes["interfaces"] != null) nodeAstNodeData.Interfaces = astNode.Attributes["interfaces"].Value;
+						if (astNode.Attributes["interfaces"] != null) nodeDefinition.Interfaces = astNode.Attributes["interfaces"].Value;
 
 						// Get the properties
 						XmlNodeList astFieldNodes = astNode.SelectNodes("field");
@@ -129,7 +129,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 							}
 							if (astFieldNode.Attributes["type"] != null) field.Type = astFieldNode.Attributes["type"].Value;
 							if (astFieldNode.Attributes["defaultValue"] != null) field.DefaultValue = astFieldNode.Attributes["defaultValue"].Value;
-							nodeAstNodeData.Properties.Add(field);
+							nodeDefinition.Properties.Add(field);
 						}
 
 						// Get the documentation
@@ -139,19 +139,19 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 							if (nodeDocumentation.Attributes["type"] != null) documentationType = nodeDocumentation.Attributes["type"].Value.ToLower();
 							switch (documentationType) {
 								case "remarks":
-									nodeAstNodeData.Remarks = nodeDocumentation.InnerText.Trim();
+									nodeDefinition.Remarks = nodeDocumentation.InnerText.Trim();
 									break;
 
 								case "example":
-									nodeAstNodeData.Example = nodeDocumentation.InnerText.Trim();
+									nodeDefinition.Example = nodeDocumentation.InnerText.Trim();
 									break;
 
 								default:
-									nodeAstNodeData.Documentation = nodeDocumentation.InnerText.Trim();
+									nodeDefinition.Documentation = nodeDocumentation.InnerText.Trim();
 									break;
 							}
 						}
-						ast.Add(nodeAstNodeData);
+						ast.Add(nodeDefinition);
 					}
 				}
 			}
@@ -177,14 +177,14 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 				throw new InvalidGrammarException("Productions are not specified in the grammar.");
 
 			// Get the productions
-			ExpressionBuilder codeBlockConverter = new ExpressionBuilder();
+			ExpressionBuilder expressionBuilder = new ExpressionBuilder();
 			foreach (XmlElement productionNode in productionNodeList) {
 				Production parserProduction = parserTables.Productions.GetProduction(productionNode.Attributes["id"].Value);
 				attribute = productionNode.Attributes["parameters"];
 				if (attribute != null)
 					parserProduction.Parameters = attribute.InnerText;
-				XmlNodeList implementationCodeNodeList = productionNode.SelectNodes("productionStep/*");
-				foreach (XmlElement stepNode in implementationCodeNodeList) {
+				XmlNodeList stepNodes = productionNode.SelectNodes("productionStep/*");
+				foreach (XmlElement stepNode in stepNodes) {
 					string nodeName = stepNode.Name;
 					switch (nodeName) {
 						case "and": {
@@ -211,7 +211,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 				XmlNode implementationCodeNode = productionNode.SelectSingleNode("implementationCode");
 				if ((implementationCodeNode == null) || (implementationCodeNode.InnerText.Trim().Length == 0))
 					throw new InvalidGrammarException(parserProduction.Identifier, string.Format("Production '{0}' does not specify any implementation code.", parserProduction.Identifier));
-				parserProduction.ImplementationCode = codeBlockConverter.GenerateCode(parserProduction.Identifier, parserTables, implementationCodeNode.InnerText);
+				parserProduction.ImplementationCode = expressionBuilder.GenerateCode(parserProduction.Identifier, parserTables, implementationCodeNode.InnerText);
 			}
 
 			if (parserTables.Productions.GetProduction(nodeSemanticParserId) == null) 
@@ -369,14 +369,14 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 				builder.Append(ConvertForVisualBasic(parserTables, "\t/// </summary>" + Environment.NewLine));
 				builder.Append(ConvertForVisualBasic(parserTables, "\t/// <returns><c>true</c> if the '" + parserProduction.Identifier + "' production was matched; otherwise, <c>false</c>.</returns>" + Environment.NewLine));
 					
-				ProductionList productionSignatureList = SelectRules(parserTables, parserProduction.ReferenceSet);
-				if (productionSignatureList.Count + parserProduction.followNodes.Count > 0) {
+				ProductionList referencedProductions = SelectRules(parserTables, parserProduction.ReferenceSet);
+				if (referencedProductions.Count + parserProduction.followNodes.Count > 0) {
 					builder.Append(ConvertForVisualBasic(parserTables, "\t/// <remarks>" + Environment.NewLine));
-					if (productionSignatureList.Count > 0) {
+					if (referencedProductions.Count > 0) {
 						builder.Append(ConvertForVisualBasic(parserTables, "\t/// Referenced productions: "));
-						for (int i = 0; i < productionSignatureList.Count; i++) {
+						for (int i = 0; i < referencedProductions.Count; i++) {
 							if (i > 0) builder.Append(", ");
-							builder.Append("<c>" + ((Production)productionSignatureList[i]).Identifier + "</c>");
+							builder.Append("<c>" + ((Production)referencedProductions[i]).Identifier + "</c>");
 						}
 						builder.Append("." + Environment.NewLine);
 					}
@@ -428,21 +428,21 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 			if (parserTables.FirstSetList.Count > 0) {
 				builder.Append("{" + (isVB ? " _" : string.Empty) + Environment.NewLine);
 				for (int i = 0; i < parserTables.FirstSetList.Count; i++) {
-					BitArray currentBitArray = (BitArray)parserTables.FirstSetList[i];
-					BitArray tempBitArray = new BitArray(parserTables.TokenIDs.Count);
-					for (int j = 1; j < currentBitArray.Count; j++) 
-						if (currentBitArray[j]) tempBitArray[parserTables.TokenIDs.IndexOf(((Production)parserTables.Terminals[j]).Identifier)] = true;
+					BitArray firstSet = (BitArray)parserTables.FirstSetList[i];
+					BitArray tokenBits = new BitArray(parserTables.TokenIDs.Count);
+					for (int j = 1; j < firstSet.Count; j++) 
+						if (firstSet[j]) tokenBits[parserTables.TokenIDs.IndexOf(((Production)parserTables.Terminals[j]).Identifier)] = true;
 
 					if (!isVB) {
 						builder.Append("\t\t// " + i + ": ");
-						for (int j = 1; j < currentBitArray.Count; j++) 
-							if (currentBitArray[j]) builder.Append(((Production)parserTables.Terminals[j]).Identifier + " ");
+						for (int j = 1; j < firstSet.Count; j++) 
+							if (firstSet[j]) builder.Append(((Production)parserTables.Terminals[j]).Identifier + " ");
 						builder.Append(Environment.NewLine);
 					}
 					builder.Append("\t\tnew System.Collections.BitArray(new bool[] {");
-					for (int j = 0; j < tempBitArray.Count; j++) {
+					for (int j = 0; j < tokenBits.Count; j++) {
 						if (j > 0) builder.Append(", ");
-						builder.Append(tempBitArray[j] ? "true" : "false");
+						builder.Append(tokenBits[j] ? "true" : "false");
 					}
 					builder.Append("})" + (i < parserTables.FirstSetList.Count - 1 ? ", " : string.Empty) +  (isVB ? @" _" : string.Empty) + Environment.NewLine);
 				}
