@@ -11,7 +11,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator
 	public partial class RecursiveDescentSemanticParserGenerator
 	{
 		/// <summary>
-		/// Replaces all rule names in braces with their actual identifiers.
+		/// Replaces each token ID in braces with the code that tests for that token.
 		/// </summary>
 		/// <param name="context">The <see cref="GrammarDefinition"/> containing information about the current generation.</param>
 		/// <param name="code">The code to convert.</param>

@@ -33,12 +33,12 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 		}
 
 		/// <summary>
-		/// Fixes indents for the current line of code and returns the string.
+		/// Fixes the indents of the lines of code and returns them.
 		/// </summary>
 		/// <param name="grammar">The grammar definition.</param>
 		/// <param name="indent">A reference to the indentation level.</param>
-		/// <param name="code">The line of code to process.</param>
-		/// <returns>The processed code for the line.</returns>
+		/// <param name="code">The lines of code to process.</param>
+		/// <returns>The processed code, each line ended with a line break.</returns>
 		private string IndentLines(GrammarDefinition grammar, ref int indent, string code) {
 			const string space = @" ";
 			string[] lines = code.Replace(space + space + space + space, string.Empty).Split('\n');
