@@ -10,7 +10,7 @@ namespace QuaneniaSoftware.SyntaxEditor.ParserGenerator {
 	public partial class RecursiveDescentSemanticParserGenerator {
 		
 		/// <summary>
-		/// Generate a recursive-descent parser generator.
+		/// Generates the code of a recursive-descent parser from grammar XML.
 		/// </summary>
 		/// <param name="grammarData">The XML grammar data.</param>
 		public RecursiveDescentSemanticParserGeneratorOutput Generate(string grammarData) {
