@@ -239,7 +239,7 @@ internal partial class DynamicSyntaxLanguageXmlReader
     {
         if (group != null)
         {
-            group.HighlightingStyle = this.GetHighlightingStyle(language, reader, group.XmlLoadInfo.b, group.HighlightingStyle);
+            group.HighlightingStyle = this.GetHighlightingStyle(language, reader, group.XmlLoadInfo.Style, group.HighlightingStyle);
         }
     }
 

@@ -168,7 +168,7 @@ internal partial class DynamicSyntaxLanguageXmlReader
     {
         string text;
         text = this.GetRequiredAttribute(language, reader, "Lexeme", "Value");
-        state.XmlLoadInfo.a.Add(text);
+        state.XmlLoadInfo.Lexemes.Add(text);
         if (!reader.IsEmptyElement)
         {
             int depth;
@@ -278,7 +278,7 @@ internal partial class DynamicSyntaxLanguageXmlReader
         string attribute = reader.GetAttribute("Group");
         if (attribute != null)
         {
-            item.XmlLoadInfo.d = attribute;
+            item.XmlLoadInfo.Group = attribute;
         }
         string text4 = reader.GetAttribute("Key");
         if (text4 != null)
@@ -320,7 +320,7 @@ internal partial class DynamicSyntaxLanguageXmlReader
         string loadKey = reader.GetAttribute(Module.DecryptString("", 3));
         if (loadKey != null)
         {
-            item.XmlLoadInfo.b = loadKey;
+            item.XmlLoadInfo.Style = loadKey;
         }
         string text5 = reader.GetAttribute("IsContentDivider");
         if (text5 != null)
@@ -358,12 +358,12 @@ internal partial class DynamicSyntaxLanguageXmlReader
         string value = reader.GetAttribute("TokenImageType");
         if (value != null)
         {
-            item.XmlLoadInfo.c = value;
+            item.XmlLoadInfo.TokenImageType = value;
         }
         string text9 = reader.GetAttribute("ExtraTag");
         if (text9 != null)
         {
-            item.XmlLoadInfo.a = text9;
+            item.XmlLoadInfo.ExtraTag = text9;
         }
         string text10 = reader.GetAttribute("Tag");
         if (text10 != null)

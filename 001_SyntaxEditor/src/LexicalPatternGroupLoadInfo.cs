@@ -4,10 +4,10 @@
 internal class LexicalPatternGroupLoadInfo
 {
     // Fields
-    internal string a;  // ExtraTag
-    internal string b;  // the key of the highlighting style, resolved once the language is loaded
-    internal string c;  // TokenImageType
-    internal string d;  // Group
+    internal string ExtraTag;
+    internal string Style;  // the key of the highlighting style, resolved once the language is loaded
+    internal string TokenImageType;
+    internal string Group;
 
     internal string Url;
     internal string LookAheadPreconditionPattern;

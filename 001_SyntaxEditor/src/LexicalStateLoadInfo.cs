@@ -6,7 +6,7 @@ using System.Collections.Specialized;
 internal class LexicalStateLoadInfo
 {
     // Fields
-    internal StringCollection a = new StringCollection();  // lexemes
+    internal StringCollection Lexemes = new StringCollection();
 
     internal string Style;  // the key of the default highlighting style
 }
