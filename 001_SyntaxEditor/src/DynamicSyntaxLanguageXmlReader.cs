@@ -20,28 +20,28 @@ internal partial class DynamicSyntaxLanguageXmlReader
 
     private void ReadAutoReplaceTrigger(DynamicSyntaxLanguage language, XmlTextReader reader)
     {
-        string text;
-        text = this.GetRequiredAttribute(language, reader, Module.DecryptString("", 19), Module.DecryptString("", 19));
+        string key;
+        key = this.GetRequiredAttribute(language, reader, Module.DecryptString("", 19), Module.DecryptString("", 19));
         CharClass charClass;
         charClass = new CharClass();
-        AutoReplaceTrigger item;
-        item = new AutoReplaceTrigger(text, charClass);
-        item.XmlLoadInfo = new StringListHolder();
-        bool result = true;
-        string allowGlobalLookup;
-        allowGlobalLookup = reader.GetAttribute(Module.DecryptString("", 19));
-        if (allowGlobalLookup != null)
+        AutoReplaceTrigger trigger;
+        trigger = new AutoReplaceTrigger(key, charClass);
+        trigger.XmlLoadInfo = new StringListHolder();
+        bool allowGlobalLookup = true;
+        string allowGlobalLookupText;
+        allowGlobalLookupText = reader.GetAttribute(Module.DecryptString("", 19));
+        if (allowGlobalLookupText != null)
         {
             try
             {
-                result = bool.Parse(allowGlobalLookup);
+                allowGlobalLookup = bool.Parse(allowGlobalLookupText);
             }
             catch
             {
             }
         }
-        item.AllowGlobalLookup = result;
-        language.Triggers.Add(item);
+        trigger.AllowGlobalLookup = allowGlobalLookup;
+        language.Triggers.Add(trigger);
         if (!reader.IsEmptyElement)
         {
             int depth;
@@ -51,15 +51,15 @@ internal partial class DynamicSyntaxLanguageXmlReader
             {
                 if (reader.NodeType == XmlNodeType.Element)
                 {
-                    string nm;
-                    nm = reader.Name;
-                    if (nm == Module.DecryptString("", 19))
+                    string elementName;
+                    elementName = reader.Name;
+                    if (elementName == Module.DecryptString("", 19))
                     {
                         this.ReadChars(language, reader, charClass);
                     }
-                    else if (nm == Module.DecryptString("", 19))
+                    else if (elementName == Module.DecryptString("", 19))
                     {
-                        this.ReadSequences(language, reader, item);
+                        this.ReadSequences(language, reader, trigger);
                     }
                     else
                     {
@@ -73,10 +73,10 @@ internal partial class DynamicSyntaxLanguageXmlReader
 
     private void ReadChar(DynamicSyntaxLanguage language, XmlTextReader reader, CharClass charClass)
     {
-        string text;
-        text = this.GetRequiredAttribute(language, reader, "Char", "Value");
-        if ((text != null) && (text.Length > 0))
-            charClass.Add(text[0]);
+        string value;
+        value = this.GetRequiredAttribute(language, reader, "Char", "Value");
+        if ((value != null) && (value.Length > 0))
+            charClass.Add(value[0]);
         if (!reader.IsEmptyElement)
         {
             int depth;
@@ -120,9 +120,9 @@ internal partial class DynamicSyntaxLanguageXmlReader
 
     private void ReadSequence(DynamicSyntaxLanguage language, XmlTextReader reader, AutoReplaceTrigger trigger)
     {
-        string text;
-        text = this.GetRequiredAttribute(language, reader, "Sequence", "Value");
-        trigger.XmlLoadInfo.Values.Add(text);
+        string value;
+        value = this.GetRequiredAttribute(language, reader, "Sequence", "Value");
+        trigger.XmlLoadInfo.Values.Add(value);
         if (!reader.IsEmptyElement)
         {
             int depth;
@@ -166,9 +166,9 @@ internal partial class DynamicSyntaxLanguageXmlReader
 
     private void ReadLexeme(DynamicSyntaxLanguage language, XmlTextReader reader, DynamicLexicalState state)
     {
-        string text;
-        text = this.GetRequiredAttribute(language, reader, "Lexeme", "Value");
-        state.XmlLoadInfo.Lexemes.Add(text);
+        string value;
+        value = this.GetRequiredAttribute(language, reader, "Lexeme", "Value");
+        state.XmlLoadInfo.Lexemes.Add(value);
         if (!reader.IsEmptyElement)
         {
             int depth;
@@ -245,11 +245,11 @@ internal partial class DynamicSyntaxLanguageXmlReader
 
     private void ReadPattern(DynamicSyntaxLanguage language, XmlTextReader reader, LexicalPatternGroup group)
     {
-        string text;
-        text = this.GetRequiredAttribute(language, reader, "Pattern", "Expression");
-        LexicalPattern item;
-        item = new LexicalPattern(text);
-        group.Add(item);
+        string expression;
+        expression = this.GetRequiredAttribute(language, reader, "Pattern", "Expression");
+        LexicalPattern pattern;
+        pattern = new LexicalPattern(expression);
+        group.Add(pattern);
         if (!reader.IsEmptyElement)
         {
             int depth;
@@ -268,107 +268,107 @@ internal partial class DynamicSyntaxLanguageXmlReader
 
     private LexicalPatternGroup ReadExplicitPatternGroup(DynamicSyntaxLanguage language, XmlTextReader reader)
     {
-        string text;
-        text = this.GetRequiredAttribute(language, reader, "Group", "Token");
-        string text2 = reader.GetAttribute("IgnoreCase");
-        LexicalPatternGroup item;
-        item = new LexicalPatternGroup(LexicalPatternType.Explicit, text, null, null, text2);
-        item.XmlLoadInfo = new LexicalPatternGroupLoadInfo();
-        item.LookBehindPattern = reader.GetAttribute("LookBehindPattern");
-        string attribute = reader.GetAttribute("Group");
-        if (attribute != null)
+        string tokenKey;
+        tokenKey = this.GetRequiredAttribute(language, reader, "Group", "Token");
+        string ignoreCase = reader.GetAttribute("IgnoreCase");
+        LexicalPatternGroup group;
+        group = new LexicalPatternGroup(LexicalPatternType.Explicit, tokenKey, null, null, ignoreCase);
+        group.XmlLoadInfo = new LexicalPatternGroupLoadInfo();
+        group.LookBehindPattern = reader.GetAttribute("LookBehindPattern");
+        string groupAttribute = reader.GetAttribute("Group");
+        if (groupAttribute != null)
         {
-            item.XmlLoadInfo.Group = attribute;
+            group.XmlLoadInfo.Group = groupAttribute;
         }
-        string text4 = reader.GetAttribute("Key");
-        if (text4 != null)
+        string key = reader.GetAttribute("Key");
+        if (key != null)
         {
-            item.Key = text4;
+            group.Key = key;
         }
         string tokenId = reader.GetAttribute("TokenID");
         if (tokenId != null)
         {
             try
             {
-                item.TokenID = int.Parse(tokenId.Trim());
+                group.TokenID = int.Parse(tokenId.Trim());
             }
             catch (Exception exception)
             {
                 string message;
-                message = string.Format("The TokenID {1} of the Token {0} is not a valid integer value.  A fatal error occurred while setting the token attribute of the <Group> element.  ", text, tokenId);
+                message = string.Format("The TokenID {1} of the Token {0} is not a valid integer value.  A fatal error occurred while setting the token attribute of the <Group> element.  ", tokenKey, tokenId);
                 this.ReportError(language, reader, message, exception);
             }
         }
         else if (language.TokenIDType != null)
         {
-            bool flag;
-            flag = false;
+            bool found;
+            found = false;
             foreach (FieldInfo info in language.TokenIDType.GetFields())
             {
-                if (info.IsStatic && (info.FieldType.IsEnum || (info.IsLiteral && (info.FieldType == typeof(int)))) && ((info.Name == text) || ((text.Length > 5) && text.EndsWith("Token") && (info.Name == text.Substring(0, text.Length - 5)))))
+                if (info.IsStatic && (info.FieldType.IsEnum || (info.IsLiteral && (info.FieldType == typeof(int)))) && ((info.Name == tokenKey) || ((tokenKey.Length > 5) && tokenKey.EndsWith("Token") && (info.Name == tokenKey.Substring(0, tokenKey.Length - 5)))))
                 {
-                    item.TokenID = (int) info.GetValue(null);
-                    flag = true;
+                    group.TokenID = (int) info.GetValue(null);
+                    found = true;
                     break;
                 }
             }
-            if (!flag)
+            if (!found)
             {
-                this.ReportWarning(language, reader, string.Format("The Token '{0}' is not supported by '{1}'.  Valid tokens are defined in {2}.", new object[] {text, language.Key, language.TokenIDType.FullName}));
+                this.ReportWarning(language, reader, string.Format("The Token '{0}' is not supported by '{1}'.  Valid tokens are defined in {2}.", new object[] {tokenKey, language.Key, language.TokenIDType.FullName}));
             }
         }
-        string loadKey = reader.GetAttribute(Module.DecryptString("", 3));
-        if (loadKey != null)
+        string style = reader.GetAttribute(Module.DecryptString("", 3));
+        if (style != null)
         {
-            item.XmlLoadInfo.Style = loadKey;
+            group.XmlLoadInfo.Style = style;
         }
-        string text5 = reader.GetAttribute("IsContentDivider");
-        if (text5 != null)
+        string isContentDivider = reader.GetAttribute("IsContentDivider");
+        if (isContentDivider != null)
         {
             try
             {
-                item.IsContentDivider = bool.Parse(text5);
+                group.IsContentDivider = bool.Parse(isContentDivider);
             }
             catch
             {
             }
         }
-        string text6 = reader.GetAttribute("IsWhitespace");
-        if (text6 != null)
+        string isWhitespace = reader.GetAttribute("IsWhitespace");
+        if (isWhitespace != null)
         {
             try
             {
-                item.IsWhitespace = bool.Parse(text6);
+                group.IsWhitespace = bool.Parse(isWhitespace);
             }
             catch
             {
             }
         }
-        string text7 = reader.GetAttribute("CaseSensitivity");
-        if (text7 != null)
+        string caseSensitivity = reader.GetAttribute("CaseSensitivity");
+        if (caseSensitivity != null)
         {
             try
             {
-                item.CaseSensitivity = (CaseSensitivity) Enum.Parse(typeof(CaseSensitivity), text7);
+                group.CaseSensitivity = (CaseSensitivity) Enum.Parse(typeof(CaseSensitivity), caseSensitivity);
             }
             catch
             {
             }
         }
-        string value = reader.GetAttribute("TokenImageType");
-        if (value != null)
+        string tokenImageType = reader.GetAttribute("TokenImageType");
+        if (tokenImageType != null)
         {
-            item.XmlLoadInfo.TokenImageType = value;
+            group.XmlLoadInfo.TokenImageType = tokenImageType;
         }
-        string text9 = reader.GetAttribute("ExtraTag");
-        if (text9 != null)
+        string extraTag = reader.GetAttribute("ExtraTag");
+        if (extraTag != null)
         {
-            item.XmlLoadInfo.ExtraTag = text9;
+            group.XmlLoadInfo.ExtraTag = extraTag;
         }
-        string text10 = reader.GetAttribute("Tag");
-        if (text10 != null)
+        string tag = reader.GetAttribute("Tag");
+        if (tag != null)
         {
-            item.Tag = text10;
+            group.Tag = tag;
         }
         string patternText = reader.GetAttribute(Module.DecryptString("", 3));
         if (!reader.IsEmptyElement)
@@ -380,15 +380,15 @@ internal partial class DynamicSyntaxLanguageXmlReader
             {
                 if (reader.NodeType == XmlNodeType.Element)
                 {
-                    string nm;
-                    nm = reader.Name;
-                    if (nm == "Group")
+                    string elementName;
+                    elementName = reader.Name;
+                    if (elementName == "Group")
                     {
-                        this.ReadChildPatternGroup(language, reader, item);
+                        this.ReadChildPatternGroup(language, reader, group);
                     }
-                    else if (nm == "Pattern")
+                    else if (elementName == "Pattern")
                     {
-                        this.ReadPattern(language, reader, item);
+                        this.ReadPattern(language, reader, group);
                     }
                     else
                     {
@@ -398,10 +398,10 @@ internal partial class DynamicSyntaxLanguageXmlReader
                 reader.Read();
             }
         }
-        if ((patternText != null) && (item.Count == 0))
+        if ((patternText != null) && (group.Count == 0))
         {
-            item.Add(new LexicalPattern(patternText));
+            group.Add(new LexicalPattern(patternText));
         }
-        return item;
+        return group;
     }
 }
