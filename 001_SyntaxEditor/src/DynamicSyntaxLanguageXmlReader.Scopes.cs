@@ -1,8 +1,8 @@
 internal partial class DynamicSyntaxLanguageXmlReader {
     private QuaneniaSoftware.SyntaxEditor.Addons.Dynamic.LexicalPatternGroup ReadRegexPatternGroup(QuaneniaSoftware.SyntaxEditor.Addons.Dynamic.DynamicSyntaxLanguage language, System.Xml.XmlTextReader reader) {
-        string patternValue = this.GetRequiredAttribute(language, reader, Module.DecryptString("name", 4), Module.DecryptString("pattern", 4));
+        string tokenKey = this.GetRequiredAttribute(language, reader, Module.DecryptString("name", 4), Module.DecryptString("pattern", 4));
         string group = reader.GetAttribute("group");
-        var lexicalPatternGroup = new QuaneniaSoftware.SyntaxEditor.Addons.Dynamic.LexicalPatternGroup(QuaneniaSoftware.SyntaxEditor.Addons.Dynamic.LexicalPatternType.Regex, patternValue, null, null, group);
+        var lexicalPatternGroup = new QuaneniaSoftware.SyntaxEditor.Addons.Dynamic.LexicalPatternGroup(QuaneniaSoftware.SyntaxEditor.Addons.Dynamic.LexicalPatternType.Regex, tokenKey, null, null, group);
         lexicalPatternGroup.XmlLoadInfo = new LexicalPatternGroupLoadInfo();
         lexicalPatternGroup.LookBehindPattern = reader.GetAttribute("lookBehindPattern");
 
@@ -26,17 +26,16 @@ internal partial class DynamicSyntaxLanguageXmlReader {
             }
             catch (System.Exception ex)
             {
-                this.ReportError(language, reader, string.Format(Module.DecryptString("", 4), patternValue, tokenID), ex);
+                this.ReportError(language, reader, string.Format(Module.DecryptString("", 4), tokenKey, tokenID), ex);
             }
         }
         else if (language.TokenIDType != null)
         {
-            bool flag = false;
+            bool found = false;
             var fields = language.TokenIDType.GetFields();
-            var array = fields;
-            for (var i = 0; i < array.Length; i++)
+            for (var i = 0; i < fields.Length; i++)
             {
-                var fieldInfo = array[i];
+                var fieldInfo = fields[i];
                 if (!fieldInfo.IsStatic)
                 {
                     continue;
@@ -45,42 +44,42 @@ internal partial class DynamicSyntaxLanguageXmlReader {
                 {
                     continue;
                 }
-                bool matches = (fieldInfo.Name == patternValue);
-                if (!matches && (patternValue.Length > "TokenID".Length) && patternValue.EndsWith("TokenID"))
+                bool matches = (fieldInfo.Name == tokenKey);
+                if (!matches && (tokenKey.Length > "TokenID".Length) && tokenKey.EndsWith("TokenID"))
                 {
-                    string text4 = patternValue.Substring(0, patternValue.Length - "TokenID".Length);
-                    matches = (fieldInfo.Name == text4);
+                    string baseName = tokenKey.Substring(0, tokenKey.Length - "TokenID".Length);
+                    matches = (fieldInfo.Name == baseName);
                 }
                 if (!matches)
                 {
                     continue;
                 }
                 lexicalPatternGroup.TokenID = (int)fieldInfo.GetValue(null);
-                flag = true;
+                found = true;
                 break;
             }
-            if (!flag)
+            if (!found)
             {
-                this.ReportWarning(language, reader, string.Format(Module.DecryptString("", 4), language.Key, patternValue, language.TokenIDType.FullName));
+                this.ReportWarning(language, reader, string.Format(Module.DecryptString("", 4), language.Key, tokenKey, language.TokenIDType.FullName));
             }
         }
 
-        var text2 = reader.GetAttribute("lookAheadPreconditionPattern");
-        if (text2 != null)
+        var lookAheadPreconditionPattern = reader.GetAttribute("lookAheadPreconditionPattern");
+        if (lookAheadPreconditionPattern != null)
         {
-            lexicalPatternGroup.XmlLoadInfo.LookAheadPreconditionPattern = text2;
+            lexicalPatternGroup.XmlLoadInfo.LookAheadPreconditionPattern = lookAheadPreconditionPattern;
         }
 
-        var text5 = reader.GetAttribute("caseSensitive");
-        if (text5 != null)
+        var caseSensitive = reader.GetAttribute("caseSensitive");
+        if (caseSensitive != null)
         {
-            if (string.Compare(text5, Module.DecryptString("", 4), true) == 0)
+            if (string.Compare(caseSensitive, Module.DecryptString("", 4), true) == 0)
             {
                 this.ReportWarning(language, reader, Module.DecryptString("", 4));
             }
             try
             {
-                lexicalPatternGroup.CaseSensitivity = (QuaneniaSoftware.SyntaxEditor.CaseSensitivity)System.Enum.Parse(typeof(QuaneniaSoftware.SyntaxEditor.CaseSensitivity), text5);
+                lexicalPatternGroup.CaseSensitivity = (QuaneniaSoftware.SyntaxEditor.CaseSensitivity)System.Enum.Parse(typeof(QuaneniaSoftware.SyntaxEditor.CaseSensitivity), caseSensitive);
             }
             catch
             {
@@ -99,28 +98,28 @@ internal partial class DynamicSyntaxLanguageXmlReader {
             }
         }
 
-        var attribute8 = reader.GetAttribute("isWhitespace");
-        if (attribute8 != null)
+        var isWhitespace = reader.GetAttribute("isWhitespace");
+        if (isWhitespace != null)
         {
             try
             {
-                lexicalPatternGroup.IsWhitespace = bool.Parse(attribute8);
+                lexicalPatternGroup.IsWhitespace = bool.Parse(isWhitespace);
             }
             catch
             {
             }
         }
 
-        var text3 = reader.GetAttribute("lookAheadTerminationPattern");
-        if (text3 != null)
+        var lookAheadTerminationPattern = reader.GetAttribute("lookAheadTerminationPattern");
+        if (lookAheadTerminationPattern != null)
         {
-            lexicalPatternGroup.XmlLoadInfo.LookAheadTerminationPattern = text3;
+            lexicalPatternGroup.XmlLoadInfo.LookAheadTerminationPattern = lookAheadTerminationPattern;
         }
 
-        var text = reader.GetAttribute("advancedCaseSensitivityTest");
-        if (text != null)
+        var advancedCaseSensitivityTest = reader.GetAttribute("advancedCaseSensitivityTest");
+        if (advancedCaseSensitivityTest != null)
         {
-            lexicalPatternGroup.XmlLoadInfo.AdvancedCaseSensitivityTest = text;
+            lexicalPatternGroup.XmlLoadInfo.AdvancedCaseSensitivityTest = advancedCaseSensitivityTest;
         }
 
         var tag = reader.GetAttribute("tag");
@@ -140,8 +139,8 @@ internal partial class DynamicSyntaxLanguageXmlReader {
                 {
                     break;
                 }
-                var nodeType2 = reader.NodeType;
-                if (nodeType2 == System.Xml.XmlNodeType.Element)
+                var nodeType = reader.NodeType;
+                if (nodeType == System.Xml.XmlNodeType.Element)
                 {
                     var elementName = reader.Name;
                     if (elementName == Module.DecryptString("93629E2F3E4CC886", 4))
@@ -226,15 +225,15 @@ internal partial class DynamicSyntaxLanguageXmlReader {
                     }
                     else if (elementName == Module.DecryptString("", 16))
                     {
-                        var lexicalPatternGroup2 = this.ReadRegexPatternGroup(language, reader);
-                        var role = lexicalPatternGroup2.XmlLoadInfo.Url;
+                        var lexicalPatternGroup = this.ReadRegexPatternGroup(language, reader);
+                        var role = lexicalPatternGroup.XmlLoadInfo.Url;
                         if (role == Module.DecryptString("", 16))
                         {
-                            scope.EndLexicalPatternGroup = lexicalPatternGroup2;
+                            scope.EndLexicalPatternGroup = lexicalPatternGroup;
                         }
                         else if (role == Module.DecryptString("", 16))
                         {
-                            scope.StartLexicalPatternGroup = lexicalPatternGroup2;
+                            scope.StartLexicalPatternGroup = lexicalPatternGroup;
                         }
                         else
                         {
