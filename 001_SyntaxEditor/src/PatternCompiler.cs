@@ -66,9 +66,9 @@ internal class PatternCompiler
 		PatternCompiler compiler = new PatternCompiler();
 		compiler.pattern = pattern;
 		if (caseSensitivity == CaseSensitivity.Insensitive)
-			compiler.caseFlag = PatternMatcher.TerminalFlag;
+			compiler.caseFlag = PatternMatcher.IgnoreCaseFlag;
 		else if (caseSensitivity == CaseSensitivity.AutoCorrect)
-			compiler.caseFlag = PatternMatcher.LookaheadFlag;
+			compiler.caseFlag = PatternMatcher.CaseCorrectionFlag;
 
 		Node root = compiler.ParseAlternation();
 		if (compiler.pos < pattern.Length)
@@ -225,7 +225,7 @@ internal class PatternCompiler
 		if (Skip("?i)") || Skip("?-i)"))
 		{
 			// The option lasts to the end of the enclosing group
-			caseFlag = (pattern[pos - 3] == '-' ? 0 : PatternMatcher.TerminalFlag);
+			caseFlag = (pattern[pos - 3] == '-' ? 0 : PatternMatcher.IgnoreCaseFlag);
 			return null;
 		}
 		if (Skip("?:"))
@@ -339,7 +339,7 @@ internal class PatternCompiler
 
 		// A single excluded character
 		if (negate && (classes.Items.Count == 0) && (ranges.Count == 2) && (ranges[0] == ranges[1]))
-			return new Node(OpWithOperand, 2 | (caseFlag == 0 ? 0 : PatternMatcher.TerminalFlag)) { Operand = ranges[0] };
+			return new Node(OpWithOperand, 2 | (caseFlag == 0 ? 0 : PatternMatcher.IgnoreCaseFlag)) { Operand = ranges[0] };
 
 		// The set is written as sorted range boundaries; ignoring case adds the other case of each character
 		if (ranges.Count > 0)

@@ -9,8 +9,8 @@ internal class PatternMatcher
 {
 	private const int BacktrackFlag = 64;
 	private const int BacktrackSecondFlag = 128;
-	internal const int TerminalFlag = 256;
-	internal const int LookaheadFlag = 512;
+	internal const int IgnoreCaseFlag = 256;
+	internal const int CaseCorrectionFlag = 512;
 
 	/// <summary>
 	/// The program counter indexes within the pattern codes.
@@ -201,13 +201,13 @@ internal class PatternMatcher
 					else
 						IncrementProgramCounter(2);
 					break;
-				case 1 | TerminalFlag: // Character, ignoring case
+				case 1 | IgnoreCaseFlag: // Character, ignoring case
 					if (!LooseMatchChar((char) Operand(1)))
 						fail = true;
 					else
 						IncrementProgramCounter(2);
 					break;
-				case 1 | LookaheadFlag: // Character, with case correction
+				case 1 | CaseCorrectionFlag: // Character, with case correction
 					matchType = MatchCharWithCaseCorrection((char) Operand(1));
 					if (matchType == MatchType.NoMatch)
 						fail = true;
@@ -224,8 +224,8 @@ internal class PatternMatcher
 					else
 						IncrementProgramCounter(2);
 					break;
-				case 2 | TerminalFlag: // Any character but one, ignoring case
-				case 2 | LookaheadFlag:
+				case 2 | IgnoreCaseFlag: // Any character but one, ignoring case
+				case 2 | CaseCorrectionFlag:
 					if (!LooseMatchNotChar((char) Operand(1)))
 						fail = true;
 					else
@@ -243,13 +243,13 @@ internal class PatternMatcher
 					else
 						IncrementProgramCounter(2);
 					break;
-				case 4 | TerminalFlag: // String, ignoring case
+				case 4 | IgnoreCaseFlag: // String, ignoring case
 					if (!LooseMatchString(patternTexts[Operand(1)]))
 						fail = true;
 					else
 						IncrementProgramCounter(2);
 					break;
-				case 4 | LookaheadFlag: // String, with case correction
+				case 4 | CaseCorrectionFlag: // String, with case correction
 					matchType = MatchStringWithCaseCorrection(patternTexts[Operand(1)]);
 					if (matchType == MatchType.NoMatch)
 						fail = true;
