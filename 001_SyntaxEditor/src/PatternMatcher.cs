@@ -584,9 +584,9 @@ internal class PatternMatcher
 
 	#region Single operations
 	/// <summary>
-	/// Moves the reader forward by one character.
+	/// Moves the reader past one character in the reading direction.
 	/// </summary>
-	private void CompileRead()
+	private void Advance()
 	{
 		if (readerReverse)
 			reader.ReadReverse();
@@ -631,7 +631,7 @@ internal class PatternMatcher
 		if (!condition)
 			return false;
 
-		CompileRead();
+		Advance();
 		IncrementProgramCounter(1);
 		return true;
 	}
@@ -782,12 +782,12 @@ internal class PatternMatcher
 		char ch = Peek();
 		if (ch == search)
 		{
-			CompileRead();
+			Advance();
 			return MatchType.ExactMatch;
 		}
 		if (char.ToUpper(ch) == char.ToUpper(search))
 		{
-			CompileRead();
+			Advance();
 			return MatchType.LooseMatch;
 		}
 		return MatchType.NoMatch;
@@ -801,7 +801,7 @@ internal class PatternMatcher
 		if (char.ToUpper(Peek()) != char.ToUpper(search))
 			return false;
 
-		CompileRead();
+		Advance();
 		return true;
 	}
 
@@ -813,7 +813,7 @@ internal class PatternMatcher
 		if (Peek() != search)
 			return false;
 
-		CompileRead();
+		Advance();
 		return true;
 	}
 
@@ -825,7 +825,7 @@ internal class PatternMatcher
 		if (char.ToUpper(Peek()) == char.ToUpper(search))
 			return false;
 
-		CompileRead();
+		Advance();
 		return true;
 	}
 
@@ -837,7 +837,7 @@ internal class PatternMatcher
 		if (Peek() == search)
 			return false;
 
-		CompileRead();
+		Advance();
 		return true;
 	}
 	#endregion
@@ -865,7 +865,7 @@ internal class PatternMatcher
 			match = !match;
 
 		if (match)
-			CompileRead();
+			Advance();
 		return match;
 	}
 	#endregion
