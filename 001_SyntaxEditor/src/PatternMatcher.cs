@@ -309,7 +309,7 @@ internal class PatternMatcher
 
 				// Unbounded loop
 				case 17:
-					first = GetExtent();
+					first = PopExtent();
 					if (reader.Offset - first == 0)
 					{
 						PushBacktrackNegated(first);
@@ -318,45 +318,45 @@ internal class PatternMatcher
 					else
 					{
 						PushBacktrack(first, reader.Offset);
-						SetExtent(reader.Offset);
+						PushExtent(reader.Offset);
 						SetProgramCounter(Operand(1));
 					}
 					break;
 				case 17 | BacktrackFlag:
 					first = PopBacktrack();
 					second = PopBacktrack();
-					GetExtent();
+					PopExtent();
 					reader.Offset = first;
 					PushBacktrackNegated(second);
 					IncrementProgramCounter(2);
 					break;
 				case 17 | BacktrackSecondFlag:
-					SetExtent(PopBacktrack());
+					PushExtent(PopBacktrack());
 					fail = true;
 					break;
 
 				// Counted loop setup
 				case 18:
-					SetExtent(-1, Operand(1));
+					PushExtent(-1, Operand(1));
 					PushBacktrack();
 					IncrementProgramCounter(2);
 					break;
 				case 19:
-					SetExtent(reader.Offset, Operand(1));
+					PushExtent(reader.Offset, Operand(1));
 					PushBacktrack();
 					IncrementProgramCounter(2);
 					break;
 				case 18 | BacktrackFlag:
 				case 19 | BacktrackFlag:
-					GetExtent();
-					GetExtent();
+					PopExtent();
+					PopExtent();
 					fail = true;
 					break;
 
 				// Counted loop
 				case 20:
-					first = GetExtent();
-					second = GetExtent();
+					first = PopExtent();
+					second = PopExtent();
 					if (first >= Operand(2) || (reader.Offset - second == 0 && first >= 0))
 					{
 						PushBacktrackNegated(second, first);
@@ -365,22 +365,22 @@ internal class PatternMatcher
 					else
 					{
 						PushBacktrack(second);
-						SetExtent(reader.Offset, first + 1);
+						PushExtent(reader.Offset, first + 1);
 						SetProgramCounter(Operand(1));
 					}
 					break;
 				case 20 | BacktrackFlag:
 					first = PopBacktrack();
-					second = GetExtent();
+					second = PopExtent();
 					if (second <= 0)
 					{
-						GetExtent();
-						SetExtent(first, second - 1);
+						PopExtent();
+						PushExtent(first, second - 1);
 						fail = true;
 					}
 					else
 					{
-						reader.Offset = GetExtent();
+						reader.Offset = PopExtent();
 						PushBacktrackNegated(first, second - 1);
 						IncrementProgramCounter(3);
 					}
@@ -388,67 +388,67 @@ internal class PatternMatcher
 				case 20 | BacktrackSecondFlag:
 					first = PopBacktrack();
 					second = PopBacktrack();
-					SetExtent(second, first);
+					PushExtent(second, first);
 					fail = true;
 					break;
 
 				// Marks
 				case 21:
-					SetExtent(-1);
+					PushExtent(-1);
 					PushBacktrack();
 					IncrementProgramCounter(1);
 					break;
 				case 22:
-					SetExtent(reader.Offset);
+					PushExtent(reader.Offset);
 					PushBacktrack();
 					IncrementProgramCounter(1);
 					break;
 				case 21 | BacktrackFlag:
 				case 22 | BacktrackFlag:
-					GetExtent();
+					PopExtent();
 					fail = true;
 					break;
 
 				// Group capture
 				case 23:
-					first = GetExtent();
+					first = PopExtent();
 					AccessGroup(Operand(1), first, reader.Offset);
 					PushBacktrack(first);
 					IncrementProgramCounter(2);
 					break;
 				case 23 | BacktrackFlag:
-					SetExtent(PopBacktrack());
+					PushExtent(PopBacktrack());
 					UnaccessGroup();
 					fail = true;
 					break;
 
 				// Restore offset
 				case 24:
-					reader.Offset = GetExtent();
+					reader.Offset = PopExtent();
 					PushBacktrack(reader.Offset);
 					IncrementProgramCounter(1);
 					break;
 				case 24 | BacktrackFlag:
-					SetExtent(PopBacktrack());
+					PushExtent(PopBacktrack());
 					fail = true;
 					break;
 
 				// Save stack positions
 				case 25:
-					SetExtent(backtrack_count, group_count);
+					PushExtent(backtrack_count, group_count);
 					PushBacktrack();
 					IncrementProgramCounter(1);
 					break;
 				case 25 | BacktrackFlag:
-					GetExtent();
-					GetExtent();
+					PopExtent();
+					PopExtent();
 					fail = true;
 					break;
 
 				// Discard saved stack positions and fail
 				case 26:
-					first = GetExtent();
-					second = GetExtent();
+					first = PopExtent();
+					second = PopExtent();
 					while (backtrack_count > second)
 						PopBacktrack();
 					while (group_count > first)
@@ -458,8 +458,8 @@ internal class PatternMatcher
 
 				// Discard backtracking down to saved position
 				case 27:
-					first = GetExtent();
-					second = GetExtent();
+					first = PopExtent();
+					second = PopExtent();
 					while (backtrack_count > second)
 						PopBacktrack();
 					PushBacktrack(first);
@@ -884,10 +884,10 @@ internal class PatternMatcher
 
 	#region Stack operations
 	/// <summary>
-	/// Gets the current extent from the stack.
+	/// Pops the top value off the extent stack.
 	/// </summary>
-	/// <returns>The current extent.</returns>
-	private int GetExtent()
+	/// <returns>The value.</returns>
+	private int PopExtent()
 	{
 		return extents[--extent_count];
 	}
@@ -902,29 +902,29 @@ internal class PatternMatcher
 	}
 
 	/// <summary>
-	/// Sets an extent.
+	/// Pushes a value onto the extent stack.
 	/// </summary>
-	/// <param name="index">The index to set the extent to.</param>
-	private void SetExtent(int index)
+	/// <param name="value">The value to push.</param>
+	private void PushExtent(int value)
 	{
 		if (extent_count >= extents.Length)
 			GrowExtents();
 
-		extents[extent_count++] = index;
+		extents[extent_count++] = value;
 	}
 
 	/// <summary>
-	/// Sets two extents.
+	/// Pushes two values onto the extent stack.
 	/// </summary>
-	/// <param name="start">The first value.</param>
-	/// <param name="end">The second value.</param>
-	private void SetExtent(int start, int end)
+	/// <param name="first">The first value.</param>
+	/// <param name="second">The second value, which is popped first.</param>
+	private void PushExtent(int first, int second)
 	{
 		if (extent_count + 1 >= extents.Length)
 			GrowExtents();
 
-		extents[extent_count++] = start;
-		extents[extent_count++] = end;
+		extents[extent_count++] = first;
+		extents[extent_count++] = second;
 	}
 
 	/// <summary>
