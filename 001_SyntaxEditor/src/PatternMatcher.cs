@@ -595,9 +595,9 @@ internal class PatternMatcher
 	}
 
 	/// <summary>
-	/// Returns the character at the current offset.
+	/// Returns the next character in the reading direction without moving.
 	/// </summary>
-	/// <returns>The character at the current offset.</returns>
+	/// <returns>The character at the offset, or the one before it when reading in reverse.</returns>
 	private char Peek()
 	{
 		if (readerReverse)
@@ -607,9 +607,8 @@ internal class PatternMatcher
 	}
 
 	/// <summary>
-	/// Gets the length of the evaluation.
+	/// Gets the number of characters left to read in the reading direction.
 	/// </summary>
-	/// <returns>The length of the evaluation.</returns>
 	private int ReaderLength
 	{
 		get
@@ -1017,10 +1016,10 @@ internal class PatternMatcher
 	/// <summary>
 	/// Increments the program counter.
 	/// </summary>
-	/// <param name="index">The number of indexes to increment.</param>
-	private void IncrementProgramCounter(int index)
+	/// <param name="count">The number of codes to move past: the op code and its operands.</param>
+	private void IncrementProgramCounter(int count)
 	{
-		SetProgramCounter(pc + index);
+		SetProgramCounter(pc + count);
 	}
 	#endregion
 }
