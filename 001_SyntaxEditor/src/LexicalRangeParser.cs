@@ -122,7 +122,7 @@ internal class LexicalRangeParser
                 scope = (ILexicalScope)scopes[stateIndex];
                 // A scope owned by the current language is skipped here; it is tested only after
                 // the state's own patterns fail, in the second end check below.
-                if ((scope.LexicalState == null) || ((object)scope.LexicalState.Language != (object)current))
+                if ((scope.LexicalState == null) || (scope.LexicalState.Language != current))
                 {
                     matchType = scope.IsScopeEnd(reader, ref parseData);
                     if (matchType != MatchType.NoMatch)
@@ -171,7 +171,7 @@ internal class LexicalRangeParser
                 for (stateIndex = 0; stateIndex < states.Count; stateIndex++)
                 {
                     scope = (ILexicalScope)scopes[stateIndex];
-                    if ((scope.LexicalState == null) || ((object)scope.LexicalState.Language != (object)current))
+                    if ((scope.LexicalState == null) || (scope.LexicalState.Language != current))
                     {
                         break;
                     }
@@ -241,11 +241,11 @@ internal class LexicalRangeParser
                 // otherwise it is the state of the next outer scope.
                 if (stateIndex == states.Count - 1)
                 {
-                    languageEnds = (object)originalLanguage != (object)current;
+                    languageEnds = originalLanguage != current;
                 }
                 else
                 {
-                    languageEnds = (object)((ILexicalState)states[stateIndex + 1]).Language != (object)current;
+                    languageEnds = ((ILexicalState)states[stateIndex + 1]).Language != current;
                 }
                 if (languageEnds)
                 {

@@ -30,7 +30,7 @@ internal class LexicalStateTokenData : ITokenLexicalParseData {
 		if ((obj == null) || (obj.GetType() != this.GetType()))
 			return false;
 		LexicalStateTokenData data = (LexicalStateTokenData)obj;
-		return ((object)lexicalState == (object)data.lexicalState);
+		return (lexicalState == data.lexicalState);
 	}
 
 	/// <summary>
@@ -38,7 +38,7 @@ internal class LexicalStateTokenData : ITokenLexicalParseData {
 	/// </summary>
 	/// <returns>The hash code of the lexical state.</returns>
 	public override int GetHashCode() {
-		return ((object)lexicalState).GetHashCode();
+		return lexicalState.GetHashCode();
 	}
 
 	HighlightingStyle ITokenLexicalParseData.HighlightingStyle {
