@@ -69,7 +69,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <summary>
 		/// Masks the content divider bits.
 		/// </summary>
-		ContentDividerMask		= 0x0100 | 0x0200 | 0x0400,
+		ContentDividerMask		= ContentDividerBefore | ContentDividerAfter | ContentDividerNone,
 
 		/// <summary>
 		/// Any lexical cache is being invalidated because of a language change.
