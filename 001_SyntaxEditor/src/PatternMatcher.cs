@@ -75,13 +75,13 @@ internal class PatternMatcher
 	/// </summary>
 	/// <param name="codes">The patterns opcodes.</param>
 	/// <param name="patternTexts">The pattern texts.</param>
-	/// <param name="readerReverse">Whether the reader reads in reverse by default.</param>
+	/// <param name="reverse">Whether the reader reads in reverse by default.</param>
 	/// <param name="groupCount">The number of groups.</param>
-	internal PatternMatcher(int[] codes, string[] patternTexts, bool readerReverse, int groupCount)
+	internal PatternMatcher(int[] codes, string[] patternTexts, bool reverse, int groupCount)
 	{
 		this.codes = codes;
 		this.patternTexts = patternTexts;
-		isDefaultReverse = readerReverse;
+		isDefaultReverse = reverse;
 
 		extents = new int[20];
 		backtracks = new int[40];
