@@ -9,8 +9,8 @@ internal class PatternMatcher
 {
 	private const int BacktrackFlag = 64;
 	private const int BacktrackSecondFlag = 128;
-	internal const int TerminalFlag = 256;
-	internal const int LookaheadFlag = 512;
+	internal const int IgnoreCaseFlag = 256;
+	internal const int CaseCorrectionFlag = 512;
 
 	/// <summary>
 	/// The program counter indexes within the pattern codes.
@@ -75,13 +75,13 @@ internal class PatternMatcher
 	/// </summary>
 	/// <param name="codes">The patterns opcodes.</param>
 	/// <param name="patternTexts">The pattern texts.</param>
-	/// <param name="readerReverse">Whether the reader reads in reverse by default.</param>
+	/// <param name="reverse">Whether the reader reads in reverse by default.</param>
 	/// <param name="groupCount">The number of groups.</param>
-	internal PatternMatcher(int[] codes, string[] patternTexts, bool readerReverse, int groupCount)
+	internal PatternMatcher(int[] codes, string[] patternTexts, bool reverse, int groupCount)
 	{
 		this.codes = codes;
 		this.patternTexts = patternTexts;
-		isDefaultReverse = readerReverse;
+		isDefaultReverse = reverse;
 
 		extents = new int[20];
 		backtracks = new int[40];
@@ -201,13 +201,13 @@ internal class PatternMatcher
 					else
 						IncrementProgramCounter(2);
 					break;
-				case 1 | TerminalFlag: // Character, ignoring case
+				case 1 | IgnoreCaseFlag: // Character, ignoring case
 					if (!LooseMatchChar((char) Operand(1)))
 						fail = true;
 					else
 						IncrementProgramCounter(2);
 					break;
-				case 1 | LookaheadFlag: // Character, with case correction
+				case 1 | CaseCorrectionFlag: // Character, with case correction
 					matchType = MatchCharWithCaseCorrection((char) Operand(1));
 					if (matchType == MatchType.NoMatch)
 						fail = true;
@@ -224,8 +224,8 @@ internal class PatternMatcher
 					else
 						IncrementProgramCounter(2);
 					break;
-				case 2 | TerminalFlag: // Any character but one, ignoring case
-				case 2 | LookaheadFlag:
+				case 2 | IgnoreCaseFlag: // Any character but one, ignoring case
+				case 2 | CaseCorrectionFlag:
 					if (!LooseMatchNotChar((char) Operand(1)))
 						fail = true;
 					else
@@ -243,13 +243,13 @@ internal class PatternMatcher
 					else
 						IncrementProgramCounter(2);
 					break;
-				case 4 | TerminalFlag: // String, ignoring case
+				case 4 | IgnoreCaseFlag: // String, ignoring case
 					if (!LooseMatchString(patternTexts[Operand(1)]))
 						fail = true;
 					else
 						IncrementProgramCounter(2);
 					break;
-				case 4 | LookaheadFlag: // String, with case correction
+				case 4 | CaseCorrectionFlag: // String, with case correction
 					matchType = MatchStringWithCaseCorrection(patternTexts[Operand(1)]);
 					if (matchType == MatchType.NoMatch)
 						fail = true;
@@ -309,7 +309,7 @@ internal class PatternMatcher
 
 				// Unbounded loop
 				case 17:
-					first = GetExtent();
+					first = PopExtent();
 					if (reader.Offset - first == 0)
 					{
 						PushBacktrackNegated(first);
@@ -318,45 +318,45 @@ internal class PatternMatcher
 					else
 					{
 						PushBacktrack(first, reader.Offset);
-						SetExtent(reader.Offset);
+						PushExtent(reader.Offset);
 						SetProgramCounter(Operand(1));
 					}
 					break;
 				case 17 | BacktrackFlag:
 					first = PopBacktrack();
 					second = PopBacktrack();
-					GetExtent();
+					PopExtent();
 					reader.Offset = first;
 					PushBacktrackNegated(second);
 					IncrementProgramCounter(2);
 					break;
 				case 17 | BacktrackSecondFlag:
-					SetExtent(PopBacktrack());
+					PushExtent(PopBacktrack());
 					fail = true;
 					break;
 
 				// Counted loop setup
 				case 18:
-					SetExtent(-1, Operand(1));
+					PushExtent(-1, Operand(1));
 					PushBacktrack();
 					IncrementProgramCounter(2);
 					break;
 				case 19:
-					SetExtent(reader.Offset, Operand(1));
+					PushExtent(reader.Offset, Operand(1));
 					PushBacktrack();
 					IncrementProgramCounter(2);
 					break;
 				case 18 | BacktrackFlag:
 				case 19 | BacktrackFlag:
-					GetExtent();
-					GetExtent();
+					PopExtent();
+					PopExtent();
 					fail = true;
 					break;
 
 				// Counted loop
 				case 20:
-					first = GetExtent();
-					second = GetExtent();
+					first = PopExtent();
+					second = PopExtent();
 					if (first >= Operand(2) || (reader.Offset - second == 0 && first >= 0))
 					{
 						PushBacktrackNegated(second, first);
@@ -365,22 +365,22 @@ internal class PatternMatcher
 					else
 					{
 						PushBacktrack(second);
-						SetExtent(reader.Offset, first + 1);
+						PushExtent(reader.Offset, first + 1);
 						SetProgramCounter(Operand(1));
 					}
 					break;
 				case 20 | BacktrackFlag:
 					first = PopBacktrack();
-					second = GetExtent();
+					second = PopExtent();
 					if (second <= 0)
 					{
-						GetExtent();
-						SetExtent(first, second - 1);
+						PopExtent();
+						PushExtent(first, second - 1);
 						fail = true;
 					}
 					else
 					{
-						reader.Offset = GetExtent();
+						reader.Offset = PopExtent();
 						PushBacktrackNegated(first, second - 1);
 						IncrementProgramCounter(3);
 					}
@@ -388,67 +388,67 @@ internal class PatternMatcher
 				case 20 | BacktrackSecondFlag:
 					first = PopBacktrack();
 					second = PopBacktrack();
-					SetExtent(second, first);
+					PushExtent(second, first);
 					fail = true;
 					break;
 
 				// Marks
 				case 21:
-					SetExtent(-1);
+					PushExtent(-1);
 					PushBacktrack();
 					IncrementProgramCounter(1);
 					break;
 				case 22:
-					SetExtent(reader.Offset);
+					PushExtent(reader.Offset);
 					PushBacktrack();
 					IncrementProgramCounter(1);
 					break;
 				case 21 | BacktrackFlag:
 				case 22 | BacktrackFlag:
-					GetExtent();
+					PopExtent();
 					fail = true;
 					break;
 
 				// Group capture
 				case 23:
-					first = GetExtent();
+					first = PopExtent();
 					AccessGroup(Operand(1), first, reader.Offset);
 					PushBacktrack(first);
 					IncrementProgramCounter(2);
 					break;
 				case 23 | BacktrackFlag:
-					SetExtent(PopBacktrack());
+					PushExtent(PopBacktrack());
 					UnaccessGroup();
 					fail = true;
 					break;
 
 				// Restore offset
 				case 24:
-					reader.Offset = GetExtent();
+					reader.Offset = PopExtent();
 					PushBacktrack(reader.Offset);
 					IncrementProgramCounter(1);
 					break;
 				case 24 | BacktrackFlag:
-					SetExtent(PopBacktrack());
+					PushExtent(PopBacktrack());
 					fail = true;
 					break;
 
 				// Save stack positions
 				case 25:
-					SetExtent(backtrack_count, group_count);
+					PushExtent(backtrack_count, group_count);
 					PushBacktrack();
 					IncrementProgramCounter(1);
 					break;
 				case 25 | BacktrackFlag:
-					GetExtent();
-					GetExtent();
+					PopExtent();
+					PopExtent();
 					fail = true;
 					break;
 
 				// Discard saved stack positions and fail
 				case 26:
-					first = GetExtent();
-					second = GetExtent();
+					first = PopExtent();
+					second = PopExtent();
 					while (backtrack_count > second)
 						PopBacktrack();
 					while (group_count > first)
@@ -458,8 +458,8 @@ internal class PatternMatcher
 
 				// Discard backtracking down to saved position
 				case 27:
-					first = GetExtent();
-					second = GetExtent();
+					first = PopExtent();
+					second = PopExtent();
 					while (backtrack_count > second)
 						PopBacktrack();
 					PushBacktrack(first);
@@ -584,9 +584,9 @@ internal class PatternMatcher
 
 	#region Single operations
 	/// <summary>
-	/// Moves the reader forward by one character.
+	/// Moves the reader past one character in the reading direction.
 	/// </summary>
-	private void CompileRead()
+	private void Advance()
 	{
 		if (readerReverse)
 			reader.ReadReverse();
@@ -595,9 +595,9 @@ internal class PatternMatcher
 	}
 
 	/// <summary>
-	/// Returns the character at the current offset.
+	/// Returns the next character in the reading direction without moving.
 	/// </summary>
-	/// <returns>The character at the current offset.</returns>
+	/// <returns>The character at the offset, or the one before it when reading in reverse.</returns>
 	private char Peek()
 	{
 		if (readerReverse)
@@ -607,9 +607,8 @@ internal class PatternMatcher
 	}
 
 	/// <summary>
-	/// Gets the length of the evaluation.
+	/// Gets the number of characters left to read in the reading direction.
 	/// </summary>
-	/// <returns>The length of the evaluation.</returns>
 	private int ReaderLength
 	{
 		get
@@ -631,7 +630,7 @@ internal class PatternMatcher
 		if (!condition)
 			return false;
 
-		CompileRead();
+		Advance();
 		IncrementProgramCounter(1);
 		return true;
 	}
@@ -782,12 +781,12 @@ internal class PatternMatcher
 		char ch = Peek();
 		if (ch == search)
 		{
-			CompileRead();
+			Advance();
 			return MatchType.ExactMatch;
 		}
 		if (char.ToUpper(ch) == char.ToUpper(search))
 		{
-			CompileRead();
+			Advance();
 			return MatchType.LooseMatch;
 		}
 		return MatchType.NoMatch;
@@ -801,7 +800,7 @@ internal class PatternMatcher
 		if (char.ToUpper(Peek()) != char.ToUpper(search))
 			return false;
 
-		CompileRead();
+		Advance();
 		return true;
 	}
 
@@ -813,7 +812,7 @@ internal class PatternMatcher
 		if (Peek() != search)
 			return false;
 
-		CompileRead();
+		Advance();
 		return true;
 	}
 
@@ -825,7 +824,7 @@ internal class PatternMatcher
 		if (char.ToUpper(Peek()) == char.ToUpper(search))
 			return false;
 
-		CompileRead();
+		Advance();
 		return true;
 	}
 
@@ -837,7 +836,7 @@ internal class PatternMatcher
 		if (Peek() == search)
 			return false;
 
-		CompileRead();
+		Advance();
 		return true;
 	}
 	#endregion
@@ -865,7 +864,7 @@ internal class PatternMatcher
 			match = !match;
 
 		if (match)
-			CompileRead();
+			Advance();
 		return match;
 	}
 	#endregion
@@ -884,10 +883,10 @@ internal class PatternMatcher
 
 	#region Stack operations
 	/// <summary>
-	/// Gets the current extent from the stack.
+	/// Pops the top value off the extent stack.
 	/// </summary>
-	/// <returns>The current extent.</returns>
-	private int GetExtent()
+	/// <returns>The value.</returns>
+	private int PopExtent()
 	{
 		return extents[--extent_count];
 	}
@@ -902,29 +901,29 @@ internal class PatternMatcher
 	}
 
 	/// <summary>
-	/// Sets an extent.
+	/// Pushes a value onto the extent stack.
 	/// </summary>
-	/// <param name="index">The index to set the extent to.</param>
-	private void SetExtent(int index)
+	/// <param name="value">The value to push.</param>
+	private void PushExtent(int value)
 	{
 		if (extent_count >= extents.Length)
 			GrowExtents();
 
-		extents[extent_count++] = index;
+		extents[extent_count++] = value;
 	}
 
 	/// <summary>
-	/// Sets two extents.
+	/// Pushes two values onto the extent stack.
 	/// </summary>
-	/// <param name="start">The first value.</param>
-	/// <param name="end">The second value.</param>
-	private void SetExtent(int start, int end)
+	/// <param name="first">The first value.</param>
+	/// <param name="second">The second value, which is popped first.</param>
+	private void PushExtent(int first, int second)
 	{
 		if (extent_count + 1 >= extents.Length)
 			GrowExtents();
 
-		extents[extent_count++] = start;
-		extents[extent_count++] = end;
+		extents[extent_count++] = first;
+		extents[extent_count++] = second;
 	}
 
 	/// <summary>
@@ -1017,10 +1016,10 @@ internal class PatternMatcher
 	/// <summary>
 	/// Increments the program counter.
 	/// </summary>
-	/// <param name="index">The number of indexes to increment.</param>
-	private void IncrementProgramCounter(int index)
+	/// <param name="count">The number of codes to move past: the op code and its operands.</param>
+	private void IncrementProgramCounter(int count)
 	{
-		SetProgramCounter(pc + index);
+		SetProgramCounter(pc + count);
 	}
 	#endregion
 }
