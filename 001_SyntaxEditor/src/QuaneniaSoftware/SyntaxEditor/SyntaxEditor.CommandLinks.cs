@@ -341,15 +341,15 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[DefaultValue(false), Category("Appearance"), Description("Whether to show content dividers.")]
 		public bool ContentDividersVisible {
 			get {
-				return isSelectionMarginVisible;
+				return contentDividersVisible;
 			}
 			// The DefaultValue of false lets the designer skip writing false, so the field has to
 			// start out false for a reloaded form to match.
 			set {
 				// Changing only on a real change keeps repeated assignments of the same value from
 				// forcing another layout pass.
-				if (isSelectionMarginVisible!=value) {
-					isSelectionMarginVisible = value;
+				if (contentDividersVisible!=value) {
+					contentDividersVisible = value;
 					// Dividers need a Layout refresh, unlike current-line highlighting, which only
 					// needs a Render.
 					ApplyRefreshAction(global::RefreshFlags.Layout);
@@ -412,14 +412,14 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[DefaultValue(false), Category("Appearance"), Description("Whether to apply background highlighting to the line that the caret is on.")]
 		public bool CurrentLineHighlightingVisible {
 			get {
-				return isOutliningVisible;
+				return currentLineHighlightingVisible;
 			}
 			// The DefaultValue of false lets the designer skip writing false, so the field has to
 			// start out false for a reloaded form to match.
 			set {
 				// Skips the repaint when the value has not changed.
-				if (isOutliningVisible!=value) {
-					isOutliningVisible = value;
+				if (currentLineHighlightingVisible!=value) {
+					currentLineHighlightingVisible = value;
 					// Only the painting of the caret line changes and no positions move, so Render
 					// is enough.
 					ApplyRefreshAction(global::RefreshFlags.Render);
@@ -464,14 +464,14 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[DefaultValue(true), Category("Behavior"), Description("Whether cut/copy operations on a blank line with no selection overwrites the clipboard with the blank line.")]
 		public bool CutCopyBlankLineWhenNoSelection {
 			get {
-				return isWordWrapEnabled;
+				return cutCopyBlankLineWhenNoSelection;
 			}
 			// The DefaultValue of true lets the designer skip writing true, so the field has to
 			// start out true for a reloaded form to match.
 			set {
 				// There is no change check and no refresh, since nothing is drawn from this value.
 				// It only affects later cut or copy operations on a blank line with no selection.
-				isWordWrapEnabled = value;
+				cutCopyBlankLineWhenNoSelection = value;
 			}
 		}
 		#endregion

@@ -138,24 +138,24 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			bracketHighlightingVisible = false;
 			characterWidth = 12;
 			commandLinks = new CommandLinkCollection();
-			isSelectionMarginVisible = false;
-			isOutliningVisible = false;
-			isWordWrapEnabled = true;
+			contentDividersVisible = false;
+			currentLineHighlightingVisible = false;
+			cutCopyBlankLineWhenNoSelection = true;
 			htmlCopyEnabled = false;
-			isVirtualSpaceEnabled = true;
-			isSmartIndentEnabled = true;
+			cutCopyDragWithRtf = true;
+			defaultContextMenuEnabled = true;
 			caretSuppressed = false;
-			isBracketHighlightingEnabled = true;
+			dragDropTextReselectEnabled = true;
 			activeListeners = new ArrayList();
-			isInitializing = false;
-			isBatchUpdating = true;
+			hideSelection = false;
+			indentationGuidesVisible = true;
 			indentType = QuaneniaSoftware.SyntaxEditor.IndentType.Smart;
-			isPrintPreviewActive = true;
-			horizontalScrollPosition = 18;
-			isReadOnly = false;
-			tabWidth = 42;
-			handlingTriggers = true;
-			lineNumberWidth = 17;
+			indicatorMarginVisible = true;
+			indicatorMarginWidth = 18;
+			lineNumberMarginVisible = false;
+			lineNumberMarginWidth = 42;
+			keyPressTriggersEnabled = true;
+			minimumDisplayLineHeight = 17;
 			isCompositionActive = true;
 			isMouseOverControl = true;
 			scrollBarMode = QuaneniaSoftware.SyntaxEditor.ScrollBarType.ForcedBoth;
@@ -373,7 +373,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				bottomRightDisplayLines.ApplyModification(A_1);
 			}
 
-			if (this.isReadOnly) {
+			if (this.lineNumberMarginVisible) {
 				int num1 = currentDocument.AutoLineNumberingBase + currentDocument.Lines.Count;
 				int num2 = num1.ToString().Length;
 				num1 = currentDocument.AutoLineNumberingBase + currentDocument.Lines.Count - A_1.Modification.LinesDelta;
@@ -653,7 +653,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			}
 			this.OnContextMenuRequested(new ContextMenuRequestEventArgs(point2, point1, A_0));
 			bool hasContextMenu = (this.ContextMenu != null);
-			if (!this.isSmartIndentEnabled) {
+			if (!this.defaultContextMenuEnabled) {
 				return false;
 			}
 			if (hasContextMenu) {

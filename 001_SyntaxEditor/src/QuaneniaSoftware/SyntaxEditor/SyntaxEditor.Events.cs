@@ -37,12 +37,12 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[DefaultValueAttribute(false)]
 		public bool LineNumberMarginVisible
 		{
-			get { return this.isReadOnly; }
+			get { return this.lineNumberMarginVisible; }
 			set
 			{
-				if (this.isReadOnly == value)
+				if (this.lineNumberMarginVisible == value)
 					return;
-				this.isReadOnly = value;
+				this.lineNumberMarginVisible = value;
 				this.ApplyRefreshAction(global::RefreshFlags.View);
 			}
 		}
@@ -54,12 +54,12 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[DefaultValueAttribute(42)]
 		public int LineNumberMarginWidth
 		{
-			get { return this.tabWidth; }
+			get { return this.lineNumberMarginWidth; }
 			set
 			{
-				if (this.tabWidth == value)
+				if (this.lineNumberMarginWidth == value)
 					return;
-				this.tabWidth = value;
+				this.lineNumberMarginWidth = value;
 				this.ApplyRefreshAction(global::RefreshFlags.View);
 			}
 		}
@@ -80,12 +80,12 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[DefaultValueAttribute(17)]
 		public int MinimumDisplayLineHeight
 		{
-			get { return this.lineNumberWidth; }
+			get { return this.minimumDisplayLineHeight; }
 			set
 			{
-				if (this.lineNumberWidth == value)
+				if (this.minimumDisplayLineHeight == value)
 					return;
-				this.lineNumberWidth = value;
+				this.minimumDisplayLineHeight = value;
 				this.ReloadViewSettings();
 			}
 		}
@@ -378,7 +378,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 					if (((e.Effect == DragDropEffects.Move) || (e.Effect == DragDropEffects.Copy)) && ((isSameDocument) || (this.dragSourceView != null)))
 					{
-						this.focusedView.DropTextAt(this.dragSourceView, dragData.GetTextRange(), this.caretPosition, (e.Effect == DragDropEffects.Move), isBlockSelection, this.isBracketHighlightingEnabled);
+						this.focusedView.DropTextAt(this.dragSourceView, dragData.GetTextRange(), this.caretPosition, (e.Effect == DragDropEffects.Move), isBlockSelection, this.dragDropTextReselectEnabled);
 						e.Effect = DragDropEffects.Copy;
 					}
 					else if (e.Effect != DragDropEffects.None)
@@ -398,7 +398,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 							this.focusedView.Selection.StartEditPosition = this.caretPosition;
 
 							// Replace
-							this.focusedView.ReplaceSelectedText(DocumentModificationType.DragAndDrop, ePasteDragDrop.Text, DocumentModificationOptions.AddToUndoRedoHistory | (this.isBracketHighlightingEnabled ? DocumentModificationOptions.MoveSelectionIntoAffectedMatchingTokens : DocumentModificationOptions.None));
+							this.focusedView.ReplaceSelectedText(DocumentModificationType.DragAndDrop, ePasteDragDrop.Text, DocumentModificationOptions.AddToUndoRedoHistory | (this.dragDropTextReselectEnabled ? DocumentModificationOptions.MoveSelectionIntoAffectedMatchingTokens : DocumentModificationOptions.None));
 						}
 					}
 				}
@@ -1092,7 +1092,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 		public virtual bool RaiseCommand(Command command)
 		{
-			if (this.parentCommandTarget == null)
+			if (this.forwardCommandsTo == null)
 			{
 				if (command is EditCommand)
 				{
@@ -1101,7 +1101,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				}
 			}
 			else
-				return this.parentCommandTarget.RaiseCommand(command);
+				return this.forwardCommandsTo.RaiseCommand(command);
 
 			return false;
 		}

@@ -29,32 +29,32 @@ namespace QuaneniaSoftware.SyntaxEditor
     private byte characterWidth;
     private ColumnGuideCollection columnGuides;
     private CommandLinkCollection commandLinks;
-    private bool isSelectionMarginVisible;
-    private bool isOutliningVisible;
+    private bool contentDividersVisible;
+    private bool currentLineHighlightingVisible;
     private Cursor normalCursor;
-    private bool isWordWrapEnabled;
+    private bool cutCopyBlankLineWhenNoSelection;
     private bool htmlCopyEnabled;
-    private bool isVirtualSpaceEnabled;
-    private bool isSmartIndentEnabled;
+    private bool cutCopyDragWithRtf;
+    private bool defaultContextMenuEnabled;
     private bool caretSuppressed;
-    private bool isBracketHighlightingEnabled;
+    private bool dragDropTextReselectEnabled;
     /// <summary>
     /// This is an untyped ArrayList, so every element has to be cast by whoever reads it. A wrong
     /// type only shows up at that cast, at run time.
     /// </summary>
     private ArrayList activeListeners;
-    private ICommandTarget parentCommandTarget;
-    private bool isInitializing;
-    private bool isBatchUpdating;
+    private ICommandTarget forwardCommandsTo;
+    private bool hideSelection;
+    private bool indentationGuidesVisible;
     private IndentType indentType;
-    private bool isPrintPreviewActive;
-    private int horizontalScrollPosition;
+    private bool indicatorMarginVisible;
+    private int indicatorMarginWidth;
     private string documentGuid;
-    private Font editorFont;
-    private bool isReadOnly;
-    private int tabWidth;
-    private bool handlingTriggers;
-    private int lineNumberWidth;
+    private Font lineNumberMarginFont;
+    private bool lineNumberMarginVisible;
+    private int lineNumberMarginWidth;
+    private bool keyPressTriggersEnabled;
+    private int minimumDisplayLineHeight;
     private bool isCompositionActive;
     private bool isMouseOverControl;
     private Form NativeCaret;

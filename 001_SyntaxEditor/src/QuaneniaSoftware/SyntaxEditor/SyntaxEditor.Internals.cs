@@ -359,7 +359,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			{
 				if (htmlCopyEnabled)
 					data.SetData(DataFormats.Html, true, currentDocument.GetSubstringAsStyledHtml(dragSourceView.Selection.FirstOffset, dragSourceView.Selection.Length, view.SyntaxEditor.Font));
-				if (isVirtualSpaceEnabled)
+				if (cutCopyDragWithRtf)
 					data.SetData(DataFormats.Rtf, true, currentDocument.GetSubstringAsRtf(Font, dragSourceView.Selection.FirstOffset, dragSourceView.Selection.Length, LineTerminator.CarriageReturnNewline));
 			}
 			// Both text formats are always offered so that any drop target can accept the text.

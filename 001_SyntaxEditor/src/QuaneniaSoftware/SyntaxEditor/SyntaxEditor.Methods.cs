@@ -77,7 +77,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				result = view.ExecuteEditCommand(e.Command, true);
 
 			// Perform all valid key press triggers
-			if ((keyChar != '\0') && (this.handlingTriggers))
+			if ((keyChar != '\0') && (this.keyPressTriggersEnabled))
 			{
 				IToken token = currentDocument.Tokens[currentDocument.Tokens.IndexOf(offset)];
 				ILexicalState lexicalState = token.LexicalState;

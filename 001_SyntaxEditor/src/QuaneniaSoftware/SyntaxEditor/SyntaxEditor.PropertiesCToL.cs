@@ -39,10 +39,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Behavior"), DefaultValue(true), Description("Whether the cutting and copying of text to the clipboard or dragging text also copies the text in RTF format, which retains syntax highlighting.")]
 		public bool CutCopyDragWithRtf {
 			get {
-				return isVirtualSpaceEnabled;
+				return cutCopyDragWithRtf;
 			}
 			set {
-				isVirtualSpaceEnabled = value;
+				cutCopyDragWithRtf = value;
 			}
 		}
 
@@ -55,10 +55,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Behavior"), DefaultValue(true), Description("Whether a default context menu should be enabled.")]
 		public bool DefaultContextMenuEnabled {
 			get {
-				return isSmartIndentEnabled;
+				return defaultContextMenuEnabled;
 			}
 			set {
-				isSmartIndentEnabled = value;
+				defaultContextMenuEnabled = value;
 			}
 		}
 
@@ -259,10 +259,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Behavior"), DefaultValue(true), Description("Whether to reselect text that is dragged and dropped into the control.")]
 		public bool DragDropTextReselectEnabled {
 			get {
-				return isBracketHighlightingEnabled;
+				return dragDropTextReselectEnabled;
 			}
 			set {
-				isBracketHighlightingEnabled = value;
+				dragDropTextReselectEnabled = value;
 			}
 		}
 
@@ -303,8 +303,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// </value>
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
 		public ICommandTarget ForwardCommandsTo {
-			get { return parentCommandTarget; }
-			set { parentCommandTarget = value; }
+			get { return forwardCommandsTo; }
+			set { forwardCommandsTo = value; }
 		}
 
 		/// <summary>
@@ -401,11 +401,11 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Appearance"), DefaultValue(false), Description("Whether to hide the selection when the control loses focus.")]
 		public bool HideSelection {
 			get {
-				return isInitializing;	
+				return hideSelection;	
 			}
 			set {
-				if (isInitializing == value) return;
-				isInitializing = value;
+				if (hideSelection == value) return;
+				hideSelection = value;
 		
 				ApplyRefreshAction(global::RefreshFlags.Repaint);
 			}
@@ -435,10 +435,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 				if (element is ScrollBarBlockElement)
 					return new SyntaxEditorHitTestResult(SyntaxEditorHitTestTarget.ScrollBarBlock, editorView, element, point);
 		
-				if ((isPrintPreviewActive) && (editorView.IndicatorMarginBounds.Contains(point)))
+				if ((indicatorMarginVisible) && (editorView.IndicatorMarginBounds.Contains(point)))
 					return new SyntaxEditorHitTestResult(SyntaxEditorHitTestTarget.IndicatorMargin, editorView, editorView, point);
 		
-				if ((isReadOnly) && (editorView.LineNumberMarginBounds.Contains(point)))
+				if ((lineNumberMarginVisible) && (editorView.LineNumberMarginBounds.Contains(point)))
 					return new SyntaxEditorHitTestResult(SyntaxEditorHitTestTarget.LineNumberMargin, editorView, editorView, point);
 		
 				if ((this.RefreshFlags) && (editorView.UserMarginBounds.Contains(point)))
@@ -565,10 +565,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// </value>
 		[Category("Appearance"), DefaultValue(true), Description("Whether to show indentation guides.")]
 		public bool IndentationGuidesVisible {
-			get { return isBatchUpdating; }
+			get { return indentationGuidesVisible; }
 			set {
-				if (isBatchUpdating == value) return;
-				isBatchUpdating = value;
+				if (indentationGuidesVisible == value) return;
+				indentationGuidesVisible = value;
 		
 				ApplyRefreshAction(global::RefreshFlags.Repaint);
 			}
@@ -594,10 +594,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// </value>
 		[Category("Appearance"), DefaultValue(true), Description("Whether to show the indicator margin.")]
 		public bool IndicatorMarginVisible {
-			get { return this.isPrintPreviewActive; }
+			get { return this.indicatorMarginVisible; }
 			set {
-				if (this.isPrintPreviewActive == value) return;
-				this.isPrintPreviewActive = value;
+				if (this.indicatorMarginVisible == value) return;
+				this.indicatorMarginVisible = value;
 		
 				ApplyRefreshAction(global::RefreshFlags.Metrics);
 			}
@@ -615,11 +615,11 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Appearance"), DefaultValue(18), Description("The width of the indicator margin.")]
 		public int IndicatorMarginWidth {
 			get {
-				return this.horizontalScrollPosition;
+				return this.indicatorMarginWidth;
 			}
 			set {
-				if (this.horizontalScrollPosition == value) return;
-				this.horizontalScrollPosition = value;
+				if (this.indicatorMarginWidth == value) return;
+				this.indicatorMarginWidth = value;
 		
 				ApplyRefreshAction(global::RefreshFlags.Metrics);
 			}
@@ -694,10 +694,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Behavior"), DefaultValue(true), Description("Whether keypress triggers are enabled.")]
 		public bool KeyPressTriggersEnabled {
 			get {
-				return handlingTriggers;
+				return keyPressTriggersEnabled;
 			}
 			set {
-				handlingTriggers = value;
+				keyPressTriggersEnabled = value;
 			}
 		}
 
@@ -710,11 +710,11 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Appearance"), Description("The font used to draw text in the line number margin.")]
 		public Font LineNumberMarginFont {
 			get {
-				return editorFont;
+				return lineNumberMarginFont;
 			}
 			set {
-				if (editorFont == value) return;
-				editorFont = value;
+				if (lineNumberMarginFont == value) return;
+				lineNumberMarginFont = value;
 		
 				ApplyRefreshAction(global::RefreshFlags.Metrics);
 			}
