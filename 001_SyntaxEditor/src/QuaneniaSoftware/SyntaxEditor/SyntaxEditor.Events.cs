@@ -99,8 +99,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[DescriptionAttribute("Whether to move the caret to the next line when pressing the right-arrow key at the end of a line.")]
 		public bool MoveCaretToNextLineAtLineEnd
 		{
-			get { return isCompositionActive; }
-			set { isCompositionActive = value; }
+			get { return moveCaretToNextLineAtLineEnd; }
+			set { moveCaretToNextLineAtLineEnd = value; }
 		}
 
 		/// <summary>Gets or sets whether to move the caret to the previous line when pressing the left-arrow key at the start of a line.</summary>
@@ -112,8 +112,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[DescriptionAttribute("Whether to move the caret to the previous line when pressing the left-arrow key at the start of a line.")]
 		public bool MoveCaretToPreviousLineAtLineStart
 		{
-			get { return isMouseOverControl; }
-			set { isMouseOverControl = value; }
+			get { return moveCaretToPreviousLineAtLineStart; }
+			set { moveCaretToPreviousLineAtLineStart = value; }
 		}
 
 		/// <summary>Raises the <see cref="SyntaxEditor.AutoReplacePerformed"/> event.</summary>
@@ -524,7 +524,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 			Graphics graphics = this.CreateGraphics();
 			StringFormat format = new StringFormat(StringFormat.GenericTypographic);
-			this.isDirty = !(graphics.MeasureString("i", this.Font, 1024, format).Width == graphics.MeasureString("W", this.Font, 1024, format).Width);
+			this.variableWidthFont = !(graphics.MeasureString("i", this.Font, 1024, format).Width == graphics.MeasureString("W", this.Font, 1024, format).Width);
 			format.Dispose();
 			graphics.Dispose();
 

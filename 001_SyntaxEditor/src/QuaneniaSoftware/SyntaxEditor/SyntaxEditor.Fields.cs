@@ -55,41 +55,41 @@ namespace QuaneniaSoftware.SyntaxEditor
     private int lineNumberMarginWidth;
     private bool keyPressTriggersEnabled;
     private int minimumDisplayLineHeight;
-    private bool isCompositionActive;
-    private bool isMouseOverControl;
+    private bool moveCaretToNextLineAtLineEnd;
+    private bool moveCaretToPreviousLineAtLineStart;
     private Form NativeCaret;
     private ScrollBarType scrollBarMode;
-    private bool isHorizontalScrollVisible;
-    private bool isInitialized;
-    private bool isSplitEnabled;
-    private bool isScrollSyncEnabled;
-    private int dragStartOffset;
-    private SelectionModes selectionMode;
-    private bool isRectangularSelection;
+    private bool scrollPastDocumentEnd;
+    private bool scrollToCaretOnSelectAll;
+    private bool selectionCollapsesOnCopy;
+    private bool selectionCollapsesToAnchor;
+    private int selectionMarginWidth;
+    private SelectionModes selectionModesEnabled;
+    private bool selectionMovesOnRightClick;
     /// <summary>
     /// This is typed as object, so it can hold whatever was captured. Readers need to check its
     /// type before using it.
     /// </summary>
     private object clipboardSnapshot;
     private bool caretCreated;
-    private bool isActive;
+    private bool unicodeEnabled;
     private bool disabledRenderingForReadOnly;
-    private Font lineNumberFont;
-    private bool RefreshFlags;
-    private int gutterWidth;
-    private bool isDirty;
-    private string searchPattern;
-    private bool isIncrementalSearchActive;
-    private bool isDoubleBuffered;
-    private bool isAntiAliased;
-    private char autoCloseCharacter;
-    private bool isAutoCloseEnabled;
-    private char pendingKeyChar;
-    private bool isCaseSensitiveSearch;
-    private bool isWholeWordSearch;
+    private Font userMarginFont;
+    private bool userMarginVisible;
+    private int userMarginWidth;
+    private bool variableWidthFont;
+    private string verticalScrollBarHintDefaultText;
+    private bool verticalScrollBarHintEnabled;
+    private bool virtualSpaceAtDocumentEndEnabled;
+    private bool virtualSpaceAtLineEndEnabled;
+    private char whitespaceHardLineEndCharacter;
+    private bool whitespaceLineEndsVisible;
+    private char whitespaceSoftLineEndCharacter;
+    private bool whitespaceSpacesVisible;
+    private bool whitespaceTabsVisible;
     private WordWrapType wordWrapType;
     private int wordWrapColumnIdx;
-    private bool isHorizontalRulerVisible;
+    private bool wordWrapGlyphVisible;
     /// <summary>
     /// This is a float multiplier. Anything derived from it must round to whole pixels; for
     /// example, a 10-pixel line at 1.5 gives 15.

@@ -441,7 +441,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				if ((lineNumberMarginVisible) && (editorView.LineNumberMarginBounds.Contains(point)))
 					return new SyntaxEditorHitTestResult(SyntaxEditorHitTestTarget.LineNumberMargin, editorView, editorView, point);
 		
-				if ((this.RefreshFlags) && (editorView.UserMarginBounds.Contains(point)))
+				if ((this.userMarginVisible) && (editorView.UserMarginBounds.Contains(point)))
 					return new SyntaxEditorHitTestResult(SyntaxEditorHitTestTarget.UserMargin, editorView, editorView, point);
 
 				if (editorView.GetOutliningNodeAt(point) != null)
@@ -682,7 +682,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <param name="mode">The <see cref="SelectionModes"/> for which to check whether it is enabled or not.</param>
 		/// <returns><b>true</b> if the specified mode is enabled; otherwise, <b>false</b>.</returns>
 		public bool IsSelectionModeEnabled(SelectionModes mode) {
-			return ((selectionMode & mode) == mode);
+			return ((selectionModesEnabled & mode) == mode);
 		}
 
 		/// <summary>

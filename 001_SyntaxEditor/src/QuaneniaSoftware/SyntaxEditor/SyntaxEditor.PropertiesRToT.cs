@@ -171,10 +171,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[DescriptionAttribute("Whether to scroll to the caret when selecting all text in a view."), CategoryAttribute("Behavior"), DefaultValueAttribute(true)]
 		public bool ScrollToCaretOnSelectAll
 		{
-			get { return this.isInitialized; }
+			get { return this.scrollToCaretOnSelectAll; }
 			set 	
 			{
-				this.isInitialized = value;
+				this.scrollToCaretOnSelectAll = value;
 			}
 		}
 
@@ -185,12 +185,12 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[DescriptionAttribute("Whether scrolling past the end of the document is enabled."), CategoryAttribute("Behavior"), DefaultValueAttribute(false)]
 		public bool ScrollPastDocumentEnd
 		{
-			get { return this.isHorizontalScrollVisible; }
+			get { return this.scrollPastDocumentEnd; }
 			set 
 			{
-				if (this.isHorizontalScrollVisible != value) 
+				if (this.scrollPastDocumentEnd != value) 
 				{
-					this.isHorizontalScrollVisible = value;
+					this.scrollPastDocumentEnd = value;
 					// Whether the view can scroll past the end changes the scroll range, so every
 					// view recomputes its scrollbars.
 					foreach (EditorView view in this.Views)
@@ -223,8 +223,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[DescriptionAttribute("Whether the selection collapses when a copy operation occurs."), CategoryAttribute("Behavior"), DefaultValueAttribute(false)]
 		public bool SelectionCollapsesOnCopy
 		{
-			get { return this.isSplitEnabled; }
-			set { this.isSplitEnabled = value; }
+			get { return this.selectionCollapsesOnCopy; }
+			set { this.selectionCollapsesOnCopy = value; }
 		}
 
 		/// <summary>
@@ -234,8 +234,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[DescriptionAttribute("Whether the selection collapses to the anchor of the selection."), CategoryAttribute("Behavior"), DefaultValueAttribute(false)]
 		public bool SelectionCollapsesToAnchor
 		{
-			get { return this.isScrollSyncEnabled; }
-			set { this.isScrollSyncEnabled = value; }
+			get { return this.selectionCollapsesToAnchor; }
+			set { this.selectionCollapsesToAnchor = value; }
 		}
 
 		/// <summary>
@@ -245,12 +245,12 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[DescriptionAttribute("The width of the selection margin."), CategoryAttribute("Appearance"), DefaultValueAttribute(14)]
 		public int SelectionMarginWidth
 		{
-			get { return this.dragStartOffset; }
+			get { return this.selectionMarginWidth; }
 			set 
 			{
-				if (this.dragStartOffset != value) 
+				if (this.selectionMarginWidth != value) 
 				{
-					this.dragStartOffset = value;
+					this.selectionMarginWidth = value;
 					// The margin width changes where text starts, so a full layout refresh is
 					// needed rather than just a repaint.
 					this.ApplyRefreshAction(global::RefreshFlags.Layout);
@@ -265,12 +265,12 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[DescriptionAttribute("The width of the selection margin."), CategoryAttribute("Behavior"), DefaultValueAttribute(SelectionModes.ContinuousStream | SelectionModes.Block)]
 		public SelectionModes SelectionModesEnabled
 		{
-			get { return this.selectionMode; }
+			get { return this.selectionModesEnabled; }
 			set
 			{
-				if (this.selectionMode != value) 
+				if (this.selectionModesEnabled != value) 
 				{
-					this.selectionMode = value;
+					this.selectionModesEnabled = value;
 					// Each view is checked because every view holds its own selection.
 					foreach (EditorView view in this.Views) 
 					{
@@ -291,8 +291,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[DescriptionAttribute("Whether the selection moves when a right-click occurs."), DefaultValueAttribute(true), CategoryAttribute("Behavior")]
 		public bool SelectionMovesOnRightClick
 		{
-			get { return this.isRectangularSelection; }
-			set { this.isRectangularSelection = value; }
+			get { return this.selectionMovesOnRightClick; }
+			set { this.selectionMovesOnRightClick = value; }
 		}
 
 		/// <summary>

@@ -80,10 +80,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		Description("Whether Unicode character processing is enabled.  When false, it will increase document loading/rendering speed but should only be set to false if ASCII characters will be used in the editor (characters 0-255).")
 		]
 		public bool UnicodeEnabled {
-			get { return isActive;}
+			get { return unicodeEnabled;}
 			set {
-				if (isActive != value) {
-					isActive = value;
+				if (unicodeEnabled != value) {
+					unicodeEnabled = value;
 					ReloadViewSettings();
 				}
 			}
@@ -119,10 +119,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		Description("The default font used to draw text in the user margin.")
 		]
 		public Font UserMarginFont {
-			get { return lineNumberFont;}
+			get { return userMarginFont;}
 			set {
-				if (lineNumberFont != value) {
-					lineNumberFont = value;
+				if (userMarginFont != value) {
+					userMarginFont = value;
 					ApplyRefreshAction(global::RefreshFlags.All);
 				}
 			}
@@ -158,10 +158,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		Description("Whether to show the user margin.")
 		]
 		public bool UserMarginVisible {
-			get { return this.RefreshFlags;}
+			get { return this.userMarginVisible;}
 			set {
-				if (this.RefreshFlags != value) {
-					this.RefreshFlags = value;
+				if (this.userMarginVisible != value) {
+					this.userMarginVisible = value;
 					ApplyRefreshAction(global::RefreshFlags.All);
 				}
 			}
@@ -177,10 +177,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		Description("The width of the user margin.")
 		]
 		public int UserMarginWidth {
-			get { return gutterWidth;}
+			get { return userMarginWidth;}
 			set {
-				if (gutterWidth != value) {
-					gutterWidth = value;
+				if (userMarginWidth != value) {
+					userMarginWidth = value;
 					ApplyRefreshAction(global::RefreshFlags.All);
 				}
 			}
@@ -197,7 +197,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)
 		]
 		public bool VariableWidthFont {
-			get { return isDirty; }
+			get { return variableWidthFont; }
 		}
 
 		/// <summary>
@@ -210,8 +210,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		Description("The default text to display as a vertical scrollbar hint.")
 		]
 		public string VerticalScrollBarHintDefaultText {
-			get { return searchPattern;}
-			set { searchPattern = value; }
+			get { return verticalScrollBarHintDefaultText;}
+			set { verticalScrollBarHintDefaultText = value; }
 		}
 
 		/// <summary>
@@ -226,8 +226,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		Description("Whether to display a popup scrollbar hint when scrolling the vertical scrollbar.")
 		]
 		public bool VerticalScrollBarHintEnabled {
-			get { return isIncrementalSearchActive;}
-			set {isIncrementalSearchActive = value;}
+			get { return verticalScrollBarHintEnabled;}
+			set {verticalScrollBarHintEnabled = value;}
 		}
 
 		/// <summary>
@@ -363,13 +363,13 @@ namespace QuaneniaSoftware.SyntaxEditor
 		Description("Whether virtual space at the end of a Document is enabled.")
 		]
 		public bool VirtualSpaceAtDocumentEndEnabled {
-			get { return isDoubleBuffered;}
+			get { return virtualSpaceAtDocumentEndEnabled;}
 			set {
-				if (isDoubleBuffered != value) {
-					isDoubleBuffered = value;
+				if (virtualSpaceAtDocumentEndEnabled != value) {
+					virtualSpaceAtDocumentEndEnabled = value;
 					
 					// Clear selections if disabling Document end virtual space
-					if (!isDoubleBuffered)
+					if (!virtualSpaceAtDocumentEndEnabled)
 						foreach (EditorView view in Views)
 							if (view.IsEditPositionVirtual(view.Selection.EndEditPosition, false) || view.IsEditPositionVirtual(view.Selection.StartEditPosition, false))
 								view.Selection.StartOffset = view.Selection.EndOffset;
@@ -391,17 +391,17 @@ namespace QuaneniaSoftware.SyntaxEditor
 		Description("Whether virtual space at the end of lines is enabled.")
 		]
 		public bool VirtualSpaceAtLineEndEnabled {
-			get { return isAntiAliased;}
+			get { return virtualSpaceAtLineEndEnabled;}
 			set {
-				if (isAntiAliased != value) {
-					isAntiAliased = value;
+				if (virtualSpaceAtLineEndEnabled != value) {
+					virtualSpaceAtLineEndEnabled = value;
 
 					// Disable word wrap
 					if (WordWrap != WordWrapType.None)
 						WordWrap = WordWrapType.None;
 					
 					// Clear selections if disabling line end virtual space
-					if (!isAntiAliased)
+					if (!virtualSpaceAtLineEndEnabled)
 						foreach (EditorView view in Views)
 							if (view.IsEditPositionVirtual(view.Selection.EndEditPosition, false) || view.IsEditPositionVirtual(view.Selection.StartEditPosition, false))
 								view.Selection.StartOffset = view.Selection.EndOffset;
@@ -421,10 +421,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		Description("The character to use when drawing a hard end-of-line character in place of line feeds.")
 		]
 		public char WhitespaceHardLineEndCharacter {
-			get { return autoCloseCharacter;}
+			get { return whitespaceHardLineEndCharacter;}
 			set {
-				if (autoCloseCharacter != value) {
-					autoCloseCharacter = value;
+				if (whitespaceHardLineEndCharacter != value) {
+					whitespaceHardLineEndCharacter = value;
 					ReloadViewSettings();
 				}
 			}
@@ -442,10 +442,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		Description("Whether to show an end-of-line character in place of line feeds.")
 		]
 		public bool WhitespaceLineEndsVisible {
-			get { return isAutoCloseEnabled;}
+			get { return whitespaceLineEndsVisible;}
 			set {
-				if (isAutoCloseEnabled != value) {
-					isAutoCloseEnabled = value;
+				if (whitespaceLineEndsVisible != value) {
+					whitespaceLineEndsVisible = value;
 					ApplyRefreshAction(global::RefreshFlags.Redraw);
 				}
 			}
@@ -461,10 +461,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		Description("The character to use when drawing a soft end-of-line character in place of line feeds.")
 		]
 		public char WhitespaceSoftLineEndCharacter {
-			get { return pendingKeyChar;}
+			get { return whitespaceSoftLineEndCharacter;}
 			set {
-				if (pendingKeyChar != value) {
-					pendingKeyChar = value;
+				if (whitespaceSoftLineEndCharacter != value) {
+					whitespaceSoftLineEndCharacter = value;
 					ReloadViewSettings();
 				}
 			}
@@ -482,10 +482,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		Description("Whether to display a space glyph in place of spaces.")
 		]
 		public bool WhitespaceSpacesVisible {
-			get { return isCaseSensitiveSearch;}
+			get { return whitespaceSpacesVisible;}
 			set {
-				if (isCaseSensitiveSearch != value) {
-					isCaseSensitiveSearch = value;
+				if (whitespaceSpacesVisible != value) {
+					whitespaceSpacesVisible = value;
 					ApplyRefreshAction(global::RefreshFlags.Redraw);
 				}
 			}
@@ -503,10 +503,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		Description("Whether to display a tab glyph in place of tabs.")
 		]
 		public bool WhitespaceTabsVisible {
-			get { return isWholeWordSearch;}
+			get { return whitespaceTabsVisible;}
 			set {
-				if (isWholeWordSearch != value) {
-					isWholeWordSearch = value;
+				if (whitespaceTabsVisible != value) {
+					whitespaceTabsVisible = value;
 					ApplyRefreshAction(global::RefreshFlags.Redraw);
 				}
 			}
@@ -557,7 +557,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					
 					// Disable virtual space if activating word wrap
 					if (value != WordWrapType.None) {
-						isAntiAliased = false;
+						virtualSpaceAtLineEndEnabled = false;
 						if (VerticalSplitPosition != 0)
 							VerticalSplitPosition = 0;
 					}
@@ -603,10 +603,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		Description("Whether to draw a word wrap glyph along the right side of lines with soft line breaks.")
 		]
 		public bool WordWrapGlyphVisible {
-			get { return isHorizontalRulerVisible;}
+			get { return wordWrapGlyphVisible;}
 			set {
-				if (isHorizontalRulerVisible != value) {
-					isHorizontalRulerVisible = value;
+				if (wordWrapGlyphVisible != value) {
+					wordWrapGlyphVisible = value;
 					ApplyRefreshAction(global::RefreshFlags.Redraw);
 				}
 			}
