@@ -440,14 +440,14 @@ namespace QuaneniaSoftware.SyntaxEditor
 			get {
 				// A null stored value means no override, so assigning null hands control back to
 				// the base cursor.
-				if (normalCursor!=null)
-					return normalCursor;
+				if (cursor!=null)
+					return cursor;
 				return base.Cursor;
 			}
 			// The value is kept here as well as in the base so the getter still returns it, even
 			// if the base would report a different cursor.
 			set {
-				normalCursor = value;
+				cursor = value;
 				// Passing the value on lets the base control apply it to the window.
 				base.Cursor = value;
 			}

@@ -166,7 +166,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			selectionMarginWidth = 14;
 			selectionModesEnabled = SelectionModes.ContinuousStream | SelectionModes.Block;
 			selectionMovesOnRightClick = true;
-			clipboardSnapshot = new object();
+			syncRoot = new object();
 			unicodeEnabled = true;
 			disabledRenderingForReadOnly = false;
 			userMarginVisible = false;
@@ -200,7 +200,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			license = LicenseManager.Validate(typeof(SyntaxEditor), this) as QuaneniaLicense;
 
 			// Initialize the coordinator
-			this.core = new EditorCoordinator(this);
+			this.renderingCache = new EditorCoordinator(this);
 			
 			// Set the default settings
 			this.ResetCommandLinks();
@@ -223,8 +223,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			// Create user interface features
 			this.scrollBarBottomButtons = new EditorViewButtonCommandCollection(this, Sides.Bottom);
 			this.scrollBarLeftButtons = new EditorViewButtonCommandCollection(this, Sides.Left);
-			this.bottomLeftButtonCommands = new EditorViewButtonCommandCollection(this, Sides.Right);
-			this.bottomRightButtonCommands = new EditorViewButtonCommandCollection(this, Sides.Top);
+			this.scrollBarRightButtons = new EditorViewButtonCommandCollection(this, Sides.Right);
+			this.scrollBarTopButtons = new EditorViewButtonCommandCollection(this, Sides.Top);
 
 			// Hook into these events internally
 			this.InitializeRefreshScheduler();
@@ -286,7 +286,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		private void HandleIndicatorAdded(object A_0, IndicatorEventArgs A_1) {
 			if (A_1.Indicator.HasFontChange) {
 				if (A_1.Indicator is SpanIndicator) {
-					this.core.InvalidateRange(((SpanIndicator) A_1.Indicator).TextRange);
+					this.renderingCache.InvalidateRange(((SpanIndicator) A_1.Indicator).TextRange);
 					if (this.displayLines != null) {
 						this.displayLines.RefreshIndicator(A_1.Indicator as SpanIndicator);
 					}
@@ -306,7 +306,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		private void HandleIndicatorRemoved(object A_0, IndicatorEventArgs A_1) {
 			if (A_1.Indicator.HasFontChange) {
 				if (A_1.Indicator is SpanIndicator) {
-					this.core.InvalidateRange(((SpanIndicator) A_1.Indicator).TextRange);
+					this.renderingCache.InvalidateRange(((SpanIndicator) A_1.Indicator).TextRange);
 					if (this.displayLines != null) {
 						this.displayLines.RefreshIndicator(A_1.Indicator as SpanIndicator);
 					}
@@ -364,7 +364,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		private void HandleDocumentModificationViews(object A_0, DocumentModificationEventArgs A_1) {
-			this.core.ApplyModification(A_1);
+			this.renderingCache.ApplyModification(A_1);
 			if (this.displayLines != null) {
 				this.displayLines.ApplyModification(A_1);
 			}
@@ -413,7 +413,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		private void HandleSyntaxLanguageReset(object A_0, SyntaxLanguageEventArgs A_1) {
-			this.core.Reset(true);
+			this.renderingCache.Reset(true);
         }
         
 		private void HandleSyntaxLanguageLoaded(object A_0, SyntaxLanguageEventArgs A_1) {

@@ -31,7 +31,7 @@ namespace QuaneniaSoftware.SyntaxEditor
     private CommandLinkCollection commandLinks;
     private bool contentDividersVisible;
     private bool currentLineHighlightingVisible;
-    private Cursor normalCursor;
+    private Cursor cursor;
     private bool cutCopyBlankLineWhenNoSelection;
     private bool htmlCopyEnabled;
     private bool cutCopyDragWithRtf;
@@ -67,10 +67,9 @@ namespace QuaneniaSoftware.SyntaxEditor
     private SelectionModes selectionModesEnabled;
     private bool selectionMovesOnRightClick;
     /// <summary>
-    /// This is typed as object, so it can hold whatever was captured. Readers need to check its
-    /// type before using it.
+    /// A plain object with no state of its own, which SyncRoot hands out for callers to lock on.
     /// </summary>
-    private object clipboardSnapshot;
+    private object syncRoot;
     private bool caretCreated;
     private bool unicodeEnabled;
     private bool disabledRenderingForReadOnly;
@@ -126,8 +125,8 @@ namespace QuaneniaSoftware.SyntaxEditor
     private EditPosition caretPosition;
     private EditorView focusedView;
     private Cursor backwardSearchCursor;
-    private Cursor dragCursor;
-    private Bitmap collapsedOutliningImage;
+    private Cursor forwardSearchCursor;
+    private Bitmap panVerticalImage;
     private Cursor cachedReverseArrowCursor;
     private AutoReplaceEntryCollection autoReplaceEntries;
     private Caret caret;
@@ -139,11 +138,11 @@ namespace QuaneniaSoftware.SyntaxEditor
     private MacroRecording macroRecorder;
     private PrintSettings printConfiguration;
     private ISyntaxEditorRenderer renderer;
-    private EditorCoordinator core;
+    private EditorCoordinator renderingCache;
     private EditorViewButtonCommandCollection scrollBarBottomButtons;
     private EditorViewButtonCommandCollection scrollBarLeftButtons;
-    private EditorViewButtonCommandCollection bottomLeftButtonCommands;
-    private EditorViewButtonCommandCollection bottomRightButtonCommands;
+    private EditorViewButtonCommandCollection scrollBarRightButtons;
+    private EditorViewButtonCommandCollection scrollBarTopButtons;
     private EditorLayoutState layoutState;
     private QuaneniaSoftware.WinUICore.ScrollBar horizontalScrollBar;
     private QuaneniaSoftware.WinUICore.ScrollBar verticalScrollBar;

@@ -495,7 +495,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					break;
 				default:
 					if ((flags & global::RefreshFlags.InvalidateWordWrapFlags) == global::RefreshFlags.InvalidateWordWrapFlags)
-						core.ClearCache();
+						renderingCache.ClearCache();
 
 					if ((flags & global::RefreshFlags.InvalidateRenderer) == global::RefreshFlags.InvalidateRenderer)
 						Invalidate((QuaneniaSoftware.WinUICore.InvalidationLevels)24, (QuaneniaSoftware.WinUICore.InvalidationTypes)7);
@@ -650,9 +650,9 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{ 
 			get 
 			{
-				if (this.dragCursor == null)
-					this.dragCursor = AssemblyInfo.Instance.Resources.GetCursor(CursorResource.IncrementalSearchForward);
-				return this.dragCursor;
+				if (this.forwardSearchCursor == null)
+					this.forwardSearchCursor = AssemblyInfo.Instance.Resources.GetCursor(CursorResource.IncrementalSearchForward);
+				return this.forwardSearchCursor;
 			} 
 		}
 
@@ -684,8 +684,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 		private void ReloadViewSettings() 
 		{
-			core.Initialize(true);
-			characterWidth = this.core.CharacterWidth;
+			renderingCache.Initialize(true);
+			characterWidth = this.renderingCache.CharacterWidth;
 			// The cached resolver holds the old font, so clearing it makes the next access rebuild
 			// it.
 			highlightingResolver = null;
@@ -698,7 +698,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 		internal void RefreshTextRange(TextRange range) 
 		{
-			this.core.InvalidateRange(range);
+			this.renderingCache.InvalidateRange(range);
 			if (displayLines != null)
 				this.displayLines.RefreshRange(range);
 			if (this.bottomRightDisplayLines != null)
@@ -713,18 +713,18 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{ 
 			get 
 			{
-				if (this.collapsedOutliningImage == null)
+				if (this.panVerticalImage == null)
 				{
 					Graphics graphics = CreateGraphics();
-					this.collapsedOutliningImage = new Bitmap(Cursors.NoMoveVert.Size.Width, Cursors.NoMoveVert.Size.Height, graphics);
+					this.panVerticalImage = new Bitmap(Cursors.NoMoveVert.Size.Width, Cursors.NoMoveVert.Size.Height, graphics);
 					graphics.Dispose();
-					graphics = System.Drawing.Graphics.FromImage(this.collapsedOutliningImage);
+					graphics = System.Drawing.Graphics.FromImage(this.panVerticalImage);
 					graphics.Clear(Color.Transparent);
-					Cursors.NoMoveVert.Draw(graphics, new Rectangle(0, 0, this.collapsedOutliningImage.Width, this.collapsedOutliningImage.Height));
+					Cursors.NoMoveVert.Draw(graphics, new Rectangle(0, 0, this.panVerticalImage.Width, this.panVerticalImage.Height));
 					graphics.Dispose();
 				}
 
-				return this.collapsedOutliningImage;
+				return this.panVerticalImage;
 			} 
 		}
 	}

@@ -408,7 +408,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{
 			get
 			{
-				return core;
+				return renderingCache;
 			}
 		}
 
@@ -479,7 +479,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					currentDocument.UndoRedoStateChanged += new UndoRedoStateChangedEventHandler(this.HandleUndoRedoStateChanged);
 					currentDocument.UserInterfaceCommand += new UserInterfaceCommandEventHandler(this.HandleSemanticParseDataChanged);
 
-					this.core.Initialize(true);
+					this.renderingCache.Initialize(true);
 					ApplyRefreshAction(global::RefreshFlags.Measure | global::RefreshFlags.Reset);
 					ApplyRefreshAction(global::RefreshFlags.Arrange | global::RefreshFlags.Render);
 				}
@@ -513,7 +513,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{
 			get
 			{
-				return clipboardSnapshot;
+				return syncRoot;
 			}
 		}
 
@@ -530,7 +530,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				if (result.Element is EditorView)
 				{
 					Cursor c = ((EditorView) result.Element).GetCursor(p);
-					if (this.normalCursor != null)
+					if (this.cursor != null)
 						return;
 					else if (base.Cursor == c)
 						return;

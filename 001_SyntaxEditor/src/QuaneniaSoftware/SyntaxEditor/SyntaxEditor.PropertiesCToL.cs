@@ -156,9 +156,9 @@ namespace QuaneniaSoftware.SyntaxEditor
 					this.bottomVerticalScrollBar = null;
 				}
 		
-				if (core != null) {
-					core.Dispose();
-					core = null;
+				if (renderingCache != null) {
+					renderingCache.Dispose();
+					renderingCache = null;
 				}
 				#endregion
 		
@@ -190,14 +190,14 @@ namespace QuaneniaSoftware.SyntaxEditor
 					scrollBarLeftButtons = null;
 				}
 		
-				if (this.bottomLeftButtonCommands != null) {
-					this.bottomLeftButtonCommands.Dispose();
-					this.bottomLeftButtonCommands = null;
+				if (this.scrollBarRightButtons != null) {
+					this.scrollBarRightButtons.Dispose();
+					this.scrollBarRightButtons = null;
 				}
 
-				if (this.bottomRightButtonCommands != null) {
-					this.bottomRightButtonCommands.Dispose();
-					this.bottomRightButtonCommands = null;
+				if (this.scrollBarTopButtons != null) {
+					this.scrollBarTopButtons.Dispose();
+					this.scrollBarTopButtons = null;
 				}
 		
 				if (backwardSearchCursor != null) {
@@ -205,14 +205,14 @@ namespace QuaneniaSoftware.SyntaxEditor
 					backwardSearchCursor = null;
 				}
 		
-				if (dragCursor != null) {
-					dragCursor.Dispose();
-					dragCursor = null;
+				if (forwardSearchCursor != null) {
+					forwardSearchCursor.Dispose();
+					forwardSearchCursor = null;
 				}
 		
-				if (collapsedOutliningImage != null) {
-					collapsedOutliningImage.Dispose();
-					collapsedOutliningImage = null;
+				if (panVerticalImage != null) {
+					panVerticalImage.Dispose();
+					panVerticalImage = null;
 				}
 
 				if (cachedReverseArrowCursor != null) {

@@ -440,7 +440,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[DescriptionAttribute("The collection of EditorViewButtonCommand objects whose links will appear right of the horizontal scrollbar in each EditorView."), CategoryAttribute("Appearance"), DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public EditorViewButtonCommandCollection ScrollBarRightButtons
 		{
-			get { return this.bottomLeftButtonCommands; }
+			get { return this.scrollBarRightButtons; }
 		}
 
 		/// <summary>
@@ -460,7 +460,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[DescriptionAttribute("The collection of EditorViewButtonCommand objects whose links will appear above the vertical scrollbar in each EditorView."), CategoryAttribute("Appearance"), DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public EditorViewButtonCommandCollection ScrollBarTopButtons
 		{
-			get { return this.bottomRightButtonCommands; }
+			get { return this.scrollBarTopButtons; }
 		}
 		
 		/// <summary>
