@@ -184,12 +184,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			wordWrapType = WordWrapType.None;
 			wordWrapColumnIdx = -1;
 			wordWrapGlyphVisible = false;
-			zoomFactor = 0f;
+			horizontalSplitRatio = 0f;
 			horizontalSplitTop = 0;
-			minimumPaneHeight = SystemInformation.HorizontalScrollBarHeight * 3;
+			minimumPaneSize = SystemInformation.HorizontalScrollBarHeight * 3;
 			splitType = SyntaxEditorSplitType.FourWay;
-			splitPosition = 5;
-			splitRatio = 0f;
+			splitterSize = 5;
+			verticalSplitRatio = 0f;
 			leftPaneWidth = 0;
 
 			this.SetStyle(ControlStyles.Selectable, true);

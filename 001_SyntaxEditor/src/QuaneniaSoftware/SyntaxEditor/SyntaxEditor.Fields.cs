@@ -90,27 +90,28 @@ namespace QuaneniaSoftware.SyntaxEditor
     private int wordWrapColumnIdx;
     private bool wordWrapGlyphVisible;
     /// <summary>
-    /// This is a float multiplier. Anything derived from it must round to whole pixels; for
-    /// example, a 10-pixel line at 1.5 gives 15.
+    /// The horizontal split as a fraction of the client height, beside the pixel position in
+    /// horizontalSplitTop. ArrangeCore turns it back into whole pixels after a resize; zero means
+    /// there is no horizontal split.
     /// </summary>
-    private float zoomFactor;
+    private float horizontalSplitRatio;
     private int horizontalSplitTop;
-    private int minimumPaneHeight;
+    private int minimumPaneSize;
     private bool isDraggingHorizontal;
     private Point dragOrigin;
     private int dragOffset;
-    private QuaneniaSoftware.Drawing.Range selectedRange;
-    // The range of a vertical splitter drag; selectedRange holds the horizontal one
+    private QuaneniaSoftware.Drawing.Range horizontalDragRange;
+    // The range of a vertical splitter drag; horizontalDragRange holds the horizontal one
     private QuaneniaSoftware.Drawing.Range verticalDragRange;
     private bool dragAllowsVertical;
     private bool isResizingSplitter;
     private SyntaxEditorSplitType splitType;
-    private int splitPosition;
+    private int splitterSize;
     /// <summary>
-    /// This ratio sits beside the pixel position in splitPosition, and both describe the same
+    /// This ratio sits beside the pixel position in leftPaneWidth, and both describe the same
     /// split. If one is updated without the other, the two can drift apart.
     /// </summary>
-    private float splitRatio;
+    private float verticalSplitRatio;
     private int leftPaneWidth;
     private DisplayLineCollection displayLines;
     private DisplayLineCollection bottomRightDisplayLines;

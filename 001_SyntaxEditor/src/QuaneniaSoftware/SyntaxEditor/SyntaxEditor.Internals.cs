@@ -83,7 +83,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		}
 
 		/// <summary>
-		/// The splitter band is centred on horizontalSplitTop. With splitPosition 5 and a split at
+		/// The splitter band is centred on horizontalSplitTop. With splitterSize 5 and a split at
 		/// 200, it covers rows 198 to 202.
 		/// </summary>
 		private Rectangle HorizontalSplitterBounds 
@@ -91,7 +91,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			get 
 			{
 				if (HasHorizontalSplit)
-					return new Rectangle(ClientRectangle.Left, ClientRectangle.Top + horizontalSplitTop - this.splitPosition/2, ClientRectangle.Width, this.splitPosition);
+					return new Rectangle(ClientRectangle.Left, ClientRectangle.Top + horizontalSplitTop - this.splitterSize/2, ClientRectangle.Width, this.splitterSize);
 				else
 					return Rectangle.Empty;
 			} 
@@ -100,8 +100,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <summary>
 		/// Begins a splitter drag and returns whether it started. Offsets are measured in screen
 		/// pixels from the press point. The low end keeps half the splitter inside the client area,
-		/// and the high end leaves minimumPaneHeight below or to the right. For example, with
-		/// client top 100, press Y 300, splitPosition 5, bottom 500 and minimumPaneHeight 40, the
+		/// and the high end leaves minimumPaneSize below or to the right. For example, with
+		/// client top 100, press Y 300, splitterSize 5, bottom 500 and minimumPaneSize 40, the
 		/// range is -197 to 160.
 		/// </summary>
 		internal bool BeginSplitterDrag(bool horizontal, bool vertical, int x, int y) 
@@ -112,13 +112,13 @@ namespace QuaneniaSoftware.SyntaxEditor
 			this.dragOffset = 0;
 			Rectangle bounds = RectangleToScreen(this.ClientRectangle);
 			if (this.isDraggingHorizontal)
-				this.selectedRange = new QuaneniaSoftware.Drawing.Range(bounds.Top - this.dragOrigin.Y + (int)System.Math.Ceiling((double)this.splitPosition/2), bounds.Bottom - this.dragOrigin.Y - this.minimumPaneHeight);
+				this.horizontalDragRange = new QuaneniaSoftware.Drawing.Range(bounds.Top - this.dragOrigin.Y + (int)System.Math.Ceiling((double)this.splitterSize/2), bounds.Bottom - this.dragOrigin.Y - this.minimumPaneSize);
 			if (this.dragAllowsVertical)
-				this.verticalDragRange = new QuaneniaSoftware.Drawing.Range(bounds.Left - this.dragOrigin.X + (int)System.Math.Ceiling((double)this.splitPosition/2), bounds.Right - this.dragOrigin.X - this.minimumPaneHeight);
+				this.verticalDragRange = new QuaneniaSoftware.Drawing.Range(bounds.Left - this.dragOrigin.X + (int)System.Math.Ceiling((double)this.splitterSize/2), bounds.Right - this.dragOrigin.X - this.minimumPaneSize);
 
 			// A drag starts only when each allowed range is non-empty. A control too small to hold
 			// a minimum pane gives an empty range.
-			if ((!horizontal || selectedRange.Min < this.selectedRange.Max) && (!vertical || verticalDragRange.Min < verticalDragRange.Max))
+			if ((!horizontal || horizontalDragRange.Min < this.horizontalDragRange.Max) && (!vertical || verticalDragRange.Min < verticalDragRange.Max))
 				this.isResizingSplitter = true;
 			return this.isResizingSplitter;
 		}
@@ -137,7 +137,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 						// Clamps the mouse movement to the range fixed when the drag began. The
 						// new split is then the press point converted back to client coordinates
 						// plus that offset.
-						this.dragOffset = System.Math.Max(this.selectedRange.Min, System.Math.Min(this.selectedRange.Max, y - this.dragOrigin.Y));
+						this.dragOffset = System.Math.Max(this.horizontalDragRange.Min, System.Math.Min(this.horizontalDragRange.Max, y - this.dragOrigin.Y));
 						HorizontalSplitPosition = PointToClient(new Point(0, this.dragOrigin.Y)).Y + this.dragOffset;
 					}
 					if (this.dragAllowsVertical) 
@@ -180,14 +180,14 @@ namespace QuaneniaSoftware.SyntaxEditor
 				this.isResizingSplitter = false;
 				if (this.isDraggingHorizontal) 
 				{
-					// On release, a split closer to the edge than a sixth of minimumPaneHeight
-					// closes the pane. With minimumPaneHeight 60, any position below 10 becomes 0.
-					if (HorizontalSplitPosition < this.minimumPaneHeight/6)
+					// On release, a split closer to the edge than a sixth of minimumPaneSize
+					// closes the pane. With minimumPaneSize 60, any position below 10 becomes 0.
+					if (HorizontalSplitPosition < this.minimumPaneSize/6)
 						HorizontalSplitPosition = 0;
 				}
 				if (this.dragAllowsVertical) 
 				{
-					if (VerticalSplitPosition < this.minimumPaneHeight/6)
+					if (VerticalSplitPosition < this.minimumPaneSize/6)
 						VerticalSplitPosition = 0;
 				}
 			}
@@ -209,7 +209,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			get 
 			{
 				if (HasVerticalSplit)
-					return new Rectangle(ClientRectangle.Left + this.leftPaneWidth - this.splitPosition/2, ClientRectangle.Top, this.splitPosition, ClientRectangle.Height);
+					return new Rectangle(ClientRectangle.Left + this.leftPaneWidth - this.splitterSize/2, ClientRectangle.Top, this.splitterSize, ClientRectangle.Height);
 				else
 					return Rectangle.Empty;
 			} 

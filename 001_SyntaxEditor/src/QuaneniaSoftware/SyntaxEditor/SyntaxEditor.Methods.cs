@@ -591,8 +591,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 			if (!HasViews)
 				return;
 
-			this.horizontalSplitTop = (int) Math.Max(0f, Math.Min(this.zoomFactor * this.ClientRectangle.Height, (float) (this.ClientRectangle.Height - this.minimumPaneHeight)));
-			this.leftPaneWidth = (int) Math.Max(0f, Math.Min(this.splitRatio * this.ClientRectangle.Width, (float) (this.ClientRectangle.Width - this.minimumPaneHeight)));
+			this.horizontalSplitTop = (int) Math.Max(0f, Math.Min(this.horizontalSplitRatio * this.ClientRectangle.Height, (float) (this.ClientRectangle.Height - this.minimumPaneSize)));
+			this.leftPaneWidth = (int) Math.Max(0f, Math.Min(this.verticalSplitRatio * this.ClientRectangle.Width, (float) (this.ClientRectangle.Width - this.minimumPaneSize)));
 
 			if (this.horizontalSplitTop > 0)
 			{
@@ -600,40 +600,40 @@ namespace QuaneniaSoftware.SyntaxEditor
 				{
 					// Top left
 					if (this.primaryView != null)
-						this.primaryView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top, this.leftPaneWidth - this.splitPosition / 2, this.horizontalSplitTop - this.splitPosition / 2));
+						this.primaryView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top, this.leftPaneWidth - this.splitterSize / 2, this.horizontalSplitTop - this.splitterSize / 2));
 
 					// Bottom left
 					if (this.bottomLeftView != null)
-						this.bottomLeftView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top + this.horizontalSplitTop + this.splitPosition / 2, this.leftPaneWidth - this.splitPosition / 2, this.ClientRectangle.Height - this.horizontalSplitTop - this.splitPosition / 2));
+						this.bottomLeftView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top + this.horizontalSplitTop + this.splitterSize / 2, this.leftPaneWidth - this.splitterSize / 2, this.ClientRectangle.Height - this.horizontalSplitTop - this.splitterSize / 2));
 
 					// Top right
 					if (this.secondaryView != null)
-						this.secondaryView.Arrange(new Rectangle(this.ClientRectangle.Left + this.leftPaneWidth + this.splitPosition / 2, this.ClientRectangle.Top, this.ClientRectangle.Width - this.leftPaneWidth - this.splitPosition / 2, this.horizontalSplitTop - this.splitPosition / 2));
+						this.secondaryView.Arrange(new Rectangle(this.ClientRectangle.Left + this.leftPaneWidth + this.splitterSize / 2, this.ClientRectangle.Top, this.ClientRectangle.Width - this.leftPaneWidth - this.splitterSize / 2, this.horizontalSplitTop - this.splitterSize / 2));
 
 					// Bottom right
 					if (this.bottomRightView != null)
-						this.bottomRightView.Arrange(new Rectangle(this.ClientRectangle.Left + this.leftPaneWidth + this.splitPosition / 2, this.ClientRectangle.Top + this.horizontalSplitTop + this.splitPosition / 2, this.ClientRectangle.Width - this.leftPaneWidth - this.splitPosition / 2, this.ClientRectangle.Height - this.horizontalSplitTop - this.splitPosition / 2));
+						this.bottomRightView.Arrange(new Rectangle(this.ClientRectangle.Left + this.leftPaneWidth + this.splitterSize / 2, this.ClientRectangle.Top + this.horizontalSplitTop + this.splitterSize / 2, this.ClientRectangle.Width - this.leftPaneWidth - this.splitterSize / 2, this.ClientRectangle.Height - this.horizontalSplitTop - this.splitterSize / 2));
 				}
 				else
 				{
 					// Top
 					if (this.primaryView != null)
-						this.primaryView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top, this.ClientRectangle.Width, this.horizontalSplitTop - this.splitPosition / 2));
+						this.primaryView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top, this.ClientRectangle.Width, this.horizontalSplitTop - this.splitterSize / 2));
 
 					// Bottom
 					if (this.bottomLeftView != null)
-						this.bottomLeftView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top + this.horizontalSplitTop + this.splitPosition / 2, this.ClientRectangle.Width, this.ClientRectangle.Height - this.horizontalSplitTop - this.splitPosition / 2));
+						this.bottomLeftView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top + this.horizontalSplitTop + this.splitterSize / 2, this.ClientRectangle.Width, this.ClientRectangle.Height - this.horizontalSplitTop - this.splitterSize / 2));
 				}
 			}
 			else if (this.leftPaneWidth > 0)
 			{
 				// Left
 				if (this.primaryView != null)
-					this.primaryView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top, this.leftPaneWidth - this.splitPosition / 2, this.ClientRectangle.Height));
+					this.primaryView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top, this.leftPaneWidth - this.splitterSize / 2, this.ClientRectangle.Height));
 
 				// Right
 				if (this.secondaryView != null)
-					this.secondaryView.Arrange(new Rectangle(this.ClientRectangle.Left + this.leftPaneWidth + this.splitPosition / 2, this.ClientRectangle.Top, this.ClientRectangle.Width - this.leftPaneWidth - this.splitPosition / 2, this.ClientRectangle.Height));
+					this.secondaryView.Arrange(new Rectangle(this.ClientRectangle.Left + this.leftPaneWidth + this.splitterSize / 2, this.ClientRectangle.Top, this.ClientRectangle.Width - this.leftPaneWidth - this.splitterSize / 2, this.ClientRectangle.Height));
 			}
 			else if (this.primaryView != null)
 				this.primaryView.Arrange(this.ClientRectangle);

@@ -368,7 +368,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// </value>
 		[Category("Appearance"), DefaultValue(false), RefreshProperties(RefreshProperties.Repaint), Description("Whether there currently is a horizontal split.")]
 		public bool HasHorizontalSplit {
-			get { return (this.zoomFactor != 0); }
+			get { return (this.horizontalSplitRatio != 0); }
 			set {
 				if (value == HasHorizontalSplit) return;
 		
@@ -384,7 +384,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// </value>
 		[Category("Appearance"), DefaultValue(false), RefreshProperties(RefreshProperties.Repaint), Description("Whether there currently is a vertical split.")]
 		public bool HasVerticalSplit {
-			get { return (splitRatio != 0); }
+			get { return (verticalSplitRatio != 0); }
 			set {
 				if (value == HasVerticalSplit) return;
 		
@@ -525,12 +525,12 @@ namespace QuaneniaSoftware.SyntaxEditor
 					}
 
 					this.horizontalSplitTop = value;
-					if (this.horizontalSplitTop > ClientRectangle.Height - minimumPaneHeight)
-						this.horizontalSplitTop = Math.Max(0, ClientRectangle.Height - minimumPaneHeight);
+					if (this.horizontalSplitTop > ClientRectangle.Height - minimumPaneSize)
+						this.horizontalSplitTop = Math.Max(0, ClientRectangle.Height - minimumPaneSize);
 				}
 
 				int clientHeight = (ClientRectangle.Height == 0 ? 1 : ClientRectangle.Height);
-				zoomFactor = (float)this.horizontalSplitTop / clientHeight;
+				horizontalSplitRatio = (float)this.horizontalSplitTop / clientHeight;
 				ApplyRefreshAction(global::RefreshFlags.Layout | global::RefreshFlags.Repaint);
 		
 				if (isAdded) {

@@ -275,8 +275,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 						// Keep the split within the client area
 						leftPaneWidth = value;
-						if (leftPaneWidth > ClientRectangle.Width - this.minimumPaneHeight)
-							leftPaneWidth = Math.Max(0, ClientRectangle.Width - this.minimumPaneHeight);
+						if (leftPaneWidth > ClientRectangle.Width - this.minimumPaneSize)
+							leftPaneWidth = Math.Max(0, ClientRectangle.Width - this.minimumPaneSize);
 					}
 					else {
 						// Stopped being split view
@@ -291,7 +291,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					}
 					
 					// Updated saved percentage
-					splitRatio = (float)leftPaneWidth / ((float)((ClientRectangle.Width == 0) ? 1 : ClientRectangle.Width));
+					verticalSplitRatio = (float)leftPaneWidth / ((float)((ClientRectangle.Width == 0) ? 1 : ClientRectangle.Width));
 					
 					// Update rendering
 					ApplyRefreshAction(wordWrapType == WordWrapType.None ? (global::RefreshFlags.Layout | global::RefreshFlags.Redraw) : global::RefreshFlags.All);
@@ -344,7 +344,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					ClearView(EditorViewDefaults.BottomRight);
 				// With only the top left view left, there is no split any more
 				horizontalSplitTop = leftPaneWidth = 0;
-				zoomFactor = splitRatio = 0f;
+				horizontalSplitRatio = verticalSplitRatio = 0f;
 			} else {
 				this.AddEditorView(EditorViewDefaults.TopLeft);
 			}
