@@ -255,10 +255,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (base.IsDisposed) {
 				return;
 			}
-			if (this.displayLines != null) {
-				int count = this.displayLines.Count;
-				this.displayLines.RefreshRange(A_1.DirtyTextRange);
-				if (count != this.displayLines.Count) {
+			if (this.bottomDisplayLines != null) {
+				int count = this.bottomDisplayLines.Count;
+				this.bottomDisplayLines.RefreshRange(A_1.DirtyTextRange);
+				if (count != this.bottomDisplayLines.Count) {
 					if (this.bottomRightView != null) {
 						this.bottomRightView.UpdateScrollBars(false, true);
 					}
@@ -267,15 +267,15 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					}
 				}
 			}
-			if (bottomRightDisplayLines != null) {
-				int count = bottomRightDisplayLines.Count;
-				bottomRightDisplayLines.RefreshRange(A_1.DirtyTextRange);
-				if (count != bottomRightDisplayLines.Count) {
-					if (secondaryView != null) {
-						secondaryView.UpdateScrollBars(false, true);
+			if (topDisplayLines != null) {
+				int count = topDisplayLines.Count;
+				topDisplayLines.RefreshRange(A_1.DirtyTextRange);
+				if (count != topDisplayLines.Count) {
+					if (topRightView != null) {
+						topRightView.UpdateScrollBars(false, true);
 					}
-					if (this.primaryView != null) {
-						this.primaryView.UpdateScrollBars(false, true);
+					if (this.topLeftView != null) {
+						this.topLeftView.UpdateScrollBars(false, true);
 					}
 				}
 			}
@@ -287,11 +287,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (A_1.Indicator.HasFontChange) {
 				if (A_1.Indicator is SpanIndicator) {
 					this.renderingCache.InvalidateRange(((SpanIndicator) A_1.Indicator).TextRange);
-					if (this.displayLines != null) {
-						this.displayLines.RefreshIndicator(A_1.Indicator as SpanIndicator);
+					if (this.bottomDisplayLines != null) {
+						this.bottomDisplayLines.RefreshIndicator(A_1.Indicator as SpanIndicator);
 					}
-					if (bottomRightDisplayLines != null) {
-						bottomRightDisplayLines.RefreshIndicator(A_1.Indicator as SpanIndicator);
+					if (topDisplayLines != null) {
+						topDisplayLines.RefreshIndicator(A_1.Indicator as SpanIndicator);
 					}
 				}
 			}
@@ -307,11 +307,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (A_1.Indicator.HasFontChange) {
 				if (A_1.Indicator is SpanIndicator) {
 					this.renderingCache.InvalidateRange(((SpanIndicator) A_1.Indicator).TextRange);
-					if (this.displayLines != null) {
-						this.displayLines.RefreshIndicator(A_1.Indicator as SpanIndicator);
+					if (this.bottomDisplayLines != null) {
+						this.bottomDisplayLines.RefreshIndicator(A_1.Indicator as SpanIndicator);
 					}
-					if (bottomRightDisplayLines != null) {
-						bottomRightDisplayLines.RefreshIndicator(A_1.Indicator as SpanIndicator);
+					if (topDisplayLines != null) {
+						topDisplayLines.RefreshIndicator(A_1.Indicator as SpanIndicator);
 					}
 				}
 			}
@@ -365,12 +365,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 		private void HandleDocumentModificationViews(object A_0, DocumentModificationEventArgs A_1) {
 			this.renderingCache.ApplyModification(A_1);
-			if (this.displayLines != null) {
-				this.displayLines.ApplyModification(A_1);
+			if (this.bottomDisplayLines != null) {
+				this.bottomDisplayLines.ApplyModification(A_1);
 			}
         
-			if (bottomRightDisplayLines != null) {
-				bottomRightDisplayLines.ApplyModification(A_1);
+			if (topDisplayLines != null) {
+				topDisplayLines.ApplyModification(A_1);
 			}
 
 			if (this.lineNumberMarginVisible) {
@@ -696,16 +696,16 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			EditorView view = new EditorView(this, A_0);
 			DisplayLineCollection lines;
 			if ((A_0 == EditorViewDefaults.BottomLeft) || (A_0 == EditorViewDefaults.BottomRight)) {
-				if (this.displayLines == null) {
-					this.displayLines = new DisplayLineCollection(this, false);
+				if (this.bottomDisplayLines == null) {
+					this.bottomDisplayLines = new DisplayLineCollection(this, false);
 				}
-				lines = this.displayLines;
+				lines = this.bottomDisplayLines;
 			}
 			else {
-				if (bottomRightDisplayLines == null) {
-					bottomRightDisplayLines = new DisplayLineCollection(this, false);
+				if (topDisplayLines == null) {
+					topDisplayLines = new DisplayLineCollection(this, false);
 				}
-				lines = bottomRightDisplayLines;
+				lines = topDisplayLines;
 			}
 			view.SetDisplayLines(lines);
 			view.UpdateScrollBarType();
@@ -713,7 +713,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 			switch (A_0) {
 			case EditorViewDefaults.TopLeft:
-				this.primaryView = view;
+				this.topLeftView = view;
 				break;
 
 			case EditorViewDefaults.BottomRight:
@@ -721,7 +721,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				break;
 
 			case EditorViewDefaults.TopRight:
-				secondaryView = view;
+				topRightView = view;
 				break;
 
 			case EditorViewDefaults.BottomLeft:

@@ -113,10 +113,10 @@ namespace QuaneniaSoftware.SyntaxEditor
     /// </summary>
     private float verticalSplitRatio;
     private int leftPaneWidth;
-    private DisplayLineCollection displayLines;
-    private DisplayLineCollection bottomRightDisplayLines;
-    private EditorView primaryView;
-    private EditorView secondaryView;
+    private DisplayLineCollection bottomDisplayLines;
+    private DisplayLineCollection topDisplayLines;
+    private EditorView topLeftView;
+    private EditorView topRightView;
     private EditorView bottomLeftView;
     private EditorView bottomRightView;
     private EditorView selectedView;
@@ -145,14 +145,14 @@ namespace QuaneniaSoftware.SyntaxEditor
     private EditorViewButtonCommandCollection scrollBarRightButtons;
     private EditorViewButtonCommandCollection scrollBarTopButtons;
     private EditorLayoutState layoutState;
-    private QuaneniaSoftware.WinUICore.ScrollBar horizontalScrollBar;
-    private QuaneniaSoftware.WinUICore.ScrollBar verticalScrollBar;
-    private QuaneniaSoftware.WinUICore.ScrollBar leftScrollBar;
-    private QuaneniaSoftware.WinUICore.ScrollBar bottomScrollBar;
-    private QuaneniaSoftware.WinUICore.ScrollBar rightScrollBar;
-    private QuaneniaSoftware.WinUICore.ScrollBar tertiaryVerticalScrollBar;
-    private QuaneniaSoftware.WinUICore.ScrollBar bottomHorizontalScrollBar;
-    private QuaneniaSoftware.WinUICore.ScrollBar bottomVerticalScrollBar;
+    private QuaneniaSoftware.WinUICore.ScrollBar topLeftHorizontalScrollBar;
+    private QuaneniaSoftware.WinUICore.ScrollBar topLeftVerticalScrollBar;
+    private QuaneniaSoftware.WinUICore.ScrollBar topRightHorizontalScrollBar;
+    private QuaneniaSoftware.WinUICore.ScrollBar topRightVerticalScrollBar;
+    private QuaneniaSoftware.WinUICore.ScrollBar bottomLeftHorizontalScrollBar;
+    private QuaneniaSoftware.WinUICore.ScrollBar bottomLeftVerticalScrollBar;
+    private QuaneniaSoftware.WinUICore.ScrollBar bottomRightHorizontalScrollBar;
+    private QuaneniaSoftware.WinUICore.ScrollBar bottomRightVerticalScrollBar;
     /// <summary>
     /// Each event below stores its subscribers in one of these private delegate fields rather than
     /// an event-generated one. Code that raises an event must invoke the matching field directly. A

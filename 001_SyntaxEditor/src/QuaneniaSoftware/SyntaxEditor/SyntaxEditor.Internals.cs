@@ -20,10 +20,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 			switch (position) 
 			{
 				case EditorViewDefaults.TopLeft:
-					primaryView = null;
+					topLeftView = null;
 					break;
 				case EditorViewDefaults.TopRight:
-					secondaryView = null;
+					topRightView = null;
 					break;
 				case EditorViewDefaults.BottomLeft:
 					bottomLeftView = null;
@@ -45,13 +45,13 @@ namespace QuaneniaSoftware.SyntaxEditor
 			Views.RemoveInternal(view);
 			view.Dispose();
 			view = null;
-			// Each display line set is released once no view that uses it remains. displayLines
-			// serves the bottom views and bottomRightDisplayLines serves the top views, as in
+			// Each display line set is released once no view that uses it remains. bottomDisplayLines
+			// serves the bottom views and topDisplayLines serves the top views, as in
 			// ApplyRefreshAction.
-			if (displayLines != null && bottomLeftView == null && bottomRightView == null)
-				displayLines = null;
-			if (bottomRightDisplayLines != null && primaryView == null && secondaryView == null)
-				bottomRightDisplayLines = null;
+			if (bottomDisplayLines != null && bottomLeftView == null && bottomRightView == null)
+				bottomDisplayLines = null;
+			if (topDisplayLines != null && topLeftView == null && topRightView == null)
+				topDisplayLines = null;
 		}
 
 		private EditorView GetViewAt(EditorViewDefaults position) 
@@ -61,11 +61,11 @@ namespace QuaneniaSoftware.SyntaxEditor
 				case EditorViewDefaults.BottomLeft:
 					return this.bottomLeftView;
 				case EditorViewDefaults.TopRight:
-					return secondaryView;
+					return topRightView;
 				case EditorViewDefaults.BottomRight:
 					return this.bottomRightView;
 				case EditorViewDefaults.TopLeft:
-					return this.primaryView;
+					return this.topLeftView;
 				default:
 					return null;
 			}
@@ -75,7 +75,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{ 
 			get 
 			{
-				if (this.primaryView == null && secondaryView == null && bottomLeftView == null)
+				if (this.topLeftView == null && topRightView == null && bottomLeftView == null)
 					return this.bottomRightView != null;
 				else
 					return true;
@@ -153,22 +153,22 @@ namespace QuaneniaSoftware.SyntaxEditor
 				// Each scroll bar is its own child control, so each is painted synchronously here
 				// as well. Without this, the bars lag behind the splitter while the mouse moves.
 				Update();
-				if (this.horizontalScrollBar != null)
-					this.horizontalScrollBar.Update();
-				if (this.leftScrollBar != null)
-					this.leftScrollBar.Update();
-				if (rightScrollBar != null)
-					this.rightScrollBar.Update();
-				if (this.bottomHorizontalScrollBar != null)
-					this.bottomHorizontalScrollBar.Update();
-				if (this.verticalScrollBar != null)
-					this.verticalScrollBar.Update();
-				if (this.bottomScrollBar != null)
-					this.bottomScrollBar.Update();
-				if (this.tertiaryVerticalScrollBar != null)
-					this.tertiaryVerticalScrollBar.Update();
-				if (this.bottomVerticalScrollBar != null)
-					this.bottomVerticalScrollBar.Update();
+				if (this.topLeftHorizontalScrollBar != null)
+					this.topLeftHorizontalScrollBar.Update();
+				if (this.topRightHorizontalScrollBar != null)
+					this.topRightHorizontalScrollBar.Update();
+				if (bottomLeftHorizontalScrollBar != null)
+					this.bottomLeftHorizontalScrollBar.Update();
+				if (this.bottomRightHorizontalScrollBar != null)
+					this.bottomRightHorizontalScrollBar.Update();
+				if (this.topLeftVerticalScrollBar != null)
+					this.topLeftVerticalScrollBar.Update();
+				if (this.topRightVerticalScrollBar != null)
+					this.topRightVerticalScrollBar.Update();
+				if (this.bottomLeftVerticalScrollBar != null)
+					this.bottomLeftVerticalScrollBar.Update();
+				if (this.bottomRightVerticalScrollBar != null)
+					this.bottomRightVerticalScrollBar.Update();
 			}
 		}
 
@@ -505,14 +505,14 @@ namespace QuaneniaSoftware.SyntaxEditor
 						// Wrap width in pixels. With a wrap column of 80 and characterWidth 8, it
 						// is max(641, 40) - 8 = 633. Without a wrap column, the text area width is
 						// used. With no word wrap, it is int.MaxValue minus one character.
-						if (primaryView != null)
-							this.bottomRightDisplayLines.SetWrapWidth(Math.Max(wordWrapType != WordWrapType.None ? bottomRightDisplayLines.WordWrapColumnIndex > 0 ? bottomRightDisplayLines.WordWrapColumnIndex * characterWidth + 1 : primaryView.TextAreaBounds.Width : int.MaxValue, characterWidth * 5) - characterWidth);
+						if (topLeftView != null)
+							this.topDisplayLines.SetWrapWidth(Math.Max(wordWrapType != WordWrapType.None ? topDisplayLines.WordWrapColumnIndex > 0 ? topDisplayLines.WordWrapColumnIndex * characterWidth + 1 : topLeftView.TextAreaBounds.Width : int.MaxValue, characterWidth * 5) - characterWidth);
 						if (this.bottomLeftView != null)
-							displayLines.SetWrapWidth(Math.Max(wordWrapType != WordWrapType.None ? displayLines.WordWrapColumnIndex > 0 ? displayLines.WordWrapColumnIndex * characterWidth + 1 : this.bottomLeftView.TextAreaBounds.Width : int.MaxValue, characterWidth * 5) - characterWidth);
-						if (displayLines != null && !displayLines.IsValid)
-							displayLines.Rebuild();
-						if (bottomRightDisplayLines != null && !this.bottomRightDisplayLines.IsValid)
-							this.bottomRightDisplayLines.Rebuild();
+							bottomDisplayLines.SetWrapWidth(Math.Max(wordWrapType != WordWrapType.None ? bottomDisplayLines.WordWrapColumnIndex > 0 ? bottomDisplayLines.WordWrapColumnIndex * characterWidth + 1 : this.bottomLeftView.TextAreaBounds.Width : int.MaxValue, characterWidth * 5) - characterWidth);
+						if (bottomDisplayLines != null && !bottomDisplayLines.IsValid)
+							bottomDisplayLines.Rebuild();
+						if (topDisplayLines != null && !this.topDisplayLines.IsValid)
+							this.topDisplayLines.Rebuild();
 					}
 					if ((flags & global::RefreshFlags.InvalidateViewLayout) == global::RefreshFlags.InvalidateViewLayout) 
 					{
@@ -551,41 +551,41 @@ namespace QuaneniaSoftware.SyntaxEditor
 				switch (position)
 				{
 					case EditorViewDefaults.TopLeft:
-						if (horizontalScrollBar == null)
+						if (topLeftHorizontalScrollBar == null)
 						{
-							horizontalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
-							horizontalScrollBar.Orientation = System.Windows.Forms.Orientation.Horizontal;
-							horizontalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
-							Controls.Add(this.horizontalScrollBar);
+							topLeftHorizontalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
+							topLeftHorizontalScrollBar.Orientation = System.Windows.Forms.Orientation.Horizontal;
+							topLeftHorizontalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
+							Controls.Add(this.topLeftHorizontalScrollBar);
 						}
-						return this.horizontalScrollBar;
+						return this.topLeftHorizontalScrollBar;
 					case EditorViewDefaults.TopRight:
-						if (leftScrollBar == null)
+						if (topRightHorizontalScrollBar == null)
 						{
-							leftScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
-							leftScrollBar.Orientation = System.Windows.Forms.Orientation.Horizontal;
-							leftScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
-							Controls.Add(this.leftScrollBar);
+							topRightHorizontalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
+							topRightHorizontalScrollBar.Orientation = System.Windows.Forms.Orientation.Horizontal;
+							topRightHorizontalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
+							Controls.Add(this.topRightHorizontalScrollBar);
 						}
-						return this.leftScrollBar;
+						return this.topRightHorizontalScrollBar;
 					case EditorViewDefaults.BottomLeft:
-						if (rightScrollBar == null)
+						if (bottomLeftHorizontalScrollBar == null)
 						{
-							rightScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
-							rightScrollBar.Orientation = System.Windows.Forms.Orientation.Horizontal;
-							rightScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
-							Controls.Add(this.rightScrollBar);
+							bottomLeftHorizontalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
+							bottomLeftHorizontalScrollBar.Orientation = System.Windows.Forms.Orientation.Horizontal;
+							bottomLeftHorizontalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
+							Controls.Add(this.bottomLeftHorizontalScrollBar);
 						}
-						return this.rightScrollBar;
+						return this.bottomLeftHorizontalScrollBar;
 					case EditorViewDefaults.BottomRight:
-						if (bottomHorizontalScrollBar == null)
+						if (bottomRightHorizontalScrollBar == null)
 						{
-							bottomHorizontalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
-							bottomHorizontalScrollBar.Orientation = System.Windows.Forms.Orientation.Horizontal;
-							bottomHorizontalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
-							Controls.Add(this.bottomHorizontalScrollBar);
+							bottomRightHorizontalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
+							bottomRightHorizontalScrollBar.Orientation = System.Windows.Forms.Orientation.Horizontal;
+							bottomRightHorizontalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
+							Controls.Add(this.bottomRightHorizontalScrollBar);
 						}
-						return this.bottomHorizontalScrollBar;
+						return this.bottomRightHorizontalScrollBar;
 					default:
 						return null;
 				}
@@ -595,41 +595,41 @@ namespace QuaneniaSoftware.SyntaxEditor
 				switch (position)
 				{
 					case EditorViewDefaults.TopLeft:
-						if (verticalScrollBar == null)
+						if (topLeftVerticalScrollBar == null)
 						{
-							this.verticalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
-							this.verticalScrollBar.Orientation = System.Windows.Forms.Orientation.Vertical;
-							this.verticalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
-							Controls.Add(this.verticalScrollBar);
+							this.topLeftVerticalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
+							this.topLeftVerticalScrollBar.Orientation = System.Windows.Forms.Orientation.Vertical;
+							this.topLeftVerticalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
+							Controls.Add(this.topLeftVerticalScrollBar);
 						}
-						return this.verticalScrollBar;
+						return this.topLeftVerticalScrollBar;
 					case EditorViewDefaults.TopRight:
-						if (bottomScrollBar == null)
+						if (topRightVerticalScrollBar == null)
 						{
-							this.bottomScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
-							this.bottomScrollBar.Orientation = System.Windows.Forms.Orientation.Vertical;
-							this.bottomScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
-							Controls.Add(this.bottomScrollBar);
+							this.topRightVerticalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
+							this.topRightVerticalScrollBar.Orientation = System.Windows.Forms.Orientation.Vertical;
+							this.topRightVerticalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
+							Controls.Add(this.topRightVerticalScrollBar);
 						}
-						return this.bottomScrollBar;
+						return this.topRightVerticalScrollBar;
 					case EditorViewDefaults.BottomLeft:
-						if (tertiaryVerticalScrollBar == null)
+						if (bottomLeftVerticalScrollBar == null)
 						{
-							this.tertiaryVerticalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
-							this.tertiaryVerticalScrollBar.Orientation = System.Windows.Forms.Orientation.Vertical;
-							this.tertiaryVerticalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
-							Controls.Add(this.tertiaryVerticalScrollBar);
+							this.bottomLeftVerticalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
+							this.bottomLeftVerticalScrollBar.Orientation = System.Windows.Forms.Orientation.Vertical;
+							this.bottomLeftVerticalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
+							Controls.Add(this.bottomLeftVerticalScrollBar);
 						}
-						return this.tertiaryVerticalScrollBar;
+						return this.bottomLeftVerticalScrollBar;
 					case EditorViewDefaults.BottomRight:
-						if (bottomVerticalScrollBar == null)
+						if (bottomRightVerticalScrollBar == null)
 						{
-							this.bottomVerticalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
-							this.bottomVerticalScrollBar.Orientation = System.Windows.Forms.Orientation.Vertical;
-							this.bottomVerticalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
-							Controls.Add(this.bottomVerticalScrollBar);
+							this.bottomRightVerticalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
+							this.bottomRightVerticalScrollBar.Orientation = System.Windows.Forms.Orientation.Vertical;
+							this.bottomRightVerticalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
+							Controls.Add(this.bottomRightVerticalScrollBar);
 						}
-						return this.bottomVerticalScrollBar;
+						return this.bottomRightVerticalScrollBar;
 					default:
 						return null;
 				}
@@ -699,10 +699,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		internal void RefreshTextRange(TextRange range) 
 		{
 			this.renderingCache.InvalidateRange(range);
-			if (displayLines != null)
-				this.displayLines.RefreshRange(range);
-			if (this.bottomRightDisplayLines != null)
-				bottomRightDisplayLines.RefreshRange(range);
+			if (bottomDisplayLines != null)
+				this.bottomDisplayLines.RefreshRange(range);
+			if (this.topDisplayLines != null)
+				topDisplayLines.RefreshRange(range);
 		}
 
 		/// <summary>

@@ -494,10 +494,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// </summary>
 		internal void InvalidateViews()
 		{
-			if (primaryView != null)
-				primaryView.FlushPendingRepaint();
-			if (secondaryView != null)
-				secondaryView.FlushPendingRepaint();
+			if (topLeftView != null)
+				topLeftView.FlushPendingRepaint();
+			if (topRightView != null)
+				topRightView.FlushPendingRepaint();
 			if (bottomLeftView != null)
 				bottomLeftView.FlushPendingRepaint();
 			if (bottomRightView != null)
@@ -599,16 +599,16 @@ namespace QuaneniaSoftware.SyntaxEditor
 				if (this.leftPaneWidth > 0)
 				{
 					// Top left
-					if (this.primaryView != null)
-						this.primaryView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top, this.leftPaneWidth - this.splitterSize / 2, this.horizontalSplitTop - this.splitterSize / 2));
+					if (this.topLeftView != null)
+						this.topLeftView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top, this.leftPaneWidth - this.splitterSize / 2, this.horizontalSplitTop - this.splitterSize / 2));
 
 					// Bottom left
 					if (this.bottomLeftView != null)
 						this.bottomLeftView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top + this.horizontalSplitTop + this.splitterSize / 2, this.leftPaneWidth - this.splitterSize / 2, this.ClientRectangle.Height - this.horizontalSplitTop - this.splitterSize / 2));
 
 					// Top right
-					if (this.secondaryView != null)
-						this.secondaryView.Arrange(new Rectangle(this.ClientRectangle.Left + this.leftPaneWidth + this.splitterSize / 2, this.ClientRectangle.Top, this.ClientRectangle.Width - this.leftPaneWidth - this.splitterSize / 2, this.horizontalSplitTop - this.splitterSize / 2));
+					if (this.topRightView != null)
+						this.topRightView.Arrange(new Rectangle(this.ClientRectangle.Left + this.leftPaneWidth + this.splitterSize / 2, this.ClientRectangle.Top, this.ClientRectangle.Width - this.leftPaneWidth - this.splitterSize / 2, this.horizontalSplitTop - this.splitterSize / 2));
 
 					// Bottom right
 					if (this.bottomRightView != null)
@@ -617,8 +617,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 				else
 				{
 					// Top
-					if (this.primaryView != null)
-						this.primaryView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top, this.ClientRectangle.Width, this.horizontalSplitTop - this.splitterSize / 2));
+					if (this.topLeftView != null)
+						this.topLeftView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top, this.ClientRectangle.Width, this.horizontalSplitTop - this.splitterSize / 2));
 
 					// Bottom
 					if (this.bottomLeftView != null)
@@ -628,15 +628,15 @@ namespace QuaneniaSoftware.SyntaxEditor
 			else if (this.leftPaneWidth > 0)
 			{
 				// Left
-				if (this.primaryView != null)
-					this.primaryView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top, this.leftPaneWidth - this.splitterSize / 2, this.ClientRectangle.Height));
+				if (this.topLeftView != null)
+					this.topLeftView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top, this.leftPaneWidth - this.splitterSize / 2, this.ClientRectangle.Height));
 
 				// Right
-				if (this.secondaryView != null)
-					this.secondaryView.Arrange(new Rectangle(this.ClientRectangle.Left + this.leftPaneWidth + this.splitterSize / 2, this.ClientRectangle.Top, this.ClientRectangle.Width - this.leftPaneWidth - this.splitterSize / 2, this.ClientRectangle.Height));
+				if (this.topRightView != null)
+					this.topRightView.Arrange(new Rectangle(this.ClientRectangle.Left + this.leftPaneWidth + this.splitterSize / 2, this.ClientRectangle.Top, this.ClientRectangle.Width - this.leftPaneWidth - this.splitterSize / 2, this.ClientRectangle.Height));
 			}
-			else if (this.primaryView != null)
-				this.primaryView.Arrange(this.ClientRectangle);
+			else if (this.topLeftView != null)
+				this.topLeftView.Arrange(this.ClientRectangle);
 		}
 
 		/// <summary>

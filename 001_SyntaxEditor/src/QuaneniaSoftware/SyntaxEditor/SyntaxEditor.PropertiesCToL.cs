@@ -108,52 +108,52 @@ namespace QuaneniaSoftware.SyntaxEditor
 				SetDocument(null);
 
 				#region SyntaxEditorControl child control disposal
-				if (this.horizontalScrollBar != null) {
-					Controls.Remove(this.horizontalScrollBar);
-					this.horizontalScrollBar.Dispose();
-					this.horizontalScrollBar = null;
+				if (this.topLeftHorizontalScrollBar != null) {
+					Controls.Remove(this.topLeftHorizontalScrollBar);
+					this.topLeftHorizontalScrollBar.Dispose();
+					this.topLeftHorizontalScrollBar = null;
 				}
 
-				if (verticalScrollBar != null) {
-					Controls.Remove(verticalScrollBar);
-					verticalScrollBar.Dispose();
-					verticalScrollBar = null;
+				if (topLeftVerticalScrollBar != null) {
+					Controls.Remove(topLeftVerticalScrollBar);
+					topLeftVerticalScrollBar.Dispose();
+					topLeftVerticalScrollBar = null;
 				}
 		
-				if (leftScrollBar != null) {
-					Controls.Remove(leftScrollBar);
-					leftScrollBar.Dispose();
-					leftScrollBar = null;
+				if (topRightHorizontalScrollBar != null) {
+					Controls.Remove(topRightHorizontalScrollBar);
+					topRightHorizontalScrollBar.Dispose();
+					topRightHorizontalScrollBar = null;
 				}
 		
-				if (this.bottomScrollBar != null) {
-					Controls.Remove(this.bottomScrollBar);
-					this.bottomScrollBar.Dispose();
-					this.bottomScrollBar = null;
+				if (this.topRightVerticalScrollBar != null) {
+					Controls.Remove(this.topRightVerticalScrollBar);
+					this.topRightVerticalScrollBar.Dispose();
+					this.topRightVerticalScrollBar = null;
 				}
 
-				if (rightScrollBar != null) {
-					Controls.Remove(rightScrollBar);
-					rightScrollBar.Dispose();
-					rightScrollBar = null;
+				if (bottomLeftHorizontalScrollBar != null) {
+					Controls.Remove(bottomLeftHorizontalScrollBar);
+					bottomLeftHorizontalScrollBar.Dispose();
+					bottomLeftHorizontalScrollBar = null;
 				}
 
-				if (tertiaryVerticalScrollBar != null) {
-					Controls.Remove(tertiaryVerticalScrollBar);
-					tertiaryVerticalScrollBar.Dispose();
-					tertiaryVerticalScrollBar = null;
+				if (bottomLeftVerticalScrollBar != null) {
+					Controls.Remove(bottomLeftVerticalScrollBar);
+					bottomLeftVerticalScrollBar.Dispose();
+					bottomLeftVerticalScrollBar = null;
 				}
 		
-				if (this.bottomHorizontalScrollBar != null) {
-					Controls.Remove(this.bottomHorizontalScrollBar);
-					this.bottomHorizontalScrollBar.Dispose();
-					this.bottomHorizontalScrollBar = null;
+				if (this.bottomRightHorizontalScrollBar != null) {
+					Controls.Remove(this.bottomRightHorizontalScrollBar);
+					this.bottomRightHorizontalScrollBar.Dispose();
+					this.bottomRightHorizontalScrollBar = null;
 				}
 
-				if (this.bottomVerticalScrollBar != null) {
-					Controls.Remove(this.bottomVerticalScrollBar);
-					this.bottomVerticalScrollBar.Dispose();
-					this.bottomVerticalScrollBar = null;
+				if (this.bottomRightVerticalScrollBar != null) {
+					Controls.Remove(this.bottomRightVerticalScrollBar);
+					this.bottomRightVerticalScrollBar.Dispose();
+					this.bottomRightVerticalScrollBar = null;
 				}
 		
 				if (renderingCache != null) {

@@ -36,10 +36,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{
 			// Both display line sets are updated before the loop, because each view reads its
 			// DisplayLines in the checks below. Either set may be null and is then skipped.
-			if (this.displayLines != null)
-				this.displayLines.UpdateRange(textRange);
-			if (this.bottomRightDisplayLines != null)
-				this.bottomRightDisplayLines.UpdateRange(textRange);
+			if (this.bottomDisplayLines != null)
+				this.bottomDisplayLines.UpdateRange(textRange);
+			if (this.topDisplayLines != null)
+				this.topDisplayLines.UpdateRange(textRange);
 			foreach (EditorView view in this.Views)
 			{
 				// Scroll ranges depend on the display line count that UpdateRange has just
@@ -96,22 +96,22 @@ namespace QuaneniaSoftware.SyntaxEditor
 					// renderer must also implement IScrollBarRenderer, or these casts throw
 					// InvalidCastException.
 					ISyntaxEditorRenderer resolvedRenderer = this.RendererResolved;
-					if (this.horizontalScrollBar != null)
-						this.horizontalScrollBar.Renderer = (IScrollBarRenderer)resolvedRenderer;
-					if (this.leftScrollBar != null)
-						this.leftScrollBar.Renderer = (IScrollBarRenderer)resolvedRenderer;
-					if (this.rightScrollBar != null)
-						this.rightScrollBar.Renderer = (IScrollBarRenderer)resolvedRenderer;
-					if (this.bottomHorizontalScrollBar != null)
-						this.bottomHorizontalScrollBar.Renderer = (IScrollBarRenderer)resolvedRenderer;
-					if (this.verticalScrollBar != null)
-						this.verticalScrollBar.Renderer = (IScrollBarRenderer)resolvedRenderer;
-					if (this.bottomScrollBar != null)
-						this.bottomScrollBar.Renderer = (IScrollBarRenderer)resolvedRenderer;
-					if (this.tertiaryVerticalScrollBar != null)
-						this.tertiaryVerticalScrollBar.Renderer = (IScrollBarRenderer)resolvedRenderer;
-					if (this.bottomVerticalScrollBar != null)
-						this.bottomVerticalScrollBar.Renderer = (IScrollBarRenderer)resolvedRenderer;
+					if (this.topLeftHorizontalScrollBar != null)
+						this.topLeftHorizontalScrollBar.Renderer = (IScrollBarRenderer)resolvedRenderer;
+					if (this.topRightHorizontalScrollBar != null)
+						this.topRightHorizontalScrollBar.Renderer = (IScrollBarRenderer)resolvedRenderer;
+					if (this.bottomLeftHorizontalScrollBar != null)
+						this.bottomLeftHorizontalScrollBar.Renderer = (IScrollBarRenderer)resolvedRenderer;
+					if (this.bottomRightHorizontalScrollBar != null)
+						this.bottomRightHorizontalScrollBar.Renderer = (IScrollBarRenderer)resolvedRenderer;
+					if (this.topLeftVerticalScrollBar != null)
+						this.topLeftVerticalScrollBar.Renderer = (IScrollBarRenderer)resolvedRenderer;
+					if (this.topRightVerticalScrollBar != null)
+						this.topRightVerticalScrollBar.Renderer = (IScrollBarRenderer)resolvedRenderer;
+					if (this.bottomLeftVerticalScrollBar != null)
+						this.bottomLeftVerticalScrollBar.Renderer = (IScrollBarRenderer)resolvedRenderer;
+					if (this.bottomRightVerticalScrollBar != null)
+						this.bottomRightVerticalScrollBar.Renderer = (IScrollBarRenderer)resolvedRenderer;
 
 					// Everything is invalidated once, after all scrollbars hold the new renderer.
 					base.Invalidate((InvalidationLevels)24, (InvalidationTypes)15);
