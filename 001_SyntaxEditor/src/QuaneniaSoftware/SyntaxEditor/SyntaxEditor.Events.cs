@@ -356,9 +356,9 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <param name="e">A <see cref="DragEventArgs"/> that contains the event data.</param>
 		protected override void OnDragDrop(DragEventArgs e)
 		{
-			if (this.focusedView != null)
+			if (this.dropTargetView != null)
 			{
-				if ((this.focusedView == this.dragSourceView) && (this.dragEditRange.Contains(this.caretPosition)))
+				if ((this.dropTargetView == this.dragSourceView) && (this.dragEditRange.Contains(this.dropPosition)))
 					e.Effect = DragDropEffects.None;
 				else
 				{
@@ -378,7 +378,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 					if (((e.Effect == DragDropEffects.Move) || (e.Effect == DragDropEffects.Copy)) && ((isSameDocument) || (this.dragSourceView != null)))
 					{
-						this.focusedView.DropTextAt(this.dragSourceView, dragData.GetTextRange(), this.caretPosition, (e.Effect == DragDropEffects.Move), isBlockSelection, this.dragDropTextReselectEnabled);
+						this.dropTargetView.DropTextAt(this.dragSourceView, dragData.GetTextRange(), this.dropPosition, (e.Effect == DragDropEffects.Move), isBlockSelection, this.dragDropTextReselectEnabled);
 						e.Effect = DragDropEffects.Copy;
 					}
 					else if (e.Effect != DragDropEffects.None)
@@ -395,10 +395,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 						if (ePasteDragDrop.Text != null)
 						{
 							// Set the edit position to the drop location
-							this.focusedView.Selection.StartEditPosition = this.caretPosition;
+							this.dropTargetView.Selection.StartEditPosition = this.dropPosition;
 
 							// Replace
-							this.focusedView.ReplaceSelectedText(DocumentModificationType.DragAndDrop, ePasteDragDrop.Text, DocumentModificationOptions.AddToUndoRedoHistory | (this.dragDropTextReselectEnabled ? DocumentModificationOptions.MoveSelectionIntoAffectedMatchingTokens : DocumentModificationOptions.None));
+							this.dropTargetView.ReplaceSelectedText(DocumentModificationType.DragAndDrop, ePasteDragDrop.Text, DocumentModificationOptions.AddToUndoRedoHistory | (this.dragDropTextReselectEnabled ? DocumentModificationOptions.MoveSelectionIntoAffectedMatchingTokens : DocumentModificationOptions.None));
 						}
 					}
 				}
@@ -411,20 +411,20 @@ namespace QuaneniaSoftware.SyntaxEditor
 				this.caret.SetVisible(false);
 
 			// Clear the drop target
-			if (this.focusedView != null)
-				this.focusedView.IsDropSite = false;
+			if (this.dropTargetView != null)
+				this.dropTargetView.IsDropSite = false;
 
 			// Clear the local variables
-			this.isTokenHovered = false;
-			this.caretPosition = EditPosition.Empty;
-			this.focusedView = null;
+			this.dropAllowed = false;
+			this.dropPosition = EditPosition.Empty;
+			this.dropTargetView = null;
 		}
 
 		/// <summary>Raises the <see cref="Control.DragEnter"/> event.</summary>
 		/// <param name="e">A <see cref="DragEventArgs"/> that contains the event data.</param>
 		protected override void OnDragEnter(DragEventArgs e)
 		{
-			this.isTokenHovered = !this.currentDocument.ReadOnly;
+			this.dropAllowed = !this.currentDocument.ReadOnly;
 
 			// Determine available text
 			string text = null;
@@ -436,10 +436,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 			// Generate an event
 			PasteDragDropEventArgs ePasteDragDrop = new PasteDragDropEventArgs(PasteDragDropSource.DragEnter, e, text);
 			this.OnPasteDragDrop(ePasteDragDrop);
-			this.isTokenHovered &= (ePasteDragDrop.Text != null);
+			this.dropAllowed &= (ePasteDragDrop.Text != null);
 			
-			this.caretPosition = EditPosition.Empty;
-			this.focusedView = null;
+			this.dropPosition = EditPosition.Empty;
+			this.dropTargetView = null;
 			
 			this.caret.SetVisible(true);
 		}
@@ -448,50 +448,50 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <param name="e">An <see cref="EventArgs"/> that contains the data for the event.</param>
 		protected override void OnDragLeave(EventArgs e)
 		{
-			if (this.focusedView != null)
-				this.focusedView.UpdateCaretBounds(this.focusedView.Selection.EndEditPosition);
+			if (this.dropTargetView != null)
+				this.dropTargetView.UpdateCaretBounds(this.dropTargetView.Selection.EndEditPosition);
 			
 			if (this.Focused)
 				this.caret.Reset();
 			else
 				this.caret.SetVisible(false);
 
-			if (this.focusedView != null)
-				this.focusedView.IsDropSite = false;
+			if (this.dropTargetView != null)
+				this.dropTargetView.IsDropSite = false;
 
-			this.isTokenHovered = false;
-			this.caretPosition = EditPosition.Empty;
-			this.focusedView = null;
+			this.dropAllowed = false;
+			this.dropPosition = EditPosition.Empty;
+			this.dropTargetView = null;
 		}
 
 		/// <summary>Raises the <see cref="Control.DragOver"/> event.</summary>
 		/// <param name="e">A <see cref="DragEventArgs"/> that contains the event data.</param>
 		protected override void OnDragOver(DragEventArgs e)
 		{
-			if (this.isTokenHovered)
+			if (this.dropAllowed)
 			{
 				Point position = this.PointToClient(new Point(e.X, e.Y));
 
-				EditorView previousView = this.focusedView;
+				EditorView previousView = this.dropTargetView;
 				if (previousView != null)
-					this.focusedView.IsDropSite = false;
+					this.dropTargetView.IsDropSite = false;
 
 				QuaneniaSoftware.WinUICore.HitTestResult result = (QuaneniaSoftware.WinUICore.HitTestResult)((IUIElement)this).HitTest(new PointHitTestParameters(position));
-				this.focusedView = result.Element as EditorView;
+				this.dropTargetView = result.Element as EditorView;
 
 				// Determine whether a valid drop site
-				if (this.focusedView != null)
+				if (this.dropTargetView != null)
 				{
-					this.focusedView.IsDropSite = true;
-					this.focusedView.Focus();
+					this.dropTargetView.IsDropSite = true;
+					this.dropTargetView.Focus();
 
 					if (!this.caret.Visible)
 						this.caret.SetVisible(true);
 
 					// Determine the drop position
-					this.focusedView.HandleDragScroll(position);
-					this.caretPosition = this.focusedView.LocationToPosition(position, LocationToPositionAlgorithm.BestFit);
-					this.focusedView.UpdateCaretBounds(this.caretPosition);
+					this.dropTargetView.HandleDragScroll(position);
+					this.dropPosition = this.dropTargetView.LocationToPosition(position, LocationToPositionAlgorithm.BestFit);
+					this.dropTargetView.UpdateCaretBounds(this.dropPosition);
 
 					if ((e.AllowedEffect & DragDropEffects.Move) != DragDropEffects.Move)
 						e.Effect = DragDropEffects.Copy;
@@ -511,7 +511,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			if (this.caret.Visible)
 				this.caret.SetVisible(false);
 
-			this.caretPosition = EditPosition.Empty;
+			this.dropPosition = EditPosition.Empty;
 			e.Effect = DragDropEffects.None;
 		}
 

@@ -122,9 +122,9 @@ namespace QuaneniaSoftware.SyntaxEditor
     private EditorView selectedView;
     private EditPositionRange dragEditRange;
     private EditorView dragSourceView;
-    private bool isTokenHovered;
-    private EditPosition caretPosition;
-    private EditorView focusedView;
+    private bool dropAllowed;
+    private EditPosition dropPosition;
+    private EditorView dropTargetView;
     private Cursor backwardSearchCursor;
     private Cursor forwardSearchCursor;
     private Bitmap panVerticalImage;
