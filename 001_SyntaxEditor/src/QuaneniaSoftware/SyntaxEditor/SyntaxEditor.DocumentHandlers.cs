@@ -144,7 +144,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			htmlCopyEnabled = false;
 			cutCopyDragWithRtf = true;
 			defaultContextMenuEnabled = true;
-			caretSuppressed = false;
+			isDisposing = false;
 			dragDropTextReselectEnabled = true;
 			activeListeners = new ArrayList();
 			hideSelection = false;
@@ -483,8 +483,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		private void HandleActiveFormChanged(object A_0, EventArgs A_1) {
-			if (this.NativeCaret != null) {
-				if (Form.ActiveForm != this.NativeCaret) {
+			if (this.activationForm != null) {
+				if (Form.ActiveForm != this.activationForm) {
 					for (int num1 = (activeListeners.Count - 1); (num1 >= 0); num1--) {
 						if ((num1 < activeListeners.Count)  && ((ISmartTagListener) activeListeners[num1]).ShouldCloseOnDeactivate()) {
 							((ISmartTagListener) activeListeners[num1]).Close();
@@ -681,7 +681,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 						((ISmartTagListener) this.activeListeners[num1]).OnSelectedViewChanged(args1);
 					}
 				}
-				if (!this.caretSuppressed) {
+				if (!this.isDisposing) {
 					this.OnSelectedViewChanged(args1);
 					this.intelliPrompt.OnSelectedViewChanged();
 				}

@@ -843,13 +843,13 @@ namespace QuaneniaSoftware.SyntaxEditor
 				this.hookedActivation = false;
 				try
 				{
-					if (this.NativeCaret != null)
-						this.NativeCaret.Deactivate -= new EventHandler(this.HandleActiveFormChanged);
+					if (this.activationForm != null)
+						this.activationForm.Deactivate -= new EventHandler(this.HandleActiveFormChanged);
 				}
 				catch
 				{
 				}
-				this.NativeCaret = null;
+				this.activationForm = null;
 			}
 
 			base.OnParentChanged(e);

@@ -36,7 +36,7 @@ namespace QuaneniaSoftware.SyntaxEditor
     private bool htmlCopyEnabled;
     private bool cutCopyDragWithRtf;
     private bool defaultContextMenuEnabled;
-    private bool caretSuppressed;
+    private bool isDisposing;
     private bool dragDropTextReselectEnabled;
     /// <summary>
     /// This is an untyped ArrayList, so every element has to be cast by whoever reads it. A wrong
@@ -57,7 +57,7 @@ namespace QuaneniaSoftware.SyntaxEditor
     private int minimumDisplayLineHeight;
     private bool moveCaretToNextLineAtLineEnd;
     private bool moveCaretToPreviousLineAtLineStart;
-    private Form NativeCaret;
+    private Form activationForm;
     private ScrollBarType scrollBarMode;
     private bool scrollPastDocumentEnd;
     private bool scrollToCaretOnSelectAll;

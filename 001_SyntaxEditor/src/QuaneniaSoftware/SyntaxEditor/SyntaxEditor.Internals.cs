@@ -222,7 +222,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 		private void CreateScreenReaderCaret() 
 		{
-			if (ScreenReaderSupportEnabled && !this.caretCreated && !caretSuppressed && this.selectedView != null)
+			if (ScreenReaderSupportEnabled && !this.caretCreated && !isDisposing && this.selectedView != null)
 			{
 				// The caret is one pixel wide and one display line tall. caretCreated pairs every
 				// CreateCaret with exactly one DestroyCaret.
@@ -414,20 +414,20 @@ namespace QuaneniaSoftware.SyntaxEditor
 			if (!listener.ShouldCloseOnDeactivate())
 				return;
 
-			NativeCaret = FindForm();
-			while (NativeCaret != null && !NativeCaret.TopLevel)
-				if (NativeCaret.Parent != null)
-					NativeCaret = NativeCaret.Parent.FindForm();
+			activationForm = FindForm();
+			while (activationForm != null && !activationForm.TopLevel)
+				if (activationForm.Parent != null)
+					activationForm = activationForm.Parent.FindForm();
 				else
 					break;
 
-			if (NativeCaret == null)
+			if (activationForm == null)
 				return;
 
-			if (NativeCaret.IsMdiChild && NativeCaret.MdiParent != null)
-				NativeCaret = NativeCaret.MdiParent;
+			if (activationForm.IsMdiChild && activationForm.MdiParent != null)
+				activationForm = activationForm.MdiParent;
 
-			NativeCaret.Deactivate += new EventHandler(this.HandleActiveFormChanged);
+			activationForm.Deactivate += new EventHandler(this.HandleActiveFormChanged);
 			hookedActivation = true;
 		}
 
@@ -442,11 +442,11 @@ namespace QuaneniaSoftware.SyntaxEditor
 				hookedActivation = false;
 				try
 				{
-					if (NativeCaret != null)
-						NativeCaret.Deactivate -= new EventHandler(this.HandleActiveFormChanged);
+					if (activationForm != null)
+						activationForm.Deactivate -= new EventHandler(this.HandleActiveFormChanged);
 				}
 				catch {}
-				NativeCaret = null;
+				activationForm = null;
 			}
 		}
 

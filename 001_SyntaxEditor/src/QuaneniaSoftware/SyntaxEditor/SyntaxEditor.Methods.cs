@@ -585,7 +585,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// </summary>
 		protected override void ArrangeCore()
 		{
-			if (this.caretSuppressed)
+			if (this.isDisposing)
 				return;
 
 			if (!HasViews)

@@ -76,7 +76,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 		protected override void Dispose(bool disposing) {
 			if (disposing) {
-				caretSuppressed = true;
+				isDisposing = true;
 				DestroyScreenReaderCaret();
 				DisposeRefreshScheduler();
 
