@@ -21,8 +21,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		[Category("Action"), Description("Occurs after a trigger is activated.")]
 		public event TriggerEventHandler TriggerActivated {
-			add { lock (this) { triggerHandler += value; } }
-			remove { lock (this) { triggerHandler -= value; } }
+			add { lock (this) { triggerActivatedHandler += value; } }
+			remove { lock (this) { triggerActivatedHandler -= value; } }
 		}
 
 		/// <summary>
@@ -30,8 +30,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		[Category("Action"), Description("Occurs after a delay following the raising of the DocumentTextChanged and DocumentSemanticParseDataChanged events, allowing for updating of user interface controls external to SyntaxEditor.")]
 		public event System.EventHandler UserInterfaceUpdate {
-			add { lock (this) { layoutChangedHandler += value; } }
-			remove { lock (this) { layoutChangedHandler -= value; } }
+			add { lock (this) { userInterfaceUpdateHandler += value; } }
+			remove { lock (this) { userInterfaceUpdateHandler -= value; } }
 		}
 
 		/// <summary>
@@ -48,8 +48,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		[Category("Action"), Description("Occurs when an EditorView is about to update its BracketHighlighting tokens.")]
 		public event EditorViewBracketHighlightingEventHandler ViewBracketHighlightingUpdate {
-			add { lock (this) { bracketHighlightingHandler += value; } }
-			remove { lock (this) { bracketHighlightingHandler -= value; } }
+			add { lock (this) { viewBracketHighlightingUpdateHandler += value; } }
+			remove { lock (this) { viewBracketHighlightingUpdateHandler -= value; } }
 		}
 
 		/// <summary>
@@ -57,8 +57,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		[Category("Action"), Description("Occurs when an EditorView is scrolled horizontally.")]
 		public event EditorViewEventHandler ViewHorizontalScroll {
-			add { lock (this) { editorViewHandler += value; } }
-			remove { lock (this) { editorViewHandler -= value; } }
+			add { lock (this) { viewHorizontalScrollHandler += value; } }
+			remove { lock (this) { viewHorizontalScrollHandler -= value; } }
 		}
 
 		/// <summary>
@@ -66,8 +66,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		[Category("Action"), Description("Occurs when a mouse button is pressed over an EditorView.")]
 		public event EditorViewMouseEventHandler ViewMouseDown {
-			add { lock (this) { editorViewMouseDownHandler += value; } }
-			remove { lock (this) { editorViewMouseDownHandler -= value; } }
+			add { lock (this) { viewMouseDownHandler += value; } }
+			remove { lock (this) { viewMouseDownHandler -= value; } }
 		}
 
 		/// <summary>
@@ -75,8 +75,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		[Category("Action"), Description("Occurs when the mouse is hovered over an EditorView.")]
 		public event EditorViewMouseEventHandler ViewMouseHover {
-			add { lock (this) { editorViewMouseUpHandler += value; } }
-			remove { lock (this) { editorViewMouseUpHandler -= value; } }
+			add { lock (this) { viewMouseHoverHandler += value; } }
+			remove { lock (this) { viewMouseHoverHandler -= value; } }
 		}
 
 		/// <summary>
@@ -84,8 +84,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		[Category("Action"), Description("Occurs when a view split is added.")]
 		public event SyntaxEditorSplitEventHandler ViewSplitAdded {
-			add { lock (this) { splitCreatedHandler += value; } }
-			remove { lock (this) { splitCreatedHandler -= value; } }
+			add { lock (this) { viewSplitAddedHandler += value; } }
+			remove { lock (this) { viewSplitAddedHandler -= value; } }
 		}
 
 		/// <summary>
@@ -93,8 +93,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		[Category("Action"), Description("Occurs when a view split is moved.")]
 		public event SyntaxEditorSplitEventHandler ViewSplitMoved {
-			add { lock (this) { splitRemovedHandler += value; } }
-			remove { lock (this) { splitRemovedHandler -= value; } }
+			add { lock (this) { viewSplitMovedHandler += value; } }
+			remove { lock (this) { viewSplitMovedHandler -= value; } }
 		}
 
 		/// <summary>
@@ -102,8 +102,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		[Category("Action"), Description("Occurs when a view split is removed.")]
 		public event SyntaxEditorSplitEventHandler ViewSplitRemoved {
-			add { lock (this) { splitResizedHandler += value; } }
-			remove { lock (this) { splitResizedHandler -= value; } }
+			add { lock (this) { viewSplitRemovedHandler += value; } }
+			remove { lock (this) { viewSplitRemovedHandler -= value; } }
 		}
 
 		/// <summary>
@@ -111,8 +111,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		[Category("Action"), Description("Occurs when an EditorView is scrolled vertically.")]
 		public event EditorViewEventHandler ViewVerticalScroll {
-			add { lock (this) { editorViewActivatedHandler += value; } }
-			remove { lock (this) { editorViewActivatedHandler -= value; } }
+			add { lock (this) { viewVerticalScrollHandler += value; } }
+			remove { lock (this) { viewVerticalScrollHandler -= value; } }
 		}
 
 		/// <summary>
@@ -120,8 +120,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		[Category("Action"), Description("Occurs when the WordWrap property is changed.")]
 		public event EventHandler WordWrapChanged {
-			add { lock (this) { focusChangedHandler += value; } }
-			remove { lock (this) { focusChangedHandler -= value; } }
+			add { lock (this) { wordWrapChangedHandler += value; } }
+			remove { lock (this) { wordWrapChangedHandler -= value; } }
 		}
 
 		/// <summary>

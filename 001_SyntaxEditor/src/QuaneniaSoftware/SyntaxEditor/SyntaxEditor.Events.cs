@@ -948,16 +948,16 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <remarks>You should override <strong>OnTriggerActivated</strong> instead of this method so subclasses can properly handle the event.</remarks>
 		protected virtual void OnTriggerActivated(TriggerEventArgs e)
 		{
-			if (this.triggerHandler != null)
-				this.triggerHandler(this, e);
+			if (this.triggerActivatedHandler != null)
+				this.triggerActivatedHandler(this, e);
 		}
 		
 		/// <summary>Raises the <see cref="SyntaxEditor.UserInterfaceUpdate"/> event.</summary>
 		/// <param name="e">An <see cref="EventArgs"/> that contains the event data.</param>
 		protected virtual void OnUserInterfaceUpdate(EventArgs e)
 		{
-			if (this.layoutChangedHandler != null)
-				this.layoutChangedHandler(this, e);
+			if (this.userInterfaceUpdateHandler != null)
+				this.userInterfaceUpdateHandler(this, e);
 		}
 
 		/// <summary>Raises the <see cref="SyntaxEditor.UserMarginPaint"/> event.</summary>
@@ -974,8 +974,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <remarks>You should override <strong>OnViewBracketHighlightingUpdate</strong> instead of this method so subclasses can properly handle the event.</remarks>
 		protected virtual void OnViewBracketHighlightingUpdate(EditorViewBracketHighlightingEventArgs e)
 		{
-			if (this.bracketHighlightingHandler != null)
-				this.bracketHighlightingHandler(this, e);
+			if (this.viewBracketHighlightingUpdateHandler != null)
+				this.viewBracketHighlightingUpdateHandler(this, e);
 		}
 
 		/// <summary>Raises the ButtonLinkClicked event.</summary>
@@ -992,8 +992,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <remarks>You should override <strong>OnViewHorizontalScroll</strong> instead of this method so subclasses can properly handle the event.</remarks>
 		protected virtual void OnViewHorizontalScroll(EditorViewEventArgs e)
 		{
-			if (this.editorViewHandler != null)
-				this.editorViewHandler(this, e);
+			if (this.viewHorizontalScrollHandler != null)
+				this.viewHorizontalScrollHandler(this, e);
 		}
 		
 		/// <summary>Raises the ViewMouseDown event.</summary>
@@ -1001,8 +1001,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <remarks>You should override <strong>OnViewMouseDown</strong> instead of this method so subclasses can properly handle the event.</remarks>
 		protected virtual void OnViewMouseDown(EditorViewMouseEventArgs e)
 		{
-			if (this.editorViewMouseDownHandler != null)
-				this.editorViewMouseDownHandler(this, e);
+			if (this.viewMouseDownHandler != null)
+				this.viewMouseDownHandler(this, e);
 		}
 
 		/// <summary>Raises the ViewMouseHover event.</summary>
@@ -1010,8 +1010,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <remarks>You should override <strong>OnViewMouseHover</strong> instead of this method so subclasses can properly handle the event.</remarks>
 		protected virtual void OnViewMouseHover(EditorViewMouseEventArgs e)
 		{
-			if (this.editorViewMouseUpHandler != null)
-				this.editorViewMouseUpHandler(this, e);
+			if (this.viewMouseHoverHandler != null)
+				this.viewMouseHoverHandler(this, e);
 		}
 
 		/// <summary>Raises the ViewSplitAdded event.</summary>
@@ -1019,8 +1019,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <remarks>You should override <strong>OnViewSplitAdded</strong> instead of this method so subclasses can properly handle the event.</remarks>
 		protected virtual void OnViewSplitAdded(SyntaxEditorSplitEventArgs e)
 		{
-			if (this.splitCreatedHandler != null)
-				this.splitCreatedHandler(this, e);
+			if (this.viewSplitAddedHandler != null)
+				this.viewSplitAddedHandler(this, e);
 		}
 
 		/// <summary>Raises the ViewSplitMoved event.</summary>
@@ -1028,8 +1028,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <remarks>You should override <strong>OnViewSplitMoved</strong> instead of this method so subclasses can properly handle the event.</remarks>
 		protected virtual void OnViewSplitMoved(SyntaxEditorSplitEventArgs e)
 		{
-			if (this.splitRemovedHandler != null)
-				this.splitRemovedHandler(this, e);
+			if (this.viewSplitMovedHandler != null)
+				this.viewSplitMovedHandler(this, e);
 		}
 
 		/// <summary>Raises the ViewSplitRemoved event.</summary>
@@ -1037,8 +1037,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <remarks>You should override <strong>OnViewSplitRemoved</strong> instead of this method so subclasses can properly handle the event.</remarks>
 		protected virtual void OnViewSplitRemoved(SyntaxEditorSplitEventArgs e)
 		{
-			if (this.splitResizedHandler != null)
-				this.splitResizedHandler(this, e);
+			if (this.viewSplitRemovedHandler != null)
+				this.viewSplitRemovedHandler(this, e);
 		}
 
 		/// <summary>Raises the ViewVerticalScroll event.</summary>
@@ -1046,8 +1046,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <remarks>You should override <strong>OnViewVerticalScroll</strong> instead of this method so subclasses can properly handle the event.</remarks>
 		protected virtual void OnViewVerticalScroll(EditorViewEventArgs e)
 		{
-			if (this.editorViewActivatedHandler != null)
-				this.editorViewActivatedHandler(this, e);
+			if (this.viewVerticalScrollHandler != null)
+				this.viewVerticalScrollHandler(this, e);
 		}
 
 		/// <summary>Raises the <see cref="Control.VisibleChanged"/> event.</summary>
@@ -1068,8 +1068,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <remarks>You should override <strong>OnWordWrapChanged</strong> instead of this method so subclasses can properly handle the event.</remarks>
 		protected virtual void OnWordWrapChanged(EventArgs e)
 		{
-			if (this.focusChangedHandler != null)
-				this.focusChangedHandler(this, e);
+			if (this.wordWrapChangedHandler != null)
+				this.wordWrapChangedHandler(this, e);
 		}
 
 		/// <summary>Gets or sets whether overwrite mode is enabled.</summary>

@@ -203,18 +203,18 @@ namespace QuaneniaSoftware.SyntaxEditor
     private SmartIndentEventHandler smartIndentHandler;
     private EditorViewMouseEventHandler tokenMouseEnterHandler;
     private EditorViewMouseEventHandler tokenMouseLeaveHandler;
-    private TriggerEventHandler triggerHandler;
-    private EventHandler layoutChangedHandler;
+    private TriggerEventHandler triggerActivatedHandler;
+    private EventHandler userInterfaceUpdateHandler;
     private UserMarginPaintEventHandler userMarginPaintHandler;
-    private EditorViewBracketHighlightingEventHandler bracketHighlightingHandler;
-    private EditorViewEventHandler editorViewHandler;
-    private EditorViewMouseEventHandler editorViewMouseDownHandler;
-    private EditorViewMouseEventHandler editorViewMouseUpHandler;
-    private SyntaxEditorSplitEventHandler splitCreatedHandler;
-    private SyntaxEditorSplitEventHandler splitRemovedHandler;
-    private SyntaxEditorSplitEventHandler splitResizedHandler;
-    private EditorViewEventHandler editorViewActivatedHandler;
-    private EventHandler focusChangedHandler;
+    private EditorViewBracketHighlightingEventHandler viewBracketHighlightingUpdateHandler;
+    private EditorViewEventHandler viewHorizontalScrollHandler;
+    private EditorViewMouseEventHandler viewMouseDownHandler;
+    private EditorViewMouseEventHandler viewMouseHoverHandler;
+    private SyntaxEditorSplitEventHandler viewSplitAddedHandler;
+    private SyntaxEditorSplitEventHandler viewSplitMovedHandler;
+    private SyntaxEditorSplitEventHandler viewSplitRemovedHandler;
+    private EditorViewEventHandler viewVerticalScrollHandler;
+    private EventHandler wordWrapChangedHandler;
 
     /// <summary>
     /// Every accessor in this file follows the same pattern: add combines with the stored delegate
