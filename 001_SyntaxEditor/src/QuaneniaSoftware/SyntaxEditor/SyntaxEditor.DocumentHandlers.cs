@@ -504,41 +504,41 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		private void InitializeRefreshScheduler() {
-			this.layoutState = new EditorLayoutState();
-			this.layoutState.hintTimer = new System.Windows.Forms.Timer();
-			this.layoutState.hintTimer.Enabled = false;
-			this.layoutState.hintTimer.Tick += new EventHandler(this.HandleUpdateTimerTick);
+			this.refreshScheduler = new EditorLayoutState();
+			this.refreshScheduler.timer = new System.Windows.Forms.Timer();
+			this.refreshScheduler.timer.Enabled = false;
+			this.refreshScheduler.timer.Tick += new EventHandler(this.HandleUpdateTimerTick);
 
-			this.layoutState.entries = new TimedEntry[7];
-			this.layoutState.entries[0] = new TimedEntry();
-			this.layoutState.entries[0].callback = new EditorCallback(this.caret.HandleScheduledRefresh);
+			this.refreshScheduler.entries = new TimedEntry[7];
+			this.refreshScheduler.entries[0] = new TimedEntry();
+			this.refreshScheduler.entries[0].callback = new EditorCallback(this.caret.HandleScheduledRefresh);
 
-			this.layoutState.entries[1] = new TimedEntry();
-    		this.layoutState.entries[2] = new TimedEntry();
-    		this.layoutState.entries[3] = new TimedEntry();
-    		this.layoutState.entries[4] = new TimedEntry();
+			this.refreshScheduler.entries[1] = new TimedEntry();
+    		this.refreshScheduler.entries[2] = new TimedEntry();
+    		this.refreshScheduler.entries[3] = new TimedEntry();
+    		this.refreshScheduler.entries[4] = new TimedEntry();
     		
-			this.layoutState.entries[5] = new TimedEntry();
-			this.layoutState.entries[5].callback = new EditorCallback(this.RaiseUserInterfaceUpdate);
+			this.refreshScheduler.entries[5] = new TimedEntry();
+			this.refreshScheduler.entries[5].callback = new EditorCallback(this.RaiseUserInterfaceUpdate);
 
-			this.layoutState.entries[6] = new TimedEntry();
+			this.refreshScheduler.entries[6] = new TimedEntry();
         }
         
 		private void DisposeRefreshScheduler() {
-			this.layoutState.entries = null;
-			if (this.layoutState.hintTimer != null) {
-				this.layoutState.hintTimer.Tick -= new EventHandler(this.HandleUpdateTimerTick);
-				this.layoutState.hintTimer.Enabled = false;
-				this.layoutState.hintTimer.Dispose();
-				this.layoutState.hintTimer = null;
+			this.refreshScheduler.entries = null;
+			if (this.refreshScheduler.timer != null) {
+				this.refreshScheduler.timer.Tick -= new EventHandler(this.HandleUpdateTimerTick);
+				this.refreshScheduler.timer.Enabled = false;
+				this.refreshScheduler.timer.Dispose();
+				this.refreshScheduler.timer = null;
 			}
 		}
 
 		internal bool IsRefreshPending(int A_0) {
-			if (this.layoutState.entries == null) {
+			if (this.refreshScheduler.entries == null) {
 				return false;
 			}
-			return (this.layoutState.entries[A_0].startLine > 0);
+			return (this.refreshScheduler.entries[A_0].delay > 0);
         }
         
 		private void RaiseUserInterfaceUpdate(SyntaxEditor A_0) {
@@ -547,70 +547,70 @@ namespace QuaneniaSoftware.SyntaxEditor {
         }
 
 		private void ProcessRefreshQueue() {
-			this.layoutState.entryIndex++;
+			this.refreshScheduler.processingDepth++;
 			try {
 				int num1 = int.MaxValue;
-				for (int num2 = 0; (num2 < this.layoutState.entries.Length); num2++) {
-					TimedEntry elapsed1 = this.layoutState.entries[num2];
-					if (elapsed1.startLine > 0) {
+				for (int num2 = 0; (num2 < this.refreshScheduler.entries.Length); num2++) {
+					TimedEntry elapsed1 = this.refreshScheduler.entries[num2];
+					if (elapsed1.delay > 0) {
 						int num3 = (int) DateTime.Now.Subtract(elapsed1.timestamp).TotalMilliseconds;
-						if (num3 >= elapsed1.startLine) {
-							elapsed1.startLine = 0;
+						if (num3 >= elapsed1.delay) {
+							elapsed1.delay = 0;
 							if (elapsed1.callback != null) {
 								elapsed1.callback(this);
 							}
 						}
-						if (elapsed1.startLine > 0) {
+						if (elapsed1.delay > 0) {
 							num3 = (int) DateTime.Now.Subtract(elapsed1.timestamp).TotalMilliseconds;
-							num1 = Math.Min(num1, Math.Max(50, elapsed1.startLine - num3));
+							num1 = Math.Min(num1, Math.Max(50, elapsed1.delay - num3));
 						}
 					}
 				}
 
 				if ((num1 > 0) && (num1 != int.MaxValue)) {
-					this.layoutState.hintTimer.Interval = num1;
+					this.refreshScheduler.timer.Interval = num1;
 				}
 
 				try {
 					if ((num1 > 0) && (num1 != int.MaxValue)) {
-						if (!this.layoutState.hintTimer.Enabled) {
-							this.layoutState.hintTimer.Start();
+						if (!this.refreshScheduler.timer.Enabled) {
+							this.refreshScheduler.timer.Start();
 						}
 					}
-					else if (this.layoutState.hintTimer.Enabled) {
-						this.layoutState.hintTimer.Stop();
+					else if (this.refreshScheduler.timer.Enabled) {
+						this.refreshScheduler.timer.Stop();
 					}
 				}
 				catch {
 				}
 			}
 			finally {
-				this.layoutState.entryIndex--;
+				this.refreshScheduler.processingDepth--;
 			}
 		}
 
 		internal void SetRefreshCallback(int A_0, EditorCallback A_1) {
-			if (this.layoutState != null && this.layoutState.entries != null) {
-				this.layoutState.entries[A_0].callback = A_1;
+			if (this.refreshScheduler != null && this.refreshScheduler.entries != null) {
+				this.refreshScheduler.entries[A_0].callback = A_1;
 			}
 		}
 
 		internal void ScheduleRefresh(int A_0) {
-			this.ScheduleRefreshWithDelay(A_0, this.layoutState.entries[A_0].endLine);
+			this.ScheduleRefreshWithDelay(A_0, this.refreshScheduler.entries[A_0].lastDelay);
 		}
 
 		internal void ScheduleRefreshWithDelay(int A_0, int A_1) {
 			this.CancelRefresh(A_0);
-			this.layoutState.entries[A_0].startLine = (short) Math.Min(short.MaxValue, A_1);
-			this.layoutState.entries[A_0].endLine = this.layoutState.entries[A_0].startLine;
-			this.layoutState.entries[A_0].timestamp = DateTime.Now;
-			if (this.layoutState.entryIndex == 0) this.ProcessRefreshQueue();
+			this.refreshScheduler.entries[A_0].delay = (short) Math.Min(short.MaxValue, A_1);
+			this.refreshScheduler.entries[A_0].lastDelay = this.refreshScheduler.entries[A_0].delay;
+			this.refreshScheduler.entries[A_0].timestamp = DateTime.Now;
+			if (this.refreshScheduler.processingDepth == 0) this.ProcessRefreshQueue();
 		}
 	
 		internal void CancelRefresh(int A_0) {
 			if (this.IsRefreshPending(A_0)) {
-				this.layoutState.entries[A_0].startLine = 0;
-				if (this.layoutState.entryIndex == 0) {
+				this.refreshScheduler.entries[A_0].delay = 0;
+				if (this.refreshScheduler.processingDepth == 0) {
 			        this.ProcessRefreshQueue();
 		        }
 	        }

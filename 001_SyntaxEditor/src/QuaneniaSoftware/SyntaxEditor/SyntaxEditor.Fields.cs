@@ -144,7 +144,7 @@ namespace QuaneniaSoftware.SyntaxEditor
     private EditorViewButtonCommandCollection scrollBarLeftButtons;
     private EditorViewButtonCommandCollection scrollBarRightButtons;
     private EditorViewButtonCommandCollection scrollBarTopButtons;
-    private EditorLayoutState layoutState;
+    private EditorLayoutState refreshScheduler;
     private QuaneniaSoftware.WinUICore.ScrollBar topLeftHorizontalScrollBar;
     private QuaneniaSoftware.WinUICore.ScrollBar topLeftVerticalScrollBar;
     private QuaneniaSoftware.WinUICore.ScrollBar topRightHorizontalScrollBar;

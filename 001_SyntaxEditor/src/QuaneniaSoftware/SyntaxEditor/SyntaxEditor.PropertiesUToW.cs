@@ -49,8 +49,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 			internal const int StateHidden = 5;
 			internal const int StateClosed = 6;
 			internal TimedEntry[] entries;
-			internal int entryIndex;
-			internal System.Windows.Forms.Timer hintTimer;
+			internal int processingDepth;
+			internal System.Windows.Forms.Timer timer;
 		}
 
 		/// <summary>
@@ -59,8 +59,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		internal class TimedEntry
 		{
 			internal EditorCallback callback;
-			internal short startLine;
-			internal short endLine;
+			internal short delay;
+			internal short lastDelay;
 			internal DateTime timestamp;
 		}
 
