@@ -141,7 +141,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			contentDividersVisible = false;
 			currentLineHighlightingVisible = false;
 			cutCopyBlankLineWhenNoSelection = true;
-			htmlCopyEnabled = false;
+			cutCopyDragWithHtml = false;
 			cutCopyDragWithRtf = true;
 			defaultContextMenuEnabled = true;
 			isDisposing = false;

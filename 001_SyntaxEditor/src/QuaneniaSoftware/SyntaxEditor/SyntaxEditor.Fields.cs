@@ -33,7 +33,7 @@ namespace QuaneniaSoftware.SyntaxEditor
     private bool currentLineHighlightingVisible;
     private Cursor cursor;
     private bool cutCopyBlankLineWhenNoSelection;
-    private bool htmlCopyEnabled;
+    private bool cutCopyDragWithHtml;
     private bool cutCopyDragWithRtf;
     private bool defaultContextMenuEnabled;
     private bool isDisposing;

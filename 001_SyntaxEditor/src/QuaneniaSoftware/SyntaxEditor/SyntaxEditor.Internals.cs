@@ -357,7 +357,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				data.SetData(typeof(BlockSelectionMarker).FullName, false, new BlockSelectionMarker(false, true));
 			else
 			{
-				if (htmlCopyEnabled)
+				if (cutCopyDragWithHtml)
 					data.SetData(DataFormats.Html, true, currentDocument.GetSubstringAsStyledHtml(dragSourceView.Selection.FirstOffset, dragSourceView.Selection.Length, view.SyntaxEditor.Font));
 				if (cutCopyDragWithRtf)
 					data.SetData(DataFormats.Rtf, true, currentDocument.GetSubstringAsRtf(Font, dragSourceView.Selection.FirstOffset, dragSourceView.Selection.Length, LineTerminator.CarriageReturnNewline));

@@ -23,10 +23,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Behavior"), DefaultValue(false), Description("Whether the cutting and copying of text to the clipboard or dragging text also copies the text in HTML format, which retains syntax highlighting.")]
 		public bool CutCopyDragWithHtml {
 			get {
-				return htmlCopyEnabled;
+				return cutCopyDragWithHtml;
 			}
 			set {
-				htmlCopyEnabled = value;
+				cutCopyDragWithHtml = value;
 			}
 		}
 
