@@ -21,8 +21,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		[Category("Action"), Description("Occurs after a trigger is activated.")]
 		public event TriggerEventHandler TriggerActivated {
-			add { lock (this) { triggerHandler += value; } }
-			remove { lock (this) { triggerHandler -= value; } }
+			add { lock (this) { triggerActivatedHandler += value; } }
+			remove { lock (this) { triggerActivatedHandler -= value; } }
 		}
 
 		/// <summary>
@@ -30,8 +30,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		[Category("Action"), Description("Occurs after a delay following the raising of the DocumentTextChanged and DocumentSemanticParseDataChanged events, allowing for updating of user interface controls external to SyntaxEditor.")]
 		public event System.EventHandler UserInterfaceUpdate {
-			add { lock (this) { layoutChangedHandler += value; } }
-			remove { lock (this) { layoutChangedHandler -= value; } }
+			add { lock (this) { userInterfaceUpdateHandler += value; } }
+			remove { lock (this) { userInterfaceUpdateHandler -= value; } }
 		}
 
 		/// <summary>
@@ -48,8 +48,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		[Category("Action"), Description("Occurs when an EditorView is about to update its BracketHighlighting tokens.")]
 		public event EditorViewBracketHighlightingEventHandler ViewBracketHighlightingUpdate {
-			add { lock (this) { bracketHighlightingHandler += value; } }
-			remove { lock (this) { bracketHighlightingHandler -= value; } }
+			add { lock (this) { viewBracketHighlightingUpdateHandler += value; } }
+			remove { lock (this) { viewBracketHighlightingUpdateHandler -= value; } }
 		}
 
 		/// <summary>
@@ -57,8 +57,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		[Category("Action"), Description("Occurs when an EditorView is scrolled horizontally.")]
 		public event EditorViewEventHandler ViewHorizontalScroll {
-			add { lock (this) { editorViewHandler += value; } }
-			remove { lock (this) { editorViewHandler -= value; } }
+			add { lock (this) { viewHorizontalScrollHandler += value; } }
+			remove { lock (this) { viewHorizontalScrollHandler -= value; } }
 		}
 
 		/// <summary>
@@ -66,8 +66,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		[Category("Action"), Description("Occurs when a mouse button is pressed over an EditorView.")]
 		public event EditorViewMouseEventHandler ViewMouseDown {
-			add { lock (this) { editorViewMouseDownHandler += value; } }
-			remove { lock (this) { editorViewMouseDownHandler -= value; } }
+			add { lock (this) { viewMouseDownHandler += value; } }
+			remove { lock (this) { viewMouseDownHandler -= value; } }
 		}
 
 		/// <summary>
@@ -75,8 +75,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		[Category("Action"), Description("Occurs when the mouse is hovered over an EditorView.")]
 		public event EditorViewMouseEventHandler ViewMouseHover {
-			add { lock (this) { editorViewMouseUpHandler += value; } }
-			remove { lock (this) { editorViewMouseUpHandler -= value; } }
+			add { lock (this) { viewMouseHoverHandler += value; } }
+			remove { lock (this) { viewMouseHoverHandler -= value; } }
 		}
 
 		/// <summary>
@@ -84,8 +84,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		[Category("Action"), Description("Occurs when a view split is added.")]
 		public event SyntaxEditorSplitEventHandler ViewSplitAdded {
-			add { lock (this) { splitCreatedHandler += value; } }
-			remove { lock (this) { splitCreatedHandler -= value; } }
+			add { lock (this) { viewSplitAddedHandler += value; } }
+			remove { lock (this) { viewSplitAddedHandler -= value; } }
 		}
 
 		/// <summary>
@@ -93,8 +93,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		[Category("Action"), Description("Occurs when a view split is moved.")]
 		public event SyntaxEditorSplitEventHandler ViewSplitMoved {
-			add { lock (this) { splitRemovedHandler += value; } }
-			remove { lock (this) { splitRemovedHandler -= value; } }
+			add { lock (this) { viewSplitMovedHandler += value; } }
+			remove { lock (this) { viewSplitMovedHandler -= value; } }
 		}
 
 		/// <summary>
@@ -102,8 +102,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		[Category("Action"), Description("Occurs when a view split is removed.")]
 		public event SyntaxEditorSplitEventHandler ViewSplitRemoved {
-			add { lock (this) { splitResizedHandler += value; } }
-			remove { lock (this) { splitResizedHandler -= value; } }
+			add { lock (this) { viewSplitRemovedHandler += value; } }
+			remove { lock (this) { viewSplitRemovedHandler -= value; } }
 		}
 
 		/// <summary>
@@ -111,8 +111,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		[Category("Action"), Description("Occurs when an EditorView is scrolled vertically.")]
 		public event EditorViewEventHandler ViewVerticalScroll {
-			add { lock (this) { editorViewActivatedHandler += value; } }
-			remove { lock (this) { editorViewActivatedHandler -= value; } }
+			add { lock (this) { viewVerticalScrollHandler += value; } }
+			remove { lock (this) { viewVerticalScrollHandler -= value; } }
 		}
 
 		/// <summary>
@@ -120,8 +120,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		[Category("Action"), Description("Occurs when the WordWrap property is changed.")]
 		public event EventHandler WordWrapChanged {
-			add { lock (this) { focusChangedHandler += value; } }
-			remove { lock (this) { focusChangedHandler -= value; } }
+			add { lock (this) { wordWrapChangedHandler += value; } }
+			remove { lock (this) { wordWrapChangedHandler -= value; } }
 		}
 
 		/// <summary>
@@ -138,58 +138,58 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			bracketHighlightingVisible = false;
 			characterWidth = 12;
 			commandLinks = new CommandLinkCollection();
-			isSelectionMarginVisible = false;
-			isOutliningVisible = false;
-			isWordWrapEnabled = true;
-			htmlCopyEnabled = false;
-			isVirtualSpaceEnabled = true;
-			isSmartIndentEnabled = true;
-			caretSuppressed = false;
-			isBracketHighlightingEnabled = true;
+			contentDividersVisible = false;
+			currentLineHighlightingVisible = false;
+			cutCopyBlankLineWhenNoSelection = true;
+			cutCopyDragWithHtml = false;
+			cutCopyDragWithRtf = true;
+			defaultContextMenuEnabled = true;
+			isDisposing = false;
+			dragDropTextReselectEnabled = true;
 			activeListeners = new ArrayList();
-			isInitializing = false;
-			isBatchUpdating = true;
+			hideSelection = false;
+			indentationGuidesVisible = true;
 			indentType = QuaneniaSoftware.SyntaxEditor.IndentType.Smart;
-			isPrintPreviewActive = true;
-			horizontalScrollPosition = 18;
-			isReadOnly = false;
-			tabWidth = 42;
-			handlingTriggers = true;
-			lineNumberWidth = 17;
-			isCompositionActive = true;
-			isMouseOverControl = true;
+			indicatorMarginVisible = true;
+			indicatorMarginWidth = 18;
+			lineNumberMarginVisible = false;
+			lineNumberMarginWidth = 42;
+			keyPressTriggersEnabled = true;
+			minimumDisplayLineHeight = 17;
+			moveCaretToNextLineAtLineEnd = true;
+			moveCaretToPreviousLineAtLineStart = true;
 			scrollBarMode = QuaneniaSoftware.SyntaxEditor.ScrollBarType.ForcedBoth;
-			isHorizontalScrollVisible = false;
-			isInitialized = true;
-			isSplitEnabled = false;
-			isScrollSyncEnabled = false;
-			dragStartOffset = 14;
-			selectionMode = SelectionModes.ContinuousStream | SelectionModes.Block;
-			isRectangularSelection = true;
-			clipboardSnapshot = new object();
-			isActive = true;
+			scrollPastDocumentEnd = false;
+			scrollToCaretOnSelectAll = true;
+			selectionCollapsesOnCopy = false;
+			selectionCollapsesToAnchor = false;
+			selectionMarginWidth = 14;
+			selectionModesEnabled = SelectionModes.ContinuousStream | SelectionModes.Block;
+			selectionMovesOnRightClick = true;
+			syncRoot = new object();
+			unicodeEnabled = true;
 			disabledRenderingForReadOnly = false;
-			RefreshFlags = false;
-			gutterWidth = 75;
-			isDirty = false;
-			searchPattern = "";
-			isIncrementalSearchActive = false;
-			isDoubleBuffered = false;
-			isAntiAliased = false;
-			autoCloseCharacter = '¶';
-			isAutoCloseEnabled = false;
-			pendingKeyChar = '¶';
-			isCaseSensitiveSearch = false;
-			isWholeWordSearch = false;
+			userMarginVisible = false;
+			userMarginWidth = 75;
+			variableWidthFont = false;
+			verticalScrollBarHintDefaultText = "";
+			verticalScrollBarHintEnabled = false;
+			virtualSpaceAtDocumentEndEnabled = false;
+			virtualSpaceAtLineEndEnabled = false;
+			whitespaceHardLineEndCharacter = '¶';
+			whitespaceLineEndsVisible = false;
+			whitespaceSoftLineEndCharacter = '¶';
+			whitespaceSpacesVisible = false;
+			whitespaceTabsVisible = false;
 			wordWrapType = WordWrapType.None;
 			wordWrapColumnIdx = -1;
-			isHorizontalRulerVisible = false;
-			zoomFactor = 0f;
+			wordWrapGlyphVisible = false;
+			horizontalSplitRatio = 0f;
 			horizontalSplitTop = 0;
-			minimumPaneHeight = SystemInformation.HorizontalScrollBarHeight * 3;
+			minimumPaneSize = SystemInformation.HorizontalScrollBarHeight * 3;
 			splitType = SyntaxEditorSplitType.FourWay;
-			splitPosition = 5;
-			splitRatio = 0f;
+			splitterSize = 5;
+			verticalSplitRatio = 0f;
 			leftPaneWidth = 0;
 
 			this.SetStyle(ControlStyles.Selectable, true);
@@ -200,7 +200,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			license = LicenseManager.Validate(typeof(SyntaxEditor), this) as QuaneniaLicense;
 
 			// Initialize the coordinator
-			this.core = new EditorCoordinator(this);
+			this.renderingCache = new EditorCoordinator(this);
 			
 			// Set the default settings
 			this.ResetCommandLinks();
@@ -223,8 +223,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			// Create user interface features
 			this.scrollBarBottomButtons = new EditorViewButtonCommandCollection(this, Sides.Bottom);
 			this.scrollBarLeftButtons = new EditorViewButtonCommandCollection(this, Sides.Left);
-			this.bottomLeftButtonCommands = new EditorViewButtonCommandCollection(this, Sides.Right);
-			this.bottomRightButtonCommands = new EditorViewButtonCommandCollection(this, Sides.Top);
+			this.scrollBarRightButtons = new EditorViewButtonCommandCollection(this, Sides.Right);
+			this.scrollBarTopButtons = new EditorViewButtonCommandCollection(this, Sides.Top);
 
 			// Hook into these events internally
 			this.InitializeRefreshScheduler();
@@ -255,10 +255,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (base.IsDisposed) {
 				return;
 			}
-			if (this.displayLines != null) {
-				int count = this.displayLines.Count;
-				this.displayLines.RefreshRange(e.DirtyTextRange);
-				if (count != this.displayLines.Count) {
+			if (this.bottomDisplayLines != null) {
+				int count = this.bottomDisplayLines.Count;
+				this.bottomDisplayLines.RefreshRange(e.DirtyTextRange);
+				if (count != this.bottomDisplayLines.Count) {
 					if (this.bottomRightView != null) {
 						this.bottomRightView.UpdateScrollBars(false, true);
 					}
@@ -267,15 +267,15 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					}
 				}
 			}
-			if (bottomRightDisplayLines != null) {
-				int count = bottomRightDisplayLines.Count;
-				bottomRightDisplayLines.RefreshRange(e.DirtyTextRange);
-				if (count != bottomRightDisplayLines.Count) {
-					if (secondaryView != null) {
-						secondaryView.UpdateScrollBars(false, true);
+			if (topDisplayLines != null) {
+				int count = topDisplayLines.Count;
+				topDisplayLines.RefreshRange(e.DirtyTextRange);
+				if (count != topDisplayLines.Count) {
+					if (topRightView != null) {
+						topRightView.UpdateScrollBars(false, true);
 					}
-					if (this.primaryView != null) {
-						this.primaryView.UpdateScrollBars(false, true);
+					if (this.topLeftView != null) {
+						this.topLeftView.UpdateScrollBars(false, true);
 					}
 				}
 			}
@@ -286,12 +286,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		private void HandleIndicatorAdded(object sender, IndicatorEventArgs e) {
 			if (e.Indicator.HasFontChange) {
 				if (e.Indicator is SpanIndicator) {
-					this.core.InvalidateRange(((SpanIndicator) e.Indicator).TextRange);
-					if (this.displayLines != null) {
-						this.displayLines.RefreshIndicator(e.Indicator as SpanIndicator);
+					this.renderingCache.InvalidateRange(((SpanIndicator) e.Indicator).TextRange);
+					if (this.bottomDisplayLines != null) {
+						this.bottomDisplayLines.RefreshIndicator(e.Indicator as SpanIndicator);
 					}
-					if (bottomRightDisplayLines != null) {
-						bottomRightDisplayLines.RefreshIndicator(e.Indicator as SpanIndicator);
+					if (topDisplayLines != null) {
+						topDisplayLines.RefreshIndicator(e.Indicator as SpanIndicator);
 					}
 				}
 			}
@@ -306,12 +306,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		private void HandleIndicatorRemoved(object sender, IndicatorEventArgs e) {
 			if (e.Indicator.HasFontChange) {
 				if (e.Indicator is SpanIndicator) {
-					this.core.InvalidateRange(((SpanIndicator) e.Indicator).TextRange);
-					if (this.displayLines != null) {
-						this.displayLines.RefreshIndicator(e.Indicator as SpanIndicator);
+					this.renderingCache.InvalidateRange(((SpanIndicator) e.Indicator).TextRange);
+					if (this.bottomDisplayLines != null) {
+						this.bottomDisplayLines.RefreshIndicator(e.Indicator as SpanIndicator);
 					}
-					if (bottomRightDisplayLines != null) {
-						bottomRightDisplayLines.RefreshIndicator(e.Indicator as SpanIndicator);
+					if (topDisplayLines != null) {
+						topDisplayLines.RefreshIndicator(e.Indicator as SpanIndicator);
 					}
 				}
 			}
@@ -364,16 +364,16 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		private void HandleDocumentPreTextChanged(object sender, DocumentModificationEventArgs e) {
-			this.core.ApplyModification(e);
-			if (this.displayLines != null) {
-				this.displayLines.ApplyModification(e);
+			this.renderingCache.ApplyModification(e);
+			if (this.bottomDisplayLines != null) {
+				this.bottomDisplayLines.ApplyModification(e);
 			}
         
-			if (bottomRightDisplayLines != null) {
-				bottomRightDisplayLines.ApplyModification(e);
+			if (topDisplayLines != null) {
+				topDisplayLines.ApplyModification(e);
 			}
 
-			if (this.isReadOnly) {
+			if (this.lineNumberMarginVisible) {
 				int lastLineNumber = currentDocument.AutoLineNumberingBase + currentDocument.Lines.Count;
 				int digitCount = lastLineNumber.ToString().Length;
 				lastLineNumber = currentDocument.AutoLineNumberingBase + currentDocument.Lines.Count - e.Modification.LinesDelta;
@@ -413,7 +413,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		private void HandleSyntaxLanguageChanged(object sender, SyntaxLanguageEventArgs e) {
-			this.core.Reset(true);
+			this.renderingCache.Reset(true);
         }
         
 		private void HandleSyntaxLanguageLoaded(object sender, SyntaxLanguageEventArgs e) {
@@ -483,8 +483,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		private void HandleFormDeactivate(object sender, EventArgs e) {
-			if (this.NativeCaret != null) {
-				if (Form.ActiveForm != this.NativeCaret) {
+			if (this.activationForm != null) {
+				if (Form.ActiveForm != this.activationForm) {
 					for (int index = (activeListeners.Count - 1); (index >= 0); index--) {
 						if ((index < activeListeners.Count)  && ((ISmartTagListener) activeListeners[index]).ShouldCloseOnDeactivate()) {
 							((ISmartTagListener) activeListeners[index]).Close();
@@ -504,41 +504,41 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		private void InitializeRefreshScheduler() {
-			this.layoutState = new EditorLayoutState();
-			this.layoutState.hintTimer = new System.Windows.Forms.Timer();
-			this.layoutState.hintTimer.Enabled = false;
-			this.layoutState.hintTimer.Tick += new EventHandler(this.HandleUpdateTimerTick);
+			this.refreshScheduler = new EditorLayoutState();
+			this.refreshScheduler.timer = new System.Windows.Forms.Timer();
+			this.refreshScheduler.timer.Enabled = false;
+			this.refreshScheduler.timer.Tick += new EventHandler(this.HandleUpdateTimerTick);
 
-			this.layoutState.entries = new TimedEntry[7];
-			this.layoutState.entries[0] = new TimedEntry();
-			this.layoutState.entries[0].callback = new EditorCallback(this.caret.HandleScheduledRefresh);
+			this.refreshScheduler.entries = new TimedEntry[7];
+			this.refreshScheduler.entries[0] = new TimedEntry();
+			this.refreshScheduler.entries[0].callback = new EditorCallback(this.caret.HandleScheduledRefresh);
 
-			this.layoutState.entries[1] = new TimedEntry();
-    		this.layoutState.entries[2] = new TimedEntry();
-    		this.layoutState.entries[3] = new TimedEntry();
-    		this.layoutState.entries[4] = new TimedEntry();
+			this.refreshScheduler.entries[1] = new TimedEntry();
+    		this.refreshScheduler.entries[2] = new TimedEntry();
+    		this.refreshScheduler.entries[3] = new TimedEntry();
+    		this.refreshScheduler.entries[4] = new TimedEntry();
     		
-			this.layoutState.entries[5] = new TimedEntry();
-			this.layoutState.entries[5].callback = new EditorCallback(this.RaiseUserInterfaceUpdate);
+			this.refreshScheduler.entries[5] = new TimedEntry();
+			this.refreshScheduler.entries[5].callback = new EditorCallback(this.RaiseUserInterfaceUpdate);
 
-			this.layoutState.entries[6] = new TimedEntry();
+			this.refreshScheduler.entries[6] = new TimedEntry();
         }
         
 		private void DisposeRefreshScheduler() {
-			this.layoutState.entries = null;
-			if (this.layoutState.hintTimer != null) {
-				this.layoutState.hintTimer.Tick -= new EventHandler(this.HandleUpdateTimerTick);
-				this.layoutState.hintTimer.Enabled = false;
-				this.layoutState.hintTimer.Dispose();
-				this.layoutState.hintTimer = null;
+			this.refreshScheduler.entries = null;
+			if (this.refreshScheduler.timer != null) {
+				this.refreshScheduler.timer.Tick -= new EventHandler(this.HandleUpdateTimerTick);
+				this.refreshScheduler.timer.Enabled = false;
+				this.refreshScheduler.timer.Dispose();
+				this.refreshScheduler.timer = null;
 			}
 		}
 
 		internal bool IsRefreshPending(int index) {
-			if (this.layoutState.entries == null) {
+			if (this.refreshScheduler.entries == null) {
 				return false;
 			}
-			return (this.layoutState.entries[index].startLine > 0);
+			return (this.refreshScheduler.entries[index].delay > 0);
         }
         
 		private void RaiseUserInterfaceUpdate(SyntaxEditor editor) {
@@ -547,70 +547,70 @@ namespace QuaneniaSoftware.SyntaxEditor {
         }
 
 		private void ProcessRefreshQueue() {
-			this.layoutState.entryIndex++;
+			this.refreshScheduler.processingDepth++;
 			try {
 				int nextInterval = int.MaxValue;
-				for (int index = 0; (index < this.layoutState.entries.Length); index++) {
-					TimedEntry entry = this.layoutState.entries[index];
-					if (entry.startLine > 0) {
+				for (int index = 0; (index < this.refreshScheduler.entries.Length); index++) {
+					TimedEntry entry = this.refreshScheduler.entries[index];
+					if (entry.delay > 0) {
 						int elapsed = (int) DateTime.Now.Subtract(entry.timestamp).TotalMilliseconds;
-						if (elapsed >= entry.startLine) {
-							entry.startLine = 0;
+						if (elapsed >= entry.delay) {
+							entry.delay = 0;
 							if (entry.callback != null) {
 								entry.callback(this);
 							}
 						}
-						if (entry.startLine > 0) {
+						if (entry.delay > 0) {
 							elapsed = (int) DateTime.Now.Subtract(entry.timestamp).TotalMilliseconds;
-							nextInterval = Math.Min(nextInterval, Math.Max(50, entry.startLine - elapsed));
+							nextInterval = Math.Min(nextInterval, Math.Max(50, entry.delay - elapsed));
 						}
 					}
 				}
 
 				if ((nextInterval > 0) && (nextInterval != int.MaxValue)) {
-					this.layoutState.hintTimer.Interval = nextInterval;
+					this.refreshScheduler.timer.Interval = nextInterval;
 				}
 
 				try {
 					if ((nextInterval > 0) && (nextInterval != int.MaxValue)) {
-						if (!this.layoutState.hintTimer.Enabled) {
-							this.layoutState.hintTimer.Start();
+						if (!this.refreshScheduler.timer.Enabled) {
+							this.refreshScheduler.timer.Start();
 						}
 					}
-					else if (this.layoutState.hintTimer.Enabled) {
-						this.layoutState.hintTimer.Stop();
+					else if (this.refreshScheduler.timer.Enabled) {
+						this.refreshScheduler.timer.Stop();
 					}
 				}
 				catch {
 				}
 			}
 			finally {
-				this.layoutState.entryIndex--;
+				this.refreshScheduler.processingDepth--;
 			}
 		}
 
 		internal void SetRefreshCallback(int index, EditorCallback callback) {
-			if (this.layoutState != null && this.layoutState.entries != null) {
-				this.layoutState.entries[index].callback = callback;
+			if (this.refreshScheduler != null && this.refreshScheduler.entries != null) {
+				this.refreshScheduler.entries[index].callback = callback;
 			}
 		}
 
 		internal void ScheduleRefresh(int index) {
-			this.ScheduleRefreshWithDelay(index, this.layoutState.entries[index].endLine);
+			this.ScheduleRefreshWithDelay(index, this.refreshScheduler.entries[index].lastDelay);
 		}
 
 		internal void ScheduleRefreshWithDelay(int index, int delay) {
 			this.CancelRefresh(index);
-			this.layoutState.entries[index].startLine = (short) Math.Min(short.MaxValue, delay);
-			this.layoutState.entries[index].endLine = this.layoutState.entries[index].startLine;
-			this.layoutState.entries[index].timestamp = DateTime.Now;
-			if (this.layoutState.entryIndex == 0) this.ProcessRefreshQueue();
+			this.refreshScheduler.entries[index].delay = (short) Math.Min(short.MaxValue, delay);
+			this.refreshScheduler.entries[index].lastDelay = this.refreshScheduler.entries[index].delay;
+			this.refreshScheduler.entries[index].timestamp = DateTime.Now;
+			if (this.refreshScheduler.processingDepth == 0) this.ProcessRefreshQueue();
 		}
 	
 		internal void CancelRefresh(int index) {
 			if (this.IsRefreshPending(index)) {
-				this.layoutState.entries[index].startLine = 0;
-				if (this.layoutState.entryIndex == 0) {
+				this.refreshScheduler.entries[index].delay = 0;
+				if (this.refreshScheduler.processingDepth == 0) {
 			        this.ProcessRefreshQueue();
 		        }
 	        }
@@ -653,7 +653,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			}
 			this.OnContextMenuRequested(new ContextMenuRequestEventArgs(menuLocation, mouseLocation, mouseTriggered));
 			bool hasContextMenu = (this.ContextMenu != null);
-			if (!this.isSmartIndentEnabled) {
+			if (!this.defaultContextMenuEnabled) {
 				return false;
 			}
 			if (hasContextMenu) {
@@ -680,7 +680,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 						((ISmartTagListener) this.activeListeners[index]).OnSelectedViewChanged(EventArgs.Empty);
 					}
 				}
-				if (!this.caretSuppressed) {
+				if (!this.isDisposing) {
 					this.OnSelectedViewChanged(EventArgs.Empty);
 					this.intelliPrompt.OnSelectedViewChanged();
 				}
@@ -695,16 +695,16 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			EditorView view = new EditorView(this, position);
 			DisplayLineCollection lines;
 			if ((position == EditorViewDefaults.BottomLeft) || (position == EditorViewDefaults.BottomRight)) {
-				if (this.displayLines == null) {
-					this.displayLines = new DisplayLineCollection(this, false);
+				if (this.bottomDisplayLines == null) {
+					this.bottomDisplayLines = new DisplayLineCollection(this, false);
 				}
-				lines = this.displayLines;
+				lines = this.bottomDisplayLines;
 			}
 			else {
-				if (bottomRightDisplayLines == null) {
-					bottomRightDisplayLines = new DisplayLineCollection(this, false);
+				if (topDisplayLines == null) {
+					topDisplayLines = new DisplayLineCollection(this, false);
 				}
-				lines = bottomRightDisplayLines;
+				lines = topDisplayLines;
 			}
 			view.SetDisplayLines(lines);
 			view.UpdateScrollBarType();
@@ -712,7 +712,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 			switch (position) {
 			case EditorViewDefaults.TopLeft:
-				this.primaryView = view;
+				this.topLeftView = view;
 				break;
 
 			case EditorViewDefaults.BottomRight:
@@ -720,7 +720,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				break;
 
 			case EditorViewDefaults.TopRight:
-				secondaryView = view;
+				topRightView = view;
 				break;
 
 			case EditorViewDefaults.BottomLeft:

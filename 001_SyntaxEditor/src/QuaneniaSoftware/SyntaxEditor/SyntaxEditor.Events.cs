@@ -37,12 +37,12 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[DefaultValueAttribute(false)]
 		public bool LineNumberMarginVisible
 		{
-			get { return this.isReadOnly; }
+			get { return this.lineNumberMarginVisible; }
 			set
 			{
-				if (this.isReadOnly == value)
+				if (this.lineNumberMarginVisible == value)
 					return;
-				this.isReadOnly = value;
+				this.lineNumberMarginVisible = value;
 				this.ApplyRefreshAction(global::RefreshFlags.View);
 			}
 		}
@@ -54,12 +54,12 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[DefaultValueAttribute(42)]
 		public int LineNumberMarginWidth
 		{
-			get { return this.tabWidth; }
+			get { return this.lineNumberMarginWidth; }
 			set
 			{
-				if (this.tabWidth == value)
+				if (this.lineNumberMarginWidth == value)
 					return;
-				this.tabWidth = value;
+				this.lineNumberMarginWidth = value;
 				this.ApplyRefreshAction(global::RefreshFlags.View);
 			}
 		}
@@ -80,12 +80,12 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[DefaultValueAttribute(17)]
 		public int MinimumDisplayLineHeight
 		{
-			get { return this.lineNumberWidth; }
+			get { return this.minimumDisplayLineHeight; }
 			set
 			{
-				if (this.lineNumberWidth == value)
+				if (this.minimumDisplayLineHeight == value)
 					return;
-				this.lineNumberWidth = value;
+				this.minimumDisplayLineHeight = value;
 				this.ReloadViewSettings();
 			}
 		}
@@ -99,8 +99,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[DescriptionAttribute("Whether to move the caret to the next line when pressing the right-arrow key at the end of a line.")]
 		public bool MoveCaretToNextLineAtLineEnd
 		{
-			get { return isCompositionActive; }
-			set { isCompositionActive = value; }
+			get { return moveCaretToNextLineAtLineEnd; }
+			set { moveCaretToNextLineAtLineEnd = value; }
 		}
 
 		/// <summary>Gets or sets whether to move the caret to the previous line when pressing the left-arrow key at the start of a line.</summary>
@@ -112,8 +112,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[DescriptionAttribute("Whether to move the caret to the previous line when pressing the left-arrow key at the start of a line.")]
 		public bool MoveCaretToPreviousLineAtLineStart
 		{
-			get { return isMouseOverControl; }
-			set { isMouseOverControl = value; }
+			get { return moveCaretToPreviousLineAtLineStart; }
+			set { moveCaretToPreviousLineAtLineStart = value; }
 		}
 
 		/// <summary>Raises the <see cref="SyntaxEditor.AutoReplacePerformed"/> event.</summary>
@@ -356,9 +356,9 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <param name="e">A <see cref="DragEventArgs"/> that contains the event data.</param>
 		protected override void OnDragDrop(DragEventArgs e)
 		{
-			if (this.focusedView != null)
+			if (this.dropTargetView != null)
 			{
-				if ((this.focusedView == this.dragSourceView) && (this.dragEditRange.Contains(this.caretPosition)))
+				if ((this.dropTargetView == this.dragSourceView) && (this.dragEditRange.Contains(this.dropPosition)))
 					e.Effect = DragDropEffects.None;
 				else
 				{
@@ -378,7 +378,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 					if (((e.Effect == DragDropEffects.Move) || (e.Effect == DragDropEffects.Copy)) && ((isSameDocument) || (this.dragSourceView != null)))
 					{
-						this.focusedView.DropTextAt(this.dragSourceView, dragData.GetTextRange(), this.caretPosition, (e.Effect == DragDropEffects.Move), isBlockSelection, this.isBracketHighlightingEnabled);
+						this.dropTargetView.DropTextAt(this.dragSourceView, dragData.GetTextRange(), this.dropPosition, (e.Effect == DragDropEffects.Move), isBlockSelection, this.dragDropTextReselectEnabled);
 						e.Effect = DragDropEffects.Copy;
 					}
 					else if (e.Effect != DragDropEffects.None)
@@ -395,10 +395,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 						if (ePasteDragDrop.Text != null)
 						{
 							// Set the edit position to the drop location
-							this.focusedView.Selection.StartEditPosition = this.caretPosition;
+							this.dropTargetView.Selection.StartEditPosition = this.dropPosition;
 
 							// Replace
-							this.focusedView.ReplaceSelectedText(DocumentModificationType.DragAndDrop, ePasteDragDrop.Text, DocumentModificationOptions.AddToUndoRedoHistory | (this.isBracketHighlightingEnabled ? DocumentModificationOptions.MoveSelectionIntoAffectedMatchingTokens : DocumentModificationOptions.None));
+							this.dropTargetView.ReplaceSelectedText(DocumentModificationType.DragAndDrop, ePasteDragDrop.Text, DocumentModificationOptions.AddToUndoRedoHistory | (this.dragDropTextReselectEnabled ? DocumentModificationOptions.MoveSelectionIntoAffectedMatchingTokens : DocumentModificationOptions.None));
 						}
 					}
 				}
@@ -411,20 +411,20 @@ namespace QuaneniaSoftware.SyntaxEditor
 				this.caret.SetVisible(false);
 
 			// Clear the drop target
-			if (this.focusedView != null)
-				this.focusedView.IsDropSite = false;
+			if (this.dropTargetView != null)
+				this.dropTargetView.IsDropSite = false;
 
 			// Clear the local variables
-			this.isTokenHovered = false;
-			this.caretPosition = EditPosition.Empty;
-			this.focusedView = null;
+			this.dropAllowed = false;
+			this.dropPosition = EditPosition.Empty;
+			this.dropTargetView = null;
 		}
 
 		/// <summary>Raises the <see cref="Control.DragEnter"/> event.</summary>
 		/// <param name="e">A <see cref="DragEventArgs"/> that contains the event data.</param>
 		protected override void OnDragEnter(DragEventArgs e)
 		{
-			this.isTokenHovered = !this.currentDocument.ReadOnly;
+			this.dropAllowed = !this.currentDocument.ReadOnly;
 
 			// Determine available text
 			string text = null;
@@ -436,10 +436,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 			// Generate an event
 			PasteDragDropEventArgs ePasteDragDrop = new PasteDragDropEventArgs(PasteDragDropSource.DragEnter, e, text);
 			this.OnPasteDragDrop(ePasteDragDrop);
-			this.isTokenHovered &= (ePasteDragDrop.Text != null);
+			this.dropAllowed &= (ePasteDragDrop.Text != null);
 			
-			this.caretPosition = EditPosition.Empty;
-			this.focusedView = null;
+			this.dropPosition = EditPosition.Empty;
+			this.dropTargetView = null;
 			
 			this.caret.SetVisible(true);
 		}
@@ -448,50 +448,50 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <param name="e">An <see cref="EventArgs"/> that contains the data for the event.</param>
 		protected override void OnDragLeave(EventArgs e)
 		{
-			if (this.focusedView != null)
-				this.focusedView.UpdateCaretBounds(this.focusedView.Selection.EndEditPosition);
+			if (this.dropTargetView != null)
+				this.dropTargetView.UpdateCaretBounds(this.dropTargetView.Selection.EndEditPosition);
 			
 			if (this.Focused)
 				this.caret.Reset();
 			else
 				this.caret.SetVisible(false);
 
-			if (this.focusedView != null)
-				this.focusedView.IsDropSite = false;
+			if (this.dropTargetView != null)
+				this.dropTargetView.IsDropSite = false;
 
-			this.isTokenHovered = false;
-			this.caretPosition = EditPosition.Empty;
-			this.focusedView = null;
+			this.dropAllowed = false;
+			this.dropPosition = EditPosition.Empty;
+			this.dropTargetView = null;
 		}
 
 		/// <summary>Raises the <see cref="Control.DragOver"/> event.</summary>
 		/// <param name="e">A <see cref="DragEventArgs"/> that contains the event data.</param>
 		protected override void OnDragOver(DragEventArgs e)
 		{
-			if (this.isTokenHovered)
+			if (this.dropAllowed)
 			{
 				Point position = this.PointToClient(new Point(e.X, e.Y));
 
-				EditorView previousView = this.focusedView;
+				EditorView previousView = this.dropTargetView;
 				if (previousView != null)
-					this.focusedView.IsDropSite = false;
+					this.dropTargetView.IsDropSite = false;
 
 				QuaneniaSoftware.WinUICore.HitTestResult result = ((IUIElement)this).HitTest(new PointHitTestParameters(position));
-				this.focusedView = result.Element as EditorView;
+				this.dropTargetView = result.Element as EditorView;
 
 				// Determine whether a valid drop site
-				if (this.focusedView != null)
+				if (this.dropTargetView != null)
 				{
-					this.focusedView.IsDropSite = true;
-					this.focusedView.Focus();
+					this.dropTargetView.IsDropSite = true;
+					this.dropTargetView.Focus();
 
 					if (!this.caret.Visible)
 						this.caret.SetVisible(true);
 
 					// Determine the drop position
-					this.focusedView.HandleDragScroll(position);
-					this.caretPosition = this.focusedView.LocationToPosition(position, LocationToPositionAlgorithm.BestFit);
-					this.focusedView.UpdateCaretBounds(this.caretPosition);
+					this.dropTargetView.HandleDragScroll(position);
+					this.dropPosition = this.dropTargetView.LocationToPosition(position, LocationToPositionAlgorithm.BestFit);
+					this.dropTargetView.UpdateCaretBounds(this.dropPosition);
 
 					if ((e.AllowedEffect & DragDropEffects.Move) != DragDropEffects.Move)
 						e.Effect = DragDropEffects.Copy;
@@ -511,7 +511,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			if (this.caret.Visible)
 				this.caret.SetVisible(false);
 
-			this.caretPosition = EditPosition.Empty;
+			this.dropPosition = EditPosition.Empty;
 			e.Effect = DragDropEffects.None;
 		}
 
@@ -524,7 +524,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 			Graphics graphics = this.CreateGraphics();
 			StringFormat format = new StringFormat(StringFormat.GenericTypographic);
-			this.isDirty = !(graphics.MeasureString("i", this.Font, 1024, format).Width == graphics.MeasureString("W", this.Font, 1024, format).Width);
+			this.variableWidthFont = !(graphics.MeasureString("i", this.Font, 1024, format).Width == graphics.MeasureString("W", this.Font, 1024, format).Width);
 			format.Dispose();
 			graphics.Dispose();
 
@@ -843,13 +843,13 @@ namespace QuaneniaSoftware.SyntaxEditor
 				this.hookedActivation = false;
 				try
 				{
-					if (this.NativeCaret != null)
-						this.NativeCaret.Deactivate -= new EventHandler(this.HandleFormDeactivate);
+					if (this.activationForm != null)
+						this.activationForm.Deactivate -= new EventHandler(this.HandleFormDeactivate);
 				}
 				catch
 				{
 				}
-				this.NativeCaret = null;
+				this.activationForm = null;
 			}
 
 			base.OnParentChanged(e);
@@ -948,16 +948,16 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <remarks>You should override <strong>OnTriggerActivated</strong> instead of this method so subclasses can properly handle the event.</remarks>
 		protected virtual void OnTriggerActivated(TriggerEventArgs e)
 		{
-			if (this.triggerHandler != null)
-				this.triggerHandler(this, e);
+			if (this.triggerActivatedHandler != null)
+				this.triggerActivatedHandler(this, e);
 		}
 		
 		/// <summary>Raises the <see cref="SyntaxEditor.UserInterfaceUpdate"/> event.</summary>
 		/// <param name="e">An <see cref="EventArgs"/> that contains the event data.</param>
 		protected virtual void OnUserInterfaceUpdate(EventArgs e)
 		{
-			if (this.layoutChangedHandler != null)
-				this.layoutChangedHandler(this, e);
+			if (this.userInterfaceUpdateHandler != null)
+				this.userInterfaceUpdateHandler(this, e);
 		}
 
 		/// <summary>Raises the <see cref="SyntaxEditor.UserMarginPaint"/> event.</summary>
@@ -974,8 +974,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <remarks>You should override <strong>OnViewBracketHighlightingUpdate</strong> instead of this method so subclasses can properly handle the event.</remarks>
 		protected virtual void OnViewBracketHighlightingUpdate(EditorViewBracketHighlightingEventArgs e)
 		{
-			if (this.bracketHighlightingHandler != null)
-				this.bracketHighlightingHandler(this, e);
+			if (this.viewBracketHighlightingUpdateHandler != null)
+				this.viewBracketHighlightingUpdateHandler(this, e);
 		}
 
 		/// <summary>Raises the ButtonLinkClicked event.</summary>
@@ -992,8 +992,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <remarks>You should override <strong>OnViewHorizontalScroll</strong> instead of this method so subclasses can properly handle the event.</remarks>
 		protected virtual void OnViewHorizontalScroll(EditorViewEventArgs e)
 		{
-			if (this.editorViewHandler != null)
-				this.editorViewHandler(this, e);
+			if (this.viewHorizontalScrollHandler != null)
+				this.viewHorizontalScrollHandler(this, e);
 		}
 		
 		/// <summary>Raises the ViewMouseDown event.</summary>
@@ -1001,8 +1001,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <remarks>You should override <strong>OnViewMouseDown</strong> instead of this method so subclasses can properly handle the event.</remarks>
 		protected virtual void OnViewMouseDown(EditorViewMouseEventArgs e)
 		{
-			if (this.editorViewMouseDownHandler != null)
-				this.editorViewMouseDownHandler(this, e);
+			if (this.viewMouseDownHandler != null)
+				this.viewMouseDownHandler(this, e);
 		}
 
 		/// <summary>Raises the ViewMouseHover event.</summary>
@@ -1010,8 +1010,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <remarks>You should override <strong>OnViewMouseHover</strong> instead of this method so subclasses can properly handle the event.</remarks>
 		protected virtual void OnViewMouseHover(EditorViewMouseEventArgs e)
 		{
-			if (this.editorViewMouseUpHandler != null)
-				this.editorViewMouseUpHandler(this, e);
+			if (this.viewMouseHoverHandler != null)
+				this.viewMouseHoverHandler(this, e);
 		}
 
 		/// <summary>Raises the ViewSplitAdded event.</summary>
@@ -1019,8 +1019,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <remarks>You should override <strong>OnViewSplitAdded</strong> instead of this method so subclasses can properly handle the event.</remarks>
 		protected virtual void OnViewSplitAdded(SyntaxEditorSplitEventArgs e)
 		{
-			if (this.splitCreatedHandler != null)
-				this.splitCreatedHandler(this, e);
+			if (this.viewSplitAddedHandler != null)
+				this.viewSplitAddedHandler(this, e);
 		}
 
 		/// <summary>Raises the ViewSplitMoved event.</summary>
@@ -1028,8 +1028,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <remarks>You should override <strong>OnViewSplitMoved</strong> instead of this method so subclasses can properly handle the event.</remarks>
 		protected virtual void OnViewSplitMoved(SyntaxEditorSplitEventArgs e)
 		{
-			if (this.splitRemovedHandler != null)
-				this.splitRemovedHandler(this, e);
+			if (this.viewSplitMovedHandler != null)
+				this.viewSplitMovedHandler(this, e);
 		}
 
 		/// <summary>Raises the ViewSplitRemoved event.</summary>
@@ -1037,8 +1037,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <remarks>You should override <strong>OnViewSplitRemoved</strong> instead of this method so subclasses can properly handle the event.</remarks>
 		protected virtual void OnViewSplitRemoved(SyntaxEditorSplitEventArgs e)
 		{
-			if (this.splitResizedHandler != null)
-				this.splitResizedHandler(this, e);
+			if (this.viewSplitRemovedHandler != null)
+				this.viewSplitRemovedHandler(this, e);
 		}
 
 		/// <summary>Raises the ViewVerticalScroll event.</summary>
@@ -1046,8 +1046,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <remarks>You should override <strong>OnViewVerticalScroll</strong> instead of this method so subclasses can properly handle the event.</remarks>
 		protected virtual void OnViewVerticalScroll(EditorViewEventArgs e)
 		{
-			if (this.editorViewActivatedHandler != null)
-				this.editorViewActivatedHandler(this, e);
+			if (this.viewVerticalScrollHandler != null)
+				this.viewVerticalScrollHandler(this, e);
 		}
 
 		/// <summary>Raises the <see cref="Control.VisibleChanged"/> event.</summary>
@@ -1068,8 +1068,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <remarks>You should override <strong>OnWordWrapChanged</strong> instead of this method so subclasses can properly handle the event.</remarks>
 		protected virtual void OnWordWrapChanged(EventArgs e)
 		{
-			if (this.focusChangedHandler != null)
-				this.focusChangedHandler(this, e);
+			if (this.wordWrapChangedHandler != null)
+				this.wordWrapChangedHandler(this, e);
 		}
 
 		/// <summary>Gets or sets whether overwrite mode is enabled.</summary>
@@ -1092,7 +1092,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 		public virtual bool RaiseCommand(Command command)
 		{
-			if (this.parentCommandTarget == null)
+			if (this.forwardCommandsTo == null)
 			{
 				if (command is EditCommand)
 				{
@@ -1101,7 +1101,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				}
 			}
 			else
-				return this.parentCommandTarget.RaiseCommand(command);
+				return this.forwardCommandsTo.RaiseCommand(command);
 
 			return false;
 		}

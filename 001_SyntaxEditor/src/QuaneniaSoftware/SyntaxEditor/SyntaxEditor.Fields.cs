@@ -29,105 +29,105 @@ namespace QuaneniaSoftware.SyntaxEditor
     private byte characterWidth;
     private ColumnGuideCollection columnGuides;
     private CommandLinkCollection commandLinks;
-    private bool isSelectionMarginVisible;
-    private bool isOutliningVisible;
-    private Cursor normalCursor;
-    private bool isWordWrapEnabled;
-    private bool htmlCopyEnabled;
-    private bool isVirtualSpaceEnabled;
-    private bool isSmartIndentEnabled;
-    private bool caretSuppressed;
-    private bool isBracketHighlightingEnabled;
+    private bool contentDividersVisible;
+    private bool currentLineHighlightingVisible;
+    private Cursor cursor;
+    private bool cutCopyBlankLineWhenNoSelection;
+    private bool cutCopyDragWithHtml;
+    private bool cutCopyDragWithRtf;
+    private bool defaultContextMenuEnabled;
+    private bool isDisposing;
+    private bool dragDropTextReselectEnabled;
     /// <summary>
     /// This is an untyped ArrayList, so every element has to be cast by whoever reads it. A wrong
     /// type only shows up at that cast, at run time.
     /// </summary>
     private ArrayList activeListeners;
-    private ICommandTarget parentCommandTarget;
-    private bool isInitializing;
-    private bool isBatchUpdating;
+    private ICommandTarget forwardCommandsTo;
+    private bool hideSelection;
+    private bool indentationGuidesVisible;
     private IndentType indentType;
-    private bool isPrintPreviewActive;
-    private int horizontalScrollPosition;
+    private bool indicatorMarginVisible;
+    private int indicatorMarginWidth;
     private string documentGuid;
-    private Font editorFont;
-    private bool isReadOnly;
-    private int tabWidth;
-    private bool handlingTriggers;
-    private int lineNumberWidth;
-    private bool isCompositionActive;
-    private bool isMouseOverControl;
-    private Form NativeCaret;
+    private Font lineNumberMarginFont;
+    private bool lineNumberMarginVisible;
+    private int lineNumberMarginWidth;
+    private bool keyPressTriggersEnabled;
+    private int minimumDisplayLineHeight;
+    private bool moveCaretToNextLineAtLineEnd;
+    private bool moveCaretToPreviousLineAtLineStart;
+    private Form activationForm;
     private ScrollBarType scrollBarMode;
-    private bool isHorizontalScrollVisible;
-    private bool isInitialized;
-    private bool isSplitEnabled;
-    private bool isScrollSyncEnabled;
-    private int dragStartOffset;
-    private SelectionModes selectionMode;
-    private bool isRectangularSelection;
+    private bool scrollPastDocumentEnd;
+    private bool scrollToCaretOnSelectAll;
+    private bool selectionCollapsesOnCopy;
+    private bool selectionCollapsesToAnchor;
+    private int selectionMarginWidth;
+    private SelectionModes selectionModesEnabled;
+    private bool selectionMovesOnRightClick;
     /// <summary>
-    /// This is typed as object, so it can hold whatever was captured. Readers need to check its
-    /// type before using it.
+    /// A plain object with no state of its own, which SyncRoot hands out for callers to lock on.
     /// </summary>
-    private object clipboardSnapshot;
+    private object syncRoot;
     private bool caretCreated;
-    private bool isActive;
+    private bool unicodeEnabled;
     private bool disabledRenderingForReadOnly;
-    private Font lineNumberFont;
-    private bool RefreshFlags;
-    private int gutterWidth;
-    private bool isDirty;
-    private string searchPattern;
-    private bool isIncrementalSearchActive;
-    private bool isDoubleBuffered;
-    private bool isAntiAliased;
-    private char autoCloseCharacter;
-    private bool isAutoCloseEnabled;
-    private char pendingKeyChar;
-    private bool isCaseSensitiveSearch;
-    private bool isWholeWordSearch;
+    private Font userMarginFont;
+    private bool userMarginVisible;
+    private int userMarginWidth;
+    private bool variableWidthFont;
+    private string verticalScrollBarHintDefaultText;
+    private bool verticalScrollBarHintEnabled;
+    private bool virtualSpaceAtDocumentEndEnabled;
+    private bool virtualSpaceAtLineEndEnabled;
+    private char whitespaceHardLineEndCharacter;
+    private bool whitespaceLineEndsVisible;
+    private char whitespaceSoftLineEndCharacter;
+    private bool whitespaceSpacesVisible;
+    private bool whitespaceTabsVisible;
     private WordWrapType wordWrapType;
     private int wordWrapColumnIdx;
-    private bool isHorizontalRulerVisible;
+    private bool wordWrapGlyphVisible;
     /// <summary>
-    /// This is a float multiplier. Anything derived from it must round to whole pixels; for
-    /// example, a 10-pixel line at 1.5 gives 15.
+    /// The horizontal split as a fraction of the client height, beside the pixel position in
+    /// horizontalSplitTop. ArrangeCore turns it back into whole pixels after a resize; zero means
+    /// there is no horizontal split.
     /// </summary>
-    private float zoomFactor;
+    private float horizontalSplitRatio;
     private int horizontalSplitTop;
-    private int minimumPaneHeight;
+    private int minimumPaneSize;
     private bool isDraggingHorizontal;
     private Point dragOrigin;
     private int dragOffset;
-    private QuaneniaSoftware.Drawing.Range selectedRange;
-    // The range of a vertical splitter drag; selectedRange holds the horizontal one
+    private QuaneniaSoftware.Drawing.Range horizontalDragRange;
+    // The range of a vertical splitter drag; horizontalDragRange holds the horizontal one
     private QuaneniaSoftware.Drawing.Range verticalDragRange;
     private bool dragAllowsVertical;
     private bool isResizingSplitter;
     private SyntaxEditorSplitType splitType;
-    private int splitPosition;
+    private int splitterSize;
     /// <summary>
-    /// This ratio sits beside the pixel position in splitPosition, and both describe the same
+    /// This ratio sits beside the pixel position in leftPaneWidth, and both describe the same
     /// split. If one is updated without the other, the two can drift apart.
     /// </summary>
-    private float splitRatio;
+    private float verticalSplitRatio;
     private int leftPaneWidth;
-    private DisplayLineCollection displayLines;
-    private DisplayLineCollection bottomRightDisplayLines;
-    private EditorView primaryView;
-    private EditorView secondaryView;
+    private DisplayLineCollection bottomDisplayLines;
+    private DisplayLineCollection topDisplayLines;
+    private EditorView topLeftView;
+    private EditorView topRightView;
     private EditorView bottomLeftView;
     private EditorView bottomRightView;
     private EditorView selectedView;
     private EditPositionRange dragEditRange;
     private EditorView dragSourceView;
-    private bool isTokenHovered;
-    private EditPosition caretPosition;
-    private EditorView focusedView;
+    private bool dropAllowed;
+    private EditPosition dropPosition;
+    private EditorView dropTargetView;
     private Cursor backwardSearchCursor;
-    private Cursor dragCursor;
-    private Bitmap collapsedOutliningImage;
+    private Cursor forwardSearchCursor;
+    private Bitmap panVerticalImage;
     private Cursor cachedReverseArrowCursor;
     private AutoReplaceEntryCollection autoReplaceEntries;
     private Caret caret;
@@ -139,20 +139,20 @@ namespace QuaneniaSoftware.SyntaxEditor
     private MacroRecording macroRecorder;
     private PrintSettings printConfiguration;
     private ISyntaxEditorRenderer renderer;
-    private EditorCoordinator core;
+    private EditorCoordinator renderingCache;
     private EditorViewButtonCommandCollection scrollBarBottomButtons;
     private EditorViewButtonCommandCollection scrollBarLeftButtons;
-    private EditorViewButtonCommandCollection bottomLeftButtonCommands;
-    private EditorViewButtonCommandCollection bottomRightButtonCommands;
-    private EditorLayoutState layoutState;
-    private QuaneniaSoftware.WinUICore.ScrollBar horizontalScrollBar;
-    private QuaneniaSoftware.WinUICore.ScrollBar verticalScrollBar;
-    private QuaneniaSoftware.WinUICore.ScrollBar leftScrollBar;
-    private QuaneniaSoftware.WinUICore.ScrollBar bottomScrollBar;
-    private QuaneniaSoftware.WinUICore.ScrollBar rightScrollBar;
-    private QuaneniaSoftware.WinUICore.ScrollBar tertiaryVerticalScrollBar;
-    private QuaneniaSoftware.WinUICore.ScrollBar bottomHorizontalScrollBar;
-    private QuaneniaSoftware.WinUICore.ScrollBar bottomVerticalScrollBar;
+    private EditorViewButtonCommandCollection scrollBarRightButtons;
+    private EditorViewButtonCommandCollection scrollBarTopButtons;
+    private EditorLayoutState refreshScheduler;
+    private QuaneniaSoftware.WinUICore.ScrollBar topLeftHorizontalScrollBar;
+    private QuaneniaSoftware.WinUICore.ScrollBar topLeftVerticalScrollBar;
+    private QuaneniaSoftware.WinUICore.ScrollBar topRightHorizontalScrollBar;
+    private QuaneniaSoftware.WinUICore.ScrollBar topRightVerticalScrollBar;
+    private QuaneniaSoftware.WinUICore.ScrollBar bottomLeftHorizontalScrollBar;
+    private QuaneniaSoftware.WinUICore.ScrollBar bottomLeftVerticalScrollBar;
+    private QuaneniaSoftware.WinUICore.ScrollBar bottomRightHorizontalScrollBar;
+    private QuaneniaSoftware.WinUICore.ScrollBar bottomRightVerticalScrollBar;
     /// <summary>
     /// Each event below stores its subscribers in one of these private delegate fields rather than
     /// an event-generated one. Code that raises an event must invoke the matching field directly. A
@@ -203,18 +203,18 @@ namespace QuaneniaSoftware.SyntaxEditor
     private SmartIndentEventHandler smartIndentHandler;
     private EditorViewMouseEventHandler tokenMouseEnterHandler;
     private EditorViewMouseEventHandler tokenMouseLeaveHandler;
-    private TriggerEventHandler triggerHandler;
-    private EventHandler layoutChangedHandler;
+    private TriggerEventHandler triggerActivatedHandler;
+    private EventHandler userInterfaceUpdateHandler;
     private UserMarginPaintEventHandler userMarginPaintHandler;
-    private EditorViewBracketHighlightingEventHandler bracketHighlightingHandler;
-    private EditorViewEventHandler editorViewHandler;
-    private EditorViewMouseEventHandler editorViewMouseDownHandler;
-    private EditorViewMouseEventHandler editorViewMouseUpHandler;
-    private SyntaxEditorSplitEventHandler splitCreatedHandler;
-    private SyntaxEditorSplitEventHandler splitRemovedHandler;
-    private SyntaxEditorSplitEventHandler splitResizedHandler;
-    private EditorViewEventHandler editorViewActivatedHandler;
-    private EventHandler focusChangedHandler;
+    private EditorViewBracketHighlightingEventHandler viewBracketHighlightingUpdateHandler;
+    private EditorViewEventHandler viewHorizontalScrollHandler;
+    private EditorViewMouseEventHandler viewMouseDownHandler;
+    private EditorViewMouseEventHandler viewMouseHoverHandler;
+    private SyntaxEditorSplitEventHandler viewSplitAddedHandler;
+    private SyntaxEditorSplitEventHandler viewSplitMovedHandler;
+    private SyntaxEditorSplitEventHandler viewSplitRemovedHandler;
+    private EditorViewEventHandler viewVerticalScrollHandler;
+    private EventHandler wordWrapChangedHandler;
 
     /// <summary>
     /// Every accessor in this file follows the same pattern: add combines with the stored delegate

@@ -20,10 +20,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 			switch (position) 
 			{
 				case EditorViewDefaults.TopLeft:
-					primaryView = null;
+					topLeftView = null;
 					break;
 				case EditorViewDefaults.TopRight:
-					secondaryView = null;
+					topRightView = null;
 					break;
 				case EditorViewDefaults.BottomLeft:
 					bottomLeftView = null;
@@ -45,13 +45,13 @@ namespace QuaneniaSoftware.SyntaxEditor
 			Views.RemoveInternal(view);
 			view.Dispose();
 			view = null;
-			// Each display line set is released once no view that uses it remains. displayLines
-			// serves the bottom views and bottomRightDisplayLines serves the top views, as in
+			// Each display line set is released once no view that uses it remains. bottomDisplayLines
+			// serves the bottom views and topDisplayLines serves the top views, as in
 			// ApplyRefreshAction.
-			if (displayLines != null && bottomLeftView == null && bottomRightView == null)
-				displayLines = null;
-			if (bottomRightDisplayLines != null && primaryView == null && secondaryView == null)
-				bottomRightDisplayLines = null;
+			if (bottomDisplayLines != null && bottomLeftView == null && bottomRightView == null)
+				bottomDisplayLines = null;
+			if (topDisplayLines != null && topLeftView == null && topRightView == null)
+				topDisplayLines = null;
 		}
 
 		private EditorView GetViewAt(EditorViewDefaults position) 
@@ -61,11 +61,11 @@ namespace QuaneniaSoftware.SyntaxEditor
 				case EditorViewDefaults.BottomLeft:
 					return this.bottomLeftView;
 				case EditorViewDefaults.TopRight:
-					return secondaryView;
+					return topRightView;
 				case EditorViewDefaults.BottomRight:
 					return this.bottomRightView;
 				case EditorViewDefaults.TopLeft:
-					return this.primaryView;
+					return this.topLeftView;
 				default:
 					return null;
 			}
@@ -75,7 +75,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{ 
 			get 
 			{
-				if (this.primaryView == null && secondaryView == null && bottomLeftView == null)
+				if (this.topLeftView == null && topRightView == null && bottomLeftView == null)
 					return this.bottomRightView != null;
 				else
 					return true;
@@ -83,7 +83,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		}
 
 		/// <summary>
-		/// The splitter band is centred on horizontalSplitTop. With splitPosition 5 and a split at
+		/// The splitter band is centred on horizontalSplitTop. With splitterSize 5 and a split at
 		/// 200, it covers rows 198 to 202.
 		/// </summary>
 		private Rectangle HorizontalSplitterBounds 
@@ -91,7 +91,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			get 
 			{
 				if (HasHorizontalSplit)
-					return new Rectangle(ClientRectangle.Left, ClientRectangle.Top + horizontalSplitTop - this.splitPosition/2, ClientRectangle.Width, this.splitPosition);
+					return new Rectangle(ClientRectangle.Left, ClientRectangle.Top + horizontalSplitTop - this.splitterSize/2, ClientRectangle.Width, this.splitterSize);
 				else
 					return Rectangle.Empty;
 			} 
@@ -100,8 +100,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <summary>
 		/// Begins a splitter drag and returns whether it started. Offsets are measured in screen
 		/// pixels from the press point. The low end keeps half the splitter inside the client area,
-		/// and the high end leaves minimumPaneHeight below or to the right. For example, with
-		/// client top 100, press Y 300, splitPosition 5, bottom 500 and minimumPaneHeight 40, the
+		/// and the high end leaves minimumPaneSize below or to the right. For example, with
+		/// client top 100, press Y 300, splitterSize 5, bottom 500 and minimumPaneSize 40, the
 		/// range is -197 to 160.
 		/// </summary>
 		internal bool BeginSplitterDrag(bool horizontal, bool vertical, int x, int y) 
@@ -112,13 +112,13 @@ namespace QuaneniaSoftware.SyntaxEditor
 			this.dragOffset = 0;
 			Rectangle bounds = RectangleToScreen(this.ClientRectangle);
 			if (this.isDraggingHorizontal)
-				this.selectedRange = new QuaneniaSoftware.Drawing.Range(bounds.Top - this.dragOrigin.Y + (int)System.Math.Ceiling((double)this.splitPosition/2), bounds.Bottom - this.dragOrigin.Y - this.minimumPaneHeight);
+				this.horizontalDragRange = new QuaneniaSoftware.Drawing.Range(bounds.Top - this.dragOrigin.Y + (int)System.Math.Ceiling((double)this.splitterSize/2), bounds.Bottom - this.dragOrigin.Y - this.minimumPaneSize);
 			if (this.dragAllowsVertical)
-				this.verticalDragRange = new QuaneniaSoftware.Drawing.Range(bounds.Left - this.dragOrigin.X + (int)System.Math.Ceiling((double)this.splitPosition/2), bounds.Right - this.dragOrigin.X - this.minimumPaneHeight);
+				this.verticalDragRange = new QuaneniaSoftware.Drawing.Range(bounds.Left - this.dragOrigin.X + (int)System.Math.Ceiling((double)this.splitterSize/2), bounds.Right - this.dragOrigin.X - this.minimumPaneSize);
 
 			// A drag starts only when each allowed range is non-empty. A control too small to hold
 			// a minimum pane gives an empty range.
-			if ((!horizontal || selectedRange.Min < this.selectedRange.Max) && (!vertical || verticalDragRange.Min < verticalDragRange.Max))
+			if ((!horizontal || horizontalDragRange.Min < this.horizontalDragRange.Max) && (!vertical || verticalDragRange.Min < verticalDragRange.Max))
 				this.isResizingSplitter = true;
 			return this.isResizingSplitter;
 		}
@@ -137,7 +137,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 						// Clamps the mouse movement to the range fixed when the drag began. The
 						// new split is then the press point converted back to client coordinates
 						// plus that offset.
-						this.dragOffset = System.Math.Max(this.selectedRange.Min, System.Math.Min(this.selectedRange.Max, y - this.dragOrigin.Y));
+						this.dragOffset = System.Math.Max(this.horizontalDragRange.Min, System.Math.Min(this.horizontalDragRange.Max, y - this.dragOrigin.Y));
 						HorizontalSplitPosition = PointToClient(new Point(0, this.dragOrigin.Y)).Y + this.dragOffset;
 					}
 					if (this.dragAllowsVertical) 
@@ -153,22 +153,22 @@ namespace QuaneniaSoftware.SyntaxEditor
 				// Each scroll bar is its own child control, so each is painted synchronously here
 				// as well. Without this, the bars lag behind the splitter while the mouse moves.
 				Update();
-				if (this.horizontalScrollBar != null)
-					this.horizontalScrollBar.Update();
-				if (this.leftScrollBar != null)
-					this.leftScrollBar.Update();
-				if (rightScrollBar != null)
-					this.rightScrollBar.Update();
-				if (this.bottomHorizontalScrollBar != null)
-					this.bottomHorizontalScrollBar.Update();
-				if (this.verticalScrollBar != null)
-					this.verticalScrollBar.Update();
-				if (this.bottomScrollBar != null)
-					this.bottomScrollBar.Update();
-				if (this.tertiaryVerticalScrollBar != null)
-					this.tertiaryVerticalScrollBar.Update();
-				if (this.bottomVerticalScrollBar != null)
-					this.bottomVerticalScrollBar.Update();
+				if (this.topLeftHorizontalScrollBar != null)
+					this.topLeftHorizontalScrollBar.Update();
+				if (this.topRightHorizontalScrollBar != null)
+					this.topRightHorizontalScrollBar.Update();
+				if (bottomLeftHorizontalScrollBar != null)
+					this.bottomLeftHorizontalScrollBar.Update();
+				if (this.bottomRightHorizontalScrollBar != null)
+					this.bottomRightHorizontalScrollBar.Update();
+				if (this.topLeftVerticalScrollBar != null)
+					this.topLeftVerticalScrollBar.Update();
+				if (this.topRightVerticalScrollBar != null)
+					this.topRightVerticalScrollBar.Update();
+				if (this.bottomLeftVerticalScrollBar != null)
+					this.bottomLeftVerticalScrollBar.Update();
+				if (this.bottomRightVerticalScrollBar != null)
+					this.bottomRightVerticalScrollBar.Update();
 			}
 		}
 
@@ -180,14 +180,14 @@ namespace QuaneniaSoftware.SyntaxEditor
 				this.isResizingSplitter = false;
 				if (this.isDraggingHorizontal) 
 				{
-					// On release, a split closer to the edge than a sixth of minimumPaneHeight
-					// closes the pane. With minimumPaneHeight 60, any position below 10 becomes 0.
-					if (HorizontalSplitPosition < this.minimumPaneHeight/6)
+					// On release, a split closer to the edge than a sixth of minimumPaneSize
+					// closes the pane. With minimumPaneSize 60, any position below 10 becomes 0.
+					if (HorizontalSplitPosition < this.minimumPaneSize/6)
 						HorizontalSplitPosition = 0;
 				}
 				if (this.dragAllowsVertical) 
 				{
-					if (VerticalSplitPosition < this.minimumPaneHeight/6)
+					if (VerticalSplitPosition < this.minimumPaneSize/6)
 						VerticalSplitPosition = 0;
 				}
 			}
@@ -209,7 +209,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			get 
 			{
 				if (HasVerticalSplit)
-					return new Rectangle(ClientRectangle.Left + this.leftPaneWidth - this.splitPosition/2, ClientRectangle.Top, this.splitPosition, ClientRectangle.Height);
+					return new Rectangle(ClientRectangle.Left + this.leftPaneWidth - this.splitterSize/2, ClientRectangle.Top, this.splitterSize, ClientRectangle.Height);
 				else
 					return Rectangle.Empty;
 			} 
@@ -222,7 +222,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 		private void CreateScreenReaderCaret() 
 		{
-			if (ScreenReaderSupportEnabled && !this.caretCreated && !caretSuppressed && this.selectedView != null)
+			if (ScreenReaderSupportEnabled && !this.caretCreated && !isDisposing && this.selectedView != null)
 			{
 				// The caret is one pixel wide and one display line tall. caretCreated pairs every
 				// CreateCaret with exactly one DestroyCaret.
@@ -357,9 +357,9 @@ namespace QuaneniaSoftware.SyntaxEditor
 				data.SetData(typeof(BlockSelectionMarker).FullName, false, new BlockSelectionMarker(false, true));
 			else
 			{
-				if (htmlCopyEnabled)
+				if (cutCopyDragWithHtml)
 					data.SetData(DataFormats.Html, true, currentDocument.GetSubstringAsStyledHtml(dragSourceView.Selection.FirstOffset, dragSourceView.Selection.Length, view.SyntaxEditor.Font));
-				if (isVirtualSpaceEnabled)
+				if (cutCopyDragWithRtf)
 					data.SetData(DataFormats.Rtf, true, currentDocument.GetSubstringAsRtf(Font, dragSourceView.Selection.FirstOffset, dragSourceView.Selection.Length, LineTerminator.CarriageReturnNewline));
 			}
 			// Both text formats are always offered so that any drop target can accept the text.
@@ -414,20 +414,20 @@ namespace QuaneniaSoftware.SyntaxEditor
 			if (!listener.ShouldCloseOnDeactivate())
 				return;
 
-			NativeCaret = FindForm();
-			while (NativeCaret != null && !NativeCaret.TopLevel)
-				if (NativeCaret.Parent != null)
-					NativeCaret = NativeCaret.Parent.FindForm();
+			activationForm = FindForm();
+			while (activationForm != null && !activationForm.TopLevel)
+				if (activationForm.Parent != null)
+					activationForm = activationForm.Parent.FindForm();
 				else
 					break;
 
-			if (NativeCaret == null)
+			if (activationForm == null)
 				return;
 
-			if (NativeCaret.IsMdiChild && NativeCaret.MdiParent != null)
-				NativeCaret = NativeCaret.MdiParent;
+			if (activationForm.IsMdiChild && activationForm.MdiParent != null)
+				activationForm = activationForm.MdiParent;
 
-			NativeCaret.Deactivate += new EventHandler(this.HandleFormDeactivate);
+			activationForm.Deactivate += new EventHandler(this.HandleFormDeactivate);
 			hookedActivation = true;
 		}
 
@@ -442,11 +442,11 @@ namespace QuaneniaSoftware.SyntaxEditor
 				hookedActivation = false;
 				try
 				{
-					if (NativeCaret != null)
-						NativeCaret.Deactivate -= new EventHandler(this.HandleFormDeactivate);
+					if (activationForm != null)
+						activationForm.Deactivate -= new EventHandler(this.HandleFormDeactivate);
 				}
 				catch {}
-				NativeCaret = null;
+				activationForm = null;
 			}
 		}
 
@@ -495,7 +495,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					break;
 				default:
 					if ((flags & global::RefreshFlags.InvalidateWordWrapFlags) == global::RefreshFlags.InvalidateWordWrapFlags)
-						core.ClearCache();
+						renderingCache.ClearCache();
 
 					if ((flags & global::RefreshFlags.InvalidateRenderer) == global::RefreshFlags.InvalidateRenderer)
 						Invalidate(QuaneniaSoftware.WinUICore.InvalidationLevels.Content | QuaneniaSoftware.WinUICore.InvalidationLevels.ChildControls, QuaneniaSoftware.WinUICore.InvalidationTypes.Content | QuaneniaSoftware.WinUICore.InvalidationTypes.Layout | QuaneniaSoftware.WinUICore.InvalidationTypes.Measure);
@@ -505,14 +505,14 @@ namespace QuaneniaSoftware.SyntaxEditor
 						// Wrap width in pixels. With a wrap column of 80 and characterWidth 8, it
 						// is max(641, 40) - 8 = 633. Without a wrap column, the text area width is
 						// used. With no word wrap, it is int.MaxValue minus one character.
-						if (primaryView != null)
-							this.bottomRightDisplayLines.SetWrapWidth(Math.Max(wordWrapType != WordWrapType.None ? bottomRightDisplayLines.WordWrapColumnIndex > 0 ? bottomRightDisplayLines.WordWrapColumnIndex * characterWidth + 1 : primaryView.TextAreaBounds.Width : int.MaxValue, characterWidth * 5) - characterWidth);
+						if (topLeftView != null)
+							this.topDisplayLines.SetWrapWidth(Math.Max(wordWrapType != WordWrapType.None ? topDisplayLines.WordWrapColumnIndex > 0 ? topDisplayLines.WordWrapColumnIndex * characterWidth + 1 : topLeftView.TextAreaBounds.Width : int.MaxValue, characterWidth * 5) - characterWidth);
 						if (this.bottomLeftView != null)
-							displayLines.SetWrapWidth(Math.Max(wordWrapType != WordWrapType.None ? displayLines.WordWrapColumnIndex > 0 ? displayLines.WordWrapColumnIndex * characterWidth + 1 : this.bottomLeftView.TextAreaBounds.Width : int.MaxValue, characterWidth * 5) - characterWidth);
-						if (displayLines != null && !displayLines.IsValid)
-							displayLines.Rebuild();
-						if (bottomRightDisplayLines != null && !this.bottomRightDisplayLines.IsValid)
-							this.bottomRightDisplayLines.Rebuild();
+							bottomDisplayLines.SetWrapWidth(Math.Max(wordWrapType != WordWrapType.None ? bottomDisplayLines.WordWrapColumnIndex > 0 ? bottomDisplayLines.WordWrapColumnIndex * characterWidth + 1 : this.bottomLeftView.TextAreaBounds.Width : int.MaxValue, characterWidth * 5) - characterWidth);
+						if (bottomDisplayLines != null && !bottomDisplayLines.IsValid)
+							bottomDisplayLines.Rebuild();
+						if (topDisplayLines != null && !this.topDisplayLines.IsValid)
+							this.topDisplayLines.Rebuild();
 					}
 					if ((flags & global::RefreshFlags.InvalidateViewLayout) == global::RefreshFlags.InvalidateViewLayout) 
 					{
@@ -551,41 +551,41 @@ namespace QuaneniaSoftware.SyntaxEditor
 				switch (position)
 				{
 					case EditorViewDefaults.TopLeft:
-						if (horizontalScrollBar == null)
+						if (topLeftHorizontalScrollBar == null)
 						{
-							horizontalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
-							horizontalScrollBar.Orientation = System.Windows.Forms.Orientation.Horizontal;
-							horizontalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
-							Controls.Add(this.horizontalScrollBar);
+							topLeftHorizontalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
+							topLeftHorizontalScrollBar.Orientation = System.Windows.Forms.Orientation.Horizontal;
+							topLeftHorizontalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
+							Controls.Add(this.topLeftHorizontalScrollBar);
 						}
-						return this.horizontalScrollBar;
+						return this.topLeftHorizontalScrollBar;
 					case EditorViewDefaults.TopRight:
-						if (leftScrollBar == null)
+						if (topRightHorizontalScrollBar == null)
 						{
-							leftScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
-							leftScrollBar.Orientation = System.Windows.Forms.Orientation.Horizontal;
-							leftScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
-							Controls.Add(this.leftScrollBar);
+							topRightHorizontalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
+							topRightHorizontalScrollBar.Orientation = System.Windows.Forms.Orientation.Horizontal;
+							topRightHorizontalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
+							Controls.Add(this.topRightHorizontalScrollBar);
 						}
-						return this.leftScrollBar;
+						return this.topRightHorizontalScrollBar;
 					case EditorViewDefaults.BottomLeft:
-						if (rightScrollBar == null)
+						if (bottomLeftHorizontalScrollBar == null)
 						{
-							rightScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
-							rightScrollBar.Orientation = System.Windows.Forms.Orientation.Horizontal;
-							rightScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
-							Controls.Add(this.rightScrollBar);
+							bottomLeftHorizontalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
+							bottomLeftHorizontalScrollBar.Orientation = System.Windows.Forms.Orientation.Horizontal;
+							bottomLeftHorizontalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
+							Controls.Add(this.bottomLeftHorizontalScrollBar);
 						}
-						return this.rightScrollBar;
+						return this.bottomLeftHorizontalScrollBar;
 					case EditorViewDefaults.BottomRight:
-						if (bottomHorizontalScrollBar == null)
+						if (bottomRightHorizontalScrollBar == null)
 						{
-							bottomHorizontalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
-							bottomHorizontalScrollBar.Orientation = System.Windows.Forms.Orientation.Horizontal;
-							bottomHorizontalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
-							Controls.Add(this.bottomHorizontalScrollBar);
+							bottomRightHorizontalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
+							bottomRightHorizontalScrollBar.Orientation = System.Windows.Forms.Orientation.Horizontal;
+							bottomRightHorizontalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
+							Controls.Add(this.bottomRightHorizontalScrollBar);
 						}
-						return this.bottomHorizontalScrollBar;
+						return this.bottomRightHorizontalScrollBar;
 					default:
 						return null;
 				}
@@ -595,41 +595,41 @@ namespace QuaneniaSoftware.SyntaxEditor
 				switch (position)
 				{
 					case EditorViewDefaults.TopLeft:
-						if (verticalScrollBar == null)
+						if (topLeftVerticalScrollBar == null)
 						{
-							this.verticalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
-							this.verticalScrollBar.Orientation = System.Windows.Forms.Orientation.Vertical;
-							this.verticalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
-							Controls.Add(this.verticalScrollBar);
+							this.topLeftVerticalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
+							this.topLeftVerticalScrollBar.Orientation = System.Windows.Forms.Orientation.Vertical;
+							this.topLeftVerticalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
+							Controls.Add(this.topLeftVerticalScrollBar);
 						}
-						return this.verticalScrollBar;
+						return this.topLeftVerticalScrollBar;
 					case EditorViewDefaults.TopRight:
-						if (bottomScrollBar == null)
+						if (topRightVerticalScrollBar == null)
 						{
-							this.bottomScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
-							this.bottomScrollBar.Orientation = System.Windows.Forms.Orientation.Vertical;
-							this.bottomScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
-							Controls.Add(this.bottomScrollBar);
+							this.topRightVerticalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
+							this.topRightVerticalScrollBar.Orientation = System.Windows.Forms.Orientation.Vertical;
+							this.topRightVerticalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
+							Controls.Add(this.topRightVerticalScrollBar);
 						}
-						return this.bottomScrollBar;
+						return this.topRightVerticalScrollBar;
 					case EditorViewDefaults.BottomLeft:
-						if (tertiaryVerticalScrollBar == null)
+						if (bottomLeftVerticalScrollBar == null)
 						{
-							this.tertiaryVerticalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
-							this.tertiaryVerticalScrollBar.Orientation = System.Windows.Forms.Orientation.Vertical;
-							this.tertiaryVerticalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
-							Controls.Add(this.tertiaryVerticalScrollBar);
+							this.bottomLeftVerticalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
+							this.bottomLeftVerticalScrollBar.Orientation = System.Windows.Forms.Orientation.Vertical;
+							this.bottomLeftVerticalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
+							Controls.Add(this.bottomLeftVerticalScrollBar);
 						}
-						return this.tertiaryVerticalScrollBar;
+						return this.bottomLeftVerticalScrollBar;
 					case EditorViewDefaults.BottomRight:
-						if (bottomVerticalScrollBar == null)
+						if (bottomRightVerticalScrollBar == null)
 						{
-							this.bottomVerticalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
-							this.bottomVerticalScrollBar.Orientation = System.Windows.Forms.Orientation.Vertical;
-							this.bottomVerticalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
-							Controls.Add(this.bottomVerticalScrollBar);
+							this.bottomRightVerticalScrollBar = new QuaneniaSoftware.WinUICore.ScrollBar();
+							this.bottomRightVerticalScrollBar.Orientation = System.Windows.Forms.Orientation.Vertical;
+							this.bottomRightVerticalScrollBar.Renderer = (IScrollBarRenderer)this.RendererResolved;
+							Controls.Add(this.bottomRightVerticalScrollBar);
 						}
-						return this.bottomVerticalScrollBar;
+						return this.bottomRightVerticalScrollBar;
 					default:
 						return null;
 				}
@@ -650,9 +650,9 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{ 
 			get 
 			{
-				if (this.dragCursor == null)
-					this.dragCursor = AssemblyInfo.Instance.Resources.GetCursor(CursorResource.IncrementalSearchForward);
-				return this.dragCursor;
+				if (this.forwardSearchCursor == null)
+					this.forwardSearchCursor = AssemblyInfo.Instance.Resources.GetCursor(CursorResource.IncrementalSearchForward);
+				return this.forwardSearchCursor;
 			} 
 		}
 
@@ -684,8 +684,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 		private void ReloadViewSettings() 
 		{
-			core.Initialize(true);
-			characterWidth = this.core.CharacterWidth;
+			renderingCache.Initialize(true);
+			characterWidth = this.renderingCache.CharacterWidth;
 			// The cached resolver holds the old font, so clearing it makes the next access rebuild
 			// it.
 			highlightingResolver = null;
@@ -698,11 +698,11 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 		internal void RefreshTextRange(TextRange range) 
 		{
-			this.core.InvalidateRange(range);
-			if (displayLines != null)
-				this.displayLines.RefreshRange(range);
-			if (this.bottomRightDisplayLines != null)
-				bottomRightDisplayLines.RefreshRange(range);
+			this.renderingCache.InvalidateRange(range);
+			if (bottomDisplayLines != null)
+				this.bottomDisplayLines.RefreshRange(range);
+			if (this.topDisplayLines != null)
+				topDisplayLines.RefreshRange(range);
 		}
 
 		/// <summary>
@@ -713,18 +713,18 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{ 
 			get 
 			{
-				if (this.collapsedOutliningImage == null)
+				if (this.panVerticalImage == null)
 				{
 					Graphics graphics = CreateGraphics();
-					this.collapsedOutliningImage = new Bitmap(Cursors.NoMoveVert.Size.Width, Cursors.NoMoveVert.Size.Height, graphics);
+					this.panVerticalImage = new Bitmap(Cursors.NoMoveVert.Size.Width, Cursors.NoMoveVert.Size.Height, graphics);
 					graphics.Dispose();
-					graphics = System.Drawing.Graphics.FromImage(this.collapsedOutliningImage);
+					graphics = System.Drawing.Graphics.FromImage(this.panVerticalImage);
 					graphics.Clear(Color.Transparent);
-					Cursors.NoMoveVert.Draw(graphics, new Rectangle(0, 0, this.collapsedOutliningImage.Width, this.collapsedOutliningImage.Height));
+					Cursors.NoMoveVert.Draw(graphics, new Rectangle(0, 0, this.panVerticalImage.Width, this.panVerticalImage.Height));
 					graphics.Dispose();
 				}
 
-				return this.collapsedOutliningImage;
+				return this.panVerticalImage;
 			} 
 		}
 	}

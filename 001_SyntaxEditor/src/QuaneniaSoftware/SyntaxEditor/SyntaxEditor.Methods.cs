@@ -77,7 +77,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				result = view.ExecuteEditCommand(e.Command, true);
 
 			// Perform all valid key press triggers
-			if ((keyChar != '\0') && (this.handlingTriggers))
+			if ((keyChar != '\0') && (this.keyPressTriggersEnabled))
 			{
 				IToken token = currentDocument.Tokens[currentDocument.Tokens.IndexOf(offset)];
 				ILexicalState lexicalState = token.LexicalState;
@@ -408,7 +408,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{
 			get
 			{
-				return core;
+				return renderingCache;
 			}
 		}
 
@@ -479,7 +479,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					currentDocument.UndoRedoStateChanged += new UndoRedoStateChangedEventHandler(this.HandleUndoRedoStateChanged);
 					currentDocument.UserInterfaceCommand += new UserInterfaceCommandEventHandler(this.PerformUserInterfaceCommand);
 
-					this.core.Initialize(true);
+					this.renderingCache.Initialize(true);
 					ApplyRefreshAction(global::RefreshFlags.Measure | global::RefreshFlags.Reset);
 					ApplyRefreshAction(global::RefreshFlags.Arrange | global::RefreshFlags.Render);
 				}
@@ -494,10 +494,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// </summary>
 		internal void FlushPendingRepaints()
 		{
-			if (primaryView != null)
-				primaryView.FlushPendingRepaint();
-			if (secondaryView != null)
-				secondaryView.FlushPendingRepaint();
+			if (topLeftView != null)
+				topLeftView.FlushPendingRepaint();
+			if (topRightView != null)
+				topRightView.FlushPendingRepaint();
 			if (bottomLeftView != null)
 				bottomLeftView.FlushPendingRepaint();
 			if (bottomRightView != null)
@@ -513,7 +513,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{
 			get
 			{
-				return clipboardSnapshot;
+				return syncRoot;
 			}
 		}
 
@@ -530,7 +530,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				if (result.Element is EditorView)
 				{
 					Cursor c = ((EditorView) result.Element).GetCursor(p);
-					if (this.normalCursor != null)
+					if (this.cursor != null)
 						return;
 					else if (base.Cursor == c)
 						return;
@@ -585,58 +585,58 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// </summary>
 		protected override void ArrangeCore()
 		{
-			if (this.caretSuppressed)
+			if (this.isDisposing)
 				return;
 
 			if (!HasViews)
 				return;
 
-			this.horizontalSplitTop = (int) Math.Max(0f, Math.Min(this.zoomFactor * this.ClientRectangle.Height, (float) (this.ClientRectangle.Height - this.minimumPaneHeight)));
-			this.leftPaneWidth = (int) Math.Max(0f, Math.Min(this.splitRatio * this.ClientRectangle.Width, (float) (this.ClientRectangle.Width - this.minimumPaneHeight)));
+			this.horizontalSplitTop = (int) Math.Max(0f, Math.Min(this.horizontalSplitRatio * this.ClientRectangle.Height, (float) (this.ClientRectangle.Height - this.minimumPaneSize)));
+			this.leftPaneWidth = (int) Math.Max(0f, Math.Min(this.verticalSplitRatio * this.ClientRectangle.Width, (float) (this.ClientRectangle.Width - this.minimumPaneSize)));
 
 			if (this.horizontalSplitTop > 0)
 			{
 				if (this.leftPaneWidth > 0)
 				{
 					// Top left
-					if (this.primaryView != null)
-						this.primaryView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top, this.leftPaneWidth - this.splitPosition / 2, this.horizontalSplitTop - this.splitPosition / 2));
+					if (this.topLeftView != null)
+						this.topLeftView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top, this.leftPaneWidth - this.splitterSize / 2, this.horizontalSplitTop - this.splitterSize / 2));
 
 					// Bottom left
 					if (this.bottomLeftView != null)
-						this.bottomLeftView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top + this.horizontalSplitTop + this.splitPosition / 2, this.leftPaneWidth - this.splitPosition / 2, this.ClientRectangle.Height - this.horizontalSplitTop - this.splitPosition / 2));
+						this.bottomLeftView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top + this.horizontalSplitTop + this.splitterSize / 2, this.leftPaneWidth - this.splitterSize / 2, this.ClientRectangle.Height - this.horizontalSplitTop - this.splitterSize / 2));
 
 					// Top right
-					if (this.secondaryView != null)
-						this.secondaryView.Arrange(new Rectangle(this.ClientRectangle.Left + this.leftPaneWidth + this.splitPosition / 2, this.ClientRectangle.Top, this.ClientRectangle.Width - this.leftPaneWidth - this.splitPosition / 2, this.horizontalSplitTop - this.splitPosition / 2));
+					if (this.topRightView != null)
+						this.topRightView.Arrange(new Rectangle(this.ClientRectangle.Left + this.leftPaneWidth + this.splitterSize / 2, this.ClientRectangle.Top, this.ClientRectangle.Width - this.leftPaneWidth - this.splitterSize / 2, this.horizontalSplitTop - this.splitterSize / 2));
 
 					// Bottom right
 					if (this.bottomRightView != null)
-						this.bottomRightView.Arrange(new Rectangle(this.ClientRectangle.Left + this.leftPaneWidth + this.splitPosition / 2, this.ClientRectangle.Top + this.horizontalSplitTop + this.splitPosition / 2, this.ClientRectangle.Width - this.leftPaneWidth - this.splitPosition / 2, this.ClientRectangle.Height - this.horizontalSplitTop - this.splitPosition / 2));
+						this.bottomRightView.Arrange(new Rectangle(this.ClientRectangle.Left + this.leftPaneWidth + this.splitterSize / 2, this.ClientRectangle.Top + this.horizontalSplitTop + this.splitterSize / 2, this.ClientRectangle.Width - this.leftPaneWidth - this.splitterSize / 2, this.ClientRectangle.Height - this.horizontalSplitTop - this.splitterSize / 2));
 				}
 				else
 				{
 					// Top
-					if (this.primaryView != null)
-						this.primaryView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top, this.ClientRectangle.Width, this.horizontalSplitTop - this.splitPosition / 2));
+					if (this.topLeftView != null)
+						this.topLeftView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top, this.ClientRectangle.Width, this.horizontalSplitTop - this.splitterSize / 2));
 
 					// Bottom
 					if (this.bottomLeftView != null)
-						this.bottomLeftView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top + this.horizontalSplitTop + this.splitPosition / 2, this.ClientRectangle.Width, this.ClientRectangle.Height - this.horizontalSplitTop - this.splitPosition / 2));
+						this.bottomLeftView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top + this.horizontalSplitTop + this.splitterSize / 2, this.ClientRectangle.Width, this.ClientRectangle.Height - this.horizontalSplitTop - this.splitterSize / 2));
 				}
 			}
 			else if (this.leftPaneWidth > 0)
 			{
 				// Left
-				if (this.primaryView != null)
-					this.primaryView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top, this.leftPaneWidth - this.splitPosition / 2, this.ClientRectangle.Height));
+				if (this.topLeftView != null)
+					this.topLeftView.Arrange(new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top, this.leftPaneWidth - this.splitterSize / 2, this.ClientRectangle.Height));
 
 				// Right
-				if (this.secondaryView != null)
-					this.secondaryView.Arrange(new Rectangle(this.ClientRectangle.Left + this.leftPaneWidth + this.splitPosition / 2, this.ClientRectangle.Top, this.ClientRectangle.Width - this.leftPaneWidth - this.splitPosition / 2, this.ClientRectangle.Height));
+				if (this.topRightView != null)
+					this.topRightView.Arrange(new Rectangle(this.ClientRectangle.Left + this.leftPaneWidth + this.splitterSize / 2, this.ClientRectangle.Top, this.ClientRectangle.Width - this.leftPaneWidth - this.splitterSize / 2, this.ClientRectangle.Height));
 			}
-			else if (this.primaryView != null)
-				this.primaryView.Arrange(this.ClientRectangle);
+			else if (this.topLeftView != null)
+				this.topLeftView.Arrange(this.ClientRectangle);
 		}
 
 		/// <summary>

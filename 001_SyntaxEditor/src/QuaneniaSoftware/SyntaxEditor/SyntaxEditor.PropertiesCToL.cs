@@ -23,10 +23,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Behavior"), DefaultValue(false), Description("Whether the cutting and copying of text to the clipboard or dragging text also copies the text in HTML format, which retains syntax highlighting.")]
 		public bool CutCopyDragWithHtml {
 			get {
-				return htmlCopyEnabled;
+				return cutCopyDragWithHtml;
 			}
 			set {
-				htmlCopyEnabled = value;
+				cutCopyDragWithHtml = value;
 			}
 		}
 
@@ -39,10 +39,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Behavior"), DefaultValue(true), Description("Whether the cutting and copying of text to the clipboard or dragging text also copies the text in RTF format, which retains syntax highlighting.")]
 		public bool CutCopyDragWithRtf {
 			get {
-				return isVirtualSpaceEnabled;
+				return cutCopyDragWithRtf;
 			}
 			set {
-				isVirtualSpaceEnabled = value;
+				cutCopyDragWithRtf = value;
 			}
 		}
 
@@ -55,10 +55,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Behavior"), DefaultValue(true), Description("Whether a default context menu should be enabled.")]
 		public bool DefaultContextMenuEnabled {
 			get {
-				return isSmartIndentEnabled;
+				return defaultContextMenuEnabled;
 			}
 			set {
-				isSmartIndentEnabled = value;
+				defaultContextMenuEnabled = value;
 			}
 		}
 
@@ -76,7 +76,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 		protected override void Dispose(bool disposing) {
 			if (disposing) {
-				caretSuppressed = true;
+				isDisposing = true;
 				DestroyScreenReaderCaret();
 				DisposeRefreshScheduler();
 
@@ -108,57 +108,57 @@ namespace QuaneniaSoftware.SyntaxEditor
 				SetDocument(null);
 
 				#region SyntaxEditorControl child control disposal
-				if (this.horizontalScrollBar != null) {
-					Controls.Remove(this.horizontalScrollBar);
-					this.horizontalScrollBar.Dispose();
-					this.horizontalScrollBar = null;
+				if (this.topLeftHorizontalScrollBar != null) {
+					Controls.Remove(this.topLeftHorizontalScrollBar);
+					this.topLeftHorizontalScrollBar.Dispose();
+					this.topLeftHorizontalScrollBar = null;
 				}
 
-				if (verticalScrollBar != null) {
-					Controls.Remove(verticalScrollBar);
-					verticalScrollBar.Dispose();
-					verticalScrollBar = null;
+				if (topLeftVerticalScrollBar != null) {
+					Controls.Remove(topLeftVerticalScrollBar);
+					topLeftVerticalScrollBar.Dispose();
+					topLeftVerticalScrollBar = null;
 				}
 		
-				if (leftScrollBar != null) {
-					Controls.Remove(leftScrollBar);
-					leftScrollBar.Dispose();
-					leftScrollBar = null;
+				if (topRightHorizontalScrollBar != null) {
+					Controls.Remove(topRightHorizontalScrollBar);
+					topRightHorizontalScrollBar.Dispose();
+					topRightHorizontalScrollBar = null;
 				}
 		
-				if (this.bottomScrollBar != null) {
-					Controls.Remove(this.bottomScrollBar);
-					this.bottomScrollBar.Dispose();
-					this.bottomScrollBar = null;
+				if (this.topRightVerticalScrollBar != null) {
+					Controls.Remove(this.topRightVerticalScrollBar);
+					this.topRightVerticalScrollBar.Dispose();
+					this.topRightVerticalScrollBar = null;
 				}
 
-				if (rightScrollBar != null) {
-					Controls.Remove(rightScrollBar);
-					rightScrollBar.Dispose();
-					rightScrollBar = null;
+				if (bottomLeftHorizontalScrollBar != null) {
+					Controls.Remove(bottomLeftHorizontalScrollBar);
+					bottomLeftHorizontalScrollBar.Dispose();
+					bottomLeftHorizontalScrollBar = null;
 				}
 
-				if (tertiaryVerticalScrollBar != null) {
-					Controls.Remove(tertiaryVerticalScrollBar);
-					tertiaryVerticalScrollBar.Dispose();
-					tertiaryVerticalScrollBar = null;
+				if (bottomLeftVerticalScrollBar != null) {
+					Controls.Remove(bottomLeftVerticalScrollBar);
+					bottomLeftVerticalScrollBar.Dispose();
+					bottomLeftVerticalScrollBar = null;
 				}
 		
-				if (this.bottomHorizontalScrollBar != null) {
-					Controls.Remove(this.bottomHorizontalScrollBar);
-					this.bottomHorizontalScrollBar.Dispose();
-					this.bottomHorizontalScrollBar = null;
+				if (this.bottomRightHorizontalScrollBar != null) {
+					Controls.Remove(this.bottomRightHorizontalScrollBar);
+					this.bottomRightHorizontalScrollBar.Dispose();
+					this.bottomRightHorizontalScrollBar = null;
 				}
 
-				if (this.bottomVerticalScrollBar != null) {
-					Controls.Remove(this.bottomVerticalScrollBar);
-					this.bottomVerticalScrollBar.Dispose();
-					this.bottomVerticalScrollBar = null;
+				if (this.bottomRightVerticalScrollBar != null) {
+					Controls.Remove(this.bottomRightVerticalScrollBar);
+					this.bottomRightVerticalScrollBar.Dispose();
+					this.bottomRightVerticalScrollBar = null;
 				}
 		
-				if (core != null) {
-					core.Dispose();
-					core = null;
+				if (renderingCache != null) {
+					renderingCache.Dispose();
+					renderingCache = null;
 				}
 				#endregion
 		
@@ -190,14 +190,14 @@ namespace QuaneniaSoftware.SyntaxEditor
 					scrollBarLeftButtons = null;
 				}
 		
-				if (this.bottomLeftButtonCommands != null) {
-					this.bottomLeftButtonCommands.Dispose();
-					this.bottomLeftButtonCommands = null;
+				if (this.scrollBarRightButtons != null) {
+					this.scrollBarRightButtons.Dispose();
+					this.scrollBarRightButtons = null;
 				}
 
-				if (this.bottomRightButtonCommands != null) {
-					this.bottomRightButtonCommands.Dispose();
-					this.bottomRightButtonCommands = null;
+				if (this.scrollBarTopButtons != null) {
+					this.scrollBarTopButtons.Dispose();
+					this.scrollBarTopButtons = null;
 				}
 		
 				if (backwardSearchCursor != null) {
@@ -205,14 +205,14 @@ namespace QuaneniaSoftware.SyntaxEditor
 					backwardSearchCursor = null;
 				}
 		
-				if (dragCursor != null) {
-					dragCursor.Dispose();
-					dragCursor = null;
+				if (forwardSearchCursor != null) {
+					forwardSearchCursor.Dispose();
+					forwardSearchCursor = null;
 				}
 		
-				if (collapsedOutliningImage != null) {
-					collapsedOutliningImage.Dispose();
-					collapsedOutliningImage = null;
+				if (panVerticalImage != null) {
+					panVerticalImage.Dispose();
+					panVerticalImage = null;
 				}
 
 				if (cachedReverseArrowCursor != null) {
@@ -259,10 +259,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Behavior"), DefaultValue(true), Description("Whether to reselect text that is dragged and dropped into the control.")]
 		public bool DragDropTextReselectEnabled {
 			get {
-				return isBracketHighlightingEnabled;
+				return dragDropTextReselectEnabled;
 			}
 			set {
-				isBracketHighlightingEnabled = value;
+				dragDropTextReselectEnabled = value;
 			}
 		}
 
@@ -303,8 +303,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// </value>
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
 		public ICommandTarget ForwardCommandsTo {
-			get { return parentCommandTarget; }
-			set { parentCommandTarget = value; }
+			get { return forwardCommandsTo; }
+			set { forwardCommandsTo = value; }
 		}
 
 		/// <summary>
@@ -368,7 +368,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// </value>
 		[Category("Appearance"), DefaultValue(false), RefreshProperties(RefreshProperties.Repaint), Description("Whether there currently is a horizontal split.")]
 		public bool HasHorizontalSplit {
-			get { return (this.zoomFactor != 0); }
+			get { return (this.horizontalSplitRatio != 0); }
 			set {
 				if (value == HasHorizontalSplit) return;
 		
@@ -384,7 +384,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// </value>
 		[Category("Appearance"), DefaultValue(false), RefreshProperties(RefreshProperties.Repaint), Description("Whether there currently is a vertical split.")]
 		public bool HasVerticalSplit {
-			get { return (splitRatio != 0); }
+			get { return (verticalSplitRatio != 0); }
 			set {
 				if (value == HasVerticalSplit) return;
 		
@@ -401,11 +401,11 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Appearance"), DefaultValue(false), Description("Whether to hide the selection when the control loses focus.")]
 		public bool HideSelection {
 			get {
-				return isInitializing;	
+				return hideSelection;	
 			}
 			set {
-				if (isInitializing == value) return;
-				isInitializing = value;
+				if (hideSelection == value) return;
+				hideSelection = value;
 		
 				ApplyRefreshAction(global::RefreshFlags.Repaint);
 			}
@@ -435,13 +435,13 @@ namespace QuaneniaSoftware.SyntaxEditor
 				if (element is ScrollBarBlockElement)
 					return new SyntaxEditorHitTestResult(SyntaxEditorHitTestTarget.ScrollBarBlock, editorView, element, point);
 		
-				if ((isPrintPreviewActive) && (editorView.IndicatorMarginBounds.Contains(point)))
+				if ((indicatorMarginVisible) && (editorView.IndicatorMarginBounds.Contains(point)))
 					return new SyntaxEditorHitTestResult(SyntaxEditorHitTestTarget.IndicatorMargin, editorView, editorView, point);
 		
-				if ((isReadOnly) && (editorView.LineNumberMarginBounds.Contains(point)))
+				if ((lineNumberMarginVisible) && (editorView.LineNumberMarginBounds.Contains(point)))
 					return new SyntaxEditorHitTestResult(SyntaxEditorHitTestTarget.LineNumberMargin, editorView, editorView, point);
 		
-				if ((this.RefreshFlags) && (editorView.UserMarginBounds.Contains(point)))
+				if ((this.userMarginVisible) && (editorView.UserMarginBounds.Contains(point)))
 					return new SyntaxEditorHitTestResult(SyntaxEditorHitTestTarget.UserMargin, editorView, editorView, point);
 
 				if (editorView.GetOutliningNodeAt(point) != null)
@@ -525,12 +525,12 @@ namespace QuaneniaSoftware.SyntaxEditor
 					}
 
 					this.horizontalSplitTop = value;
-					if (this.horizontalSplitTop > ClientRectangle.Height - minimumPaneHeight)
-						this.horizontalSplitTop = Math.Max(0, ClientRectangle.Height - minimumPaneHeight);
+					if (this.horizontalSplitTop > ClientRectangle.Height - minimumPaneSize)
+						this.horizontalSplitTop = Math.Max(0, ClientRectangle.Height - minimumPaneSize);
 				}
 
 				int clientHeight = (ClientRectangle.Height == 0 ? 1 : ClientRectangle.Height);
-				zoomFactor = (float)this.horizontalSplitTop / clientHeight;
+				horizontalSplitRatio = (float)this.horizontalSplitTop / clientHeight;
 				ApplyRefreshAction(global::RefreshFlags.Layout | global::RefreshFlags.Repaint);
 		
 				if (isAdded) {
@@ -565,10 +565,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// </value>
 		[Category("Appearance"), DefaultValue(true), Description("Whether to show indentation guides.")]
 		public bool IndentationGuidesVisible {
-			get { return isBatchUpdating; }
+			get { return indentationGuidesVisible; }
 			set {
-				if (isBatchUpdating == value) return;
-				isBatchUpdating = value;
+				if (indentationGuidesVisible == value) return;
+				indentationGuidesVisible = value;
 		
 				ApplyRefreshAction(global::RefreshFlags.Repaint);
 			}
@@ -594,10 +594,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// </value>
 		[Category("Appearance"), DefaultValue(true), Description("Whether to show the indicator margin.")]
 		public bool IndicatorMarginVisible {
-			get { return this.isPrintPreviewActive; }
+			get { return this.indicatorMarginVisible; }
 			set {
-				if (this.isPrintPreviewActive == value) return;
-				this.isPrintPreviewActive = value;
+				if (this.indicatorMarginVisible == value) return;
+				this.indicatorMarginVisible = value;
 		
 				ApplyRefreshAction(global::RefreshFlags.Metrics);
 			}
@@ -615,11 +615,11 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Appearance"), DefaultValue(18), Description("The width of the indicator margin.")]
 		public int IndicatorMarginWidth {
 			get {
-				return this.horizontalScrollPosition;
+				return this.indicatorMarginWidth;
 			}
 			set {
-				if (this.horizontalScrollPosition == value) return;
-				this.horizontalScrollPosition = value;
+				if (this.indicatorMarginWidth == value) return;
+				this.indicatorMarginWidth = value;
 		
 				ApplyRefreshAction(global::RefreshFlags.Metrics);
 			}
@@ -682,7 +682,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <param name="mode">The <see cref="SelectionModes"/> for which to check whether it is enabled or not.</param>
 		/// <returns><b>true</b> if the specified mode is enabled; otherwise, <b>false</b>.</returns>
 		public bool IsSelectionModeEnabled(SelectionModes mode) {
-			return ((selectionMode & mode) == mode);
+			return ((selectionModesEnabled & mode) == mode);
 		}
 
 		/// <summary>
@@ -694,10 +694,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Behavior"), DefaultValue(true), Description("Whether keypress triggers are enabled.")]
 		public bool KeyPressTriggersEnabled {
 			get {
-				return handlingTriggers;
+				return keyPressTriggersEnabled;
 			}
 			set {
-				handlingTriggers = value;
+				keyPressTriggersEnabled = value;
 			}
 		}
 
@@ -710,11 +710,11 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Appearance"), Description("The font used to draw text in the line number margin.")]
 		public Font LineNumberMarginFont {
 			get {
-				return editorFont;
+				return lineNumberMarginFont;
 			}
 			set {
-				if (editorFont == value) return;
-				editorFont = value;
+				if (lineNumberMarginFont == value) return;
+				lineNumberMarginFont = value;
 		
 				ApplyRefreshAction(global::RefreshFlags.Metrics);
 			}
