@@ -37,21 +37,21 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Lays the links out again after a command was added.
 		/// </summary>
 		protected override void OnInsertComplete(int index, object value) {
-			syntaxEditor.ApplyRefreshAction(global::RefreshFlags.Layout);
+			syntaxEditor.ApplyRefreshAction(RefreshFlags.Layout);
 		}
 
 		/// <summary>
 		/// Lays the links out again after a command was removed.
 		/// </summary>
 		protected override void OnRemoveComplete(int index, object value) {
-			syntaxEditor.ApplyRefreshAction(global::RefreshFlags.Layout);
+			syntaxEditor.ApplyRefreshAction(RefreshFlags.Layout);
 		}
 
 		/// <summary>
 		/// Lays the links out again after the commands were cleared.
 		/// </summary>
 		protected override void OnClearComplete() {
-			syntaxEditor.ApplyRefreshAction(global::RefreshFlags.Layout);
+			syntaxEditor.ApplyRefreshAction(RefreshFlags.Layout);
 		}
 
 		/// <summary>

@@ -352,7 +352,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					contentDividersVisible = value;
 					// Dividers need a Layout refresh, unlike current-line highlighting, which only
 					// needs a Render.
-					ApplyRefreshAction(global::RefreshFlags.Layout);
+					ApplyRefreshAction(RefreshFlags.Layout);
 				}
 			}
 		}
@@ -422,7 +422,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					currentLineHighlightingVisible = value;
 					// Only the painting of the caret line changes and no positions move, so Render
 					// is enough.
-					ApplyRefreshAction(global::RefreshFlags.Render);
+					ApplyRefreshAction(RefreshFlags.Render);
 				}
 			}
 		}

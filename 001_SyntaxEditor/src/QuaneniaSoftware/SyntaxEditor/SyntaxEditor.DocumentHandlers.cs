@@ -378,7 +378,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				int digitCount = lastLineNumber.ToString().Length;
 				lastLineNumber = currentDocument.AutoLineNumberingBase + currentDocument.Lines.Count - e.Modification.LinesDelta;
 				if (digitCount != lastLineNumber.ToString().Length) {
-					this.ApplyRefreshAction(global::RefreshFlags.LineNumbers | global::RefreshFlags.Layout);
+					this.ApplyRefreshAction(RefreshFlags.LineNumbers | RefreshFlags.Layout);
 				}
 			}
 
@@ -472,7 +472,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 			try {
 				if (base.InvokeRequired) {
-					SemanticParserService.InvokeOnUIThread(this, new InvalidationAction(this.ApplyRefreshAction), new object[] {e.GetRefreshFlags()}, (e.GetRefreshFlags() == global::RefreshFlags.Layout));
+					SemanticParserService.InvokeOnUIThread(this, new InvalidationAction(this.ApplyRefreshAction), new object[] {e.GetRefreshFlags()}, (e.GetRefreshFlags() == RefreshFlags.Layout));
 				}
 				else {
 					this.ApplyRefreshAction(e.GetRefreshFlags());

@@ -43,7 +43,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				if (this.lineNumberMarginVisible == value)
 					return;
 				this.lineNumberMarginVisible = value;
-				this.ApplyRefreshAction(global::RefreshFlags.View);
+				this.ApplyRefreshAction(RefreshFlags.View);
 			}
 		}
 
@@ -60,7 +60,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				if (this.lineNumberMarginWidth == value)
 					return;
 				this.lineNumberMarginWidth = value;
-				this.ApplyRefreshAction(global::RefreshFlags.View);
+				this.ApplyRefreshAction(RefreshFlags.View);
 			}
 		}
 
@@ -890,8 +890,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 				base.OnResize(e);
 				if (this.wordWrapType != WordWrapType.None)
 				{
-					this.ApplyRefreshAction(global::RefreshFlags.Layout);
-					this.ApplyRefreshAction(global::RefreshFlags.ScrollBars | global::RefreshFlags.Caret);
+					this.ApplyRefreshAction(RefreshFlags.Layout);
+					this.ApplyRefreshAction(RefreshFlags.ScrollBars | RefreshFlags.Caret);
 				}
 				if (this.intelliPrompt != null)
 					this.intelliPrompt.UpdatePosition();

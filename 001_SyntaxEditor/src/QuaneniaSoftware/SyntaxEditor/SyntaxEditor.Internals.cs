@@ -475,32 +475,32 @@ namespace QuaneniaSoftware.SyntaxEditor
 			// processing, then view layout.
 			switch (flags)
 			{
-				case global::RefreshFlags.SuspendPainting:
+				case RefreshFlags.SuspendPainting:
 					SuspendPainting();
 					break;
-				case global::RefreshFlags.ResumePainting:
+				case RefreshFlags.ResumePainting:
 					ResumePainting();
 					break;
-				case global::RefreshFlags.SuspendSelectionEvents:
+				case RefreshFlags.SuspendSelectionEvents:
 					foreach (EditorView view in Views)
 						view.Selection.SuspendEvents();
 					break;
-				case global::RefreshFlags.ResumeSelectionEvents:
+				case RefreshFlags.ResumeSelectionEvents:
 					foreach (EditorView view in Views)
 						view.Selection.ResumeEvents();
 					break;
-				case global::RefreshFlags.ActivateCaret:
+				case RefreshFlags.ActivateCaret:
 					foreach (EditorView view in Views)
 						view.Selection.UpdateCaret(true);
 					break;
 				default:
-					if ((flags & global::RefreshFlags.InvalidateWordWrapFlags) == global::RefreshFlags.InvalidateWordWrapFlags)
+					if ((flags & RefreshFlags.InvalidateWordWrapFlags) == RefreshFlags.InvalidateWordWrapFlags)
 						renderingCache.ClearCache();
 
-					if ((flags & global::RefreshFlags.InvalidateRenderer) == global::RefreshFlags.InvalidateRenderer)
+					if ((flags & RefreshFlags.InvalidateRenderer) == RefreshFlags.InvalidateRenderer)
 						Invalidate(QuaneniaSoftware.WinUICore.InvalidationLevels.Content | QuaneniaSoftware.WinUICore.InvalidationLevels.ChildControls, QuaneniaSoftware.WinUICore.InvalidationTypes.Content | QuaneniaSoftware.WinUICore.InvalidationTypes.Layout | QuaneniaSoftware.WinUICore.InvalidationTypes.Measure);
 
-					if ((flags & global::RefreshFlags.ProcessWordWrap) == global::RefreshFlags.ProcessWordWrap) 
+					if ((flags & RefreshFlags.ProcessWordWrap) == RefreshFlags.ProcessWordWrap) 
 					{
 						// Wrap width in pixels. With a wrap column of 80 and characterWidth 8, it
 						// is max(641, 40) - 8 = 633. Without a wrap column, the text area width is
@@ -514,7 +514,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 						if (topDisplayLines != null && !this.topDisplayLines.IsValid)
 							this.topDisplayLines.Rebuild();
 					}
-					if ((flags & global::RefreshFlags.InvalidateViewLayout) == global::RefreshFlags.InvalidateViewLayout) 
+					if ((flags & RefreshFlags.InvalidateViewLayout) == RefreshFlags.InvalidateViewLayout) 
 					{
 						// The views are placed again (at once, or when painting resumes), and as their display lines may
 						// have changed, their scroll ranges and carets follow
@@ -663,7 +663,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 			// Scroll bar types are refreshed before wrapping, and the view layout is invalidated
 			// only after every view has updated its scroll bars.
-			ApplyRefreshAction((invalidateWordWrap ? global::RefreshFlags.InvalidateWordWrapFlags : 0) | global::RefreshFlags.InvalidateRenderer | global::RefreshFlags.ProcessWordWrap);
+			ApplyRefreshAction((invalidateWordWrap ? RefreshFlags.InvalidateWordWrapFlags : 0) | RefreshFlags.InvalidateRenderer | RefreshFlags.ProcessWordWrap);
 			foreach (EditorView view in Views)
 			{
 				// A selection in a mode that is no longer enabled collapses to the caret.
@@ -674,7 +674,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					view.Selection.ApplyModification(new DocumentModificationEventArgs(currentDocument, new DocumentModification(currentDocument, DocumentModificationType.Typing, 0, string.Empty, string.Empty, DocumentModificationFlags.TextReplacement | DocumentModificationFlags.ProgrammaticTextReplacement)));
 			}
 
-			ApplyRefreshAction(global::RefreshFlags.InvalidateViewLayout);
+			ApplyRefreshAction(RefreshFlags.InvalidateViewLayout);
 			UpdateHeightToFont();
 			if (selectedView == null)
 				return;
@@ -689,7 +689,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			// The cached resolver holds the old font, so clearing it makes the next access rebuild
 			// it.
 			highlightingResolver = null;
-			ApplyRefreshAction(global::RefreshFlags.SyntaxEditorFontChanged);
+			ApplyRefreshAction(RefreshFlags.SyntaxEditorFontChanged);
 			UpdateHeightToFont();
 			GdiNative.SetCompositionFont(Handle, Font);
 			if (this.selectedView != null)

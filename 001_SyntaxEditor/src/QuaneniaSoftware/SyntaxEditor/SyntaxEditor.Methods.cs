@@ -480,8 +480,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 					currentDocument.UserInterfaceCommand += new UserInterfaceCommandEventHandler(this.PerformUserInterfaceCommand);
 
 					this.renderingCache.Initialize(true);
-					ApplyRefreshAction(global::RefreshFlags.Measure | global::RefreshFlags.Reset);
-					ApplyRefreshAction(global::RefreshFlags.Arrange | global::RefreshFlags.Render);
+					ApplyRefreshAction(RefreshFlags.Measure | RefreshFlags.Reset);
+					ApplyRefreshAction(RefreshFlags.Arrange | RefreshFlags.Render);
 				}
 
 				if (currentDocument != null)
@@ -729,7 +729,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				if (this.bracketHighlightingInclusive != value)
 				{
 					this.bracketHighlightingInclusive = value;
-					this.ApplyRefreshAction(global::RefreshFlags.Render);
+					this.ApplyRefreshAction(RefreshFlags.Render);
 				}
 			}
 		}

@@ -407,7 +407,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				if (hideSelection == value) return;
 				hideSelection = value;
 		
-				ApplyRefreshAction(global::RefreshFlags.Repaint);
+				ApplyRefreshAction(RefreshFlags.Repaint);
 			}
 		}
 
@@ -531,7 +531,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 				int clientHeight = (ClientRectangle.Height == 0 ? 1 : ClientRectangle.Height);
 				horizontalSplitRatio = (float)this.horizontalSplitTop / clientHeight;
-				ApplyRefreshAction(global::RefreshFlags.Layout | global::RefreshFlags.Repaint);
+				ApplyRefreshAction(RefreshFlags.Layout | RefreshFlags.Repaint);
 		
 				if (isAdded) {
 					if ((selectedView != null) && (selectedView.FirstVisibleDisplayLineIndex != 0)) {
@@ -570,7 +570,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				if (indentationGuidesVisible == value) return;
 				indentationGuidesVisible = value;
 		
-				ApplyRefreshAction(global::RefreshFlags.Repaint);
+				ApplyRefreshAction(RefreshFlags.Repaint);
 			}
 		}
 
@@ -599,7 +599,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				if (this.indicatorMarginVisible == value) return;
 				this.indicatorMarginVisible = value;
 		
-				ApplyRefreshAction(global::RefreshFlags.Metrics);
+				ApplyRefreshAction(RefreshFlags.Metrics);
 			}
 		}
 
@@ -621,7 +621,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				if (this.indicatorMarginWidth == value) return;
 				this.indicatorMarginWidth = value;
 		
-				ApplyRefreshAction(global::RefreshFlags.Metrics);
+				ApplyRefreshAction(RefreshFlags.Metrics);
 			}
 		}
 
@@ -716,7 +716,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				if (lineNumberMarginFont == value) return;
 				lineNumberMarginFont = value;
 		
-				ApplyRefreshAction(global::RefreshFlags.Metrics);
+				ApplyRefreshAction(RefreshFlags.Metrics);
 			}
 		}
 	}

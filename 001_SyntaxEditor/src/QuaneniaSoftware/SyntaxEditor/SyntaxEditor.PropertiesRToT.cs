@@ -253,7 +253,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					this.selectionMarginWidth = value;
 					// The margin width changes where text starts, so a full layout refresh is
 					// needed rather than just a repaint.
-					this.ApplyRefreshAction(global::RefreshFlags.Layout);
+					this.ApplyRefreshAction(RefreshFlags.Layout);
 				}
 			}
 		}
@@ -369,7 +369,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					// The type is stored only after the positions have been reset, and then layout
 					// is refreshed once.
 					this.splitType = value;
-					this.ApplyRefreshAction(global::RefreshFlags.Layout);
+					this.ApplyRefreshAction(RefreshFlags.Layout);
 				}
 			}
 		}

@@ -29,7 +29,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// Represents a method that receives refresh flags.
 		/// </summary>
 		/// <param name="flags">The refresh flags.</param>
-		private delegate void InvalidationAction(global::RefreshFlags flags);
+		private delegate void InvalidationAction(RefreshFlags flags);
 		
 		/// <summary>
 		/// An editor callback delegate.
@@ -105,7 +105,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			set {
 				if (disabledRenderingForReadOnly != value) {
 					disabledRenderingForReadOnly = value;
-					ApplyRefreshAction(global::RefreshFlags.Redraw);
+					ApplyRefreshAction(RefreshFlags.Redraw);
 				}
 			}
 		}
@@ -123,7 +123,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			set {
 				if (userMarginFont != value) {
 					userMarginFont = value;
-					ApplyRefreshAction(global::RefreshFlags.All);
+					ApplyRefreshAction(RefreshFlags.All);
 				}
 			}
 		}
@@ -162,7 +162,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			set {
 				if (this.userMarginVisible != value) {
 					this.userMarginVisible = value;
-					ApplyRefreshAction(global::RefreshFlags.All);
+					ApplyRefreshAction(RefreshFlags.All);
 				}
 			}
 		}
@@ -181,7 +181,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			set {
 				if (userMarginWidth != value) {
 					userMarginWidth = value;
-					ApplyRefreshAction(global::RefreshFlags.All);
+					ApplyRefreshAction(RefreshFlags.All);
 				}
 			}
 		}
@@ -294,7 +294,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					verticalSplitRatio = (float)leftPaneWidth / ((float)((ClientRectangle.Width == 0) ? 1 : ClientRectangle.Width));
 					
 					// Update rendering
-					ApplyRefreshAction(wordWrapType == WordWrapType.None ? (global::RefreshFlags.Layout | global::RefreshFlags.Redraw) : global::RefreshFlags.All);
+					ApplyRefreshAction(wordWrapType == WordWrapType.None ? (RefreshFlags.Layout | RefreshFlags.Redraw) : RefreshFlags.All);
 
 					// Notify changed
 					if (splitStarted) {
@@ -348,7 +348,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			} else {
 				this.AddEditorView(EditorViewDefaults.TopLeft);
 			}
-			ApplyRefreshAction(global::RefreshFlags.All);
+			ApplyRefreshAction(RefreshFlags.All);
 		}
 
 		/// <summary>
@@ -374,7 +374,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 							if (view.IsEditPositionVirtual(view.Selection.EndEditPosition, false) || view.IsEditPositionVirtual(view.Selection.StartEditPosition, false))
 								view.Selection.StartOffset = view.Selection.EndOffset;
 								
-					ApplyRefreshAction(global::RefreshFlags.All);
+					ApplyRefreshAction(RefreshFlags.All);
 				}
 			}
 		}
@@ -406,7 +406,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 							if (view.IsEditPositionVirtual(view.Selection.EndEditPosition, false) || view.IsEditPositionVirtual(view.Selection.StartEditPosition, false))
 								view.Selection.StartOffset = view.Selection.EndOffset;
 
-					ApplyRefreshAction(global::RefreshFlags.All);
+					ApplyRefreshAction(RefreshFlags.All);
 				}
 			}
 		}
@@ -446,7 +446,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			set {
 				if (whitespaceLineEndsVisible != value) {
 					whitespaceLineEndsVisible = value;
-					ApplyRefreshAction(global::RefreshFlags.Redraw);
+					ApplyRefreshAction(RefreshFlags.Redraw);
 				}
 			}
 		}
@@ -486,7 +486,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			set {
 				if (whitespaceSpacesVisible != value) {
 					whitespaceSpacesVisible = value;
-					ApplyRefreshAction(global::RefreshFlags.Redraw);
+					ApplyRefreshAction(RefreshFlags.Redraw);
 				}
 			}
 		}
@@ -507,7 +507,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			set {
 				if (whitespaceTabsVisible != value) {
 					whitespaceTabsVisible = value;
-					ApplyRefreshAction(global::RefreshFlags.Redraw);
+					ApplyRefreshAction(RefreshFlags.Redraw);
 				}
 			}
 		}
@@ -607,7 +607,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			set {
 				if (wordWrapGlyphVisible != value) {
 					wordWrapGlyphVisible = value;
-					ApplyRefreshAction(global::RefreshFlags.Redraw);
+					ApplyRefreshAction(RefreshFlags.Redraw);
 				}
 			}
 		}
