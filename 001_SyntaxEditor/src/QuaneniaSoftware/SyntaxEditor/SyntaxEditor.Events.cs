@@ -647,7 +647,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			{
 				// Determine if we're handling a typed character
 				bool isTypedCharacter;
-				char keyChar = (char)GdiNative.MapVirtualKey((uint)e.KeyData & 0xFFFFu, 2);
+				char keyChar = (char)GdiNative.MapVirtualKey((uint)(e.KeyData & Keys.KeyCode), 2);
 				if ((Char.IsControl(keyChar)) || (keyChar == '\0') || (e.Alt))
 					isTypedCharacter = false;
 				else
