@@ -591,8 +591,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 			if (!HasViews)
 				return;
 
-			this.horizontalSplitTop = (int) Math.Max(0f, Math.Min(this.horizontalSplitRatio * this.ClientRectangle.Height, (float) (this.ClientRectangle.Height - this.minimumPaneSize)));
-			this.leftPaneWidth = (int) Math.Max(0f, Math.Min(this.verticalSplitRatio * this.ClientRectangle.Width, (float) (this.ClientRectangle.Width - this.minimumPaneSize)));
+			this.horizontalSplitTop = (int) Math.Max(0f, Math.Min(this.horizontalSplitRatio * this.ClientRectangle.Height, this.ClientRectangle.Height - this.minimumPaneSize));
+			this.leftPaneWidth = (int) Math.Max(0f, Math.Min(this.verticalSplitRatio * this.ClientRectangle.Width, this.ClientRectangle.Width - this.minimumPaneSize));
 
 			if (this.horizontalSplitTop > 0)
 			{

@@ -291,7 +291,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					}
 					
 					// Updated saved percentage
-					verticalSplitRatio = (float)leftPaneWidth / ((float)((ClientRectangle.Width == 0) ? 1 : ClientRectangle.Width));
+					verticalSplitRatio = (float)leftPaneWidth / ((ClientRectangle.Width == 0) ? 1 : ClientRectangle.Width);
 					
 					// Update rendering
 					ApplyRefreshAction(wordWrapType == WordWrapType.None ? (RefreshFlags.Layout | RefreshFlags.Redraw) : RefreshFlags.All);
