@@ -90,11 +90,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		/// <summary>
-		/// Closes the popups when another view is selected.
+		/// Lets the popups follow a change of the selected view; each open popup has already closed itself as a listener of
+		/// the editor.
 		/// </summary>
-		internal void OnSelectedViewChanged() {
-			this.CloseAll();
-		}
+		internal void OnSelectedViewChanged() {}
 
 		/// <summary>
 		/// Lets the popups follow a change of the selection or a scroll of the selected view.
