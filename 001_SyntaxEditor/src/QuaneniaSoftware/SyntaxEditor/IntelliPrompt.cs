@@ -21,6 +21,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			this.syntaxEditor = syntaxEditor;
 			memberList = new IntelliPromptMemberList(this);
 			parameterInfo = new IntelliPromptParameterInfo(this);
+			smartTag = new IntelliPromptSmartTag(this);
 		}
 
 		/// <summary>
@@ -33,7 +34,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				dropShadowEnabled = value;
 				memberList.UpdatePopupDropShadow(value);
 				parameterInfo.SetDropShadow(value);
-				this.SmartTag.SetDropShadow(value);
+				smartTag.SetDropShadow(value);
 			}
 		}
 
@@ -64,17 +65,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <summary>
 		/// Gets the smart tags of the document and their popup.
 		/// </summary>
-		/// <remarks>
-		/// It is created on first use: its auto-hide timer slot can only be registered once the editor's refresh scheduler,
-		/// which the editor sets up after this object, exists.
-		/// </remarks>
 		[Browsable(false)]
 		public IntelliPromptSmartTag SmartTag {
-			get {
-				if (smartTag == null)
-					smartTag = new IntelliPromptSmartTag(this);
-				return smartTag;
-			}
+			get { return smartTag; }
 		}
 
 		/// <summary>
@@ -85,7 +78,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				memberList.Abort();
 			if (parameterInfo.Visible)
 				parameterInfo.Hide();
-			if ((smartTag != null) && (smartTag.Visible))
+			if (smartTag.Visible)
 				smartTag.Hide();
 		}
 
@@ -117,8 +110,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public void Dispose() {
 			memberList.Dispose();
 			parameterInfo.Dispose();
-			if (smartTag != null)
-				smartTag.Dispose();
+			smartTag.Dispose();
 		}
 	}
 }

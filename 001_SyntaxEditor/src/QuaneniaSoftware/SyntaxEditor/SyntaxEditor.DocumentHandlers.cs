@@ -214,6 +214,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			this.autoReplaceEntries = new AutoReplaceEntryCollection();
 			this.caret = new Caret(this);
 
+			// Hook into these events internally
+			this.InitializeRefreshScheduler();
+
 			this.columnGuides = new ColumnGuideCollection(this);
 			this.intelliPrompt = new IntelliPrompt(this);
 
@@ -225,9 +228,6 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			this.scrollBarLeftButtons = new EditorViewButtonCommandCollection(this, Sides.Left);
 			this.scrollBarRightButtons = new EditorViewButtonCommandCollection(this, Sides.Right);
 			this.scrollBarTopButtons = new EditorViewButtonCommandCollection(this, Sides.Top);
-
-			// Hook into these events internally
-			this.InitializeRefreshScheduler();
 
 			// Create the default views
 			this.ResetViews();
