@@ -6,13 +6,8 @@ using Xunit;
 
 namespace SyntaxEditor.Tests {
 
-	/// <summary>Runs the command tests apart from the other tests: Mono's clipboard round trip through the X server stalls
-	/// while other threads drive their own windows.</summary>
-	[CollectionDefinition("Commands", DisableParallelization = true)]
-	public class CommandsCollection {}
-
+	// Not run beside other tests (xunit.runner.json): Mono's clipboard round trip through X stalls while other threads drive windows.
 	/// <summary>The default key bindings, sent as keys through the control's own key handlers.</summary>
-	[Collection("Commands")]
 	public class CommandTests {
 
 		static string Run(string marked, params Keys[] keys) {

@@ -27,9 +27,8 @@ namespace SyntaxEditor.Tests {
 
 		[Fact]
 		public void OverwriteModeDoesNotReplaceTheLineEnd() {
-			using (TestEditor editor = new TestEditor("abc\r\nd")) {
+			using (TestEditor editor = new TestEditor("abc|\nd")) {
 				editor.OverwriteMode = true;
-				editor.Selection.StartOffset = 3;
 				editor.Type("x");
 				Assert.Equal("abcx\r\nd", editor.Document.Text);
 			}
@@ -37,9 +36,8 @@ namespace SyntaxEditor.Tests {
 
 		[Fact]
 		public void LeftStaysAtALineStartWhenMovingToThePreviousLineIsOff() {
-			using (TestEditor editor = new TestEditor("ab\r\ncd")) {
+			using (TestEditor editor = new TestEditor("ab\n|cd")) {
 				editor.MoveCaretToPreviousLineAtLineStart = false;
-				editor.Selection.StartOffset = 3;
 				editor.Press(Keys.Left);
 				Assert.Equal(3, editor.Caret);
 			}

@@ -14,34 +14,24 @@ namespace SyntaxEditor.Tests {
 	public class IntelliPromptTests {
 
 		// An editor on a shown form; keys go through the control's own key handlers.
-		class Editor : QuaneniaSoftware.SyntaxEditor.SyntaxEditor {
-			public void Type(string text) { foreach (char c in text) this.OnKeyPress(new KeyPressEventArgs(c)); Application.DoEvents(); }
-			public void Key(Keys key) { this.OnKeyDown(new KeyEventArgs(key)); Application.DoEvents(); }
-			public string Text2 => this.Document.Text.Replace("\r", "");
-			public int Caret { set { this.SelectedView.Selection.StartOffset = value; } }
-		}
-
-		static void Run(string text, int caret, Action<Editor> test) {
+		static void Run(string marked, Action<TestEditor> test) {
 			using (Form form = new Form()) {
-				Editor editor = new Editor { Dock = DockStyle.Fill };
+				TestEditor editor = new TestEditor(marked) { Dock = DockStyle.Fill };
 				form.Controls.Add(editor);
 				form.Show();
-				editor.Document.Text = text;
 				editor.Focus();
-				Application.DoEvents();
-				editor.Caret = caret;
 				test(editor);
 			}
 		}
 
-		static void Fill(Editor editor) {
+		static void Fill(TestEditor editor) {
 			editor.IntelliPrompt.MemberList.AddRange(new[] { new IntelliPromptMemberListItem("Gamma", 0), new IntelliPromptMemberListItem("Alpha", 0),
 				new IntelliPromptMemberListItem("BetaMax", 0), new IntelliPromptMemberListItem("Beta", 0, "The second letter") });
 		}
 
 		[Fact]
 		public void MemberListFiltersWhileTypingAndCommitsUndoably() {
-			Run("x.", 2, editor => {
+			Run("x.|", editor => {
 				string closed = null;
 				editor.IntelliPromptMemberListClosed += (s, e) => closed = "cancel=" + e.Cancel;
 				IntelliPromptMemberList list = editor.IntelliPrompt.MemberList;
@@ -57,14 +47,14 @@ namespace SyntaxEditor.Tests {
 				editor.Type("taM");
 				Assert.Equal("BetaMax", list.SelectedItem.Text);
 
-				editor.Key(Keys.Enter);
+				editor.Press(Keys.Enter);
 				Assert.False(list.Visible);
 				Assert.Equal("cancel=False", closed);
-				Assert.Equal("x.BetaMax", editor.Text2);
+				Assert.Equal("x.BetaMax", editor.Document.GetText(LineTerminator.Newline));
 				Assert.Equal(9, editor.SelectedView.Selection.EndOffset);
 
 				editor.Document.UndoRedo.Undo();
-				Assert.Equal("x.betaM", editor.Text2);
+				Assert.Equal("x.betaM", editor.Document.GetText(LineTerminator.Newline));
 			});
 		}
 
@@ -76,21 +66,19 @@ namespace SyntaxEditor.Tests {
 		[InlineData("Bx", Keys.None, ";", "x.Bx;", true)]		// ... and so does a character outside a name
 		[InlineData("Al", Keys.Home, null, "x.Al", true)]			// the caret leaving the typed text aborts
 		public void MemberListKeysCommitOrAbort(string typed, Keys key, string chars, string expected, bool aborted) {
-			Run("x.", 2, editor => {
+			Run("x.|", editor => {
 				bool? cancel = null;
 				editor.IntelliPromptMemberListClosed += (s, e) => cancel = e.Cancel;
 				Fill(editor);
 				editor.IntelliPrompt.MemberList.Show();
 				editor.Type(typed);
-				if (key == Keys.Home)
-					editor.Caret = 0;
-				else if (key != Keys.None)
-					editor.Key(key);
+				if (key != Keys.None)
+					editor.Press(key);
 				if (chars != null)
 					editor.Type(chars);
 				Assert.False(editor.IntelliPrompt.MemberList.Visible);
 				Assert.Equal(aborted, cancel);
-				Assert.Equal(expected, editor.Text2);
+				Assert.Equal(expected, editor.Document.GetText(LineTerminator.Newline));
 			});
 		}
 
@@ -99,17 +87,17 @@ namespace SyntaxEditor.Tests {
 		[InlineData("x Be", 2)]		// two matches
 		[InlineData("x ", 0)]		// an empty word
 		public void CompleteWordShowsTheListUnlessOneItemMatches(string text, int length) {
-			Run(text, text.Length, editor => {
+			Run(text + "|", editor => {
 				Fill(editor);
 				Assert.False(editor.IntelliPrompt.MemberList.CompleteWord(2, length));
-				Assert.Equal(text, editor.Text2);
+				Assert.Equal(text, editor.Document.GetText(LineTerminator.Newline));
 				Assert.True(editor.IntelliPrompt.MemberList.Visible);
 			});
 		}
 
 		[Fact]
 		public void MemberListDescriptionTipAndMouseHook() {
-			Run("x.", 2, editor => {
+			Run("x.|", editor => {
 				int requested = 0;
 				editor.IntelliPromptMemberListItemDescriptionRequested += (s, e) => requested++;
 				IntelliPromptMemberList list = editor.IntelliPrompt.MemberList;
@@ -119,7 +107,7 @@ namespace SyntaxEditor.Tests {
 				Control tip = (Control)Popup(Popup(list, "popup"), "descriptionTip");
 				Assert.True(tip.Visible);
 				Assert.Equal(0, requested);
-				editor.Key(Keys.Down);
+				editor.Press(Keys.Down);
 				Assert.Equal("BetaMax", list.SelectedItem.Text);
 				Assert.Equal(1, requested);
 				Assert.False(tip.Visible);
@@ -150,7 +138,7 @@ namespace SyntaxEditor.Tests {
 
 		[Fact]
 		public void ReflectionFillsTypeMembersWithTheirIcons() {
-			Run("", 0, editor => {
+			Run("", editor => {
 				IntelliPromptMemberList list = editor.IntelliPrompt.MemberList;
 				list.AddReflectionForTypeMembers(typeof(Sample), IntelliPromptTypeMemberFlags.AllMemberTypes | IntelliPromptTypeMemberFlags.Public | IntelliPromptTypeMemberFlags.Instance | IntelliPromptTypeMemberFlags.Static);
 				var icons = list.Cast<IntelliPromptMemberListItem>().ToDictionary(item => item.Text, item => item.ImageIndex);
@@ -185,7 +173,7 @@ namespace SyntaxEditor.Tests {
 
 		[Fact]
 		public void ParameterInfoFollowsTheDelimitersBeforeTheCaret() {
-			Run("f", 1, editor => {
+			Run("f|", editor => {
 				int indexChanges = 0, selectionChanges = 0;
 				editor.IntelliPromptParameterInfoParameterIndexChanged += (s, e) => indexChanges++;
 				editor.IntelliPromptParameterInfoSelectedIndexChanged += (s, e) => selectionChanges++;
@@ -205,14 +193,14 @@ namespace SyntaxEditor.Tests {
 
 				// Showing again keeps the range and the index the tip works on
 				info.Show(1);
-				editor.Key(Keys.Down);
+				editor.Press(Keys.Down);
 				Assert.Equal(1, info.SelectedIndex);
-				editor.Key(Keys.Down);
+				editor.Press(Keys.Down);
 				Assert.Equal(0, info.SelectedIndex);
-				editor.Key(Keys.Up);
+				editor.Press(Keys.Up);
 				Assert.Equal(1, info.SelectedIndex);
 				Assert.Equal(3, selectionChanges);
-				Assert.Equal("f(a,g(b,c)+[d,e]+{h,i},", editor.Text2);
+				Assert.Equal("f(a,g(b,c)+[d,e]+{h,i},", editor.Document.GetText(LineTerminator.Newline));
 
 				editor.Type("x)");
 				Assert.False(info.Visible);
@@ -221,15 +209,15 @@ namespace SyntaxEditor.Tests {
 
 		[Fact]
 		public void ParameterInfoHidesWhenTheCaretLeavesItsRange() {
-			Run("f(a, b)", 3, editor => {
+			Run("f(a|, b)", editor => {
 				IntelliPromptParameterInfo info = editor.IntelliPrompt.ParameterInfo;
 				info.Info.Add("f(a, b)");
 				info.ValidTextRange = new TextRange(2, 6);
 				info.Show(2);
-				editor.Caret = 5;
+				editor.Selection.StartOffset = 5;
 				Assert.Equal(1, info.ParameterIndex);
 				Assert.True(info.Visible);
-				editor.Caret = 0;
+				editor.Selection.StartOffset = 0;
 				Assert.False(info.Visible);
 				Assert.True(info.ValidTextRange.IsDeleted);
 			});
@@ -237,7 +225,7 @@ namespace SyntaxEditor.Tests {
 
 		[Fact]
 		public void SmartTagTracksShowsAndRaisesClicks() {
-			Run("one two three", 0, editor => {
+			Run("one two three", editor => {
 				int clicks = 0;
 				editor.IntelliPromptSmartTagClicked += (s, e) => clicks++;
 				IntelliPromptSmartTag smartTags = editor.IntelliPrompt.SmartTag;
@@ -272,7 +260,7 @@ namespace SyntaxEditor.Tests {
 
 		[Fact]
 		public void SmartTagAutoHides() {
-			Run("one two", 0, editor => {
+			Run("one two", editor => {
 				IntelliPromptSmartTag smartTags = editor.IntelliPrompt.SmartTag;
 				Assert.Throws<ArgumentOutOfRangeException>(() => smartTags.AutoHideTimeout = 60001);
 				Assert.Throws<ArgumentOutOfRangeException>(() => smartTags.AutoHideTimeout = -1);

@@ -115,7 +115,7 @@ namespace SyntaxEditor.Tests {
 
 				SyntaxEditorHitTestResult box = editor.HitTest(Middle(view.SelectionMarginBounds));
 				Assert.Equal(SyntaxEditorHitTestTarget.SelectionMarginOutliningNodeIndicatorBox, box.Target);
-				editor.Mouse(Middle(view.SelectionMarginBounds), Middle(view.SelectionMarginBounds));
+				editor.Click(Middle(view.SelectionMarginBounds));
 				Assert.True(node.Expanded);
 				Assert.Equal(5, view.DisplayLines.Count);
 				Assert.Equal(new[] { false, true }, changes);
@@ -181,7 +181,7 @@ namespace SyntaxEditor.Tests {
 				Assert.Equal(SyntaxEditorHitTestTarget.EditorViewButtonLink, link.Target);
 				EditorViewButtonCommand clicked = null;
 				editor.ViewButtonLinkClicked += (s, e) => clicked = e.Link.Command;
-				editor.Mouse(new Point(view.Bounds.Right - 3, 3), new Point(view.Bounds.Right - 3, 3));
+				editor.Click(new Point(view.Bounds.Right - 3, 3));
 				Assert.Same(command, clicked);
 
 				editor.HorizontalSplitPosition = 150;
@@ -203,8 +203,7 @@ namespace SyntaxEditor.Tests {
 				EditorView view = editor.SelectedView;
 				int height = view.GetCharacterBounds(new EditPosition(0, 0)).Height;
 				Point location = new Point(view.SelectionMarginBounds.Right + 3 + (int)(column * editor.RenderingCache.ExactCharacterWidth), view.TextAreaBounds.Top + line * height + height / 2);
-				editor.Mouse(location, location);
-				editor.Release(location);
+				editor.Click(location);
 				if (lineEnd || documentEnd)
 					Assert.Equal(new EditPosition(line, lineEnd ? column : 0), view.Selection.EndEditPosition);
 				editor.Type("x");
