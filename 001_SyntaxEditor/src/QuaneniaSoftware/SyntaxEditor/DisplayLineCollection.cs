@@ -123,10 +123,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				DocumentLine line = lines[lineIndex];
 				int start = line.StartOffset;
 				do {
-					int end = this.FindLineBreak(start, line.EndOffset, maxColumns, wrapType);
+					int columns;
+					int end = this.FindLineBreak(start, line.EndOffset, maxColumns, wrapType, out columns);
 					startOffsets.Add(start);
 					endOffsets.Add(end);
-					maxColumnCount = Math.Max(maxColumnCount, EditorView.GetColumn(document, start, end));
+					maxColumnCount = Math.Max(maxColumnCount, columns);
 					start = end;
 				} while (start < line.EndOffset);
 			}
@@ -156,13 +157,16 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Returns where the display line that starts at an offset ends: at the line end, or before the first character that
 		/// does not fit in the wrap width, moved back to the start of its word or token as the wrap type asks.
 		/// </summary>
-		private int FindLineBreak(int start, int lineEnd, int maxColumns, WordWrapType wrapType) {
+		/// <param name="columns">The number of columns of the display line.</param>
+		private int FindLineBreak(int start, int lineEnd, int maxColumns, WordWrapType wrapType, out int columns) {
 			System.Text.StringBuilder text = document.GetCoreTextBuffer();
 			int column = 0;
 			for (int offset = start; offset < lineEnd; offset++) {
-				column = EditorView.GetNextColumn(document, text[offset], column);
-				if ((column <= maxColumns) || (offset == start))
+				int next = EditorView.GetNextColumn(document, text[offset], column);
+				if ((next <= maxColumns) || (offset == start)) {
+					column = next;
 					continue;
+				}
 				int breakOffset = offset;
 				if (wrapType == WordWrapType.Word) {
 					while ((breakOffset > start) && (!char.IsWhiteSpace(text[breakOffset - 1])))
@@ -172,8 +176,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					IToken token = document.Tokens.GetTokenAtOffset(offset);
 					breakOffset = (token != null) ? token.StartOffset : start;
 				}
-				return (breakOffset > start) ? breakOffset : offset;
+				if (breakOffset <= start)
+					breakOffset = offset;
+				// The columns reached so far end at the offset; a break moved back to a word or token start counts again
+				columns = (breakOffset == offset) ? column : EditorView.GetColumn(document, start, breakOffset);
+				return breakOffset;
 			}
+			columns = column;
 			return lineEnd;
 		}
 
