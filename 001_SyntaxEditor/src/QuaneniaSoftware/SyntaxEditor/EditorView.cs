@@ -379,10 +379,16 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		private Rectangle GetAreaBounds(int area) {
 			Rectangle content = this.ContentBounds;
 			int left = content.Left;
-			for (int index = 0; index < area; index++)
-				left += this.GetMarginWidth(index);
+			int marginRight = left;
+			for (int index = 0; index < area; index++) {
+				// The right of the area before, as its own bounds give it
+				int marginLeft = Math.Min(left, content.Right);
+				int marginWidth = this.GetMarginWidth(index);
+				marginRight = marginLeft + Math.Min(marginWidth, content.Right - marginLeft);
+				left += marginWidth;
+			}
 			left = Math.Min(left, content.Right);
-			int right = ((area == 4) && (!this.WordWrapMarginBounds.IsEmpty)) ? this.WordWrapMarginBounds.Left : content.Right;
+			int right = (area == 4) ? this.GetWordWrapMarginLeft(marginRight, content.Right) : content.Right;
 			int width = (area < 4) ? Math.Min(this.GetMarginWidth(area), content.Right - left) : right - left;
 			return new Rectangle(left, content.Top, width, content.Height);
 		}
