@@ -50,17 +50,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if ((!syntaxEditor.BracketHighlightingVisible) || (!view.Selection.IsZeroLength) || (view.DisplayLines == null))
 				return;
 			syntaxEditor.HandleViewBracketHighlightingUpdate(new EditorViewBracketHighlightingEventArgs(view));
-			int caret = view.Selection.EndOffset;
-			for (int offset = caret; offset >= caret - 1; offset--) {
-				int kind = ((offset >= 0) && (offset < syntaxEditor.Document.Length)) ? EditorView.Brackets.IndexOf(syntaxEditor.Document[offset]) : -1;
-				if ((kind < 0) || (((kind % 2 == 0) != (offset == caret)) && (!syntaxEditor.BracketHighlightingInclusive)))
-					continue;
-				int match = view.FindMatchingBracket(offset);
-				if (match >= 0) {
-					bracketOffset = offset;
-					matchOffset = match;
-					return;
-				}
+			int bracket, match;
+			if (view.FindBracketPairAtCaret(syntaxEditor.BracketHighlightingInclusive, out bracket, out match)) {
+				bracketOffset = bracket;
+				matchOffset = match;
 			}
 		}
 	}

@@ -85,11 +85,23 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// lexical state count, so that brackets in strings and comments do not pair with those in code.
 		/// </summary>
 		internal int FindMatchingBracket(int offset) {
+			return this.FindMatchingBracket(offset, true, true);
+		}
+
+		/// <summary>
+		/// Returns the offset of the bracket that matches the bracket at an offset, or -1, when the bracket is of a kind asked for.
+		/// </summary>
+		/// <param name="offset">The offset of the bracket.</param>
+		/// <param name="opening">Whether an opening bracket at the offset counts.</param>
+		/// <param name="closing">Whether a closing bracket at the offset counts.</param>
+		private int FindMatchingBracket(int offset, bool opening, bool closing) {
 			Document document = syntaxEditor.Document;
 			int kind = ((offset >= 0) && (offset < document.Length)) ? Brackets.IndexOf(document[offset]) : -1;
 			if (kind < 0)
 				return -1;
 			bool forward = (kind % 2 == 0);
+			if (!(forward ? opening : closing))
+				return -1;
 			char open = Brackets[kind & ~1];
 			char close = Brackets[kind | 1];
 			ILexicalState state = this.GetLexicalState(offset);
@@ -115,10 +127,19 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		/// <returns>Whether a bracket with a match was found.</returns>
 		internal bool FindBracketPairAtCaret(out int bracket, out int match) {
+			return this.FindBracketPairAtCaret(true, out bracket, out match);
+		}
+
+		/// <summary>
+		/// Finds the bracket next to the caret, after it first, and its match. Unless <paramref name="inclusive"/>, only an
+		/// opening bracket after the caret or a closing bracket before it counts.
+		/// </summary>
+		/// <returns>Whether a bracket with a match was found.</returns>
+		internal bool FindBracketPairAtCaret(bool inclusive, out int bracket, out int match) {
 			bracket = selection.EndOffset;
-			match = this.FindMatchingBracket(bracket);
+			match = this.FindMatchingBracket(bracket, true, inclusive);
 			if (match < 0)
-				match = this.FindMatchingBracket(--bracket);
+				match = this.FindMatchingBracket(--bracket, inclusive, true);
 			return (match >= 0);
 		}
 
