@@ -282,10 +282,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					if (indicator.HasGlyph)
 						indicator.DrawGlyph(e, glyph);
 				}
+				// A layer is in order of start offsets, so those that start on the line follow the last that starts before it
 				foreach (SpanIndicatorLayer layer in document.SpanIndicatorLayers) {
-					for (int indicatorIndex = 0; indicatorIndex < layer.Count; indicatorIndex++) {
+					for (int indicatorIndex = layer.GetPreviousIndicatorIndex(line.StartOffset - 1) + 1; indicatorIndex < layer.Count; indicatorIndex++) {
 						SpanIndicator indicator = layer[indicatorIndex];
-						if ((indicator.HasGlyph) && (indicator.TextRange.FirstOffset >= line.StartOffset) && (indicator.TextRange.FirstOffset <= line.EndOffset))
+						if (indicator.TextRange.FirstOffset > line.EndOffset)
+							break;
+						if (indicator.HasGlyph)
 							indicator.DrawGlyph(e, glyph);
 					}
 				}
