@@ -96,28 +96,32 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			int index = firstVisibleDisplayLineIndex + (point.Y - margin.Top) / this.DisplayLineHeight;
 			if ((index >= displayLines.Count) || (!displayLines.StartsDocumentLine(index)))
 				return null;
-			Rectangle box = this.GetOutliningBoxBounds(margin.Top + (index - firstVisibleDisplayLineIndex) * this.DisplayLineHeight);
+			Rectangle box = this.GetOutliningBoxBounds(margin, margin.Top + (index - firstVisibleDisplayLineIndex) * this.DisplayLineHeight);
 			box.Inflate(2, 2);
-			return box.Contains(point) ? this.FindNodeStartingOnLine(syntaxEditor.Document.Outlining.RootNode, index) : null;
+			if (!box.Contains(point))
+				return null;
+			Document document = syntaxEditor.Document;
+			return this.FindNodeStartingOnLine(document.Outlining.RootNode, document.Lines[document.Lines.IndexOf(displayLines.GetStartOffset(index))]);
 		}
 
-		private Rectangle GetOutliningBoxBounds(int y) {
-			Rectangle margin = this.SelectionMarginBounds;
+		/// <summary>
+		/// Returns the bounds of the expand/collapse box of a display line at a y coordinate, in the middle of the selection margin.
+		/// </summary>
+		private Rectangle GetOutliningBoxBounds(Rectangle margin, int y) {
 			return new Rectangle(margin.Left + (margin.Width - OutliningBoxSize) / 2, y + (this.DisplayLineHeight - OutliningBoxSize) / 2, OutliningBoxSize, OutliningBoxSize);
 		}
 
 		/// <summary>
-		/// Returns the outermost node below a node that starts on the document line of a display line and ends on a later line.
+		/// Returns the outermost node below a node that starts on a document line and ends on a later line.
 		/// </summary>
-		private OutliningNode FindNodeStartingOnLine(OutliningNode parentNode, int index) {
-			DocumentLine line = syntaxEditor.Document.Lines[syntaxEditor.Document.Lines.IndexOf(displayLines.GetStartOffset(index))];
+		private OutliningNode FindNodeStartingOnLine(OutliningNode parentNode, DocumentLine line) {
 			foreach (OutliningNode node in parentNode) {
 				if (node.StartOffset > line.EndOffset)
 					break;
 				if ((node.StartOffset >= line.StartOffset) && (node.EndOffset - 1 > line.EndOffset))
 					return node;
 				if (node.EndOffset > line.StartOffset) {
-					OutliningNode childNode = this.FindNodeStartingOnLine(node, index);
+					OutliningNode childNode = this.FindNodeStartingOnLine(node, line);
 					if (childNode != null)
 						return childNode;
 				}
@@ -297,8 +301,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			margin = this.SelectionMarginBounds;
 			if (margin.Width > 0) {
 				int x = margin.Left + margin.Width / 2;
-				Rectangle box = this.GetOutliningBoxBounds(y);
-				OutliningNode node = first ? this.FindNodeStartingOnLine(document.Outlining.RootNode, index) : null;
+				Rectangle box = this.GetOutliningBoxBounds(margin, y);
+				OutliningNode node = first ? this.FindNodeStartingOnLine(document.Outlining.RootNode, line) : null;
 				OutliningNode inner = document.Outlining.RootNode.FindNodeRecursive(line.StartOffset);
 				while ((!inner.IsRoot) && (inner.StartOffset >= line.StartOffset))
 					inner = inner.ParentNode;
