@@ -136,8 +136,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <summary>
 		/// Paints the back of a display line: the current line of the selected view when current-line highlighting is on.
 		/// </summary>
-		private void PaintLineBackground(Graphics g, int index, int y, int lineHeight) {
-			if ((syntaxEditor.CurrentLineHighlightingVisible) && (this == syntaxEditor.SelectedView) && (displayLines.IndexOf(selection.EndOffset) == index)) {
+		/// <param name="caretIndex">The index of the display line that holds the caret.</param>
+		private void PaintLineBackground(Graphics g, int index, int caretIndex, int y, int lineHeight) {
+			if ((syntaxEditor.CurrentLineHighlightingVisible) && (this == syntaxEditor.SelectedView) && (index == caretIndex)) {
 				using (SolidBrush brush = new SolidBrush(CurrentLineBackColor))
 					g.FillRectangle(brush, this.TextAreaBounds.Left, y, this.TextAreaBounds.Width, lineHeight);
 			}

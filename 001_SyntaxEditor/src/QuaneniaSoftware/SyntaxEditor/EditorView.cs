@@ -752,10 +752,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			}
 			GraphicsState state = g.Save();
 			g.IntersectClip(textArea);
+			int caretIndex = displayLines.IndexOf(selection.EndOffset);
 			for (int index = firstVisibleDisplayLineIndex; index < lastIndex; index++) {
 				int y = textArea.Top + (index - firstVisibleDisplayLineIndex) * lineHeight;
 				if ((y + lineHeight > e.ClipRectangle.Top) && (y < e.ClipRectangle.Bottom)) {
-					this.PaintLineBackground(g, index, y, lineHeight);
+					this.PaintLineBackground(g, index, caretIndex, y, lineHeight);
 					this.PaintLine(g, renderer, textBackColor, index, y, lineHeight);
 					this.PaintLineAdornments(g, index, y, lineHeight);
 				}
@@ -914,8 +915,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		PointHitTestResult IUIElement.HitTest(PointHitTestParameters hitTestParameters) {
 			if (((IUIElement)scrollBarBlock).Bounds.Contains(hitTestParameters.Point))
 				return new PointHitTestResult(scrollBarBlock);
-			if (this.GetButtonLinkAt(hitTestParameters.Point) != null)
-				return new PointHitTestResult(this.GetButtonLinkAt(hitTestParameters.Point));
+			EditorViewButtonLink link = this.GetButtonLinkAt(hitTestParameters.Point);
+			if (link != null)
+				return new PointHitTestResult(link);
 			return new PointHitTestResult(bounds.Contains(hitTestParameters.Point) ? this : null);
 		}
 
