@@ -659,13 +659,15 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				return;
 			}
 			if (move) {
+				// Text moved into itself stays where it is
+				if ((offset > range.FirstOffset) && (offset < range.LastOffset))
+					return;
 				// A move is one edit of the text from the drop position to the far end of the dragged text, so one undo step
 				int start = Math.Min(offset, range.FirstOffset);
 				int end = Math.Max(offset, range.LastOffset);
 				string moved = (offset < range.FirstOffset) ? text + document.GetSubstring(offset, range.FirstOffset - offset, LineTerminator.Newline)
 					: document.GetSubstring(range.LastOffset, offset - range.LastOffset, LineTerminator.Newline) + text;
-				done = (offset <= range.FirstOffset) || (offset >= range.LastOffset);
-				done = done && document.ReplaceText(DocumentModificationType.DragAndDrop, start, end - start, moved, EditOptions);
+				done = document.ReplaceText(DocumentModificationType.DragAndDrop, start, end - start, moved, EditOptions);
 				if (offset >= range.LastOffset)
 					offset -= range.AbsoluteLength;
 			}
