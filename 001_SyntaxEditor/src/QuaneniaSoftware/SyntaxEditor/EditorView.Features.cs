@@ -31,13 +31,21 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		public Rectangle WordWrapMarginBounds {
 			get {
-				if ((syntaxEditor.WordWrap == WordWrapType.None) || (syntaxEditor.WordWrapColumnIndex <= 0))
-					return Rectangle.Empty;
-				Rectangle content = this.ContentBounds;
-				int textLeft = this.GetAreaBounds(3).Right;
-				int left = Math.Max(textLeft, textLeft + TextPadding - horizontalScrollOffset + (int)(syntaxEditor.WordWrapColumnIndex * this.CharacterWidth));
-				return (left < content.Right) ? Rectangle.FromLTRB(left, content.Top, content.Right, content.Bottom) : Rectangle.Empty;
+				Rectangle textArea = this.TextAreaBounds;
+				int right = this.ContentBounds.Right;
+				return (textArea.Right < right) ? Rectangle.FromLTRB(textArea.Right, textArea.Top, right, textArea.Bottom) : Rectangle.Empty;
 			}
+		}
+
+		/// <summary>
+		/// Returns where the word wrap margin starts, which is where the text area ends: at the wrap column, counted from the
+		/// right of the selection margin, or at the right of the content when there is no word wrap margin.
+		/// </summary>
+		private int GetWordWrapMarginLeft(int textLeft, int contentRight) {
+			if ((syntaxEditor.WordWrap == WordWrapType.None) || (syntaxEditor.WordWrapColumnIndex <= 0))
+				return contentRight;
+			int left = Math.Max(textLeft, textLeft + TextPadding - horizontalScrollOffset + (int)(syntaxEditor.WordWrapColumnIndex * this.CharacterWidth));
+			return Math.Min(left, contentRight);
 		}
 
 		/// <summary>
@@ -88,28 +96,32 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			int index = firstVisibleDisplayLineIndex + (point.Y - margin.Top) / this.DisplayLineHeight;
 			if ((index >= displayLines.Count) || (!displayLines.StartsDocumentLine(index)))
 				return null;
-			Rectangle box = this.GetOutliningBoxBounds(margin.Top + (index - firstVisibleDisplayLineIndex) * this.DisplayLineHeight);
+			Rectangle box = this.GetOutliningBoxBounds(margin, margin.Top + (index - firstVisibleDisplayLineIndex) * this.DisplayLineHeight);
 			box.Inflate(2, 2);
-			return box.Contains(point) ? this.FindNodeStartingOnLine(syntaxEditor.Document.Outlining.RootNode, index) : null;
+			if (!box.Contains(point))
+				return null;
+			Document document = syntaxEditor.Document;
+			return this.FindNodeStartingOnLine(document.Outlining.RootNode, document.Lines[document.Lines.IndexOf(displayLines.GetStartOffset(index))]);
 		}
 
-		private Rectangle GetOutliningBoxBounds(int y) {
-			Rectangle margin = this.SelectionMarginBounds;
+		/// <summary>
+		/// Returns the bounds of the expand/collapse box of a display line at a y coordinate, in the middle of the selection margin.
+		/// </summary>
+		private Rectangle GetOutliningBoxBounds(Rectangle margin, int y) {
 			return new Rectangle(margin.Left + (margin.Width - OutliningBoxSize) / 2, y + (this.DisplayLineHeight - OutliningBoxSize) / 2, OutliningBoxSize, OutliningBoxSize);
 		}
 
 		/// <summary>
-		/// Returns the outermost node below a node that starts on the document line of a display line and ends on a later line.
+		/// Returns the outermost node below a node that starts on a document line and ends on a later line.
 		/// </summary>
-		private OutliningNode FindNodeStartingOnLine(OutliningNode parentNode, int index) {
-			DocumentLine line = syntaxEditor.Document.Lines[syntaxEditor.Document.Lines.IndexOf(displayLines.GetStartOffset(index))];
+		private OutliningNode FindNodeStartingOnLine(OutliningNode parentNode, DocumentLine line) {
 			foreach (OutliningNode node in parentNode) {
 				if (node.StartOffset > line.EndOffset)
 					break;
 				if ((node.StartOffset >= line.StartOffset) && (node.EndOffset - 1 > line.EndOffset))
 					return node;
 				if (node.EndOffset > line.StartOffset) {
-					OutliningNode childNode = this.FindNodeStartingOnLine(node, index);
+					OutliningNode childNode = this.FindNodeStartingOnLine(node, line);
 					if (childNode != null)
 						return childNode;
 				}
@@ -124,8 +136,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <summary>
 		/// Paints the back of a display line: the current line of the selected view when current-line highlighting is on.
 		/// </summary>
-		private void PaintLineBackground(Graphics g, int index, int y, int lineHeight) {
-			if ((syntaxEditor.CurrentLineHighlightingVisible) && (this == syntaxEditor.SelectedView) && (displayLines.IndexOf(selection.EndOffset) == index)) {
+		/// <param name="caretIndex">The index of the display line that holds the caret.</param>
+		private void PaintLineBackground(Graphics g, int index, int caretIndex, int y, int lineHeight) {
+			if ((syntaxEditor.CurrentLineHighlightingVisible) && (this == syntaxEditor.SelectedView) && (index == caretIndex)) {
 				using (SolidBrush brush = new SolidBrush(CurrentLineBackColor))
 					g.FillRectangle(brush, this.TextAreaBounds.Left, y, this.TextAreaBounds.Width, lineHeight);
 			}
@@ -274,10 +287,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					if (indicator.HasGlyph)
 						indicator.DrawGlyph(e, glyph);
 				}
+				// A layer is in order of start offsets, so those that start on the line follow the last that starts before it
 				foreach (SpanIndicatorLayer layer in document.SpanIndicatorLayers) {
-					for (int indicatorIndex = 0; indicatorIndex < layer.Count; indicatorIndex++) {
+					for (int indicatorIndex = layer.GetPreviousIndicatorIndex(line.StartOffset - 1) + 1; indicatorIndex < layer.Count; indicatorIndex++) {
 						SpanIndicator indicator = layer[indicatorIndex];
-						if ((indicator.HasGlyph) && (indicator.TextRange.FirstOffset >= line.StartOffset) && (indicator.TextRange.FirstOffset <= line.EndOffset))
+						if (indicator.TextRange.FirstOffset > line.EndOffset)
+							break;
+						if (indicator.HasGlyph)
 							indicator.DrawGlyph(e, glyph);
 					}
 				}
@@ -286,8 +302,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			margin = this.SelectionMarginBounds;
 			if (margin.Width > 0) {
 				int x = margin.Left + margin.Width / 2;
-				Rectangle box = this.GetOutliningBoxBounds(y);
-				OutliningNode node = first ? this.FindNodeStartingOnLine(document.Outlining.RootNode, index) : null;
+				Rectangle box = this.GetOutliningBoxBounds(margin, y);
+				OutliningNode node = first ? this.FindNodeStartingOnLine(document.Outlining.RootNode, line) : null;
 				OutliningNode inner = document.Outlining.RootNode.FindNodeRecursive(line.StartOffset);
 				while ((!inner.IsRoot) && (inner.StartOffset >= line.StartOffset))
 					inner = inner.ParentNode;

@@ -379,10 +379,16 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		private Rectangle GetAreaBounds(int area) {
 			Rectangle content = this.ContentBounds;
 			int left = content.Left;
-			for (int index = 0; index < area; index++)
-				left += this.GetMarginWidth(index);
+			int marginRight = left;
+			for (int index = 0; index < area; index++) {
+				// The right of the area before, as its own bounds give it
+				int marginLeft = Math.Min(left, content.Right);
+				int marginWidth = this.GetMarginWidth(index);
+				marginRight = marginLeft + Math.Min(marginWidth, content.Right - marginLeft);
+				left += marginWidth;
+			}
 			left = Math.Min(left, content.Right);
-			int right = ((area == 4) && (!this.WordWrapMarginBounds.IsEmpty)) ? this.WordWrapMarginBounds.Left : content.Right;
+			int right = (area == 4) ? this.GetWordWrapMarginLeft(marginRight, content.Right) : content.Right;
 			int width = (area < 4) ? Math.Min(this.GetMarginWidth(area), content.Right - left) : right - left;
 			return new Rectangle(left, content.Top, width, content.Height);
 		}
@@ -653,13 +659,15 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				return;
 			}
 			if (move) {
+				// Text moved into itself stays where it is
+				if ((offset > range.FirstOffset) && (offset < range.LastOffset))
+					return;
 				// A move is one edit of the text from the drop position to the far end of the dragged text, so one undo step
 				int start = Math.Min(offset, range.FirstOffset);
 				int end = Math.Max(offset, range.LastOffset);
 				string moved = (offset < range.FirstOffset) ? text + document.GetSubstring(offset, range.FirstOffset - offset, LineTerminator.Newline)
 					: document.GetSubstring(range.LastOffset, offset - range.LastOffset, LineTerminator.Newline) + text;
-				done = (offset <= range.FirstOffset) || (offset >= range.LastOffset);
-				done = done && document.ReplaceText(DocumentModificationType.DragAndDrop, start, end - start, moved, EditOptions);
+				done = document.ReplaceText(DocumentModificationType.DragAndDrop, start, end - start, moved, EditOptions);
 				if (offset >= range.LastOffset)
 					offset -= range.AbsoluteLength;
 			}
@@ -746,10 +754,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			}
 			GraphicsState state = g.Save();
 			g.IntersectClip(textArea);
+			int caretIndex = displayLines.IndexOf(selection.EndOffset);
 			for (int index = firstVisibleDisplayLineIndex; index < lastIndex; index++) {
 				int y = textArea.Top + (index - firstVisibleDisplayLineIndex) * lineHeight;
 				if ((y + lineHeight > e.ClipRectangle.Top) && (y < e.ClipRectangle.Bottom)) {
-					this.PaintLineBackground(g, index, y, lineHeight);
+					this.PaintLineBackground(g, index, caretIndex, y, lineHeight);
 					this.PaintLine(g, renderer, textBackColor, index, y, lineHeight);
 					this.PaintLineAdornments(g, index, y, lineHeight);
 				}
@@ -908,8 +917,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		PointHitTestResult IUIElement.HitTest(PointHitTestParameters hitTestParameters) {
 			if (((IUIElement)scrollBarBlock).Bounds.Contains(hitTestParameters.Point))
 				return new PointHitTestResult(scrollBarBlock);
-			if (this.GetButtonLinkAt(hitTestParameters.Point) != null)
-				return new PointHitTestResult(this.GetButtonLinkAt(hitTestParameters.Point));
+			EditorViewButtonLink link = this.GetButtonLinkAt(hitTestParameters.Point);
+			if (link != null)
+				return new PointHitTestResult(link);
 			return new PointHitTestResult(bounds.Contains(hitTestParameters.Point) ? this : null);
 		}
 
