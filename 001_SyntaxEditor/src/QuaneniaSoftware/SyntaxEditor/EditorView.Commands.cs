@@ -53,6 +53,17 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		/// <summary>
+		/// Scrolls by pages and moves the caret as many display lines.
+		/// </summary>
+		/// <param name="pages">The number of pages to move; negative moves up.</param>
+		/// <param name="select">Whether the anchor stays.</param>
+		internal void MoveCaretByPages(int pages, bool select) {
+			int lines = pages * this.PageLineCount;
+			this.FirstVisibleDisplayLineIndex += lines;
+			this.MoveCaretByLines(lines, select);
+		}
+
+		/// <summary>
 		/// Returns the start of the word after an offset: past the end of the current word and the blanks that follow; at
 		/// a line end, the start of the next line.
 		/// </summary>

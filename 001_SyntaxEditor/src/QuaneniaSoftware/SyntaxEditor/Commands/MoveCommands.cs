@@ -5,11 +5,25 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 	/// Moves the caret to the start of the previous word (CTRL+LEFT).
 	/// </summary>
 	public class MoveToPreviousWordCommand : EditCommand {
+		private bool select;
+
+		/// <summary>
+		/// Initializes a new instance of the <c>MoveToPreviousWordCommand</c> class.
+		/// </summary>
+		public MoveToPreviousWordCommand() : this(false) {}
+
+		/// <summary>
+		/// Initializes a new instance that moves the caret or, with <paramref name="select"/>, extends the selection.
+		/// </summary>
+		internal MoveToPreviousWordCommand(bool select) {
+			this.select = select;
+		}
+
 		/// <summary>
 		/// Moves the caret of a view back by a word.
 		/// </summary>
 		public override void Execute(EditorView view) {
-			view.MoveCaretTo(EditorView.FindPreviousWord(view.SyntaxEditor.Document, view.Selection.EndOffset), false);
+			view.MoveCaretTo(EditorView.FindPreviousWord(view.SyntaxEditor.Document, view.Selection.EndOffset), select);
 		}
 	}
 
@@ -17,11 +31,25 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 	/// Moves the caret to the start of the next word (CTRL+RIGHT).
 	/// </summary>
 	public class MoveToNextWordCommand : EditCommand {
+		private bool select;
+
+		/// <summary>
+		/// Initializes a new instance of the <c>MoveToNextWordCommand</c> class.
+		/// </summary>
+		public MoveToNextWordCommand() : this(false) {}
+
+		/// <summary>
+		/// Initializes a new instance that moves the caret or, with <paramref name="select"/>, extends the selection.
+		/// </summary>
+		internal MoveToNextWordCommand(bool select) {
+			this.select = select;
+		}
+
 		/// <summary>
 		/// Moves the caret of a view on by a word.
 		/// </summary>
 		public override void Execute(EditorView view) {
-			view.MoveCaretTo(EditorView.FindNextWord(view.SyntaxEditor.Document, view.Selection.EndOffset), false);
+			view.MoveCaretTo(EditorView.FindNextWord(view.SyntaxEditor.Document, view.Selection.EndOffset), select);
 		}
 	}
 
@@ -30,17 +58,31 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 	/// the display line (HOME).
 	/// </summary>
 	public class MoveToLineStartCommand : EditCommand {
+		private bool select;
+
+		/// <summary>
+		/// Initializes a new instance of the <c>MoveToLineStartCommand</c> class.
+		/// </summary>
+		public MoveToLineStartCommand() : this(false) {}
+
+		/// <summary>
+		/// Initializes a new instance that moves the caret or, with <paramref name="select"/>, extends the selection.
+		/// </summary>
+		internal MoveToLineStartCommand(bool select) {
+			this.select = select;
+		}
+
 		/// <summary>
 		/// Moves the caret of a view to the line start.
 		/// </summary>
 		public override void Execute(EditorView view) {
-			view.MoveCaretTo(GetLineStart(view), false);
+			view.MoveCaretTo(GetLineStart(view), select);
 		}
 
 		/// <summary>
 		/// Returns the offset the caret goes to.
 		/// </summary>
-		internal static int GetLineStart(EditorView view) {
+		private static int GetLineStart(EditorView view) {
 			Document document = view.SyntaxEditor.Document;
 			int index = view.DisplayLines.IndexOf(view.Selection.EndOffset);
 			int start = view.DisplayLines.GetStartOffset(index);
@@ -56,11 +98,25 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 	/// Moves the caret to the end of its display line (END).
 	/// </summary>
 	public class MoveToLineEndCommand : EditCommand {
+		private bool select;
+
+		/// <summary>
+		/// Initializes a new instance of the <c>MoveToLineEndCommand</c> class.
+		/// </summary>
+		public MoveToLineEndCommand() : this(false) {}
+
+		/// <summary>
+		/// Initializes a new instance that moves the caret or, with <paramref name="select"/>, extends the selection.
+		/// </summary>
+		internal MoveToLineEndCommand(bool select) {
+			this.select = select;
+		}
+
 		/// <summary>
 		/// Moves the caret of a view to the line end.
 		/// </summary>
 		public override void Execute(EditorView view) {
-			view.MoveCaretTo(view.DisplayLines.GetEndOffset(view.DisplayLines.IndexOf(view.Selection.EndOffset)), false);
+			view.MoveCaretTo(view.DisplayLines.GetEndOffset(view.DisplayLines.IndexOf(view.Selection.EndOffset)), select);
 		}
 	}
 
@@ -68,11 +124,25 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 	/// Moves the caret to the start of the document (CTRL+HOME).
 	/// </summary>
 	public class MoveToDocumentStartCommand : EditCommand {
+		private bool select;
+
+		/// <summary>
+		/// Initializes a new instance of the <c>MoveToDocumentStartCommand</c> class.
+		/// </summary>
+		public MoveToDocumentStartCommand() : this(false) {}
+
+		/// <summary>
+		/// Initializes a new instance that moves the caret or, with <paramref name="select"/>, extends the selection.
+		/// </summary>
+		internal MoveToDocumentStartCommand(bool select) {
+			this.select = select;
+		}
+
 		/// <summary>
 		/// Moves the caret of a view to the document start.
 		/// </summary>
 		public override void Execute(EditorView view) {
-			view.MoveCaretTo(0, false);
+			view.MoveCaretTo(0, select);
 		}
 	}
 
@@ -80,11 +150,25 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 	/// Moves the caret to the end of the document (CTRL+END).
 	/// </summary>
 	public class MoveToDocumentEndCommand : EditCommand {
+		private bool select;
+
+		/// <summary>
+		/// Initializes a new instance of the <c>MoveToDocumentEndCommand</c> class.
+		/// </summary>
+		public MoveToDocumentEndCommand() : this(false) {}
+
+		/// <summary>
+		/// Initializes a new instance that moves the caret or, with <paramref name="select"/>, extends the selection.
+		/// </summary>
+		internal MoveToDocumentEndCommand(bool select) {
+			this.select = select;
+		}
+
 		/// <summary>
 		/// Moves the caret of a view to the document end.
 		/// </summary>
 		public override void Execute(EditorView view) {
-			view.MoveCaretTo(view.SyntaxEditor.Document.Length, false);
+			view.MoveCaretTo(view.SyntaxEditor.Document.Length, select);
 		}
 	}
 
@@ -92,11 +176,25 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 	/// Scrolls up by a page and moves the caret up as many lines (PAGE UP).
 	/// </summary>
 	public class MovePageUpCommand : EditCommand {
+		private bool select;
+
+		/// <summary>
+		/// Initializes a new instance of the <c>MovePageUpCommand</c> class.
+		/// </summary>
+		public MovePageUpCommand() : this(false) {}
+
+		/// <summary>
+		/// Initializes a new instance that moves the caret or, with <paramref name="select"/>, extends the selection.
+		/// </summary>
+		internal MovePageUpCommand(bool select) {
+			this.select = select;
+		}
+
 		/// <summary>
 		/// Pages a view up.
 		/// </summary>
 		public override void Execute(EditorView view) {
-			MovePageDownCommand.MovePage(view, -1, false);
+			view.MoveCaretByPages(-1, select);
 		}
 	}
 
@@ -104,20 +202,25 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 	/// Scrolls down by a page and moves the caret down as many lines (PAGE DOWN).
 	/// </summary>
 	public class MovePageDownCommand : EditCommand {
+		private bool select;
+
+		/// <summary>
+		/// Initializes a new instance of the <c>MovePageDownCommand</c> class.
+		/// </summary>
+		public MovePageDownCommand() : this(false) {}
+
+		/// <summary>
+		/// Initializes a new instance that moves the caret or, with <paramref name="select"/>, extends the selection.
+		/// </summary>
+		internal MovePageDownCommand(bool select) {
+			this.select = select;
+		}
+
 		/// <summary>
 		/// Pages a view down.
 		/// </summary>
 		public override void Execute(EditorView view) {
-			MovePage(view, 1, false);
-		}
-
-		/// <summary>
-		/// Scrolls a view by pages and moves its caret as many lines.
-		/// </summary>
-		internal static void MovePage(EditorView view, int pages, bool select) {
-			int lines = pages * view.PageLineCount;
-			view.FirstVisibleDisplayLineIndex += lines;
-			view.MoveCaretByLines(lines, select);
+			view.MoveCaretByPages(1, select);
 		}
 	}
 
@@ -125,11 +228,25 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 	/// Moves the caret to the top line the view shows (CTRL+PAGE UP).
 	/// </summary>
 	public class MoveToVisibleTopCommand : EditCommand {
+		private bool select;
+
+		/// <summary>
+		/// Initializes a new instance of the <c>MoveToVisibleTopCommand</c> class.
+		/// </summary>
+		public MoveToVisibleTopCommand() : this(false) {}
+
+		/// <summary>
+		/// Initializes a new instance that moves the caret or, with <paramref name="select"/>, extends the selection.
+		/// </summary>
+		internal MoveToVisibleTopCommand(bool select) {
+			this.select = select;
+		}
+
 		/// <summary>
 		/// Moves the caret of a view to its top line.
 		/// </summary>
 		public override void Execute(EditorView view) {
-			view.MoveCaretByLines(view.FirstVisibleDisplayLineIndex - view.DisplayLines.IndexOf(view.Selection.EndOffset), false);
+			view.MoveCaretByLines(view.FirstVisibleDisplayLineIndex - view.DisplayLines.IndexOf(view.Selection.EndOffset), select);
 		}
 	}
 
@@ -137,17 +254,31 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 	/// Moves the caret to the bottom line the view shows (CTRL+PAGE DOWN).
 	/// </summary>
 	public class MoveToVisibleBottomCommand : EditCommand {
+		private bool select;
+
+		/// <summary>
+		/// Initializes a new instance of the <c>MoveToVisibleBottomCommand</c> class.
+		/// </summary>
+		public MoveToVisibleBottomCommand() : this(false) {}
+
+		/// <summary>
+		/// Initializes a new instance that moves the caret or, with <paramref name="select"/>, extends the selection.
+		/// </summary>
+		internal MoveToVisibleBottomCommand(bool select) {
+			this.select = select;
+		}
+
 		/// <summary>
 		/// Moves the caret of a view to its bottom line.
 		/// </summary>
 		public override void Execute(EditorView view) {
-			view.MoveCaretByLines(GetLinesToBottom(view), false);
+			view.MoveCaretByLines(GetLinesToBottom(view), select);
 		}
 
 		/// <summary>
 		/// Returns the number of display lines from the caret to the bottom line the view shows.
 		/// </summary>
-		internal static int GetLinesToBottom(EditorView view) {
+		private static int GetLinesToBottom(EditorView view) {
 			int bottom = Math.Min(view.DisplayLines.Count, view.FirstVisibleDisplayLineIndex + view.PageLineCount) - 1;
 			return bottom - view.DisplayLines.IndexOf(view.Selection.EndOffset);
 		}

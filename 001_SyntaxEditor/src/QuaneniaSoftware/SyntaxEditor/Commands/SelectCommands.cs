@@ -4,25 +4,21 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 	/// <summary>
 	/// Extends the selection one display line down (SHIFT+DOWN).
 	/// </summary>
-	public class SelectDownCommand : EditCommand {
+	public class SelectDownCommand : MoveDownCommand {
 		/// <summary>
-		/// Selects down in a view.
+		/// Initializes a new instance of the <c>SelectDownCommand</c> class.
 		/// </summary>
-		public override void Execute(EditorView view) {
-			view.MoveCaretByLines(1, true);
-		}
+		public SelectDownCommand() : base(true) {}
 	}
 
 	/// <summary>
 	/// Extends the selection one display line up (SHIFT+UP).
 	/// </summary>
-	public class SelectUpCommand : EditCommand {
+	public class SelectUpCommand : MoveUpCommand {
 		/// <summary>
-		/// Selects up in a view.
+		/// Initializes a new instance of the <c>SelectUpCommand</c> class.
 		/// </summary>
-		public override void Execute(EditorView view) {
-			view.MoveCaretByLines(-1, true);
-		}
+		public SelectUpCommand() : base(true) {}
 	}
 
 	/// <summary>
@@ -59,121 +55,101 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 	/// <summary>
 	/// Extends the selection to the start of the previous word (CTRL+SHIFT+LEFT).
 	/// </summary>
-	public class SelectToPreviousWordCommand : EditCommand {
+	public class SelectToPreviousWordCommand : MoveToPreviousWordCommand {
 		/// <summary>
-		/// Selects back by a word in a view.
+		/// Initializes a new instance of the <c>SelectToPreviousWordCommand</c> class.
 		/// </summary>
-		public override void Execute(EditorView view) {
-			view.MoveCaretTo(EditorView.FindPreviousWord(view.SyntaxEditor.Document, view.Selection.EndOffset), true);
-		}
+		public SelectToPreviousWordCommand() : base(true) {}
 	}
 
 	/// <summary>
 	/// Extends the selection to the start of the next word (CTRL+SHIFT+RIGHT).
 	/// </summary>
-	public class SelectToNextWordCommand : EditCommand {
+	public class SelectToNextWordCommand : MoveToNextWordCommand {
 		/// <summary>
-		/// Selects on by a word in a view.
+		/// Initializes a new instance of the <c>SelectToNextWordCommand</c> class.
 		/// </summary>
-		public override void Execute(EditorView view) {
-			view.MoveCaretTo(EditorView.FindNextWord(view.SyntaxEditor.Document, view.Selection.EndOffset), true);
-		}
+		public SelectToNextWordCommand() : base(true) {}
 	}
 
 	/// <summary>
 	/// Extends the selection to the first non-blank character or the start of the display line (SHIFT+HOME).
 	/// </summary>
-	public class SelectToLineStartCommand : EditCommand {
+	public class SelectToLineStartCommand : MoveToLineStartCommand {
 		/// <summary>
-		/// Selects to the line start in a view.
+		/// Initializes a new instance of the <c>SelectToLineStartCommand</c> class.
 		/// </summary>
-		public override void Execute(EditorView view) {
-			view.MoveCaretTo(MoveToLineStartCommand.GetLineStart(view), true);
-		}
+		public SelectToLineStartCommand() : base(true) {}
 	}
 
 	/// <summary>
 	/// Extends the selection to the end of the display line (SHIFT+END).
 	/// </summary>
-	public class SelectToLineEndCommand : EditCommand {
+	public class SelectToLineEndCommand : MoveToLineEndCommand {
 		/// <summary>
-		/// Selects to the line end in a view.
+		/// Initializes a new instance of the <c>SelectToLineEndCommand</c> class.
 		/// </summary>
-		public override void Execute(EditorView view) {
-			view.MoveCaretTo(view.DisplayLines.GetEndOffset(view.DisplayLines.IndexOf(view.Selection.EndOffset)), true);
-		}
+		public SelectToLineEndCommand() : base(true) {}
 	}
 
 	/// <summary>
 	/// Extends the selection to the start of the document (CTRL+SHIFT+HOME).
 	/// </summary>
-	public class SelectToDocumentStartCommand : EditCommand {
+	public class SelectToDocumentStartCommand : MoveToDocumentStartCommand {
 		/// <summary>
-		/// Selects to the document start in a view.
+		/// Initializes a new instance of the <c>SelectToDocumentStartCommand</c> class.
 		/// </summary>
-		public override void Execute(EditorView view) {
-			view.MoveCaretTo(0, true);
-		}
+		public SelectToDocumentStartCommand() : base(true) {}
 	}
 
 	/// <summary>
 	/// Extends the selection to the end of the document (CTRL+SHIFT+END).
 	/// </summary>
-	public class SelectToDocumentEndCommand : EditCommand {
+	public class SelectToDocumentEndCommand : MoveToDocumentEndCommand {
 		/// <summary>
-		/// Selects to the document end in a view.
+		/// Initializes a new instance of the <c>SelectToDocumentEndCommand</c> class.
 		/// </summary>
-		public override void Execute(EditorView view) {
-			view.MoveCaretTo(view.SyntaxEditor.Document.Length, true);
-		}
+		public SelectToDocumentEndCommand() : base(true) {}
 	}
 
 	/// <summary>
 	/// Scrolls up by a page and extends the selection up as many lines (SHIFT+PAGE UP).
 	/// </summary>
-	public class SelectPageUpCommand : EditCommand {
+	public class SelectPageUpCommand : MovePageUpCommand {
 		/// <summary>
-		/// Selects a page up in a view.
+		/// Initializes a new instance of the <c>SelectPageUpCommand</c> class.
 		/// </summary>
-		public override void Execute(EditorView view) {
-			MovePageDownCommand.MovePage(view, -1, true);
-		}
+		public SelectPageUpCommand() : base(true) {}
 	}
 
 	/// <summary>
 	/// Scrolls down by a page and extends the selection down as many lines (SHIFT+PAGE DOWN).
 	/// </summary>
-	public class SelectPageDownCommand : EditCommand {
+	public class SelectPageDownCommand : MovePageDownCommand {
 		/// <summary>
-		/// Selects a page down in a view.
+		/// Initializes a new instance of the <c>SelectPageDownCommand</c> class.
 		/// </summary>
-		public override void Execute(EditorView view) {
-			MovePageDownCommand.MovePage(view, 1, true);
-		}
+		public SelectPageDownCommand() : base(true) {}
 	}
 
 	/// <summary>
 	/// Extends the selection to the top line the view shows (CTRL+SHIFT+PAGE UP).
 	/// </summary>
-	public class SelectToVisibleTopCommand : EditCommand {
+	public class SelectToVisibleTopCommand : MoveToVisibleTopCommand {
 		/// <summary>
-		/// Selects to the top line of a view.
+		/// Initializes a new instance of the <c>SelectToVisibleTopCommand</c> class.
 		/// </summary>
-		public override void Execute(EditorView view) {
-			view.MoveCaretByLines(view.FirstVisibleDisplayLineIndex - view.DisplayLines.IndexOf(view.Selection.EndOffset), true);
-		}
+		public SelectToVisibleTopCommand() : base(true) {}
 	}
 
 	/// <summary>
 	/// Extends the selection to the bottom line the view shows (CTRL+SHIFT+PAGE DOWN).
 	/// </summary>
-	public class SelectToVisibleBottomCommand : EditCommand {
+	public class SelectToVisibleBottomCommand : MoveToVisibleBottomCommand {
 		/// <summary>
-		/// Selects to the bottom line of a view.
+		/// Initializes a new instance of the <c>SelectToVisibleBottomCommand</c> class.
 		/// </summary>
-		public override void Execute(EditorView view) {
-			view.MoveCaretByLines(MoveToVisibleBottomCommand.GetLinesToBottom(view), true);
-		}
+		public SelectToVisibleBottomCommand() : base(true) {}
 	}
 
 	/// <summary>
