@@ -64,6 +64,22 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		/// <summary>
+		/// Returns whether the caret may move one character left from an offset: not at the document start, and to the end
+		/// of the line above only if <see cref="SyntaxEditor.MoveCaretToPreviousLineAtLineStart"/> is set.
+		/// </summary>
+		internal bool CanMoveCaretLeft(int offset) {
+			return (offset > 0) && ((syntaxEditor.MoveCaretToPreviousLineAtLineStart) || (syntaxEditor.Document[offset - 1] != '\n'));
+		}
+
+		/// <summary>
+		/// Returns whether the caret may move one character right from an offset: not at the document end, and to the start
+		/// of the line below only if <see cref="SyntaxEditor.MoveCaretToNextLineAtLineEnd"/> is set.
+		/// </summary>
+		internal bool CanMoveCaretRight(int offset) {
+			return (offset < syntaxEditor.Document.Length) && ((syntaxEditor.MoveCaretToNextLineAtLineEnd) || (syntaxEditor.Document[offset] != '\n'));
+		}
+
+		/// <summary>
 		/// Returns the start of the word after an offset: past the end of the current word and the blanks that follow; at
 		/// a line end, the start of the next line.
 		/// </summary>

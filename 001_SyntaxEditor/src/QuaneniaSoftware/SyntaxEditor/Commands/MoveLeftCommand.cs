@@ -9,11 +9,10 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 		/// </summary>
 		public override void Execute(EditorView view) {
 			Selection selection = view.Selection;
-			Document document = view.SyntaxEditor.Document;
 			int offset = selection.EndOffset;
 			if (!selection.IsZeroLength)
 				offset = selection.FirstOffset;
-			else if ((offset > 0) && ((view.SyntaxEditor.MoveCaretToPreviousLineAtLineStart) || (document.Lines[document.Lines.IndexOf(offset)].StartOffset < offset)))
+			else if (view.CanMoveCaretLeft(offset))
 				offset--;
 			selection.StartOffset = offset;
 		}

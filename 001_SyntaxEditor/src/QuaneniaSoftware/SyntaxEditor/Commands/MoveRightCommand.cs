@@ -9,11 +9,10 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 		/// </summary>
 		public override void Execute(EditorView view) {
 			Selection selection = view.Selection;
-			Document document = view.SyntaxEditor.Document;
 			int offset = selection.EndOffset;
 			if (!selection.IsZeroLength)
 				offset = selection.LastOffset;
-			else if ((offset < document.Length) && ((view.SyntaxEditor.MoveCaretToNextLineAtLineEnd) || (document.Lines[document.Lines.IndexOf(offset)].EndOffset > offset)))
+			else if (view.CanMoveCaretRight(offset))
 				offset++;
 			selection.StartOffset = offset;
 		}

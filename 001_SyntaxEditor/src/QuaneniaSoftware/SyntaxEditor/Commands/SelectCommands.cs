@@ -31,7 +31,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 		/// </summary>
 		public override void Execute(EditorView view) {
 			int offset = view.Selection.EndOffset;
-			if ((offset > 0) && ((view.SyntaxEditor.MoveCaretToPreviousLineAtLineStart) || (view.SyntaxEditor.Document[offset - 1] != '\n')))
+			if (view.CanMoveCaretLeft(offset))
 				view.MoveCaretTo(offset - 1, true);
 		}
 	}
@@ -46,8 +46,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 		/// </summary>
 		public override void Execute(EditorView view) {
 			int offset = view.Selection.EndOffset;
-			Document document = view.SyntaxEditor.Document;
-			if ((offset < document.Length) && ((view.SyntaxEditor.MoveCaretToNextLineAtLineEnd) || (document[offset] != '\n')))
+			if (view.CanMoveCaretRight(offset))
 				view.MoveCaretTo(offset + 1, true);
 		}
 	}
