@@ -89,7 +89,15 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (document[offset] == '\n')
 				return offset + 1;
 			offset = document.Language.WordBreakFinder.FindCurrentWordEnd(document, offset);
-			while ((offset < document.Length) && ((document[offset] == ' ') || (document[offset] == '\t')))
+			return SkipBlanks(document, offset, document.Length);
+		}
+
+		/// <summary>
+		/// Returns the first offset at or after an offset that holds neither a space nor a tab, or the limit if there is
+		/// none before it.
+		/// </summary>
+		internal static int SkipBlanks(Document document, int offset, int limit) {
+			while ((offset < limit) && ((document[offset] == ' ') || (document[offset] == '\t')))
 				offset++;
 			return offset;
 		}

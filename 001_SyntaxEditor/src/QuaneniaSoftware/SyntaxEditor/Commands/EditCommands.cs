@@ -21,10 +21,10 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 		/// Returns the leading whitespace of a line, or nothing when the <see cref="SyntaxEditor.IndentType"/> is <c>None</c>.
 		/// </summary>
 		internal static string GetIndent(EditorView view, DocumentLine line) {
+			if (view.SyntaxEditor.IndentType == IndentType.None)
+				return string.Empty;
 			Document document = view.SyntaxEditor.Document;
-			int end = line.StartOffset;
-			while ((view.SyntaxEditor.IndentType != IndentType.None) && (end < line.EndOffset) && ((document[end] == ' ') || (document[end] == '\t')))
-				end++;
+			int end = EditorView.SkipBlanks(document, line.StartOffset, line.EndOffset);
 			return document.GetSubstring(line.StartOffset, end - line.StartOffset);
 		}
 	}

@@ -17,9 +17,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 			if (syntaxEditor.IndentType != IndentType.None) {
 				int offset = view.Selection.FirstOffset;
 				int start = document.Lines[document.Lines.IndexOf(offset)].StartOffset;
-				int end = start;
-				while ((end < offset) && ((document[end] == ' ') || (document[end] == '\t')))
-					end++;
+				int end = EditorView.SkipBlanks(document, start, offset);
 				indent = document.GetSubstring(start, end - start);
 				if (syntaxEditor.IndentType == IndentType.Smart) {
 					int tabStops = EditorView.GetColumn(document, start, end) / document.TabSize;

@@ -87,9 +87,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 			int index = view.DisplayLines.IndexOf(view.Selection.EndOffset);
 			int start = view.DisplayLines.GetStartOffset(index);
 			int end = view.DisplayLines.GetEndOffset(index);
-			int firstNonBlank = start;
-			while ((firstNonBlank < end) && ((document[firstNonBlank] == ' ') || (document[firstNonBlank] == '\t')))
-				firstNonBlank++;
+			int firstNonBlank = EditorView.SkipBlanks(document, start, end);
 			return (view.Selection.EndOffset == firstNonBlank) ? start : firstNonBlank;
 		}
 	}
