@@ -174,14 +174,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		/// <summary>
-		/// Returns the range of whole document lines with the terminator of the last one; for the last line of the
-		/// document, the terminator of the line above is taken instead.
+		/// Returns the range of whole document lines with the terminator of the last one; the last line of the document has
+		/// none.
 		/// </summary>
 		internal TextRange GetLinesTextRange(int firstLine, int lastLine) {
 			DocumentLineCollection lines = syntaxEditor.Document.Lines;
-			if (lastLine + 1 < lines.Count)
-				return new TextRange(lines[firstLine].StartOffset, lines[lastLine + 1].StartOffset);
-			return new TextRange((firstLine > 0) ? lines[firstLine - 1].EndOffset : 0, lines[lastLine].EndOffset);
+			int end = (lastLine + 1 < lines.Count) ? lines[lastLine + 1].StartOffset : lines[lastLine].EndOffset;
+			return new TextRange(lines[firstLine].StartOffset, end);
 		}
 
 		/// <summary>

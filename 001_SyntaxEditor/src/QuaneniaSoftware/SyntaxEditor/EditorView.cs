@@ -935,10 +935,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 			if (inMargin) {
 				// A press in the selection or line number margin selects the whole line
-				DocumentLineCollection lines = syntaxEditor.Document.Lines;
-				int lineIndex = lines.IndexOf(offset);
-				int end = (lineIndex + 1 < lines.Count) ? lines[lineIndex + 1].StartOffset : lines[lineIndex].EndOffset;
-				selection.SelectRange(lines[lineIndex].StartOffset, end - lines[lineIndex].StartOffset);
+				int lineIndex = syntaxEditor.Document.Lines.IndexOf(offset);
+				TextRange range = this.GetLinesTextRange(lineIndex, lineIndex);
+				selection.SelectRange(range.FirstOffset, range.AbsoluteLength);
 			}
 			else if (e.Clicks == 2) {
 				TextRange word = syntaxEditor.Document.GetWordTextRange(offset);

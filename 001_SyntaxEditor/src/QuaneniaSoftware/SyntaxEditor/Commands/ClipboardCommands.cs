@@ -32,11 +32,10 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 		/// Cuts whole lines from a view.
 		/// </summary>
 		public override void Execute(EditorView view) {
-			DocumentLineCollection lines = view.SyntaxEditor.Document.Lines;
 			int firstLine, lastLine;
 			view.GetSelectedLines(out firstLine, out lastLine);
-			int end = (lastLine + 1 < lines.Count) ? lines[lastLine + 1].StartOffset : lines[lastLine].EndOffset;
-			view.Selection.SelectRange(lines[firstLine].StartOffset, end - lines[firstLine].StartOffset);
+			TextRange range = view.GetLinesTextRange(firstLine, lastLine);
+			view.Selection.SelectRange(range.FirstOffset, range.AbsoluteLength);
 			if ((!view.Selection.IsZeroLength) && (!view.Selection.IsReadOnly))
 				view.CutToClipboard();
 		}

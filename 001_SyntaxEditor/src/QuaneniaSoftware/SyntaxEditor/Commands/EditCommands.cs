@@ -52,9 +52,13 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 		/// Deletes the selected lines of a view.
 		/// </summary>
 		public override void Execute(EditorView view) {
+			DocumentLineCollection lines = view.SyntaxEditor.Document.Lines;
 			int firstLine, lastLine;
 			view.GetSelectedLines(out firstLine, out lastLine);
 			TextRange range = view.GetLinesTextRange(firstLine, lastLine);
+			// The last line of the document has no terminator, so the one of the line above goes with it
+			if ((lastLine + 1 == lines.Count) && (firstLine > 0))
+				range = new TextRange(lines[firstLine - 1].EndOffset, range.LastOffset);
 			view.ReplaceRange(range.FirstOffset, range.AbsoluteLength, string.Empty, range.FirstOffset, range.FirstOffset);
 		}
 	}
