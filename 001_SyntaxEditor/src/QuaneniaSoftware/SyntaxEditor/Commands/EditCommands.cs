@@ -249,7 +249,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 			string between = document.GetSubstring(first.LastOffset, second.FirstOffset - first.LastOffset, LineTerminator.Newline);
 			if (between.IndexOf('\n') >= 0)
 				return;
-			string text = document.GetWordText(second.FirstOffset) + between + document.GetWordText(first.FirstOffset);
+			string text = document.GetSubstring(second, LineTerminator.Newline) + between + document.GetSubstring(first, LineTerminator.Newline);
 			view.ReplaceRange(first.FirstOffset, second.LastOffset - first.FirstOffset, text, second.LastOffset, second.LastOffset);
 		}
 	}
@@ -269,7 +269,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 			DocumentLine line = document.Lines[lineIndex];
 			DocumentLine next = document.Lines[lineIndex + 1];
 			string text = next.Text + "\n" + line.Text;
-			int caret = line.StartOffset + next.Length + 1 + view.Selection.EndOffset - line.StartOffset;
+			int caret = view.Selection.EndOffset + next.Length + 1;
 			view.ReplaceRange(line.StartOffset, next.EndOffset - line.StartOffset, text, caret, caret);
 		}
 	}
