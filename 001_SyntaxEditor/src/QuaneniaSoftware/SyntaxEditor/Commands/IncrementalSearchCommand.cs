@@ -66,16 +66,19 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 			/// </summary>
 			private void Find(int offset) {
 				SyntaxEditor syntaxEditor = view.SyntaxEditor;
-				string text = syntaxEditor.Document.GetCoreTextBuffer().ToString();
-				int found = (findText.Length == 0) ? matchOffset : this.IndexOf(text, offset);
-				if (found < 0)
-					found = this.IndexOf(text, reverse ? text.Length : 0);
-				if ((found >= 0) && (findText.Length > 0)) {
-					matchOffset = found;
-					if (reverse)
-						view.Selection.SelectRange(found + findText.Length, -findText.Length);
-					else
-						view.Selection.SelectRange(found, findText.Length);
+				int found = matchOffset;
+				if (findText.Length > 0) {
+					string text = syntaxEditor.Document.GetCoreTextBuffer().ToString();
+					found = this.IndexOf(text, offset);
+					if (found < 0)
+						found = this.IndexOf(text, reverse ? text.Length : 0);
+					if (found >= 0) {
+						matchOffset = found;
+						if (reverse)
+							view.Selection.SelectRange(found + findText.Length, -findText.Length);
+						else
+							view.Selection.SelectRange(found, findText.Length);
+					}
 				}
 				syntaxEditor.Cursor = reverse ? syntaxEditor.IncrementalSearchBackwardCursor : syntaxEditor.IncrementalSearchForwardCursor;
 				syntaxEditor.OnIncrementalSearch(new IncrementalSearchEventArgs(true, reverse, findText, found >= 0));
