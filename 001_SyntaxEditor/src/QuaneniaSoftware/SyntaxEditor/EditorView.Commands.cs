@@ -7,7 +7,7 @@ using System.Windows.Forms;
 namespace QuaneniaSoftware.SyntaxEditor {
 	public partial class EditorView {
 		internal const string Brackets = "()[]{}";
-		private const DocumentModificationOptions EditOptions = DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly;
+		internal const DocumentModificationOptions EditOptions = DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly;
 
 		private Stack codeBlockSelections = new Stack();
 		internal Commands.IncrementalSearchCommand.Search incrementalSearch;

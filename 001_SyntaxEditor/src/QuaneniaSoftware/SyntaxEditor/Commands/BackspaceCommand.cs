@@ -13,8 +13,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 			if (!selection.IsZeroLength)
 				view.DeleteSelectedText(DocumentModificationType.Typing);
 			else if (selection.EndOffset > 0)
-				view.SyntaxEditor.Document.DeleteText(DocumentModificationType.Typing, selection.EndOffset - 1, 1,
-					DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly, new WeakReference(view));
+				view.SyntaxEditor.Document.DeleteText(DocumentModificationType.Typing, selection.EndOffset - 1, 1, EditorView.EditOptions, new WeakReference(view));
 		}
 	}
 }

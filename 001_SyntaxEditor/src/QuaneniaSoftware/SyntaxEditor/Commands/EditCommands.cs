@@ -124,7 +124,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 			if ((typeTabInLine) && (firstLine == lastLine) && (selection.Mode != SelectionModes.Block)) {
 				int column = EditorView.GetColumn(document, document.Lines[firstLine].StartOffset, selection.FirstOffset);
 				string tab = document.AutoConvertTabsToSpaces ? new string(' ', document.TabSize - column % document.TabSize) : "\t";
-				view.ReplaceSelectedText(DocumentModificationType.Typing, tab, DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly);
+				view.ReplaceSelectedText(DocumentModificationType.Typing, tab, EditorView.EditOptions);
 				return;
 			}
 			string indent = document.AutoConvertTabsToSpaces ? new string(' ', document.TabSize) : "\t";
@@ -204,7 +204,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 				return (casing == CharacterCasing.Upper) ? text.ToUpper() : ((casing == CharacterCasing.Lower) ? text.ToLower() : text);
 			};
 			if (selection.Mode == SelectionModes.Block)
-				view.ReplaceBlock(DocumentModificationType.Typing, string.Empty, convert, DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly);
+				view.ReplaceBlock(DocumentModificationType.Typing, string.Empty, convert, EditorView.EditOptions);
 			else if (!selection.IsZeroLength)
 				view.ReplaceRange(selection.FirstOffset, selection.Length, convert(document.GetSubstring(selection.FirstOffset, selection.Length, LineTerminator.Newline)), selection.StartOffset, selection.EndOffset);
 			else if ((selection.EndOffset < document.Length) && (document[selection.EndOffset] != '\n'))

@@ -27,7 +27,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 						indent = document.AutoConvertTabsToSpaces ? new string(' ', e.IndentAmount * document.TabSize) : new string('\t', e.IndentAmount);
 				}
 			}
-			view.ReplaceSelectedText(DocumentModificationType.Typing, "\n" + indent, DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly);
+			view.ReplaceSelectedText(DocumentModificationType.Typing, "\n" + indent, EditorView.EditOptions);
 		}
 	}
 }

@@ -25,7 +25,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 			Document document = view.SyntaxEditor.Document;
 			if ((overwrite) && (selection.IsZeroLength) && (selection.EndOffset < document.Length) && (document[selection.EndOffset] != '\n'))
 				selection.SelectRange(selection.EndOffset, 1);
-			view.ReplaceSelectedText(DocumentModificationType.Typing, view.GetVirtualSpaceFill() + character.ToString(), DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly);
+			view.ReplaceSelectedText(DocumentModificationType.Typing, view.GetVirtualSpaceFill() + character.ToString(), EditorView.EditOptions);
 		}
 	}
 }
