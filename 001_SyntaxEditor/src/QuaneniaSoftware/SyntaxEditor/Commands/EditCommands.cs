@@ -88,12 +88,13 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 		/// Deletes backwards by a word in a view.
 		/// </summary>
 		public override void Execute(EditorView view) {
+			if (!view.Selection.IsZeroLength) {
+				view.DeleteSelectedText(DocumentModificationType.Typing);
+				return;
+			}
 			int caret = view.Selection.EndOffset;
 			int start = EditorView.FindPreviousWord(view.SyntaxEditor.Document, caret);
-			if (!view.Selection.IsZeroLength)
-				view.DeleteSelectedText(DocumentModificationType.Typing);
-			else
-				view.ReplaceRange(start, caret - start, string.Empty, start, start);
+			view.ReplaceRange(start, caret - start, string.Empty, start, start);
 		}
 	}
 

@@ -11,13 +11,14 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 		/// </summary>
 		public override void Execute(EditorView view) {
 			IntelliPromptMemberList memberList = view.SyntaxEditor.IntelliPrompt.MemberList;
+			if (memberList.Count <= 0)
+				return;
 			Document document = view.SyntaxEditor.Document;
 			int caret = view.Selection.EndOffset;
 			int start = caret;
 			while ((start > 0) && ((Char.IsLetterOrDigit(document[start - 1])) || (memberList.AllowedCharacters.Contains(document[start - 1]))))
 				start--;
-			if (memberList.Count > 0)
-				memberList.CompleteWord(start, caret - start);
+			memberList.CompleteWord(start, caret - start);
 		}
 	}
 
