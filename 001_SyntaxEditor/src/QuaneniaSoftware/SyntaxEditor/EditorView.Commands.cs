@@ -7,7 +7,7 @@ using System.Windows.Forms;
 namespace QuaneniaSoftware.SyntaxEditor {
 	public partial class EditorView {
 		internal const string Brackets = "()[]{}";
-		private const DocumentModificationOptions EditOptions = DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly;
+		internal const DocumentModificationOptions EditOptions = DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly;
 
 		private Stack codeBlockSelections = new Stack();
 		internal Commands.IncrementalSearchCommand.Search incrementalSearch;
@@ -53,6 +53,33 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		/// <summary>
+		/// Scrolls by pages and moves the caret as many display lines.
+		/// </summary>
+		/// <param name="pages">The number of pages to move; negative moves up.</param>
+		/// <param name="select">Whether the anchor stays.</param>
+		internal void MoveCaretByPages(int pages, bool select) {
+			int lines = pages * this.PageLineCount;
+			this.FirstVisibleDisplayLineIndex += lines;
+			this.MoveCaretByLines(lines, select);
+		}
+
+		/// <summary>
+		/// Returns whether the caret may move one character left from an offset: not at the document start, and to the end
+		/// of the line above only if <see cref="SyntaxEditor.MoveCaretToPreviousLineAtLineStart"/> is set.
+		/// </summary>
+		internal bool CanMoveCaretLeft(int offset) {
+			return (offset > 0) && ((syntaxEditor.MoveCaretToPreviousLineAtLineStart) || (syntaxEditor.Document[offset - 1] != '\n'));
+		}
+
+		/// <summary>
+		/// Returns whether the caret may move one character right from an offset: not at the document end, and to the start
+		/// of the line below only if <see cref="SyntaxEditor.MoveCaretToNextLineAtLineEnd"/> is set.
+		/// </summary>
+		internal bool CanMoveCaretRight(int offset) {
+			return (offset < syntaxEditor.Document.Length) && ((syntaxEditor.MoveCaretToNextLineAtLineEnd) || (syntaxEditor.Document[offset] != '\n'));
+		}
+
+		/// <summary>
 		/// Returns the start of the word after an offset: past the end of the current word and the blanks that follow; at
 		/// a line end, the start of the next line.
 		/// </summary>
@@ -62,7 +89,15 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (document[offset] == '\n')
 				return offset + 1;
 			offset = document.Language.WordBreakFinder.FindCurrentWordEnd(document, offset);
-			while ((offset < document.Length) && ((document[offset] == ' ') || (document[offset] == '\t')))
+			return SkipBlanks(document, offset, document.Length);
+		}
+
+		/// <summary>
+		/// Returns the first offset at or after an offset that holds neither a space nor a tab, or the limit if there is
+		/// none before it.
+		/// </summary>
+		internal static int SkipBlanks(Document document, int offset, int limit) {
+			while ((offset < limit) && ((document[offset] == ' ') || (document[offset] == '\t')))
 				offset++;
 			return offset;
 		}
@@ -160,14 +195,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		/// <summary>
-		/// Returns the range of whole document lines with the terminator of the last one; for the last line of the
-		/// document, the terminator of the line above is taken instead.
+		/// Returns the range of whole document lines with the terminator of the last one; the last line of the document has
+		/// none.
 		/// </summary>
 		internal TextRange GetLinesTextRange(int firstLine, int lastLine) {
 			DocumentLineCollection lines = syntaxEditor.Document.Lines;
-			if (lastLine + 1 < lines.Count)
-				return new TextRange(lines[firstLine].StartOffset, lines[lastLine + 1].StartOffset);
-			return new TextRange((firstLine > 0) ? lines[firstLine - 1].EndOffset : 0, lines[lastLine].EndOffset);
+			int end = (lastLine + 1 < lines.Count) ? lines[lastLine + 1].StartOffset : lines[lastLine].EndOffset;
+			return new TextRange(lines[firstLine].StartOffset, end);
 		}
 
 		/// <summary>

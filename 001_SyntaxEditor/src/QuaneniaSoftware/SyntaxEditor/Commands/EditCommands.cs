@@ -21,10 +21,10 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 		/// Returns the leading whitespace of a line, or nothing when the <see cref="SyntaxEditor.IndentType"/> is <c>None</c>.
 		/// </summary>
 		internal static string GetIndent(EditorView view, DocumentLine line) {
+			if (view.SyntaxEditor.IndentType == IndentType.None)
+				return string.Empty;
 			Document document = view.SyntaxEditor.Document;
-			int end = line.StartOffset;
-			while ((view.SyntaxEditor.IndentType != IndentType.None) && (end < line.EndOffset) && ((document[end] == ' ') || (document[end] == '\t')))
-				end++;
+			int end = EditorView.SkipBlanks(document, line.StartOffset, line.EndOffset);
 			return document.GetSubstring(line.StartOffset, end - line.StartOffset);
 		}
 	}
@@ -52,9 +52,13 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 		/// Deletes the selected lines of a view.
 		/// </summary>
 		public override void Execute(EditorView view) {
+			DocumentLineCollection lines = view.SyntaxEditor.Document.Lines;
 			int firstLine, lastLine;
 			view.GetSelectedLines(out firstLine, out lastLine);
 			TextRange range = view.GetLinesTextRange(firstLine, lastLine);
+			// The last line of the document has no terminator, so the one of the line above goes with it
+			if ((lastLine + 1 == lines.Count) && (firstLine > 0))
+				range = new TextRange(lines[firstLine - 1].EndOffset, range.LastOffset);
 			view.ReplaceRange(range.FirstOffset, range.AbsoluteLength, string.Empty, range.FirstOffset, range.FirstOffset);
 		}
 	}
@@ -84,12 +88,13 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 		/// Deletes backwards by a word in a view.
 		/// </summary>
 		public override void Execute(EditorView view) {
+			if (!view.Selection.IsZeroLength) {
+				view.DeleteSelectedText(DocumentModificationType.Typing);
+				return;
+			}
 			int caret = view.Selection.EndOffset;
 			int start = EditorView.FindPreviousWord(view.SyntaxEditor.Document, caret);
-			if (!view.Selection.IsZeroLength)
-				view.DeleteSelectedText(DocumentModificationType.Typing);
-			else
-				view.ReplaceRange(start, caret - start, string.Empty, start, start);
+			view.ReplaceRange(start, caret - start, string.Empty, start, start);
 		}
 	}
 
@@ -120,7 +125,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 			if ((typeTabInLine) && (firstLine == lastLine) && (selection.Mode != SelectionModes.Block)) {
 				int column = EditorView.GetColumn(document, document.Lines[firstLine].StartOffset, selection.FirstOffset);
 				string tab = document.AutoConvertTabsToSpaces ? new string(' ', document.TabSize - column % document.TabSize) : "\t";
-				view.ReplaceSelectedText(DocumentModificationType.Typing, tab, DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly);
+				view.ReplaceSelectedText(DocumentModificationType.Typing, tab, EditorView.EditOptions);
 				return;
 			}
 			string indent = document.AutoConvertTabsToSpaces ? new string(' ', document.TabSize) : "\t";
@@ -200,7 +205,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 				return (casing == CharacterCasing.Upper) ? text.ToUpper() : ((casing == CharacterCasing.Lower) ? text.ToLower() : text);
 			};
 			if (selection.Mode == SelectionModes.Block)
-				view.ReplaceBlock(DocumentModificationType.Typing, string.Empty, convert, DocumentModificationOptions.AddToUndoRedoHistory | DocumentModificationOptions.CheckReadOnly);
+				view.ReplaceBlock(DocumentModificationType.Typing, string.Empty, convert, EditorView.EditOptions);
 			else if (!selection.IsZeroLength)
 				view.ReplaceRange(selection.FirstOffset, selection.Length, convert(document.GetSubstring(selection.FirstOffset, selection.Length, LineTerminator.Newline)), selection.StartOffset, selection.EndOffset);
 			else if ((selection.EndOffset < document.Length) && (document[selection.EndOffset] != '\n'))
@@ -245,7 +250,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 			string between = document.GetSubstring(first.LastOffset, second.FirstOffset - first.LastOffset, LineTerminator.Newline);
 			if (between.IndexOf('\n') >= 0)
 				return;
-			string text = document.GetWordText(second.FirstOffset) + between + document.GetWordText(first.FirstOffset);
+			string text = document.GetSubstring(second, LineTerminator.Newline) + between + document.GetSubstring(first, LineTerminator.Newline);
 			view.ReplaceRange(first.FirstOffset, second.LastOffset - first.FirstOffset, text, second.LastOffset, second.LastOffset);
 		}
 	}
@@ -265,7 +270,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 			DocumentLine line = document.Lines[lineIndex];
 			DocumentLine next = document.Lines[lineIndex + 1];
 			string text = next.Text + "\n" + line.Text;
-			int caret = line.StartOffset + next.Length + 1 + view.Selection.EndOffset - line.StartOffset;
+			int caret = view.Selection.EndOffset + next.Length + 1;
 			view.ReplaceRange(line.StartOffset, next.EndOffset - line.StartOffset, text, caret, caret);
 		}
 	}
