@@ -31,21 +31,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		public Rectangle WordWrapMarginBounds {
 			get {
-				Rectangle textArea = this.TextAreaBounds;
-				int right = this.ContentBounds.Right;
-				return (textArea.Right < right) ? Rectangle.FromLTRB(textArea.Right, textArea.Top, right, textArea.Bottom) : Rectangle.Empty;
+				if ((syntaxEditor.WordWrap == WordWrapType.None) || (syntaxEditor.WordWrapColumnIndex <= 0))
+					return Rectangle.Empty;
+				Rectangle content = this.ContentBounds;
+				int textLeft = this.GetAreaBounds(3).Right;
+				int left = Math.Max(textLeft, textLeft + TextPadding - horizontalScrollOffset + (int)(syntaxEditor.WordWrapColumnIndex * this.CharacterWidth));
+				return (left < content.Right) ? Rectangle.FromLTRB(left, content.Top, content.Right, content.Bottom) : Rectangle.Empty;
 			}
-		}
-
-		/// <summary>
-		/// Returns where the word wrap margin starts, which is where the text area ends: at the wrap column, counted from the
-		/// right of the selection margin, or at the right of the content when there is no word wrap margin.
-		/// </summary>
-		private int GetWordWrapMarginLeft(int textLeft, int contentRight) {
-			if ((syntaxEditor.WordWrap == WordWrapType.None) || (syntaxEditor.WordWrapColumnIndex <= 0))
-				return contentRight;
-			int left = Math.Max(textLeft, textLeft + TextPadding - horizontalScrollOffset + (int)(syntaxEditor.WordWrapColumnIndex * this.CharacterWidth));
-			return Math.Min(left, contentRight);
 		}
 
 		/// <summary>

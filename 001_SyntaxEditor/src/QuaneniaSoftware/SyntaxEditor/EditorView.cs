@@ -379,16 +379,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		private Rectangle GetAreaBounds(int area) {
 			Rectangle content = this.ContentBounds;
 			int left = content.Left;
-			int marginRight = left;
-			for (int index = 0; index < area; index++) {
-				// The right of the area before, as its own bounds give it
-				int marginLeft = Math.Min(left, content.Right);
-				int marginWidth = this.GetMarginWidth(index);
-				marginRight = marginLeft + Math.Min(marginWidth, content.Right - marginLeft);
-				left += marginWidth;
-			}
+			for (int index = 0; index < area; index++)
+				left += this.GetMarginWidth(index);
 			left = Math.Min(left, content.Right);
-			int right = (area == 4) ? this.GetWordWrapMarginLeft(marginRight, content.Right) : content.Right;
+			Rectangle wordWrapMargin = (area == 4) ? this.WordWrapMarginBounds : Rectangle.Empty;
+			int right = (!wordWrapMargin.IsEmpty) ? wordWrapMargin.Left : content.Right;
 			int width = (area < 4) ? Math.Min(this.GetMarginWidth(area), content.Right - left) : right - left;
 			return new Rectangle(left, content.Top, width, content.Height);
 		}
