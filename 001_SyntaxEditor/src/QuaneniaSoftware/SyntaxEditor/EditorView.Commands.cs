@@ -116,20 +116,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		/// <summary>
-		/// Returns the offset of the bracket that matches the bracket at an offset, or -1. Only brackets of the same
-		/// lexical state count, so that brackets in strings and comments do not pair with those in code.
-		/// </summary>
-		internal int FindMatchingBracket(int offset) {
-			return this.FindMatchingBracket(offset, true, true);
-		}
-
-		/// <summary>
-		/// Returns the offset of the bracket that matches the bracket at an offset, or -1, when the bracket is of a kind asked for.
+		/// Returns the offset of the bracket that matches the bracket at an offset, or -1, when the bracket is of a kind asked
+		/// for. Only brackets of the same lexical state count, so that brackets in strings and comments do not pair with those
+		/// in code.
 		/// </summary>
 		/// <param name="offset">The offset of the bracket.</param>
 		/// <param name="opening">Whether an opening bracket at the offset counts.</param>
 		/// <param name="closing">Whether a closing bracket at the offset counts.</param>
-		private int FindMatchingBracket(int offset, bool opening, bool closing) {
+		internal int FindMatchingBracket(int offset, bool opening, bool closing) {
 			Document document = syntaxEditor.Document;
 			int kind = ((offset >= 0) && (offset < document.Length)) ? Brackets.IndexOf(document[offset]) : -1;
 			if (kind < 0)
@@ -155,14 +149,6 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		private ILexicalState GetLexicalState(int offset) {
 			IToken token = syntaxEditor.Document.Tokens.GetTokenAtOffset(offset);
 			return (token != null) ? token.LexicalState : null;
-		}
-
-		/// <summary>
-		/// Finds the bracket next to the caret, after it first, and its match.
-		/// </summary>
-		/// <returns>Whether a bracket with a match was found.</returns>
-		internal bool FindBracketPairAtCaret(out int bracket, out int match) {
-			return this.FindBracketPairAtCaret(true, out bracket, out match);
 		}
 
 		/// <summary>
@@ -376,7 +362,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			for (int offset = current.FirstOffset - 1; offset >= 0; offset--) {
 				if ((Brackets.IndexOf(document[offset]) % 2 != 0))
 					continue;
-				int match = this.FindMatchingBracket(offset);
+				int match = this.FindMatchingBracket(offset, true, true);
 				if (match < current.LastOffset)
 					continue;
 				best = Smaller(best, new TextRange(offset + 1, match), current);

@@ -292,7 +292,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 		/// </summary>
 		public override void Execute(EditorView view) {
 			int bracket, match;
-			if (view.FindBracketPairAtCaret(out bracket, out match))
+			if (view.FindBracketPairAtCaret(true, out bracket, out match))
 				view.MoveCaretTo(match + view.Selection.EndOffset - bracket, false);
 		}
 	}

@@ -185,7 +185,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 		/// </summary>
 		public override void Execute(EditorView view) {
 			int bracket, match;
-			if (!view.FindBracketPairAtCaret(out bracket, out match))
+			if (!view.FindBracketPairAtCaret(true, out bracket, out match))
 				return;
 			if (view.Selection.IsZeroLength)
 				view.Selection.StartOffset = (match > bracket) ? bracket : bracket + 1;
