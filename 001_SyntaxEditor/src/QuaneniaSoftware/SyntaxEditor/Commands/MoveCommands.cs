@@ -5,19 +5,8 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 	/// Moves the caret to the start of the previous word (CTRL+LEFT).
 	/// </summary>
 	public class MoveToPreviousWordCommand : EditCommand {
-		private bool select;
-
-		/// <summary>
-		/// Initializes a new instance of the <c>MoveToPreviousWordCommand</c> class.
-		/// </summary>
-		public MoveToPreviousWordCommand() : this(false) {}
-
-		/// <summary>
-		/// Initializes a new instance that moves the caret or, with <paramref name="select"/>, extends the selection.
-		/// </summary>
-		internal MoveToPreviousWordCommand(bool select) {
-			this.select = select;
-		}
+		// Set by the Select command derived from this one, to extend the selection
+		internal bool select;
 
 		/// <summary>
 		/// Moves the caret of a view back by a word.
@@ -31,19 +20,8 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 	/// Moves the caret to the start of the next word (CTRL+RIGHT).
 	/// </summary>
 	public class MoveToNextWordCommand : EditCommand {
-		private bool select;
-
-		/// <summary>
-		/// Initializes a new instance of the <c>MoveToNextWordCommand</c> class.
-		/// </summary>
-		public MoveToNextWordCommand() : this(false) {}
-
-		/// <summary>
-		/// Initializes a new instance that moves the caret or, with <paramref name="select"/>, extends the selection.
-		/// </summary>
-		internal MoveToNextWordCommand(bool select) {
-			this.select = select;
-		}
+		// Set by the Select command derived from this one, to extend the selection
+		internal bool select;
 
 		/// <summary>
 		/// Moves the caret of a view on by a word.
@@ -58,19 +36,8 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 	/// the display line (HOME).
 	/// </summary>
 	public class MoveToLineStartCommand : EditCommand {
-		private bool select;
-
-		/// <summary>
-		/// Initializes a new instance of the <c>MoveToLineStartCommand</c> class.
-		/// </summary>
-		public MoveToLineStartCommand() : this(false) {}
-
-		/// <summary>
-		/// Initializes a new instance that moves the caret or, with <paramref name="select"/>, extends the selection.
-		/// </summary>
-		internal MoveToLineStartCommand(bool select) {
-			this.select = select;
-		}
+		// Set by the Select command derived from this one, to extend the selection
+		internal bool select;
 
 		/// <summary>
 		/// Moves the caret of a view to the line start.
@@ -96,19 +63,8 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 	/// Moves the caret to the end of its display line (END).
 	/// </summary>
 	public class MoveToLineEndCommand : EditCommand {
-		private bool select;
-
-		/// <summary>
-		/// Initializes a new instance of the <c>MoveToLineEndCommand</c> class.
-		/// </summary>
-		public MoveToLineEndCommand() : this(false) {}
-
-		/// <summary>
-		/// Initializes a new instance that moves the caret or, with <paramref name="select"/>, extends the selection.
-		/// </summary>
-		internal MoveToLineEndCommand(bool select) {
-			this.select = select;
-		}
+		// Set by the Select command derived from this one, to extend the selection
+		internal bool select;
 
 		/// <summary>
 		/// Moves the caret of a view to the line end.
@@ -122,19 +78,8 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 	/// Moves the caret to the start of the document (CTRL+HOME).
 	/// </summary>
 	public class MoveToDocumentStartCommand : EditCommand {
-		private bool select;
-
-		/// <summary>
-		/// Initializes a new instance of the <c>MoveToDocumentStartCommand</c> class.
-		/// </summary>
-		public MoveToDocumentStartCommand() : this(false) {}
-
-		/// <summary>
-		/// Initializes a new instance that moves the caret or, with <paramref name="select"/>, extends the selection.
-		/// </summary>
-		internal MoveToDocumentStartCommand(bool select) {
-			this.select = select;
-		}
+		// Set by the Select command derived from this one, to extend the selection
+		internal bool select;
 
 		/// <summary>
 		/// Moves the caret of a view to the document start.
@@ -148,19 +93,8 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 	/// Moves the caret to the end of the document (CTRL+END).
 	/// </summary>
 	public class MoveToDocumentEndCommand : EditCommand {
-		private bool select;
-
-		/// <summary>
-		/// Initializes a new instance of the <c>MoveToDocumentEndCommand</c> class.
-		/// </summary>
-		public MoveToDocumentEndCommand() : this(false) {}
-
-		/// <summary>
-		/// Initializes a new instance that moves the caret or, with <paramref name="select"/>, extends the selection.
-		/// </summary>
-		internal MoveToDocumentEndCommand(bool select) {
-			this.select = select;
-		}
+		// Set by the Select command derived from this one, to extend the selection
+		internal bool select;
 
 		/// <summary>
 		/// Moves the caret of a view to the document end.
@@ -174,19 +108,8 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 	/// Scrolls up by a page and moves the caret up as many lines (PAGE UP).
 	/// </summary>
 	public class MovePageUpCommand : EditCommand {
-		private bool select;
-
-		/// <summary>
-		/// Initializes a new instance of the <c>MovePageUpCommand</c> class.
-		/// </summary>
-		public MovePageUpCommand() : this(false) {}
-
-		/// <summary>
-		/// Initializes a new instance that moves the caret or, with <paramref name="select"/>, extends the selection.
-		/// </summary>
-		internal MovePageUpCommand(bool select) {
-			this.select = select;
-		}
+		// Set by the Select command derived from this one, to extend the selection
+		internal bool select;
 
 		/// <summary>
 		/// Pages a view up.
@@ -200,19 +123,8 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 	/// Scrolls down by a page and moves the caret down as many lines (PAGE DOWN).
 	/// </summary>
 	public class MovePageDownCommand : EditCommand {
-		private bool select;
-
-		/// <summary>
-		/// Initializes a new instance of the <c>MovePageDownCommand</c> class.
-		/// </summary>
-		public MovePageDownCommand() : this(false) {}
-
-		/// <summary>
-		/// Initializes a new instance that moves the caret or, with <paramref name="select"/>, extends the selection.
-		/// </summary>
-		internal MovePageDownCommand(bool select) {
-			this.select = select;
-		}
+		// Set by the Select command derived from this one, to extend the selection
+		internal bool select;
 
 		/// <summary>
 		/// Pages a view down.
@@ -226,19 +138,8 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 	/// Moves the caret to the top line the view shows (CTRL+PAGE UP).
 	/// </summary>
 	public class MoveToVisibleTopCommand : EditCommand {
-		private bool select;
-
-		/// <summary>
-		/// Initializes a new instance of the <c>MoveToVisibleTopCommand</c> class.
-		/// </summary>
-		public MoveToVisibleTopCommand() : this(false) {}
-
-		/// <summary>
-		/// Initializes a new instance that moves the caret or, with <paramref name="select"/>, extends the selection.
-		/// </summary>
-		internal MoveToVisibleTopCommand(bool select) {
-			this.select = select;
-		}
+		// Set by the Select command derived from this one, to extend the selection
+		internal bool select;
 
 		/// <summary>
 		/// Moves the caret of a view to its top line.
@@ -252,19 +153,8 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 	/// Moves the caret to the bottom line the view shows (CTRL+PAGE DOWN).
 	/// </summary>
 	public class MoveToVisibleBottomCommand : EditCommand {
-		private bool select;
-
-		/// <summary>
-		/// Initializes a new instance of the <c>MoveToVisibleBottomCommand</c> class.
-		/// </summary>
-		public MoveToVisibleBottomCommand() : this(false) {}
-
-		/// <summary>
-		/// Initializes a new instance that moves the caret or, with <paramref name="select"/>, extends the selection.
-		/// </summary>
-		internal MoveToVisibleBottomCommand(bool select) {
-			this.select = select;
-		}
+		// Set by the Select command derived from this one, to extend the selection
+		internal bool select;
 
 		/// <summary>
 		/// Moves the caret of a view to its bottom line.

@@ -3,19 +3,8 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 	/// Moves the caret one display line down (DOWN), keeping its horizontal location.
 	/// </summary>
 	public class MoveDownCommand : EditCommand {
-		private bool select;
-
-		/// <summary>
-		/// Initializes a new instance of the <c>MoveDownCommand</c> class.
-		/// </summary>
-		public MoveDownCommand() : this(false) {}
-
-		/// <summary>
-		/// Initializes a new instance that moves the caret or, with <paramref name="select"/>, extends the selection.
-		/// </summary>
-		internal MoveDownCommand(bool select) {
-			this.select = select;
-		}
+		// Set by the Select command derived from this one, to extend the selection
+		internal bool select;
 
 		/// <summary>
 		/// Moves the caret of a view down.

@@ -3,19 +3,8 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 	/// Moves the caret one display line up (UP), keeping its horizontal location.
 	/// </summary>
 	public class MoveUpCommand : EditCommand {
-		private bool select;
-
-		/// <summary>
-		/// Initializes a new instance of the <c>MoveUpCommand</c> class.
-		/// </summary>
-		public MoveUpCommand() : this(false) {}
-
-		/// <summary>
-		/// Initializes a new instance that moves the caret or, with <paramref name="select"/>, extends the selection.
-		/// </summary>
-		internal MoveUpCommand(bool select) {
-			this.select = select;
-		}
+		// Set by the Select command derived from this one, to extend the selection
+		internal bool select;
 
 		/// <summary>
 		/// Moves the caret of a view up.

@@ -8,7 +8,9 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 		/// <summary>
 		/// Initializes a new instance of the <c>SelectDownCommand</c> class.
 		/// </summary>
-		public SelectDownCommand() : base(true) {}
+		public SelectDownCommand() {
+			this.select = true;
+		}
 	}
 
 	/// <summary>
@@ -18,7 +20,9 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 		/// <summary>
 		/// Initializes a new instance of the <c>SelectUpCommand</c> class.
 		/// </summary>
-		public SelectUpCommand() : base(true) {}
+		public SelectUpCommand() {
+			this.select = true;
+		}
 	}
 
 	/// <summary>
@@ -58,7 +62,9 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 		/// <summary>
 		/// Initializes a new instance of the <c>SelectToPreviousWordCommand</c> class.
 		/// </summary>
-		public SelectToPreviousWordCommand() : base(true) {}
+		public SelectToPreviousWordCommand() {
+			this.select = true;
+		}
 	}
 
 	/// <summary>
@@ -68,7 +74,9 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 		/// <summary>
 		/// Initializes a new instance of the <c>SelectToNextWordCommand</c> class.
 		/// </summary>
-		public SelectToNextWordCommand() : base(true) {}
+		public SelectToNextWordCommand() {
+			this.select = true;
+		}
 	}
 
 	/// <summary>
@@ -78,7 +86,9 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 		/// <summary>
 		/// Initializes a new instance of the <c>SelectToLineStartCommand</c> class.
 		/// </summary>
-		public SelectToLineStartCommand() : base(true) {}
+		public SelectToLineStartCommand() {
+			this.select = true;
+		}
 	}
 
 	/// <summary>
@@ -88,7 +98,9 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 		/// <summary>
 		/// Initializes a new instance of the <c>SelectToLineEndCommand</c> class.
 		/// </summary>
-		public SelectToLineEndCommand() : base(true) {}
+		public SelectToLineEndCommand() {
+			this.select = true;
+		}
 	}
 
 	/// <summary>
@@ -98,7 +110,9 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 		/// <summary>
 		/// Initializes a new instance of the <c>SelectToDocumentStartCommand</c> class.
 		/// </summary>
-		public SelectToDocumentStartCommand() : base(true) {}
+		public SelectToDocumentStartCommand() {
+			this.select = true;
+		}
 	}
 
 	/// <summary>
@@ -108,7 +122,9 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 		/// <summary>
 		/// Initializes a new instance of the <c>SelectToDocumentEndCommand</c> class.
 		/// </summary>
-		public SelectToDocumentEndCommand() : base(true) {}
+		public SelectToDocumentEndCommand() {
+			this.select = true;
+		}
 	}
 
 	/// <summary>
@@ -118,7 +134,9 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 		/// <summary>
 		/// Initializes a new instance of the <c>SelectPageUpCommand</c> class.
 		/// </summary>
-		public SelectPageUpCommand() : base(true) {}
+		public SelectPageUpCommand() {
+			this.select = true;
+		}
 	}
 
 	/// <summary>
@@ -128,7 +146,9 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 		/// <summary>
 		/// Initializes a new instance of the <c>SelectPageDownCommand</c> class.
 		/// </summary>
-		public SelectPageDownCommand() : base(true) {}
+		public SelectPageDownCommand() {
+			this.select = true;
+		}
 	}
 
 	/// <summary>
@@ -138,7 +158,9 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 		/// <summary>
 		/// Initializes a new instance of the <c>SelectToVisibleTopCommand</c> class.
 		/// </summary>
-		public SelectToVisibleTopCommand() : base(true) {}
+		public SelectToVisibleTopCommand() {
+			this.select = true;
+		}
 	}
 
 	/// <summary>
@@ -148,7 +170,9 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 		/// <summary>
 		/// Initializes a new instance of the <c>SelectToVisibleBottomCommand</c> class.
 		/// </summary>
-		public SelectToVisibleBottomCommand() : base(true) {}
+		public SelectToVisibleBottomCommand() {
+			this.select = true;
+		}
 	}
 
 	/// <summary>
